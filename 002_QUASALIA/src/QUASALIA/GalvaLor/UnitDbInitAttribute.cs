@@ -1,9 +1,7 @@
-using Forks.EnterpriseServices.BusinessBrokers;
 using Forks.EnterpriseServices.BusinessInterfaces;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils;
-using Forks.Utils.Logging;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
 using QUASALIA.GalvaLor.BO.Views;
