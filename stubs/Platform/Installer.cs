@@ -32,6 +32,7 @@ namespace FendaVan.WebPluginFramework.Install
             using (var tc = new TransactionContext())
             {
                 var entities = types.Where(DmoInfo.IsEntity).ToList();
+                SqlCompat.Install(tc.Session);
                 DmoSchema.CreateTables(tc.Session, entities);
                 tc.Session.ExecuteSqlNonQuery("CREATE TABLE IF NOT EXISTS " + Log + " (Name varchar PRIMARY KEY, Done timestamp)");
                 tc.Commit();
