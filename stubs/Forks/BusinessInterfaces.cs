@@ -1,6 +1,9 @@
 // Stand-in for the Forks business-interface layer: transactions and the BL service locator.
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using Forks.EnterpriseServices.DomainObjects2;
 
 namespace Forks.EnterpriseServices.BusinessInterfaces
@@ -36,7 +39,11 @@ namespace Forks.EnterpriseServices.BusinessInterfaces
         public Type Implementation { get; private set; }
     }
 
-    /// <summary>Creates the implementation of a business interface, in the caller's context when given.</summary>
+    /// <summary>
+    /// Creates the implementation of a business interface. Given the caller's context, the BL works in
+    /// it. Without one, the BL is wrapped so that each call through the interface runs in a transaction
+    /// of its own, committed when the call returns and rolled back when it throws.
+    /// </summary>
     public static class BIFactory
     {
         public static T Create<T>() { return Create<T>(BCWrapClassType.Normal, null); }
@@ -47,8 +54,41 @@ namespace Forks.EnterpriseServices.BusinessInterfaces
             if (attr == null) throw new InvalidOperationException("No [BusinessInterface] on " + typeof(T).FullName);
             var bl = Activator.CreateInstance(attr.Implementation, true);
             var bound = bl as IContextBound;
-            if (bound != null && context != null) bound.Context = context;
-            return (T)bl;
+            if (bound == null) return (T)bl;
+            if (context != null) { bound.Context = context; return (T)bl; }
+            return (T)new TransactionProxy(typeof(T), bound).GetTransparentProxy();
+        }
+
+        /// <summary>Runs each interface call of a context-less BL in a new transaction.</summary>
+        private class TransactionProxy : RealProxy
+        {
+            private readonly IContextBound target;
+            public TransactionProxy(Type type, IContextBound target) : base(type) { this.target = target; }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var args = call.Args;
+                try
+                {
+                    object result;
+                    if (target.Context != null) result = call.MethodBase.Invoke(target, args);
+                    else
+                        using (var tc = new TransactionContext())
+                        {
+                            target.Context = tc;
+                            try
+                            {
+                                result = call.MethodBase.Invoke(target, args);
+                                tc.Commit();
+                            }
+                            finally { target.Context = null; }
+                        }
+                    return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
+                }
+                catch (TargetInvocationException e) { return new ReturnMessage(e.InnerException, call); }
+                catch (Exception e) { return new ReturnMessage(e, call); }
+            }
         }
     }
 }

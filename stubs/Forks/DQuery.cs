@@ -65,18 +65,21 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         {
             if (alias == null) alias = Root;
             var name = alias.Name;
-            if (alias.Type == null) return name + "." + field;
+            if (alias.Type == null) return SqlTypes.Name(name) + "." + SqlTypes.Name(field);
             var info = DmoInfo.Get(alias.Type);
             DmoReference r;
             if (info.Column(field) == null && info.References.TryGetValue(field, out r))
             {
-                var local = Field(alias, r.LocalField);
-                var refAlias = new JoinAlias(("r_" + name + "_" + r.LocalField).ToLowerInvariant(), r.RefType);
-                if (RefAliases.Add(refAlias.Name))
-                    PendingJoins.Add("LEFT JOIN " + DmoInfo.TableNameOf(r.RefType) + " " + refAlias.Name + " ON " + refAlias.Name + "." + r.ForeignField + " = " + local);
+                var refAlias = new JoinAlias(("r_" + name + "_" + string.Join("_", r.Joins.Select(j => j.LocalField))).ToLowerInvariant(), r.RefType);
+                if (!RefAliases.Contains(refAlias.Name))
+                {
+                    var on = string.Join(" AND ", r.Joins.Select(j => refAlias.Name + "." + SqlTypes.Name(j.ForeignField) + " = " + Field(alias, j.LocalField)));
+                    if (RefAliases.Add(refAlias.Name))
+                        PendingJoins.Add("LEFT JOIN " + DmoInfo.TableNameOf(r.RefType) + " " + refAlias.Name + " ON " + on);
+                }
                 return Field(refAlias, r.RefField);
             }
-            return name + "." + field;
+            return SqlTypes.Name(name) + "." + SqlTypes.Name(field);
         }
 
         public Type FieldType(JoinAlias alias, string field)
@@ -189,10 +192,19 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
             {
                 var l = c.Render(a); var r = c.Render(b);
                 if (r == "NULL") return l + (op == "=" ? " IS NULL" : " IS NOT NULL");
+                // SQL Server converts a string compared with an integer to the integer type.
+                Type ta = E(a).ResultType(c), tb = E(b).ResultType(c);
+                if (ta == typeof(string) && IsInteger(tb)) l = "tsql_to_bigint((" + l + ")::text)";
+                if (tb == typeof(string) && IsInteger(ta)) r = "tsql_to_bigint((" + r + ")::text)";
                 return l + " " + op + " " + r;
             });
         }
         private static IDQExpression V(object value) { return value as IDQExpression ?? Value(value); }
+        private static bool IsInteger(Type t)
+        {
+            t = t == null ? null : SqlTypes.Underlying(t);
+            return t == typeof(long) || t == typeof(int) || t == typeof(short);
+        }
 
         public static DQCondition EQ(JoinAlias a, string fa, JoinAlias b, string fb) { return Compare(Field(a, fa), "=", Field(b, fb)); }
         public static DQCondition EQ(JoinAlias a, string field, object value) { return Compare(Field(a, field), "=", V(value)); }
@@ -278,6 +290,12 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
     public class ConditionList : List<IDQExpression>
     {
         public void Add(params IDQExpression[] conditions) { AddRange(conditions); }
+
+        /// <summary>Adds "field IN (values)" (no row matches an empty list).</summary>
+        public void EFieldInList(IDQExpression field, IEnumerable<long> values)
+        {
+            Add(DQCondition.InList(field, values.Select(v => (IDQExpression)DQExpression.Value(v)).ToArray()));
+        }
     }
 
     /// <summary>A FROM/JOIN item.</summary>
@@ -421,6 +439,30 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
 
         public object Clone() { return MemberwiseClone(); }
 
+        /// <summary>
+        /// A query from "select a.F1, a.F2 from [Full.Class.Name] as a": the class is looked up among the
+        /// loaded assemblies, the listed fields become columns.
+        /// </summary>
+        public static DQueryDom Parse(string text)
+        {
+            var m = System.Text.RegularExpressions.Regex.Match(text,
+                @"^\s*select\s+(?<cols>.+?)\s+from\s+\[?(?<type>[\w\.]+)\]?(\s+as)?\s+(?<alias>\w+)\s*$",
+                System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+            if (!m.Success) throw new FormatException("Cannot parse query: " + text);
+            var typeName = m.Groups["type"].Value;
+            var type = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                .Select(a => a.GetType(typeName, false)).FirstOrDefault(t => t != null);
+            var alias = new JoinAlias(m.Groups["alias"].Value, type);
+            var dom = new DQueryDom(alias);
+            foreach (var col in m.Groups["cols"].Value.Split(','))
+            {
+                var f = col.Trim();
+                var dot = f.IndexOf('.');
+                dom.Columns.Add(DQSelectColumn.Field(dot < 0 ? f : f.Substring(dot + 1), alias));
+            }
+            return dom;
+        }
+
         /// <summary>The result type of each select column (for reading values back as the code expects them).</summary>
         public IList<Type> ColumnTypes(SqlContext c)
         {
@@ -466,7 +508,7 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
             return dom;
         }
 
-        private static string Source(JoinAlias a) { return DmoInfo.TableNameOf(a.Type) + " " + a.Name; }
+        private static string Source(JoinAlias a) { return DmoInfo.TableNameOf(a.Type) + " " + SqlTypes.Name(a.Name); }
 
         private static string JoinWord(JoinType t)
         {

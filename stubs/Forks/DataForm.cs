@@ -7,10 +7,15 @@ using Forks.EnterpriseServices.DomainObjects2;
 
 namespace Forks.EnterpriseServices.DataForm
 {
-    public interface IDFField
+    /// <summary>Name and caption of a field.</summary>
+    public interface IDFFieldCore
     {
         string Name { get; }
         string Prompt { get; }
+    }
+
+    public interface IDFField : IDFFieldCore
+    {
         Type Type { get; }
         DFInfo DFInfo { get; }
     }

@@ -18,7 +18,8 @@ namespace Forks.EnterpriseServices.DomainObjects2
         public Type Type { get { return Property.PropertyType; } }
     }
 
-    /// <summary>A [ReferenceTo] property: the value of RefField in RefType, joined on LocalField = ForeignField.</summary>
+    /// <summary>A [ReferenceTo] property: the value of RefField in RefType, joined on LocalField = ForeignField
+    /// (and on each further [Join] pair when the property has several).</summary>
     public class DmoReference
     {
         public PropertyInfo Property;
@@ -26,6 +27,7 @@ namespace Forks.EnterpriseServices.DomainObjects2
         public string RefField;
         public string LocalField;
         public string ForeignField;
+        public IList<JoinAttribute> Joins;
     }
 
     /// <summary>A [OneToMany] detail collection.</summary>
@@ -72,13 +74,14 @@ namespace Forks.EnterpriseServices.DomainObjects2
             {
                 if (!seen.Add(p.Name) || p.GetIndexParameters().Length > 0) continue;
                 if (p.IsDefined(typeof(NonDmoPropertyAttribute), true)) continue;
-                var join = (JoinAttribute)p.GetCustomAttributes(typeof(JoinAttribute), true).FirstOrDefault();
+                var joins = p.GetCustomAttributes(typeof(JoinAttribute), true).Cast<JoinAttribute>().ToList();
+                var join = joins.FirstOrDefault();
                 var rt = (ReferenceToAttribute)p.GetCustomAttributes(typeof(ReferenceToAttribute), true).FirstOrDefault();
                 var otm = (OneToManyAttribute)p.GetCustomAttributes(typeof(OneToManyAttribute), true).FirstOrDefault();
                 if (otm != null)
                     Details.Add(new DmoDetail { Property = p, DetailType = otm.DetailType, OrderField = otm.OrderField, LocalField = join != null ? join.LocalField : "ID", ForeignField = join != null ? join.ForeignField : type.Name + "_ID" });
                 else if (rt != null && join != null)
-                    References[p.Name] = new DmoReference { Property = p, RefType = rt.Type, RefField = rt.Field, LocalField = join.LocalField, ForeignField = join.ForeignField };
+                    References[p.Name] = new DmoReference { Property = p, RefType = rt.Type, RefField = rt.Field, LocalField = join.LocalField, ForeignField = join.ForeignField, Joins = joins };
                 else if (p.CanRead && p.CanWrite && SqlTypes.IsScalar(p.PropertyType))
                     Columns.Add(new DmoColumn { Property = p });
             }
@@ -115,13 +118,16 @@ namespace Forks.EnterpriseServices.DomainObjects2
             return (parts.Length > 1 ? parts[1] : parts[0]) + "_" + type.Name;
         }
 
-        /// <summary>A class that gets a table: [DFClass], concrete, not a view.</summary>
+        /// <summary>A class that gets a table: [DFClass], concrete, not a view, with an ID or a [DmoTypeID].</summary>
         public static bool IsEntity(Type type)
         {
             return type.IsClass && !type.IsAbstract && !type.IsGenericTypeDefinition
                 && type.IsDefined(typeof(DFClassAttribute), false) && !type.IsDefined(typeof(MapToViewAttribute), false)
-                && type.GetProperty("ID") != null;
+                && (type.GetProperty("ID") != null || type.IsDefined(typeof(DmoTypeIDAttribute), false));
         }
+
+        /// <summary>A linker class (stored ID and UniqueID): several rows share an ID, the pair is the key.</summary>
+        public bool IsLinker { get { return Column("ID") != null && Column("UniqueID") != null; } }
 
         public static bool IsView_(Type type)
         {
@@ -132,6 +138,29 @@ namespace Forks.EnterpriseServices.DomainObjects2
     /// <summary>CLR ↔ PostgreSQL types and values.</summary>
     public static class SqlTypes
     {
+        private static readonly HashSet<string> reserved = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "all", "analyse", "analyze", "and", "any", "array", "as", "asc", "asymmetric", "authorization", "binary", "both",
+            "case", "cast", "check", "collate", "collation", "column", "concurrently", "constraint", "create", "cross",
+            "current_catalog", "current_date", "current_role", "current_schema", "current_time", "current_timestamp",
+            "current_user", "default", "deferrable", "desc", "distinct", "do", "else", "end", "except", "false", "fetch",
+            "for", "foreign", "freeze", "from", "full", "grant", "group", "having", "ilike", "in", "initially", "inner",
+            "intersect", "into", "is", "isnull", "join", "lateral", "leading", "left", "like", "limit", "localtime",
+            "localtimestamp", "natural", "not", "notnull", "null", "offset", "on", "only", "or", "order", "outer",
+            "overlaps", "placing", "primary", "references", "returning", "right", "select", "session_user", "similar",
+            "some", "symmetric", "table", "tablesample", "then", "to", "trailing", "true", "union", "unique", "user",
+            "using", "variadic", "verbose", "when", "where", "window", "with"
+        };
+
+        /// <summary>
+        /// An identifier as written in SQL: unquoted (PostgreSQL folds it to lower case, as SQL Server
+        /// ignores case), or quoted in lower case when it is a reserved word such as Order or User.
+        /// </summary>
+        public static string Name(string identifier)
+        {
+            return reserved.Contains(identifier) ? "\"" + identifier.ToLowerInvariant() + "\"" : identifier;
+        }
+
         public static Type Underlying(Type t) { return Nullable.GetUnderlyingType(t) ?? t; }
 
         public static bool IsMoney(Type t) { t = Underlying(t); return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Money<>); }

@@ -40,6 +40,9 @@ namespace Forks.EnterpriseServices.DomainObjects2
         int ExecuteNonQuery(DQDeleteDom dom);
         int ExecuteSqlNonQuery(string sql);
         object ExecuteSqlScalar(string sql);
+        /// <summary>SQL whose values are passed as parameters @p0, @p1 …</summary>
+        int ExecuteSqlNonQuery(string sql, params object[] parameters);
+        object ExecuteSqlScalar(string sql, params object[] parameters);
         void Insert(object dmo);
         void Update(object dmo);
         void AddUpdate(object dmo);
@@ -74,6 +77,22 @@ namespace Forks.EnterpriseServices.DomainObjects2
             var c = new SqlContext(false);
             var sel = dom.BuildIn(c);
             return new DQDataReader(Command(sel.ToSql(), c.Parameters).ExecuteReader(), sel.Columns.Select(x => x.Type).ToList());
+        }
+
+        /// <summary>One row of raw values from SQL wrapped around the query (without its range and order).</summary>
+        internal object[] AggregateOver(DQueryDom dom, Func<SqlDoms.SelectDom, string> wrap)
+        {
+            var c = new SqlContext(false);
+            var sel = dom.BuildIn(c);
+            sel.Range = null;
+            sel.OrderBy = null;
+            using (var r = Command(wrap(sel), c.Parameters).ExecuteReader())
+            {
+                if (!r.Read()) return new object[0];
+                var row = new object[r.FieldCount];
+                r.GetValues(row);
+                return row;
+            }
         }
 
         public object ExecuteScalar(DQueryDom dom)
@@ -130,7 +149,7 @@ namespace Forks.EnterpriseServices.DomainObjects2
         public int ExecuteNonQuery(DQUpdateDom dom)
         {
             var c = new SqlContext(false) { Root = new JoinAlias(DmoInfo.TableNameOf(dom.Type), dom.Type) };
-            var sets = string.Join(", ", dom.Columns.Select(x => x.Field + " = " + c.Param(x.Value)));
+            var sets = string.Join(", ", dom.Columns.Select(x => SqlTypes.Name(x.Field) + " = " + c.Param(x.Value)));
             var where = dom.Where.Sql(c);
             return Command("UPDATE " + c.Root.Name + " SET " + sets + (where == "" ? "" : " WHERE " + where), c.Parameters).ExecuteNonQuery();
         }
@@ -150,6 +169,17 @@ namespace Forks.EnterpriseServices.DomainObjects2
             return v is DBNull ? null : v;
         }
 
+        public int ExecuteSqlNonQuery(string sql, params object[] parameters)
+        {
+            return Command(sql, parameters.Select(SqlTypes.ToDb).ToList()).ExecuteNonQuery();
+        }
+
+        public object ExecuteSqlScalar(string sql, params object[] parameters)
+        {
+            var v = Command(sql, parameters.Select(SqlTypes.ToDb).ToList()).ExecuteScalar();
+            return v is DBNull ? null : v;
+        }
+
         /// <summary>Inserts the object's row (ID from the table's identity when 0) and its details.</summary>
         public void Insert(object dmo)
         {
@@ -157,7 +187,7 @@ namespace Forks.EnterpriseServices.DomainObjects2
             var idCol = info.Column("ID");
             var cols = info.Columns.Where(x => x != idCol || !IsEmptyId(x.Property.GetValue(dmo))).ToList();
             var c = new SqlContext(false);
-            var sql = "INSERT INTO " + info.TableName + " (" + string.Join(", ", cols.Select(x => x.Name)) + ") VALUES ("
+            var sql = "INSERT INTO " + info.TableName + " (" + string.Join(", ", cols.Select(x => SqlTypes.Name(x.Name))) + ") VALUES ("
                 + string.Join(", ", cols.Select(x => c.Param(x.Property.GetValue(dmo)))) + ")";
             if (cols.Count == 0) sql = "INSERT INTO " + info.TableName + " DEFAULT VALUES";
             if (idCol != null)
@@ -167,6 +197,7 @@ namespace Forks.EnterpriseServices.DomainObjects2
             }
             else Command(sql, c.Parameters).ExecuteNonQuery();
             SaveDetails(dmo, info);
+            Notification.DmoNotification.Notify(Notification.OpTypes.Insert, info.Type, dmo);
         }
 
         /// <summary>Updates the object's row by ID and replaces its details.</summary>
@@ -175,10 +206,11 @@ namespace Forks.EnterpriseServices.DomainObjects2
             var info = DmoInfo.Get(dmo.GetType());
             var idCol = info.Column("ID");
             var c = new SqlContext(false);
-            var sets = string.Join(", ", info.Columns.Where(x => x != idCol).Select(x => x.Name + " = " + c.Param(x.Property.GetValue(dmo))));
+            var sets = string.Join(", ", info.Columns.Where(x => x != idCol).Select(x => SqlTypes.Name(x.Name) + " = " + c.Param(x.Property.GetValue(dmo))));
             if (sets.Length > 0)
-                Command("UPDATE " + info.TableName + " SET " + sets + " WHERE ID = " + c.Param(idCol.Property.GetValue(dmo)), c.Parameters).ExecuteNonQuery();
+                Command("UPDATE " + info.TableName + " SET " + sets + " WHERE " + KeyCondition(dmo, info, c), c.Parameters).ExecuteNonQuery();
             SaveDetails(dmo, info);
+            Notification.DmoNotification.Notify(Notification.OpTypes.Update, info.Type, dmo);
         }
 
         public void AddUpdate(object dmo)
@@ -190,17 +222,25 @@ namespace Forks.EnterpriseServices.DomainObjects2
         public void Delete(object dmo)
         {
             var info = DmoInfo.Get(dmo.GetType());
-            var id = info.Column("ID").Property.GetValue(dmo);
             foreach (var d in info.Details) DeleteDetails(dmo, info, d);
             var c = new SqlContext(false);
-            Command("DELETE FROM " + info.TableName + " WHERE ID = " + c.Param(id), c.Parameters).ExecuteNonQuery();
+            Command("DELETE FROM " + info.TableName + " WHERE " + KeyCondition(dmo, info, c), c.Parameters).ExecuteNonQuery();
+            Notification.DmoNotification.Notify(Notification.OpTypes.Delete, info.Type, dmo);
+        }
+
+        /// <summary>The row of an object: its ID, and for a linker also its UniqueID.</summary>
+        private static string KeyCondition(object dmo, DmoInfo info, SqlContext c)
+        {
+            var sql = "ID = " + c.Param(info.Column("ID").Property.GetValue(dmo));
+            if (info.IsLinker) sql += " AND UniqueID = " + c.Param(info.Column("UniqueID").Property.GetValue(dmo));
+            return sql;
         }
 
         private void DeleteDetails(object dmo, DmoInfo info, DmoDetail d)
         {
             var c = new SqlContext(false);
             var key = info.Type.GetProperty(d.LocalField).GetValue(dmo);
-            Command("DELETE FROM " + DmoInfo.TableNameOf(d.DetailType) + " WHERE " + d.ForeignField + " = " + c.Param(key), c.Parameters).ExecuteNonQuery();
+            Command("DELETE FROM " + DmoInfo.TableNameOf(d.DetailType) + " WHERE " + SqlTypes.Name(d.ForeignField) + " = " + c.Param(key), c.Parameters).ExecuteNonQuery();
         }
 
         private void SaveDetails(object dmo, DmoInfo info)

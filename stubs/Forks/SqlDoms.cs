@@ -98,6 +98,12 @@ namespace Forks.EnterpriseServices.SqlDoms
             Add(new SelectColumn { Sql = sql, Alias = alias });
             return this;
         }
+
+        /// <summary>Appends a number (such as a DMO type id) as a constant column.</summary>
+        public SelectColumnList AddExpression(short value, string alias)
+        {
+            return AddExpression(value.ToString(System.Globalization.CultureInfo.InvariantCulture), alias);
+        }
     }
 
     /// <summary>The current provider and dialect.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the platform's installer: sets the database up for the loaded plug-ins (tables,
-// views in dependency order, data patches and unit initialisers once), then starts the plug-ins.
+// views and union views in dependency order, data patches and unit initialisers once), then starts the plug-ins.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,7 +38,7 @@ namespace FendaVan.WebPluginFramework.Install
                 tc.Commit();
                 result.Tables = entities.Count;
             }
-            result.Views = CreateViews(types.Where(t => DmoInfo.IsView_(t) && typeof(ICreateView).IsAssignableFrom(t)).ToList(), result.Errors);
+            result.Views = CreateViews(types.Where(t => DmoInfo.IsView_(t) && (typeof(ICreateView).IsAssignableFrom(t) || typeof(ICreateUnionView).IsAssignableFrom(t))).ToList(), result.Errors);
             foreach (var t in types.Where(t => typeof(IDataPatch).IsAssignableFrom(t) && t.IsDefined(typeof(DataPatchAttribute), false) && !t.IsAbstract))
                 if (Once("DataPatch:" + t.FullName, tc => ((IDataPatch)Activator.CreateInstance(t, true)).Execute(tc), result.Errors)) result.Patches++;
             foreach (var t in types.Where(t => typeof(WpfUnitDbInitAttribute).IsAssignableFrom(t) && !t.IsAbstract))
@@ -62,16 +62,31 @@ namespace FendaVan.WebPluginFramework.Install
         {
             using (var tc = new TransactionContext())
             {
-                if (tc.Session.ExecuteSqlScalar("SELECT 1 FROM " + Log + " WHERE Name = '" + name.Replace("'", "''") + "'") != null) return false;
+                if (tc.Session.ExecuteSqlScalar("SELECT 1 FROM " + Log + " WHERE Name = @p0", name) != null) return false;
                 try
                 {
                     step(tc);
-                    tc.Session.ExecuteSqlNonQuery("INSERT INTO " + Log + " (Name, Done) VALUES ('" + name.Replace("'", "''") + "', now())");
+                    tc.Session.ExecuteSqlNonQuery("INSERT INTO " + Log + " (Name, Done) VALUES (@p0, now())", name);
                     tc.Commit();
                     return true;
                 }
                 catch (Exception e) { errors.Add(name + ": " + e.GetBaseException().Message); return false; }
             }
+        }
+
+        /// <summary>
+        /// The SELECT of a view: its CreateView(), or for a union view the UNION ALL of its child views,
+        /// each giving the union view's columns cast to their types.
+        /// </summary>
+        private static string ViewSql(Type view)
+        {
+            var o = Activator.CreateInstance(view, true);
+            var single = o as ICreateView;
+            if (single != null) return single.CreateView().ToSql();
+            var cols = DmoInfo.Get(view).Columns;
+            return string.Join(" UNION ALL ", ((ICreateUnionView)o).GetChildViewType().Select(child =>
+                "SELECT " + string.Join(", ", cols.Select(c => "CAST(" + SqlTypes.Name(c.Name) + " AS " + SqlTypes.SqlType(c.Type) + ") AS " + SqlTypes.Name(c.Name)))
+                + " FROM " + DmoInfo.TableNameOf(child)));
         }
 
         /// <summary>Creates each view once the views it reads exist: rounds until no view is left or none succeeds.</summary>
@@ -94,7 +109,7 @@ namespace FendaVan.WebPluginFramework.Install
                     {
                         try
                         {
-                            var sql = ((ICreateView)Activator.CreateInstance(v, true)).CreateView().ToSql();
+                            var sql = ViewSql(v);
                             DmoSchema.CreateView(tc.Session, v, sql);
                             tc.Commit();
                             done++;

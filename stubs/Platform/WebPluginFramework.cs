@@ -1,5 +1,6 @@
 // Stand-in for the vendor's web plug-in framework: plug-in contracts, the plug-in list, the
-// signed-in user, per-user profiles and the BL base they rest on.
+// signed-in user and the organisations it is authorised for, per-user profiles and the BL base
+// they rest on, exported BL methods.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,10 +46,11 @@ namespace FendaVan.WebPluginFramework
     public class WpfUser : FendaVan.WPFFrameworks.Base
     {
         [LogicName("用户名")] public string Name { get; set; }
+        [LogicName("助记码")] public string Spell { get; set; }
         [LogicName("停用")] public bool Stopped { get; set; }
     }
 
-    /// <summary>The signed-in user (set by the host's sign-in stand-in, or by a test).</summary>
+    /// <summary>The signed-in user (set by the host's sign-in stand-in, or by a test) and the current time.</summary>
     public static class BLContext
     {
         private static WpfUser user;
@@ -58,6 +60,58 @@ namespace FendaVan.WebPluginFramework
             set { user = value; }
         }
         public static ISet<string> Roles = new HashSet<string>();
+
+        public static DateTime Now { get { return DateTime.Now; } }
+        public static DateTime Today { get { return DateTime.Today; } }
+    }
+
+    /// <summary>Marks a class as a business object of a plug-in.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class BOClassAttribute : Attribute { }
+
+    /// <summary>An organisation a user is authorised for (one row per user and organisation).</summary>
+    [Serializable, DFClass, LogicName("组织授权")]
+    public class OrganizationAuthorized : FendaVan.WPFFrameworks.Base
+    {
+        [LogicName("用户")] public long User_ID { get; set; }
+        [LogicName("组织")] public long Organization_ID { get; set; }
+    }
+
+    /// <summary>The organisations one user is authorised for.</summary>
+    public class OrganizationAuthorizedList
+    {
+        public OrganizationAuthorizedList(IEnumerable<long> organizationIDs) { Organization_IDs = organizationIDs.ToList(); }
+        public IList<long> Organization_IDs { get; private set; }
+
+        /// <summary>Whether the user is authorised for the organisation (never for none).</summary>
+        public bool OrganizationIsInRole(long? organizationID)
+        {
+            return organizationID != null && Organization_IDs.Contains(organizationID.Value);
+        }
+    }
+
+    [BusinessInterface(typeof(OrganizationAuthorizedBL))]
+    public interface IOrganizationAuthorizedBL
+    {
+        OrganizationAuthorizedList LoadByUserID(long userID);
+    }
+
+    /// <summary>Reads users' organisation authorisations (table WebPluginFramework_OrganizationAuthorized).</summary>
+    public class OrganizationAuthorizedBL : BLBase, IOrganizationAuthorizedBL
+    {
+        public OrganizationAuthorizedList LoadByUserID(long userID)
+        {
+            return Run(() =>
+            {
+                var dom = new DQueryDom(new JoinAlias(typeof(OrganizationAuthorized)));
+                dom.Columns.Add(DQSelectColumn.Field("Organization_ID"));
+                dom.Where.Conditions.Add(DQCondition.EQ("User_ID", userID));
+                var ids = new List<long>();
+                using (var r = Session.ExecuteReader(dom))
+                    while (r.Read()) ids.Add((long)r[0]);
+                return new OrganizationAuthorizedList(ids);
+            });
+        }
     }
 
     /// <summary>The loaded plug-in assemblies.</summary>
@@ -115,39 +169,6 @@ namespace FendaVan.WebPluginFramework
         void Save(T profile);
     }
 
-    /// <summary>A plug-in's per-user settings: one row per user in the plug-in's UserProfile table.</summary>
-    public abstract class UserProfileBaseBL<T> : BLBase, IUserProfileBaseBL<T> where T : UserProfileBase, new()
-    {
-        public abstract string PluginName { get; }
-
-        /// <summary>The signed-in user's profile; a new one (not yet saved) when there is none.</summary>
-        public T Load()
-        {
-            return Run(() =>
-            {
-                var q = new DmoQuery(typeof(T));
-                q.Where.Conditions.Add(DQCondition.EQ("User_ID", BLContext.User.ID));
-                return (T)Session.ExecuteScalar(q) ?? new T { User_ID = BLContext.User.ID };
-            });
-        }
-
-        /// <summary>Stores the profile as the signed-in user's.</summary>
-        public void Save(T profile)
-        {
-            Run(() =>
-            {
-                profile.User_ID = BLContext.User.ID;
-                if (profile.ID == 0)
-                {
-                    var q = new DmoQuery(typeof(T));
-                    q.Where.Conditions.Add(DQCondition.EQ("User_ID", profile.User_ID));
-                    var old = (T)Session.ExecuteScalar(q);
-                    if (old != null) profile.ID = old.ID;
-                }
-                Session.AddUpdate(profile);
-            });
-        }
-    }
 }
 
 namespace FendaVan.WebPluginFramework.Plugins
@@ -177,4 +198,74 @@ namespace FendaVan.WebPluginFramework.Install
 
     [AttributeUsage(AttributeTargets.Class)]
     public class DataPatchAttribute : Attribute { }
+}
+
+namespace FendaVan.WebPluginFramework.BL
+{
+    /// <summary>Marks an IBLMethod class that clients may call by name (BLMethods.Execute).</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class BLExportAttribute : Attribute { }
+
+    /// <summary>Named inputs and outputs of a BL method call; a missing name reads as null.</summary>
+    [Serializable]
+    public class DomainSpace
+    {
+        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public object this[string name]
+        {
+            get { object v; return values.TryGetValue(name, out v) ? v : null; }
+            set { values[name] = value; }
+        }
+
+        public bool Defined(string name) { return values.ContainsKey(name); }
+    }
+
+    /// <summary>The context a BL method runs in: the caller's session.</summary>
+    public interface IBMContext : IDmoContext
+    {
+    }
+
+    /// <summary>Checks the inputs before a BL method runs; throws to refuse the call.</summary>
+    public interface IBLValidator
+    {
+        void Validate(IBMContext context, DomainSpace space);
+    }
+
+    /// <summary>A BL method: reads its inputs from the space and writes its results into it.</summary>
+    public interface IBLMethod
+    {
+        void Execute(IBMContext context, DomainSpace space);
+        IEnumerable<IBLValidator> Validators { get; }
+    }
+
+    /// <summary>Calls exported BL methods by class name, each in a transaction of its own.</summary>
+    public static class BLMethods
+    {
+        private class Context : IBMContext
+        {
+            private readonly IDmoContext inner;
+            public Context(IDmoContext inner) { this.inner = inner; }
+            public IDmoSession Session { get { return inner.Session; } }
+        }
+
+        /// <summary>Runs the [BLExport] class named (simple or full name) on the space and returns the space.</summary>
+        public static DomainSpace Execute(string name, DomainSpace space)
+        {
+            var type = typeof(BLMethods).Assembly.GetTypes().Concat(PluginManager.Current.Types)
+                .FirstOrDefault(t => typeof(IBLMethod).IsAssignableFrom(t) && t.IsDefined(typeof(BLExportAttribute), false)
+                    && (t.Name == name || t.FullName == name));
+            if (type == null) throw new ArgumentException("No exported BL method " + name);
+            var method = (IBLMethod)Activator.CreateInstance(type, true);
+            using (var tc = new TransactionContext())
+            {
+                var context = new Context(tc);
+                if (method.Validators != null)
+                    foreach (var v in method.Validators) v.Validate(context, space);
+                method.Execute(context, space);
+                tc.Commit();
+            }
+            return space;
+        }
+    }
 }

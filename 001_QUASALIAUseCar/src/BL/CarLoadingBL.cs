@@ -20,6 +20,7 @@ using System.Data;
 using Forks.EnterpriseServices.SqlDoms;
 using QUASALIA.UseCar.BO.Views;
 using System.Web.UI;
+using NamedValueTemplate = FendaVan.Sale.NamedValueTemplate;
 
 namespace QUASALIA.UseCar.BL
 {
@@ -726,7 +727,7 @@ namespace QUASALIA.UseCar.BL
 
         public static LoadArguments GetGoodsDetailQuery(CarLoading dmo)
         {
-            return GetGoodsDetailQuery(dmo, null);
+            return GetGoodsDetailQuery(dmo, (long?)null);
         }
 
         public static LoadArguments GetGoodsDetailQuery(CarLoading dmo, long? storeID)

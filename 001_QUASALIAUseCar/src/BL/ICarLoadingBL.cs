@@ -3,7 +3,6 @@ using QUASALIA.UseCar.BO;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.BusinessInterfaces;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.Rewrite;
 using Forks.EnterpriseServices.SqlDoms;
 using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks;

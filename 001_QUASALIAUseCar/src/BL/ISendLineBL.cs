@@ -3,6 +3,7 @@ using Forks.EnterpriseServices.DataForm;
 using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks;
 using FendaVan.WebPluginFramework;
+using Forks.EnterpriseServices;
 
 
 namespace QUASALIA.UseCar.BL

@@ -4,11 +4,8 @@ using Forks.EnterpriseServices.BusinessInterfaces;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.Transactions;
-using Forks.EnterpriseServices.EntLib4.DataAccessWrap;
 using Forks.Utils;
 using FendaVan.WebPluginFramework;
-using FendaVan.WebPluginFramework.Pages;
 using FendaVan.WPFFrameworks;
 
 namespace QUASALIA.UseCar.BL

@@ -1,20 +1,14 @@
 using System;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.BusinessInterfaces;
-using Forks.EnterpriseServices.BusinessInterfaces.Language;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.Transactions;
-using Forks.EnterpriseServices.EntLib4.DataAccessWrap;
 using Forks.Utils;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
-using FendaVan.WPFFrameworks.Extention;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BL;
-using FendaVan.WPFFrameworks.Script;
-using FendaVan.WPFFrameworks.DataForm;
 
 namespace QUASALIA.UseCar.BO
 {

@@ -1,6 +1,5 @@
 using Forks.EnterpriseServices.BusinessInterfaces;
 using FendaVan.WebPluginFramework.Install;
-using FendaVan.WebPluginFramework.Session;
 
 namespace QUASALIA.UseCar.DataPatch
 {

@@ -6,19 +6,43 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.Utils;
 using FendaVan.WPFFrameworks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
+using FendaVan.Sale.BL;
 
 namespace FendaVan.Sale.BO
 {
     /// <summary>调出单</summary>
-    [Serializable, DFClass, LogicName("调出单")]
-    public class TransferOut : Base
+    [Serializable, DFClass, LogicName("调出单"), DmoTypeID(1536, 7)]
+    public class TransferOut : Bill, ITransferInfo
     {
-        [LogicName("单据状态")] public NamedValue<单据状态> BillState { get; set; }
-        [LogicName("调出时间")] public DateTime? TransferDate { get; set; }
+        [LogicName("总数")] public Money<decimal>? AllNum { get; set; }
+        [LogicName("辅数量合计")] public Money<decimal>? AllSecondaryUnit1Num { get; set; }
         [LogicName("申请时间")] public DateTime? ApplyDate { get; set; }
-        [LogicName("调出仓库")] public long? OutStore_ID { get; set; }
-        [LogicName("调入仓库")] public long? InStore_ID { get; set; }
-        [LogicName("备注")] public string Remark { get; set; }
+        [LogicName("调拨业务属性")] public NamedValue<业务属性>? BusinessProperty { get; set; }
+        [LogicName("运输车辆")] public string Car_ID { get; set; }
+        [LogicName("车牌号")] public string Car_Number { get; set; }
+        [LogicName("装车单ID")] public long? CarLoading_ID { get; set; }
+        [LogicName("销售部门"), ReferenceTo(typeof(Dept), "Name"), Join("Dept_ID", "ID")]
+        public string Dept_Name { get; set; }
+        [LogicName("调入仓库地址"), ReferenceTo(typeof(Store), "Address"), Join("InStore_ID", "ID")]
+        public string InStore_Address { get; set; }
+        [LogicName("调入仓库ID")] public long? InStore_ID { get; set; }
+        [LogicName("调入仓库名称"), ReferenceTo(typeof(Store), "Name"), Join("InStore_ID", "ID")]
+        public string InStore_Name { get; set; }
+        [LogicName("调出仓库ID")] public long? OutStore_ID { get; set; }
+        [LogicName("送货人员")] public long? Staff_ID2 { get; set; }
+        [LogicName("销售人员"), ReferenceTo(typeof(Staff), "Name"), Join("Staff_ID", "ID")]
+        public string Staff_Name { get; set; }
+        [LogicName("调拨申请单号")] public long? TransferApply_ID { get; set; }
+        [LogicName("单据号")] public long? TransferBillID { get; set; }
+        [LogicName("单据类型")] public NamedValue<单据类型>? TransferBillType { get; set; }
+        [LogicName("调出时间")] public DateTime? TransferDate { get; set; }
+        [LogicName("调拨入库单号")] public long? TransferIn_ID { get; set; }
+        [LogicName("运输基数")] public Money<decimal>? TransitBase { get; set; }
+        [LogicName("运输方式ID")] public long? TransportType_ID { get; set; }
+        [LogicName("承运司机电话"), NonDmoProperty] public string TransferCar_DriverTel { get; set; }
+        [LogicName("承运车辆"), NonDmoProperty] public string TransferCar_Name { get; set; }
+        [LogicName("承运商"), NonDmoProperty] public string TransferCarrying_Name { get; set; }
+        [LogicName("承运司机"), NonDmoProperty] public string TransferDriver { get; set; }
 
         [LogicName("明细"), OneToMany(typeof(TransferOut_Detail)), Join("ID", "TransferOut_ID")]
         public List<TransferOut_Detail> Details { get; set; } = new List<TransferOut_Detail>();
@@ -28,12 +52,18 @@ namespace FendaVan.Sale.BO
     [Serializable, DFClass, LogicName("调出单明细")]
     public class TransferOut_Detail : Base
     {
-        [LogicName("调出单")] public long? TransferOut_ID { get; set; }
-        [LogicName("存货")] public long? Goods_ID { get; set; }
-        [LogicName("主单位数量")] public Money<decimal>? MainUnitNum { get; set; }
-        [LogicName("辅数量")] public Money<decimal>? SecondaryUnit1Num { get; set; }
-        [LogicName("单价")] public Money<decimal>? Price { get; set; }
+        [LogicName("批号")] public long? BatchNo_ID { get; set; }
+        [LogicName("批号"), ReferenceTo(typeof(BatchNo), "Name"), Join("BatchNo_ID", "ID")]
+        public string BatchNo_Name { get; set; }
+        [LogicName("生产日期")] public DateTime? BeginProduceTime { get; set; }
+        [LogicName("货位")] public string CargoSpace { get; set; }
+        [LogicName("存货ID")] public long? Goods_ID { get; set; }
+        [LogicName("数量")] public Money<decimal>? MainUnitNum { get; set; }
         [LogicName("金额")] public Money<金额>? Money { get; set; }
-        [LogicName("备注")] public string Remark { get; set; }
+        [LogicName("单价")] public Money<decimal>? Price { get; set; }
+        [LogicName("摘要")] public string Remark { get; set; }
+        [LogicName("辅单位数量")] public Money<decimal>? SecondaryUnit1Num { get; set; }
+        [LogicName("调拨出库单号")] public long? TransferOut_ID { get; set; }
+        [LogicName("运输基数")] public Money<decimal>? TransitBase { get; set; }
     }
 }

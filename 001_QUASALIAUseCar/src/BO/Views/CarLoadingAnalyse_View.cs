@@ -9,6 +9,7 @@ using Forks.EnterpriseServices.DataForm;
 using FendaVan.WPFFrameworks;
 using Forks.Utils;
 using FendaVan.Sale.BO;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace QUASALIA.UseCar.BO.Views
 {

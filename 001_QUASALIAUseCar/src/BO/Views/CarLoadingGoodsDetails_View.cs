@@ -1,11 +1,9 @@
 using System;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DomainObjects;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.SqlDoms.Expression;
 using Forks.Utils;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
@@ -13,6 +11,7 @@ using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 
 namespace QUASALIA.UseCar.BO.Views

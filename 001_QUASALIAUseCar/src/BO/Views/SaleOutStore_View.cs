@@ -6,6 +6,7 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.Utils;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace QUASALIA.UseCar.BO.Views
 {

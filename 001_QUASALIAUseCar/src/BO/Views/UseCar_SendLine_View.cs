@@ -9,6 +9,7 @@ using Forks.Utils.Data;
 using FendaVan.WebPluginFramework;
 
 using FendaVan.Sale.BO;
+using DataForm = Forks.EnterpriseServices.DataForm;
 
 namespace QUASALIA.UseCar.BO.Views
 {

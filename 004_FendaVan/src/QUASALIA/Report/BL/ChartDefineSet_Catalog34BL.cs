@@ -2,7 +2,6 @@ using QUASALIA.Report.BO;
 using FendaVan.WPFFrameworks;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices;
-using Forks.EnterpriseServices.Criterion;
 using Forks.EnterpriseServices.DomainObjects2;
 
 namespace  QUASALIA.Report.BL

@@ -3,7 +3,6 @@ using Forks.EnterpriseServices.DataForm;
 using QUASALIA.Report.BO;
 using FendaVan.WPFFrameworks;
 using Forks.EnterpriseServices;
-using Forks.EnterpriseServices.Criterion;
 using Forks.Utils;
 
 namespace QUASALIA.Report.BL

@@ -5,6 +5,7 @@ using Forks.EnterpriseServices.DataForm;
 using Forks.Utils;
 using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks;
+using DataForm = Forks.EnterpriseServices.DataForm;
 
 namespace QUASALIA.Report.BO
 {

@@ -2,20 +2,13 @@ using FendaVan.WebPluginFramework.Install;
 using System.Data.Common;
 using Microsoft.Win32;
 using Forks.Utils.Data;
-using Forks.EnterpriseServices.FormTemplates;
 using Forks.EnterpriseServices;
-using Forks.EnterpriseServices.DwIntegration;
-using Forks.EnterpriseServices.DomainObjects2.Type;
 using Forks.Utils;
-using Forks.EnterpriseServices.DwIntegration.Standard;
 using Forks.EnterpriseServices.BusinessInterfaces;
 using System.Transactions;
 using QUASALIA.Report;
 using Forks.EnterpriseServices.DomainObjects2;
-using Forks.EnterpriseServices.DomainObjects2.Mappings.DmoElements;
-using Forks.EnterpriseServices.DomainObjects2.Mappings.DwElements;
 using FendaVan.WPFFrameworks;
-using Forks.EnterpriseServices.Oql;
 
 namespace QUASALIA.Report.DataPatch
 {

@@ -6,8 +6,6 @@ using FendaVan.WPFFrameworks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using Forks.Utils;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.Mapping;
-using Forks.EnterpriseServices.Mapping.Attributes;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils.Data;
 using FendaVan.Sale.NamedValueTemplate;

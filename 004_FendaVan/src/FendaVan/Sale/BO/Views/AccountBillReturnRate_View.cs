@@ -4,14 +4,12 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils.Data;
-using Forks.EnterpriseServices.DomainObjects2.MDRelation;
 using System.Security.Cryptography;
 using Forks.Utils;
 using Forks.EnterpriseServices.DataForm;
-using Forks.Utils.Validation;
-using Forks.Utils.Validation.TypeRange;
 using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 namespace FendaVan.Sale.BO.Views
 {
 /// <summary>

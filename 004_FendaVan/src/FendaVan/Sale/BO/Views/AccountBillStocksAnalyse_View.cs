@@ -8,6 +8,7 @@ using Forks.Utils;
 using Forks.EnterpriseServices.DataForm;
 using Forks.Utils.Data;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

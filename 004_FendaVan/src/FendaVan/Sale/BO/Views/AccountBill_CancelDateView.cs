@@ -4,10 +4,10 @@ using FendaVan.WebPluginFramework;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
-using Forks.EnterpriseServices.DataFilter;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
 using FendaVan.WPFFrameworks.NameValueTemplate;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

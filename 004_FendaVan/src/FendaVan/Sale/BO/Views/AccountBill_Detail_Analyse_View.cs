@@ -10,7 +10,6 @@ using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.Sale.MoneyTemplate;
 using FendaVan.Sale.BO;
-using FendaVan.WPFFrameworks.ViewsDom;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using FendaVan.WPFFrameworks;
 

@@ -9,6 +9,7 @@ using FendaVan.WPFFrameworks;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
 using Forks.Utils;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 namespace FendaVan.Sale.BO.Views
 {
     /// <summary>

@@ -3,12 +3,11 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils.Data;
-using Forks.Utils.Data.SqlDoms;
-using Forks.Utils.Data.SqlDoms.MsSql;
 using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks;
 using FendaVan.WebPluginFramework;
 using Forks.EnterpriseServices.DataForm;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -6,31 +6,22 @@ using System.Reflection;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DataForm.Conditions;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.FrameworkLog;
 using Forks.Utils;
 using Forks.Utils.Data;
 
 using FendaVan.WPFFrameworks;
-using FendaVan.WPFFrameworks.Authorities;
-using FendaVan.WPFFrameworks.Objects;
-using FendaVan.WPFFrameworks.Utilities;
-using FendaVan.WPFFrameworks.Rule;
 
 using FendaVan.WebPluginFramework;
-using FendaVan.WebPluginFramework.BO;
 using FendaVan.WebPluginFramework.BL;
 using FendaVan.WebPluginFramework.Plugins;
-using FendaVan.WPF.WebPluginFramework.Commons;
-using FendaVan.WPF.WebPluginFramework.Objects.ViewModels;
-using FendaVan.WPF.WebPluginFramework.Pages;
 
 using FendaVan.Sale;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO.Views;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -5,8 +5,6 @@ using Forks.EnterpriseServices.DataForm;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.SqlDoms;
-using FendaVan.Views;
-using WPF.BOFramework;
 using FendaVan.WebPluginFramework;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 

@@ -1,13 +1,11 @@
 using System.Data;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
-using FendaVan.WPFFrameworks.Sql;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Generator;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -6,7 +6,6 @@ using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Generator;
 using FendaVan.WPFFrameworks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 

@@ -5,8 +5,6 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils.Data;
-using Forks.Utils.Data.SqlDoms;
-using Forks.Utils.Data.SqlDoms.MsSql;
 using FendaVan.WPFFrameworks;
 using FendaVan.WebPluginFramework;
 using Forks.Utils;

@@ -8,6 +8,7 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

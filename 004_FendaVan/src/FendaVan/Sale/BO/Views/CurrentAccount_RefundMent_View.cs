@@ -4,17 +4,10 @@ using System;
 using System.Linq;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DataForm.BillFormRelat;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.NumberRules;
-using Forks.EnterpriseServices.RuleEngine.DynamicAssembly;
-using Forks.EnterpriseServices.RuleEngine.PropertyRelaRules;
 using Forks.EnterpriseServices.SqlDoms;
 using FendaVan.Sale.BO;
-using FendaVan.Report.RptObject;
-using Forks.EnterpriseServices.RuleEngine.PropertyConditionRules;
-using Forks.EnterpriseServices.RuleEngine;
 using System.Data;
 using FendaVan.WebPluginFramework;
 

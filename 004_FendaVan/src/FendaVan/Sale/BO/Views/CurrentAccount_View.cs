@@ -34,7 +34,7 @@ namespace FendaVan.Sale.BO.Views
             // This is a left join, so entries with no matching HeadOffice_View row keep their
             // amounts, and all HeadOffice_View columns come back null for them.
             DQueryDom dom = new DQueryDom(alias);
-            (dom.From as DQFromClause).AddJoin(JoinType.Left, new DQDmoSource((alias2 = new JoinAlias("HeadOffice_View", typeof(FendaVan.Sale.BO.HeadOffice_View)))), DQCondition.EQ(alias, "HeadOffice_ID", alias2, "HeadOffice_ID"));
+            (dom.From as DQFromClause).AddJoin(JoinType.Left, new DQDmoSource((alias2 = new JoinAlias("HeadOffice_View", typeof(FendaVan.Sale.BO.Views.HeadOffice_View)))), DQCondition.EQ(alias, "HeadOffice_ID", alias2, "HeadOffice_ID"));
             // The columns below are raw SQL text that refers to the aliases "currentAccountUnion"
             // and "HeadOffice_View". Renaming either JoinAlias without changing these strings
             // breaks the generated query.

@@ -2,11 +2,11 @@ using System;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices;
 using FendaVan.WPFFrameworks;
-using FendaVan.Sale.BO.ModuleViewer;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
 using FendaVan.WebPluginFramework;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -1,6 +1,5 @@
 using System;
 using Forks.EnterpriseServices;
-using Forks.EnterpriseServices.DomainObjects;
 using FendaVan.WebPluginFramework;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DataForm;
@@ -9,6 +8,7 @@ using Forks.Utils;
 using Forks.Utils.Data;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.WPFFrameworks;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

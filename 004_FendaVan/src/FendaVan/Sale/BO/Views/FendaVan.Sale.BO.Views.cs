@@ -7,14 +7,11 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DataDictionary;
-using Forks.EnterpriseServices.DomainObjects2.DB;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
-using FendaVan.Infrastructure;
 using FendaVan.WPFFrameworks.NameValueTemplate;
-using FendaVan.WPFFrameworks.NameValues;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -1,8 +1,6 @@
 using System;
 
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.ComponentModel;
-using Forks.EnterpriseServices.BusinessFlow;
 using Forks.EnterpriseServices.DomainObjects2;
 using FendaVan.WPFFrameworks;
 using Forks.Utils;

@@ -6,7 +6,6 @@ using FendaVan.WPFFrameworks;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.DataForm;
-using FendaVan.SqlIntegrateds;
 using Forks.EnterpriseServices;
 using Forks.Utils;
 using Forks.Utils.Data;

@@ -11,6 +11,7 @@ using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
+using Forks.EnterpriseServices;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -2,23 +2,14 @@ namespace FendaVan.Sale.BO.Views {
     using System;
     using Forks.EnterpriseServices;
     using Forks.EnterpriseServices.DataForm;
-    using FendaVan.Sale.BO.Common;
     using FendaVan.Sale.BO;
-    using FendaVan.SaleBase.BO.ViewHelp;
     using Forks.Utils;
-    using Forks.EnterpriseServices.DomainObjects;
     using System.Windows;
-    using FendaVan.LicenseComponent;
-    using FendaVan.Sale.Extension;
-    using Forks.EnterpriseServices.DomainObjects.DQuery;
-    using FendaVan.Sale.BO.Enums;
     using Forks.EnterpriseServices.DomainObjects2;
     using Forks.EnterpriseServices.SqlDoms;
-    using Forks.EnterpriseServices.DataPublishing;
     using Forks.EnterpriseServices.DomainObjects2.DQuery;
     using Forks.Utils.Data;
     using FendaVan.WebPluginFramework;
-    using FendaVan.SaleBase.BO;
     using FendaVan.WPFFrameworks;
     
     

@@ -1,19 +1,13 @@
 using System;
-using Forks.EnterpriseServices.CatalogModels;
-using Forks.EnterpriseServices.CatalogModels.Validators;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
-using Forks.EnterpriseServices.LogicForms;
-using Forks.EnterpriseServices.LogicForms.Validators;
-using Forks.EnterpriseServices.ObjectRelation;
-using Forks.EnterpriseServices.PrinterObjects;
-using Forks.EnterpriseServices.PrirviligeClaim;
-using Forks.EnterpriseServices.QueryObjects;
 using Forks.Utils;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
 using Forks.EnterpriseServices.DataForm;
+using Forks.EnterpriseServices.SqlDoms;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

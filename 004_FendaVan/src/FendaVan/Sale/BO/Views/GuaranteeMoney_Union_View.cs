@@ -5,7 +5,6 @@ using FendaVan.WPFFrameworks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DataForm;
-using FendaVan.SqlIntegrateds;
 using Forks.EnterpriseServices;
 using Forks.Utils;
 

@@ -5,7 +5,6 @@ using Forks.Utils.Data;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.MetaData;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.WPFFrameworks;

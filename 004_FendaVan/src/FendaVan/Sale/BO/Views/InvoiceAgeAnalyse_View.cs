@@ -12,7 +12,6 @@ using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.Sale;
 using Forks.Utils;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DataLogging;
 
 namespace FendaVan.Sale.BO.Views
 {

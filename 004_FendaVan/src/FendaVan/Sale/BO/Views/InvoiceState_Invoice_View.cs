@@ -7,7 +7,6 @@ using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils.Data;
 using Forks.EnterpriseServices;
-using FendaVan.Sale.Contract;
 
 namespace FendaVan.Sale.BO.Views
 {

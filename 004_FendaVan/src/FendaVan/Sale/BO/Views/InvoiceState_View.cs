@@ -2,7 +2,6 @@ using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
-using FendaVan.Sale.Contract;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
 using Forks.EnterpriseServices.SqlDoms;

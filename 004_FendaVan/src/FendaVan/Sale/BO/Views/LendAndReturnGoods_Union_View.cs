@@ -4,9 +4,8 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DataForm;
 using FendaVan.WPFFrameworks;
 using Forks.Utils;
-using Forks.EnterpriseServices.DesignSupport;
-using Forks.EnterpriseServices.Interface;
 using FendaVan.WebPluginFramework;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

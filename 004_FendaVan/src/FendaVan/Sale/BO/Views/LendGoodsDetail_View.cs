@@ -3,13 +3,10 @@ namespace FendaVan.Sale.BO.Views
     using System;
     using System.Linq;
     using Forks.EnterpriseServices.SqlDoms;
-    using Forks.EnterpriseServices.SqlDoms.Rules;
     using FendaVan.Sale.BO;
     using Forks.Utils;
-    using FendaVan.Sale.BO.Frameworks;
     using FendaVan.WebPluginFramework;
     using Forks.EnterpriseServices;
-    using Forks.EnterpriseServices.CurrentUser;
     using Forks.EnterpriseServices.DataForm;
     using Forks.EnterpriseServices.DomainObjects2;
 

@@ -1,12 +1,11 @@
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DomainObjects;
-using Forks.EnterpriseServices.DomainObjects.Query;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

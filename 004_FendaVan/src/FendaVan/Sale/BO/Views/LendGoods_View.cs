@@ -17,6 +17,7 @@ using Forks.EnterpriseServices.DomainObjects2;
 using FendaVan.WPFFrameworks;
 
 using DQuery = Forks.EnterpriseServices.DomainObjects2.DQuery;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 
 

@@ -13,6 +13,8 @@ using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.WPFFrameworks;
 using FendaVan.Sale;
 using FendaVan.WPFFrameworks.NameValueTemplate;
+using DataForm = Forks.EnterpriseServices.DataForm;
+using DomainObjects2 = Forks.EnterpriseServices.DomainObjects2;
 #endregion
 
 namespace FendaVan.Sale.BO.Views {

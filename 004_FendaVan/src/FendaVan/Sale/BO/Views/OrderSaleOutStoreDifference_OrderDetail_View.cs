@@ -4,7 +4,6 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.Utils;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
-using Forks.EnterpriseServices.BaseType;
 using FendaVan.Sale.NamedValueTemplate;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DataForm;

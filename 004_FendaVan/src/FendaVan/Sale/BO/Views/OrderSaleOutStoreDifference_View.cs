@@ -3,27 +3,17 @@ using System.Linq;
 
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
-using Forks.EnterpriseServices.Configuration;
 using Forks.EnterpriseServices;
-using Forks.EnterpriseServices.GridSchemas;
-using Forks.EnterpriseServices.DataForm.Dom;
 
 using FendaVan.Sale;
-using FendaVan.Sale.CommonData;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.WPFFrameworks;
-using FendaVan.WPFFrameworks.Views;
 using FendaVan.WebPluginFramework;
-using FendaVan.Sale.Utils;
-using FendaVan.WebPluginFramework.Views;
 
-using Forks.EnterpriseServices.Client;
 using Forks.Utils;
 using Forks.Utils.Data;
-using Forks.EnterpriseServices.DomainObjects2.Define;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.DomainObjects2.Provider;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -2,9 +2,7 @@ using FendaVan.WebPluginFramework;
 using FendaVan.Sale.NamedValueTemplate;
 using System;
 using Forks.Utils;
-using Forks.Utils.RestPattern;
 using Forks.Utils.Data;
-using Forks.Utils.DataAccess;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DomainObjects2;
@@ -12,8 +10,6 @@ using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.WPFFrameworks;
 using FendaVan.Sale.BO;
-using Forks.Security.Authorization;
-using Forks.EnterpriseServices.SystemParameter;
 
 namespace FendaVan.Sale.BO.Views
 {

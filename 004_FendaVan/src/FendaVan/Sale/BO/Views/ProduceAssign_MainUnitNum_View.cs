@@ -3,16 +3,14 @@ using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Criterion;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.Logic_OQL;
-using Forks.EnterpriseServices.DomainObjects2.OQL;
 using Forks.Utils;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using FendaVan.WPFFrameworks;
+using DataForm = Forks.EnterpriseServices.DataForm;
 namespace FendaVan.Sale.BO.Views
 {
      /// <summary>

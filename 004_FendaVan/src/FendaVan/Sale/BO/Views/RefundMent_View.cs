@@ -8,6 +8,7 @@ namespace FendaVan.Sale.BO.Views
     using FendaVan.Sale.BO;
     using FendaVan.WebPluginFramework;
     using FendaVan.WPFFrameworks;
+    using Forks.EnterpriseServices;
     
     /// <summary>
     /// 退款统计视图

@@ -1,11 +1,5 @@
 using Forks.EnterpriseServices.DomainObjects2;
-using Forks.EnterpriseServices.DomainObjects2.Business;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Persistence;
-using Forks.EnterpriseServices.DomainObjects2.Query;
-using Forks.EnterpriseServices.DomainObjects2.Service;
-using Forks.EnterpriseServices.DomainObjects2.Service.Crud;
-using Forks.EnterpriseServices.DomainObjects2.StaticPersistence;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DataForm;
 using Forks.Utils.Data;
@@ -15,6 +9,7 @@ using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using Forks.EnterpriseServices;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -5,11 +5,10 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils.Data;
-using Forks.Utils.Data.SqlDoms;
-using Forks.Utils.Data.SqlDoms.MsSql;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
 using Forks.Utils;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

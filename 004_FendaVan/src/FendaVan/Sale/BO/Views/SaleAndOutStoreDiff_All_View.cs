@@ -1,30 +1,17 @@
 using Forks.Utils;
 using System;
 using System.ComponentModel.DataAnnotations;
-using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using Forks.EnterpriseServices;
-using Forks.EnterpriseServices.Validation;
-using Forks.EnterpriseServices.Validation.FieldValidation;
-using Forks.EnterpriseServices.Validation.DmoValidation;
-using Forks.EnterpriseServices.AccessControl;
-using Forks.EnterpriseServices.Exceptions;
 using Forks.Utils.Data;
-using Forks.EnterpriseServices.BaseServices.DataRuleServices;
-using Forks.EnterpriseServices.Security;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.ScriptServer;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.PluginActivator;
-using Forks.Utils.Algorithm;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
-using FendaVan.Sale.Interface;
 using FendaVan.Sale.MoneyTemplate;
 using FendaVan.WPFFrameworks;
-using Forks.EnterpriseServices.DomainObjects2.JoinLink;
 
 
 namespace FendaVan.Sale.BO.Views

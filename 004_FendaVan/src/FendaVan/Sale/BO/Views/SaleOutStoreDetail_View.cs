@@ -1,14 +1,12 @@
 using System.Linq;
 using FendaVan.Sale.BO;
 using Forks.EnterpriseServices;
-using QUASALIA.BO;
 using Forks.Utils;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
 using FendaVan.WPFFrameworks;
 using Forks.Utils.Data;
-using QUASALIA.BLL;
 using System.Data.OleDb;
 using Forks.EnterpriseServices.DataForm;
 

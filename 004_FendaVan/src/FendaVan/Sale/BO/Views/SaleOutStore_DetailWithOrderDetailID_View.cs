@@ -6,12 +6,9 @@ using Forks.EnterpriseServices.DomainObjects2;
 using Forks.Utils;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils.Data;
-using Forks.EnterpriseServices.DomainObjects2.SearchSpace;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.SqlDoms.Dql;
 using FendaVan.WebPluginFramework;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DomainObjects2.HQuery;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views

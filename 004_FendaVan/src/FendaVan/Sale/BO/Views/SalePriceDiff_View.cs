@@ -3,14 +3,13 @@ using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
 using Forks.Utils;
 using Forks.Utils.Data;
-using Forks.Utils.Generic;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.DQuery.DSide;
 using FendaVan.Sale.BO;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -2,18 +2,16 @@ using System;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.KeyFactories;
-using Forks.EnterpriseServices.QueryAssistant;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils;
 using Forks.Utils.Data;
-using Forks.EnterpriseServices.Caching;
 
 using FendaVan.WPFFrameworks;
 using FendaVan.WebPluginFramework;
 
 using DataForm = Forks.EnterpriseServices.DataForm;
 using DomainObjects2 = Forks.EnterpriseServices.DomainObjects2;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

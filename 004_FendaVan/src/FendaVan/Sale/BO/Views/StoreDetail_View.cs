@@ -11,6 +11,7 @@ namespace FendaVan.Sale.BO.Views
     using FendaVan.WPFFrameworks;
     using System.Data;
     using System.Linq;
+    using Forks.EnterpriseServices;
     /// <summary>
     /// 库存数据类
     /// </summary>

@@ -2,7 +2,6 @@ using System;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DomainObjects2;
-using Forks.EnterpriseServices.DomainObjects2.Query;
 using Forks.EnterpriseServices.DataForm;
 using Forks.Utils;
 using Forks.Utils.Data;
@@ -11,7 +10,6 @@ using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks;
 using FendaVan.WebPluginFramework;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Linq;
 
 namespace FendaVan.Sale.BO.Views {
     /// <summary>

@@ -2,17 +2,12 @@ using System;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.SqlDoms;
 using FendaVan.WebPluginFramework;
-using Forks.EnterpriseServices.DomainObjects2.Depository;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.Base;
-using Forks.Utils.Base;
 using Forks.Utils.Data;
 using Forks.EnterpriseServices.DataForm;
 using FendaVan.WPFFrameworks;
-using QUASALIA.BO;
-using Forks.EnterpriseServices.Messages;
-using Forks.EnterpriseServices.Authorization;
 using FendaVan.WPFFrameworks.NameValueTemplate;
+using Forks.EnterpriseServices;
 
 namespace FendaVan.Sale.BO.Views
 {

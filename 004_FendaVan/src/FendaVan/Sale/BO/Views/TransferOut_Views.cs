@@ -2,21 +2,8 @@ using System;
 using System.Data;
 using FendaVan.WebPluginFramework;
 using Forks.EnterpriseServices;
-using Forks.EnterpriseServices.Base;
-using Forks.EnterpriseServices.CustomDataTypes;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DataFormAdaper;
-using Forks.EnterpriseServices.DataQuery;
-using Forks.EnterpriseServices.DataView;
-using Forks.EnterpriseServices.DomainObjects;
-using Forks.EnterpriseServices.DomainObjects.Attribute;
-using Forks.EnterpriseServices.DomainObjects.Validation;
-using Forks.EnterpriseServices.DomainObjects.Validation.ValidationCustom;
-using Forks.EnterpriseServices.PersistentFormat;
-using Forks.Utils.CustomDataTypes;
 
-using Forks.EnterpriseServices.DomainObjects.Compare;
-using Forks.EnterpriseServices.DomainObjects.DirtyData;  
 using FendaVan.WPFFrameworks; 
 
 using FendaVan.Sale; 
@@ -25,11 +12,9 @@ using FendaVan.Sale.BO.Views;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.QueryDom;
 using Forks.Utils;
 using Forks.Utils.Data;
 using FendaVan.WPFFrameworks.NameValueTemplate;
-using FendaVan.WebPluginFramework.ExpressionClasses;
 using System.Security.Cryptography;
 
 

@@ -1,22 +1,14 @@
 using System;
 using Forks.EnterpriseServices;
-using Forks.EnterpriseServices.Attributes;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DataSet;
-using Forks.EnterpriseServices.DBExp;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.ExtendProperty;
-using Forks.EnterpriseServices.Security;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils.Data;
-using FendaVan.Partition;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
-using FendaVan.Sale.Interface;
-using FendaVan.WebDataForm;
 using FendaVan.WPFFrameworks;
-using FendaVan.WPFFrameworks.Reports;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {

@@ -1,18 +1,13 @@
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
-using Forks.EnterpriseServices.DomainObjects2.BTreeIndex;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.UUIBinding;
-using Forks.EnterpriseServices.ValidationRuleSet;
 using Forks.Utils;
 using Forks.Utils.Data;
-using Forks.Utils.Data.SqlDomBuilders;
-using FendaVan.Framework.Sale.BO;
-using FendaVan.Sale.BO.DicDatas;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
+using Forks.EnterpriseServices;
 
 namespace FendaVan.Sale.BO.Views
 {

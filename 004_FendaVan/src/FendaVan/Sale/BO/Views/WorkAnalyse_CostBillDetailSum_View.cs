@@ -8,7 +8,6 @@ using FendaVan.WebPluginFramework;
 using FendaVan.Sale.BO.Views;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.DMapping;
 using FendaVan.WPFFrameworks;
 using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks.NameValueTemplate;

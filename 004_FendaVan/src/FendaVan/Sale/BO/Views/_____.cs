@@ -1,12 +1,8 @@
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DomainObjects2.Descriptors;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Mapping;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.SqlDoms.Dom2Sql;
-using Forks.EnterpriseServices.SqlDoms.Dom2Sql.Maps;
 using Forks.Utils;
 using System;
 using Forks.Utils.Data;

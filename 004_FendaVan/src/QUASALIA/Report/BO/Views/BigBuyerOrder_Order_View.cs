@@ -1,16 +1,11 @@
 using System.Linq;
 using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks;
-using FendaVan.WPFFrameworks.Sql;
 using FendaVan.WPFFrameworks.NameValueTemplate;
-using Forks.Utils.Settings;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.Cache;
-using Forks.EnterpriseServices.ActionExecute.ActionScript.键盘操作;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Generator;
 using Forks.EnterpriseServices;
 using FendaVan.WebPluginFramework;
 

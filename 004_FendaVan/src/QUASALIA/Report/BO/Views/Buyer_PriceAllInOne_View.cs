@@ -3,22 +3,13 @@ using Forks.Utils;
 using Forks.Utils.Data;
 
 using Forks.EnterpriseServices;
-using Forks.EnterpriseServices.AttrExts;
-using Forks.EnterpriseServices.ConfigTable;
-using Forks.EnterpriseServices.DataPort;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.EntLib;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.Lob;
-using Forks.EnterpriseServices.BusProcess;
-using Forks.EnterpriseServices.Access;
 using Forks.EnterpriseServices.DataForm;
-using FendaVan.WPF;
 using FendaVan.WebPluginFramework;
 
 using FendaVan.Sale.BO;
-using FendaVan.Sale.BO.BD;
 
 namespace QUASALIA.Report.BO.Views
 {

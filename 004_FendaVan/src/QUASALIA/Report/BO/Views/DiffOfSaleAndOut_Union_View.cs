@@ -5,14 +5,13 @@ using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Criterion;
-using Forks.EnterpriseServices.Logic_OQL;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
 using System.Reflection;
+using DataForm = Forks.EnterpriseServices.DataForm;
 
 namespace QUASALIA.Report.BO.Views
 {

@@ -1,6 +1,5 @@
 using System;
 using FendaVan.WPFFrameworks;
-using FendaVan.WPFFrameworks.BO;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using Forks.Utils.Data;
 using Forks.EnterpriseServices;

@@ -5,7 +5,6 @@ using System;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks.NameValueTemplate;
-using FendaVan.WPFFrameworks.Util;
 
 namespace QUASALIA.Report.BO.Views
 {

@@ -9,7 +9,6 @@ using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
-using FendaVan.WPFFrameworks.Util;
 
 namespace QUASALIA.Report.BO.Views
 {

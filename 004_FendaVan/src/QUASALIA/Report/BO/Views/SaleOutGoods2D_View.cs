@@ -10,6 +10,7 @@ using FendaVan.Sale.BL;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using FendaVan.WPFFrameworks;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
 
 namespace QUASALIA.Report.BO.Views

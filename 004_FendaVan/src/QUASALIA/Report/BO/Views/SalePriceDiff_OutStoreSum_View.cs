@@ -2,16 +2,12 @@ using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.HQuery;
-using Forks.EnterpriseServices.DomainObjects2.SearchSpace;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.SqlDoms.Dql;
 using Forks.Utils;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
 using FendaVan.WebPluginFramework;
 using FendaVan.WPFFrameworks;
-using FendaVan.WPFFrameworks.EnterpriseServices.CommandlAssembler;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace QUASALIA.Report.BO.Views

@@ -11,6 +11,8 @@ namespace QUASALIA.Report.BO.Views
     using FendaVan.Sale.BO;
     using FendaVan.WebPluginFramework;
     using FendaVan.WPFFrameworks;
+    using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
+    using DataForm = Forks.EnterpriseServices.DataForm;
 
     /// <summary>
     /// This class maps to a database view. Its properties must match, by name, the column aliases

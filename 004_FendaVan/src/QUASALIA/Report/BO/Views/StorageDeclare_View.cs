@@ -9,6 +9,7 @@ using Forks.EnterpriseServices.DataForm;
 using Forks.Utils;
 using Forks.Utils.Data;
 using FendaVan.Sale.BO;
+using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 namespace QUASALIA.Report.BO.Views
 {
     [LogicName("库存申报二维查询")]

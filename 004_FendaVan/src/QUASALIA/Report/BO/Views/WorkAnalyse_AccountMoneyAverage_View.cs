@@ -10,6 +10,7 @@ namespace QUASALIA.Report.BO.Views
     using FendaVan.Sale.BO;
     using FendaVan.WebPluginFramework;
     using FendaVan.WPFFrameworks;
+    using NameValueTemplate = FendaVan.WPFFrameworks.NameValueTemplate;
 
     /// <summary>
     /// 账单金额平均

@@ -1,0 +1,14 @@
+using System;
+using Forks.EnterpriseServices;
+using Forks.EnterpriseServices.DataForm;
+using FendaVan.WPFFrameworks;
+
+namespace FendaVan.Sale.BO
+{
+    /// <summary>入库类型</summary>
+    [Serializable, DFClass, LogicName("入库类型")]
+    public class InStoreType : BaseInfo
+    {
+        [LogicName("可用")] public bool Available { get; set; }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using Forks.EnterpriseServices;
+using Forks.EnterpriseServices.DataForm;
+using Forks.EnterpriseServices.DomainObjects2;
+using Forks.Utils;
+using FendaVan.WPFFrameworks;
+using FendaVan.WPFFrameworks.NameValueTemplate;
+
+namespace FendaVan.Sale.BO.Views
+{
+    /// <summary>待出库明细_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    [DFClass, MapToView, LogicName("待出库明细_视图")]
+    public class AllOutStorePlus_View
+    {
+        [LogicName("会计单位")] public long? AccountingUnit_ID { get; set; }
+        [LogicName("会计单位"), ReferenceTo(typeof(AccountingUnit), "Name"), Join("AccountingUnit_ID", "ID")]
+        public string AccountingUnit_Name { get; set; }
+        [LogicName("会计单位所属机构"), ReferenceTo(typeof(AccountingUnit), "Organization_ID"), Join("AccountingUnit_ID", "ID")]
+        public long? AccountingUnit_Organization_ID { get; set; }
+        [LogicName("批号")] public long? BatchNo_ID { get; set; }
+        [LogicName("批号"), ReferenceTo(typeof(BatchNo), "Name"), Join("BatchNo_ID", "ID")]
+        public string BatchNo_Name { get; set; }
+        [LogicName("生产日期")] public DateTime? BeginProduceTime { get; set; }
+        [LogicName("单号")] public long? BillID { get; set; }
+        [LogicName("单据状态")] public NamedValue<单据状态> BillState { get; set; }
+        [LogicName("单据类型")] public string BillType { get; set; }
+        [LogicName("购货客户名称"), ReferenceTo(typeof(Buyer), "Name"), Join("Buyer_ID", "ID")]
+        public string Buyer_Name { get; set; }
+        [LogicName("产品线ID")] public long? Catalog34_ID { get; set; }
+        [LogicName("产品线名称"), ReferenceTo(typeof(Catalog), "Name"), Join("Catalog34_ID", "ID")]
+        public string Catalog34_Name { get; set; }
+        [LogicName("存货编号"), ReferenceTo(typeof(Goods), "Code"), Join("Goods_ID", "ID")]
+        public string Goods_Code { get; set; }
+        [LogicName("存货ID")] public long? Goods_ID { get; set; }
+        [LogicName("主单位"), ReferenceTo(typeof(Goods), "MainUnit"), Join("Goods_ID", "ID")]
+        public string Goods_MainUnit { get; set; }
+        [LogicName("存货名称"), ReferenceTo(typeof(Goods), "Name"), Join("Goods_ID", "ID")]
+        public string Goods_Name { get; set; }
+        [LogicName("辅单位"), ReferenceTo(typeof(Goods), "SecondaryUnit1"), Join("Goods_ID", "ID")]
+        public string Goods_SecondaryUnit1 { get; set; }
+        [LogicName("规格"), ReferenceTo(typeof(Goods), "Type"), Join("Goods_ID", "ID")]
+        public string Goods_Type { get; set; }
+        [LogicName("存货分类ID")] public long? GoodsClass_ID { get; set; }
+        [LogicName("存货分类"), ReferenceTo(typeof(GoodsClass), "Name"), Join("GoodsClass_ID", "ID")]
+        public string GoodsClass_Name { get; set; }
+        [LogicName("发货时间")] public DateTime? LoadTime { get; set; }
+        [LogicName("数量")] public Money<decimal>? MainUnitNum { get; set; }
+        [LogicName("销售报价")] public Money<金额>? SaleOfferPrice { get; set; }
+        [LogicName("辅单位数量")] public Money<decimal>? SecondaryUnit1Num { get; set; }
+        [LogicName("购货客户ID")] public long? Buyer_ID { get; set; }
+    }
+}

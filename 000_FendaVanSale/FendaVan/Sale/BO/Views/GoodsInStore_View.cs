@@ -1,0 +1,88 @@
+using System;
+using Forks.EnterpriseServices;
+using Forks.EnterpriseServices.DataForm;
+using Forks.EnterpriseServices.DomainObjects2;
+using Forks.Utils;
+using FendaVan.WPFFrameworks;
+using FendaVan.WPFFrameworks.NameValueTemplate;
+
+namespace FendaVan.Sale.BO.Views
+{
+    /// <summary>成品入库单_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    [DFClass, MapToView, LogicName("成品入库单_视图")]
+    public class GoodsInStore_View
+    {
+        [LogicName("会计单位")] public long? AccountingUnit_ID { get; set; }
+        [LogicName("会计单位"), ReferenceTo(typeof(AccountingUnit), "Name"), Join("AccountingUnit_ID", "ID")]
+        public string AccountingUnit_Name { get; set; }
+        [LogicName("批号")] public long? BatchNo_ID { get; set; }
+        [LogicName("批号"), ReferenceTo(typeof(BatchNo), "Name"), Join("BatchNo_ID", "ID")]
+        public string BatchNo_Name { get; set; }
+        [LogicName("生产日期")] public DateTime? BeginProduceTime { get; set; }
+        [LogicName("单号")] public long? BillID { get; set; }
+        [LogicName("单据状态")] public NamedValue<单据状态> BillState { get; set; }
+        [LogicName("入帐时间")] public DateTime? BillTime { get; set; }
+        [LogicName("货位")] public string CargoSpace { get; set; }
+        [LogicName("存货品牌ID")] public long? Catalog33_ID { get; set; }
+        [LogicName("存货品牌名称"), ReferenceTo(typeof(Catalog), "Name"), Join("Catalog33_ID", "ID")]
+        public string Catalog33_Name { get; set; }
+        [LogicName("产品线ID")] public long? Catalog34_ID { get; set; }
+        [LogicName("产品线名称"), ReferenceTo(typeof(Catalog), "Name"), Join("Catalog34_ID", "ID")]
+        public string Catalog34_Name { get; set; }
+        [LogicName("日期")] public DateTime? DayOfGoodInStoreDate { get; set; }
+        [LogicName("销售部门ID")] public long? Dept_ID { get; set; }
+        [LogicName("销售部门"), ReferenceTo(typeof(Dept), "Name"), Join("Dept_ID", "ID")]
+        public string Dept_Name { get; set; }
+        [LogicName("部门组织"), ReferenceTo(typeof(Dept), "Organization_ID"), Join("Dept_ID", "ID")]
+        public long? Dept_Organization_ID { get; set; }
+        [LogicName("审核日期")] public DateTime? GoodInStoreCheckDate { get; set; }
+        [LogicName("存货编号"), ReferenceTo(typeof(Goods), "Code"), Join("Goods_ID", "ID")]
+        public string Goods_Code { get; set; }
+        [LogicName("存货显示名称"), ReferenceTo(typeof(Goods), "DisplayName"), Join("Goods_ID", "ID")]
+        public string Goods_DisplayName { get; set; }
+        [LogicName("存货ID")] public long? Goods_ID { get; set; }
+        [LogicName("主单位"), ReferenceTo(typeof(Goods), "MainUnit"), Join("Goods_ID", "ID")]
+        public string Goods_MainUnit { get; set; }
+        [LogicName("存货名称"), ReferenceTo(typeof(Goods), "Name"), Join("Goods_ID", "ID")]
+        public string Goods_Name { get; set; }
+        [LogicName("辅单位"), ReferenceTo(typeof(Goods), "SecondaryUnit1"), Join("Goods_ID", "ID")]
+        public string Goods_SecondaryUnit1 { get; set; }
+        [LogicName("规格"), ReferenceTo(typeof(Goods), "Type"), Join("Goods_ID", "ID")]
+        public string Goods_Type { get; set; }
+        [LogicName("存货分类ID")] public long? GoodsClass_ID { get; set; }
+        [LogicName("存货分类"), ReferenceTo(typeof(GoodsClass), "Name"), Join("GoodsClass_ID", "ID")]
+        public string GoodsClass_Name { get; set; }
+        [LogicName("入库类型")] public long? InStoreType_ID { get; set; }
+        [LogicName("入库类型名称"), ReferenceTo(typeof(InStoreType), "Name"), Join("InStoreType_ID", "ID")]
+        public string InStoreType_Name { get; set; }
+        [LogicName("标签")] public string Labels { get; set; }
+        [LogicName("数量")] public Money<decimal>? MainUnitNum { get; set; }
+        [LogicName("金额")] public Money<金额>? Money { get; set; }
+        [LogicName("月份")] public DateTime? MonthOGoodInStoreDate { get; set; }
+        [LogicName("单价")] public Money<金额>? Price { get; set; }
+        [LogicName("生产通知单")] public long? ProduceAssign_ID { get; set; }
+        [LogicName("生产单位ID")] public long? ProductionUnit_ID { get; set; }
+        [LogicName("生产单位名称"), ReferenceTo(typeof(ProductionUnit), "Name"), Join("ProductionUnit_ID", "ID")]
+        public string ProductionUnit_Name { get; set; }
+        [LogicName("生产单位组织"), ReferenceTo(typeof(ProductionUnit), "Organization_ID"), Join("ProductionUnit_ID", "ID")]
+        public long? ProductionUnit_Organization_ID { get; set; }
+        [LogicName("摘要")] public string Remark { get; set; }
+        [LogicName("辅单位数量")] public Money<decimal>? SecondaryUnit1Num { get; set; }
+        [LogicName("销售人员ID")] public long? Staff_ID { get; set; }
+        [LogicName("送货人员")] public long? Staff_ID2 { get; set; }
+        [LogicName("销售人员"), ReferenceTo(typeof(Staff), "Name"), Join("Staff_ID", "ID")]
+        public string Staff_Name { get; set; }
+        [LogicName("送货人员")] public string Staff_Name2 { get; set; }
+        [LogicName("销售人员组织"), ReferenceTo(typeof(Staff), "Organization_ID"), Join("Staff_ID", "ID")]
+        public long? Staff_Organization_ID { get; set; }
+        [LogicName("统计单位")] public string StatisticUnit { get; set; }
+        [LogicName("统计单位数量")] public Money<decimal>? StatisticUnitNum { get; set; }
+        [LogicName("仓库")] public long? Store_ID { get; set; }
+        [LogicName("仓库"), ReferenceTo(typeof(Store), "Name"), Join("Store_ID", "ID")]
+        public string Store_Name { get; set; }
+        [LogicName("仓库组织"), ReferenceTo(typeof(Store), "Organization_ID"), Join("Store_ID", "ID")]
+        public long? Store_Organization_ID { get; set; }
+        [LogicName("摘要")] public string Summary { get; set; }
+        [LogicName("旬")] public DateTime? TenDaysOfGoodInStoreDate { get; set; }
+    }
+}

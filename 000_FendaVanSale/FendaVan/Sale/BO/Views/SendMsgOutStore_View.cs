@@ -1,0 +1,20 @@
+using System;
+using Forks.EnterpriseServices;
+using Forks.EnterpriseServices.DataForm;
+using Forks.EnterpriseServices.DomainObjects2;
+using Forks.Utils;
+using FendaVan.WPFFrameworks;
+
+namespace FendaVan.Sale.BO.Views
+{
+    /// <summary>发货_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    [DFClass, MapToView, LogicName("发货_视图"), DmoTypeID(1536, 23)]
+    public class SendMsgOutStore_View
+    {
+        [LogicName("天")] public int? Days { get; set; }
+        [LogicName("数量")] public Money<decimal>? MainUnitNum { get; set; }
+        [LogicName("金额")] public Money<金额>? Money { get; set; }
+        [LogicName("月")] public int? Months { get; set; }
+        [LogicName("时间")] public DateTime? Time { get; set; }
+    }
+}
