@@ -87,6 +87,9 @@ namespace Host
 
         public override string GetHttpVerbName() { return req.Method; }
         public override string GetUriPath() { return req.Path; }
+        public override string GetFilePath() { return req.Path; }
+        public override string GetPathInfo() { return ""; }
+        public override string GetFilePathTranslated() { return Path.Combine(GetAppPathTranslated(), req.Path.TrimStart('/').Replace('/', Path.DirectorySeparatorChar)); }
         public override string GetRawUrl() { return req.Path + (string.IsNullOrEmpty(req.Query) ? "" : "?" + req.Query); }
         public override string GetKnownRequestHeader(int index) { return Header(GetKnownRequestHeaderName(index)); }
         public override string GetUnknownRequestHeader(string name) { return Header(name); }
