@@ -135,7 +135,8 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public static DQExpression Multiply(IDQExpression a, IDQExpression b) { return Bin(a, "*", b); }
         /// <summary>Decimal division, as SQL Server divides money and decimal columns.</summary>
         public static DQExpression Divide(IDQExpression a, IDQExpression b)
-        { return Make(c => "(" + c.Render(a) + "::numeric / " + c.Render(b) + ")", c => E(a).ResultType(c) ?? typeof(decimal)); }
+        { return Make(c => "((" + c.Render(a) + ")::numeric / " + c.Render(b) + ")", c => Decimal(E(a).ResultType(c))); }
+        private static Type Decimal(Type t) { return t != null && (SqlTypes.IsMoney(t) || SqlTypes.Underlying(t) == typeof(decimal)) ? t : typeof(decimal); }
         public static DQExpression operator +(DQExpression a, DQExpression b) { return Add(a, b); }
         public static DQExpression operator -(DQExpression a, DQExpression b) { return Subtract(a, b); }
         public static DQExpression operator *(DQExpression a, DQExpression b) { return Multiply(a, b); }
@@ -172,9 +173,20 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
 
         /// <summary>Days from a to b, counted in calendar days as SQL Server's DATEDIFF(day, a, b).</summary>
         public static DQExpression DateDiff(IDQExpression a, IDQExpression b)
-        { return Make(c => "(" + c.Render(b) + "::date - " + c.Render(a) + "::date)", c => typeof(int)); }
+        { return Make(c => "((" + c.Render(b) + ")::date - (" + c.Render(a) + ")::date)", c => typeof(int)); }
         /// <summary>Day of week 1 (Sunday) … 7 (Saturday), as SQL Server's DATEPART(weekday) with its default first day.</summary>
         public static DQExpression Weekday(IDQExpression e) { return Make(c => "(EXTRACT(DOW FROM " + c.Render(e) + ")::integer + 1)", c => typeof(int)); }
+        /// <summary>The date of a field as text in the given format (CN_YYYYMM: 2024年03月).</summary>
+        public static DQExpression DateToChar(DateFormat format, string field)
+        {
+            string pattern;
+            switch (format)
+            {
+                case DateFormat.CN_YYYYMM: pattern = "YYYY\"年\"MM\"月\""; break;
+                default: throw new ArgumentOutOfRangeException("format");
+            }
+            return Make(c => "to_char(" + c.Field(null, field) + ", '" + pattern + "')", c => typeof(string));
+        }
     }
 
     /// <summary>A boolean expression; the static members build them.</summary>
@@ -236,14 +248,15 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public static DQCondition GreaterThanOrEqual(JoinAlias a, string field, object value) { return Compare(Field(a, field), ">=", V(value)); }
         public new static DQCondition GreaterThanOrEqual(IDQExpression a, IDQExpression b) { return Compare(a, ">=", b); }
 
-        /// <summary>Contains the value (wrapped in % unless it has its own wildcards).</summary>
+        /// <summary>Contains the value (wrapped in % unless it has its own wildcards); case-insensitive, as under
+        /// SQL Server's default collation.</summary>
         public static DQCondition Like(string field, object value) { return Like(Field(field), value, true); }
         public static DQCondition Like(JoinAlias a, string field, object value) { return Like(Field(a, field), value, true); }
         public static DQCondition Like(IDQExpression e, object value, bool contains)
         {
             var s = Convert.ToString(value, CultureInfo.InvariantCulture) ?? "";
             if (contains && !s.Contains("%")) s = "%" + s + "%";
-            return new DQCondition(c => c.Render(e) + "::varchar LIKE " + c.Param(s));
+            return new DQCondition(c => "(" + c.Render(e) + ")::varchar ILIKE " + c.Param(s));
         }
 
         public static DQCondition InList(IDQExpression e, params IDQExpression[] values)

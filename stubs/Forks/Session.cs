@@ -108,8 +108,8 @@ namespace Forks.EnterpriseServices.DomainObjects2
 
         public IList ExecuteList(DmoQuery query) { return Load(query.Type, query.Where, -1); }
 
-        /// <summary>Objects of a class whose rows meet the conditions, with their looked-up fields and details.</summary>
-        internal IList Load(Type type, DQGroupCondition where, int top)
+        /// <summary>Objects of a class whose rows meet the conditions (in orderField order, then by ID), with their looked-up fields and details.</summary>
+        internal IList Load(Type type, DQGroupCondition where, int top, string orderField = null)
         {
             var info = DmoInfo.Get(type);
             var alias = new JoinAlias(type);
@@ -117,6 +117,7 @@ namespace Forks.EnterpriseServices.DomainObjects2
             var props = info.Columns.Select(x => x.Property).Concat(info.References.Values.Select(r => r.Property)).ToList();
             foreach (var p in props) dom.Columns.Add(DQSelectColumn.Field(p.Name, alias));
             dom.Where.Conditions.AddRange(where.Conditions);
+            if (orderField != null) dom.OrderBy.Expressions.Add(DQOrderByExpression.Create(alias, orderField));
             if (info.Column("ID") != null) dom.OrderBy.Expressions.Add(DQOrderByExpression.Create(alias, "ID"));
             if (top > 0) dom.Range = SqlDoms.SelectRange.Top(top);
             var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(type));
@@ -138,7 +139,7 @@ namespace Forks.EnterpriseServices.DomainObjects2
                 var key = info.Type.GetProperty(d.LocalField).GetValue(o);
                 var where = new DQGroupCondition();
                 where.Conditions.Add(DQCondition.EQ(new JoinAlias(d.DetailType), d.ForeignField, key));
-                var rows = Load(d.DetailType, where, -1);
+                var rows = Load(d.DetailType, where, -1, d.OrderField);
                 var coll = d.Property.GetValue(o) as IList;
                 if (coll == null) { coll = (IList)Activator.CreateInstance(d.Property.PropertyType); d.Property.SetValue(o, coll); }
                 coll.Clear();

@@ -23,6 +23,13 @@ namespace Forks.EnterpriseServices.SqlDoms
 
     public enum UnionType { AutoEleminateDistinct, All }
 
+    /// <summary>Formats of DQExpression.DateToChar.</summary>
+    public enum DateFormat
+    {
+        /// <summary>Year and month in Chinese: 2024年03月.</summary>
+        CN_YYYYMM
+    }
+
     /// <summary>Rows to skip and take (TOP / paging).</summary>
     public class SelectRange
     {
@@ -59,7 +66,7 @@ namespace Forks.EnterpriseServices.SqlDoms
         {
             var sb = new StringBuilder("SELECT ");
             if (Distinct) sb.Append("DISTINCT ");
-            sb.Append(Columns.Count == 0 ? "NULL AS dummy" : string.Join(", ", Columns.Select(c => c.Sql + (string.IsNullOrEmpty(c.Alias) ? "" : " AS " + c.Alias))));
+            sb.Append(Columns.Count == 0 ? "NULL AS dummy" : string.Join(", ", Columns.Select(c => c.Sql + (string.IsNullOrEmpty(c.Alias) ? "" : " AS " + Label(c.Alias)))));
             if (!string.IsNullOrEmpty(From)) sb.Append(" FROM ").Append(From);
             if (!string.IsNullOrEmpty(Where)) sb.Append(" WHERE ").Append(Where);
             if (!string.IsNullOrEmpty(GroupBy)) sb.Append(" GROUP BY ").Append(GroupBy);
@@ -81,6 +88,15 @@ namespace Forks.EnterpriseServices.SqlDoms
         }
 
         public override string ToString() { return ToSql(); }
+
+        /// <summary>A column alias: a plain name stays unquoted (case-folded); others ("金额|合计", "退货率/数量") are
+        /// quoted, as SQL Server's [..] keeps them.</summary>
+        private static string Label(string alias)
+        {
+            bool plain = char.IsLetter(alias[0]) || alias[0] == '_';
+            foreach (var ch in alias) plain &= char.IsLetterOrDigit(ch) || ch == '_';
+            return plain ? alias : "\"" + alias.Replace("\"", "\"\"") + "\"";
+        }
     }
 
     public class SelectColumn

@@ -76,17 +76,73 @@ namespace FendaVan.WebPluginFramework.Install
 
         /// <summary>
         /// The SELECT of a view: its CreateView(), or for a union view the UNION ALL of its child views,
-        /// each giving the union view's columns cast to their types.
+        /// each giving the union view's columns; a child column of another type is cast to the
+        /// property's type (PostgreSQL casts, so no SQL Server length applies).
         /// </summary>
-        private static string ViewSql(Type view)
+        private static string ViewSql(IDmoSession session, Type view)
         {
             var o = Activator.CreateInstance(view, true);
             var single = o as ICreateView;
             if (single != null) return single.CreateView().ToSql();
             var cols = DmoInfo.Get(view).Columns;
             return string.Join(" UNION ALL ", ((ICreateUnionView)o).GetChildViewType().Select(child =>
-                "SELECT " + string.Join(", ", cols.Select(c => "CAST(" + SqlTypes.Name(c.Name) + " AS " + SqlTypes.SqlType(c.Type) + ") AS " + SqlTypes.Name(c.Name)))
-                + " FROM " + DmoInfo.TableNameOf(child)));
+            {
+                var types = ColumnTypes(session, DmoInfo.TableNameOf(child)).ToDictionary(c => c.Key, c => c.Value);
+                return "SELECT " + string.Join(", ", cols.Select(c =>
+                {
+                    string type, name = SqlTypes.Name(c.Name);
+                    return types.TryGetValue(c.Name.ToLowerInvariant(), out type) && !Fits(type, c.Type) ? Typed(name, c.Type) + " AS " + name : name;
+                })) + " FROM " + DmoInfo.TableNameOf(child);
+            }));
+        }
+
+        /// <summary>
+        /// SQL Server gives a bare NULL column of a view the type of what it meets (or int); PostgreSQL
+        /// makes it text, which SUM, comparisons with numbers and unions then refuse. Such text columns
+        /// are typed from the view's property: the view is made again over its own SELECT with them cast.
+        /// </summary>
+        private static void TypeTextColumns(IDmoSession session, Type view, string sql)
+        {
+            var props = new Dictionary<string, Type>();
+            foreach (var c in DmoInfo.Get(view).Columns) props[c.Name.ToLowerInvariant()] = c.Type;
+            var cols = ColumnTypes(session, DmoInfo.TableNameOf(view));
+            Type t;
+            if (!cols.Any(c => c.Value == "text" && props.TryGetValue(c.Key, out t) && !Fits("text", t))) return;
+            var list = cols.Select(c =>
+            {
+                var q = "q.\"" + c.Key.Replace("\"", "\"\"") + "\"";
+                return c.Value == "text" && props.TryGetValue(c.Key, out t) && !Fits("text", t) ? Typed(q, t) + " AS \"" + c.Key.Replace("\"", "\"\"") + "\"" : q;
+            });
+            session.ExecuteSqlNonQuery("DROP VIEW " + DmoInfo.TableNameOf(view));
+            DmoSchema.CreateView(session, view, "SELECT " + string.Join(", ", list) + " FROM (" + sql + ") q");
+        }
+
+        /// <summary>Name and data type of each column of a table or view, in order.</summary>
+        private static List<KeyValuePair<string, string>> ColumnTypes(IDmoSession session, string table)
+        {
+            var s = session.ExecuteSqlScalar("SELECT string_agg(column_name || chr(2) || data_type, chr(1) ORDER BY ordinal_position) FROM information_schema.columns"
+                + " WHERE table_schema = current_schema() AND table_name = lower(@p0)", table) as string;
+            return (s ?? "").Split(new[] { '\u0001' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(x => x.Split('\u0002')).Select(x => new KeyValuePair<string, string>(x[0], x[1])).ToList();
+        }
+
+        /// <summary>Whether a column of that PostgreSQL data type already holds values of the property's type.</summary>
+        private static bool Fits(string dataType, Type property)
+        {
+            var type = SqlTypes.SqlType(property);
+            if (type == "varchar") return dataType == "character varying" || dataType == "text" || dataType == "character";
+            if (type.StartsWith("numeric")) return dataType == "numeric";
+            if (type == "timestamp") return dataType == "timestamp without time zone";
+            return dataType == type;
+        }
+
+        /// <summary>x cast to the column type of a property; integers as SQL Server converts them ('' → 0).</summary>
+        private static string Typed(string x, Type property)
+        {
+            var type = SqlTypes.SqlType(property);
+            if (type == "bigint") return "tsql_to_bigint(" + x + ")";
+            if (type == "integer") return "tsql_to_int(" + x + ")";
+            return "(" + x + ")::" + (type.StartsWith("numeric") ? "numeric" : type);
         }
 
         /// <summary>Creates each view once the views it reads exist: rounds until no view is left or none succeeds.</summary>
@@ -109,8 +165,9 @@ namespace FendaVan.WebPluginFramework.Install
                     {
                         try
                         {
-                            var sql = ViewSql(v);
+                            var sql = ViewSql(tc.Session, v);
                             DmoSchema.CreateView(tc.Session, v, sql);
+                            TypeTextColumns(tc.Session, v, sql);
                             tc.Commit();
                             done++;
                         }
