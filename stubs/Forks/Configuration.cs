@@ -47,6 +47,20 @@ namespace Forks.Utils.Configuration
         public override string ToString() { return Text; }
     }
 
+    [Serializable]
+    public class DecimalConfigRef : ConfigRef
+    {
+        public DecimalConfigRef(decimal value) { Value = value; }
+        public decimal Value { get; set; }
+        internal override string Text
+        {
+            get { return Value.ToString(CultureInfo.InvariantCulture); }
+            set { Value = decimal.Parse(value, CultureInfo.InvariantCulture); }
+        }
+        public static implicit operator decimal(DecimalConfigRef r) { return r.Value; }
+        public override string ToString() { return Text; }
+    }
+
     /// <summary>
     /// Reads and writes the settings of a [ConfigurationEnabled] object. Each *ConfigRef property is one
     /// row of Forks_Configuration, named "&lt;class full name&gt;.&lt;property&gt;".

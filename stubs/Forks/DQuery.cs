@@ -117,6 +117,7 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public static DQExpression Value(object value) { return Make(c => c.Param(value), c => value == null ? null : value.GetType()); }
         public static DQExpression NULL { get { return Make(c => "NULL"); } }
         public static DQExpression Snippet<T>(string sql) { return Make(c => "(" + sql + ")", c => typeof(T)); }
+        public static DQExpression Snippet(string sql) { return Make(c => "(" + sql + ")"); }
         public static DQExpression SubQuery(DQueryDom dom) { return Make(c => "(" + dom.BuildIn(c).ToSql() + ")"); }
 
         private static DQExpression Agg(string fn, IDQExpression e, bool keepType = true)
@@ -352,6 +353,16 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public DQSelectColumn(IDQExpression expression, string name) { Expression = expression; Name = name; }
         public string Name { get; private set; }
         public IDQExpression Expression { get; private set; }
+        /// <summary>
+        /// The header of an aggregate of a field given with a caption: Sum("Money", "销售金额") is the column
+        /// "SUM(Money)" shown (and named in SQL) as 销售金额.
+        /// </summary>
+        public string Caption { get; private set; }
+
+        private static DQSelectColumn Aggregate(string fn, IDQExpression e, string field, string caption)
+        {
+            return caption == null ? new DQSelectColumn(e, field) : new DQSelectColumn(e, fn + "(" + field + ")") { Caption = caption };
+        }
 
         public static DQSelectColumn Create(IDQExpression e, string name) { return new DQSelectColumn(e, name); }
         public static DQSelectColumn Field(string field) { return new DQSelectColumn(DQExpression.Field(field), field); }
@@ -359,7 +370,7 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public static DQSelectColumn Field(string field, JoinAlias alias, string name) { return new DQSelectColumn(DQExpression.Field(alias, field), name ?? field); }
         public static DQSelectColumn Field(string field, string name) { return new DQSelectColumn(DQExpression.Field(field), name ?? field); }
         public static DQSelectColumn Sum(string field) { return Sum(field, null); }
-        public static DQSelectColumn Sum(string field, string name) { return new DQSelectColumn(DQExpression.Sum(DQExpression.Field(field)), name ?? field); }
+        public static DQSelectColumn Sum(string field, string caption) { return Aggregate("SUM", DQExpression.Sum(DQExpression.Field(field)), field, caption); }
         public static DQSelectColumn Sum(JoinAlias alias, string field) { return Sum(alias, field, null); }
         public static DQSelectColumn Sum(JoinAlias alias, string field, string name) { return new DQSelectColumn(DQExpression.Sum(DQExpression.Field(alias, field)), name ?? field); }
         public static DQSelectColumn Sum(DQSelectColumn column) { return new DQSelectColumn(DQExpression.Sum(column.Expression), column.Name); }
@@ -367,10 +378,10 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public static DQSelectColumn SumUp(IDQExpression e, string name) { return new DQSelectColumn(DQExpression.Sum(e), name); }
         public static DQSelectColumn SumUp(string field, string name) { return Sum(field, name); }
         public static DQSelectColumn Avg(string field) { return Avg(field, null); }
-        public static DQSelectColumn Avg(string field, string name) { return new DQSelectColumn(DQExpression.Avg(DQExpression.Field(field)), name ?? field); }
+        public static DQSelectColumn Avg(string field, string caption) { return Aggregate("AVG", DQExpression.Avg(DQExpression.Field(field)), field, caption); }
         public static DQSelectColumn Avg(JoinAlias alias, string field, string name) { return new DQSelectColumn(DQExpression.Avg(DQExpression.Field(alias, field)), name ?? field); }
         public static DQSelectColumn Max(string field) { return Max(field, null); }
-        public static DQSelectColumn Max(string field, string name) { return new DQSelectColumn(DQExpression.Max(DQExpression.Field(field)), name ?? field); }
+        public static DQSelectColumn Max(string field, string caption) { return Aggregate("MAX", DQExpression.Max(DQExpression.Field(field)), field, caption); }
         public static DQSelectColumn Max(JoinAlias alias, string field, string name) { return new DQSelectColumn(DQExpression.Max(DQExpression.Field(alias, field)), name ?? field); }
         public static DQSelectColumn Count(string name) { return new DQSelectColumn(DQExpression.Count(), name ?? "Count"); }
         public static DQSelectColumn SubQuery(DQueryDom dom, string name) { return new DQSelectColumn(DQExpression.SubQuery(dom), name); }
@@ -452,6 +463,15 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
 
         public object Clone() { return MemberwiseClone(); }
 
+        private Dictionary<Type, KeyValuePair<IList<string>, DQueryDom>> queryTables;
+
+        /// <summary>Lets the class stand for a query in this query's FROM clause: its columns are the query's, named as listed.</summary>
+        public void RegisterQueryTable(Type type, IList<string> columns, DQueryDom query)
+        {
+            if (queryTables == null) queryTables = new Dictionary<Type, KeyValuePair<IList<string>, DQueryDom>>();
+            queryTables[type] = new KeyValuePair<IList<string>, DQueryDom>(columns, query);
+        }
+
         /// <summary>
         /// A query from "select a.F1, a.F2 from [Full.Class.Name] as a": the class is looked up among the
         /// loaded assemblies, the listed fields become columns.
@@ -493,21 +513,22 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
             foreach (var j in From.Joins) c.Aliases[j.Item2.Alias.Name] = j.Item2.Alias;
 
             var dom = new SelectDom { Distinct = Distinct, Range = Range };
-            var from = new StringBuilder(Source(root));
+            var from = new StringBuilder(Source(root, c));
             foreach (var j in From.Joins)
             {
                 var on = j.Item3 == null ? null : c.Render(j.Item3);
                 foreach (var p in c.PendingJoins) from.Append(' ').Append(p);
                 c.PendingJoins.Clear();
-                from.Append(' ').Append(JoinWord(j.Item1)).Append(' ').Append(Source(j.Item2.Alias));
+                from.Append(' ').Append(JoinWord(j.Item1)).Append(' ').Append(Source(j.Item2.Alias, c));
                 if (j.Item1 != JoinType.CrossJoin) from.Append(" ON ").Append(on ?? "1 = 1");
             }
             foreach (var col in Columns)
-                dom.Columns.Add(new SelectColumn { Sql = c.Render(col.Expression), Alias = col.Name, Type = ((DQExpression)col.Expression).ResultType(c) });
+                dom.Columns.Add(new SelectColumn { Sql = c.Render(col.Expression), Alias = (col as DQSelectColumn)?.Caption ?? col.Name, Type = ((DQExpression)col.Expression).ResultType(c) });
             dom.Where = Where.Sql(c);
             dom.GroupBy = string.Join(", ", GroupBy.Expressions.Select(c.Render));
             dom.Having = Having.Sql(c);
-            dom.OrderBy = string.Join(", ", OrderBy.Expressions.Select(o => c.Render(o.Expression) + (o.Desc ? " DESC" : "")));
+            // SQL Server sorts NULL as the lowest value.
+            dom.OrderBy = string.Join(", ", OrderBy.Expressions.Select(o => c.Render(o.Expression) + (o.Desc ? " DESC NULLS LAST" : " NULLS FIRST")));
             foreach (var p in c.PendingJoins) from.Append(' ').Append(p);
             dom.From = from.ToString();
             if (UnionNext.Select != null)
@@ -521,7 +542,13 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
             return dom;
         }
 
-        private static string Source(JoinAlias a) { return DmoInfo.TableNameOf(a.Type) + " " + SqlTypes.Name(a.Name); }
+        private string Source(JoinAlias a, SqlContext c)
+        {
+            KeyValuePair<IList<string>, DQueryDom> q;
+            if (queryTables != null && a.Type != null && queryTables.TryGetValue(a.Type, out q))
+                return "(" + q.Value.BuildIn(c).ToSql() + ") " + SqlTypes.Name(a.Name) + " (" + string.Join(", ", q.Key.Select(SqlTypes.Name)) + ")";
+            return DmoInfo.TableNameOf(a.Type) + " " + SqlTypes.Name(a.Name);
+        }
 
         private static string JoinWord(JoinType t)
         {

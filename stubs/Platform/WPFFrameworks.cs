@@ -45,7 +45,7 @@ namespace FendaVan.WPFFrameworks
     /// (TreeDeepNID = ID of the ancestor at depth N, the node itself at its own depth).
     /// </summary>
     [Serializable]
-    public abstract class TreeBaseInfo : BaseInfo
+    public abstract partial class TreeBaseInfo : BaseInfo
     {
         [LogicName("上级")] public long? ParentID { get; set; }
         [LogicName("级次")] public int? Depth { get; set; }

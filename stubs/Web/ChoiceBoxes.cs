@@ -1,5 +1,6 @@
 // Stand-in for the vendor's pick lists (FendaVan.WebControls2): the list registry, its items, and the
-// choice boxes that show a list as a <select> (several values when multi-select) and post the choice back.
+// choice boxes that show a list as a <select> (several values when multi-select) and post the choice back, and the
+// memo input that takes a text from a list.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -218,6 +219,15 @@ namespace FendaVan.WebControls2
         {
             if (SelectedValueChanged != null) SelectedValueChanged(this, EventArgs.Empty);
         }
+    }
+
+    /// <summary>
+    /// A one-line text picked from the list DataKind (Value is the text chosen, empty when none). CanEditItem: whether
+    /// a text not in the list may be typed; the stand-in offers the list's entries only.
+    /// </summary>
+    public class DFMemoInfo : ChoiceBox
+    {
+        public bool CanEditItem { get; set; }
     }
 
     /// <summary>A choice box bound to a data-form field.</summary>

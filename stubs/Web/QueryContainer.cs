@@ -20,7 +20,7 @@ namespace FendaVan.WebControls2
     /// otherwise equals; several values: in the list); links and ranges add their own conditions; other names are
     /// only kept for GetInput. Build() gives SELECT (every field of the root class) WHERE (those conditions).
     /// </summary>
-    public class QueryContainer
+    public class QueryContainer : FendaVan.WPFFrameworks.IQueryParameterContainer
     {
         private class Entry
         {

@@ -181,6 +181,24 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void F1_SaleFlowFollowsTheOriginOfEachDetailsOutStore()
+        {
+            // The out-store comes from an order whose sale flow is known; the slip has no origin of its own.
+            short outType = DmoTypeIDAttribute.GetID(typeof(SaleOutStore)), orderType = DmoTypeIDAttribute.GetID(typeof(Order));
+            var order = Add(new Order());
+            Add(new SaleFlow { Action = 单据操作.保存, ActionTime = DateTime.Now, BillType = orderType, BillID = order.ID, SaleFlowState_ID = 4343, OriginBillType_ID = orderType });
+            // An ID far from any detail row's, so a detail's own ID can't stand in for it.
+            var so = Add(new SaleOutStore { ID = 987654, Buyer_ID = NewBuyer("癸").ID, Store_ID = store.ID, BillState = 单据状态.未审核, OriginBillTypeId = orderType, OriginBillId = order.ID });
+            var slip = Slip(so);
+            foreach (var d in slip.BillDetails) d.OriginBillType = outType;
+            bl.Insert(slip);
+
+            var flow = Assert.Single(All<SaleFlow>("BillID", slip.ID).Where(f => f.BillType == 1049));
+            Assert.Equal(4343, flow.SaleFlowState_ID);
+            Assert.Equal(orderType, flow.OriginBillType_ID);
+        }
+
+        [Fact]
         public void F1_EveryActionWritesASaleFlowRecordForTheOriginBill()
         {
             var so = NewOut(NewBuyer("辛"), 10, 单据状态.未审核);

@@ -240,7 +240,7 @@ namespace QUASALIA.UseCar.BL
             {
                 // Only details whose origin type is SaleOutStore are followed.
                 if (item.OriginBillType != null && item.OriginBillType == Forks.EnterpriseServices.DomainObjects2.DmoTypeIDAttribute.GetID(typeof(SaleOutStore))
-                    && this.TryGetSaleOutStoreInfo(item.ID, out originBillType, out originBillId))
+                    && this.TryGetSaleOutStoreInfo(item.SaleOutStore_ID.Value, out originBillType, out originBillId))
                 {
                     infos.Add(new Pair(originBillType, originBillId));
                 }
