@@ -375,8 +375,10 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public static DQSelectColumn Sum(JoinAlias alias, string field, string name) { return new DQSelectColumn(DQExpression.Sum(DQExpression.Field(alias, field)), name ?? field); }
         public static DQSelectColumn Sum(DQSelectColumn column) { return new DQSelectColumn(DQExpression.Sum(column.Expression), column.Name); }
         public static DQSelectColumn Sum(IDQExpression e, string name) { return new DQSelectColumn(DQExpression.Sum(e), name); }
-        public static DQSelectColumn SumUp(IDQExpression e, string name) { return new DQSelectColumn(DQExpression.Sum(e), name); }
-        public static DQSelectColumn SumUp(string field, string name) { return Sum(field, name); }
+        /// <summary>A running total: the sum of e over the rows up to this one, in the query's order.</summary>
+        public static DQSelectColumn SumUp(IDQExpression e, string name) { return new DQSelectColumn(e, name) { RunningTotal = true }; }
+        public static DQSelectColumn SumUp(string field, string name) { return SumUp(DQExpression.Field(field), name); }
+        public bool RunningTotal { get; private set; }
         public static DQSelectColumn Avg(string field) { return Avg(field, null); }
         public static DQSelectColumn Avg(string field, string caption) { return Aggregate("AVG", DQExpression.Avg(DQExpression.Field(field)), field, caption); }
         public static DQSelectColumn Avg(JoinAlias alias, string field, string name) { return new DQSelectColumn(DQExpression.Avg(DQExpression.Field(alias, field)), name ?? field); }
@@ -523,7 +525,15 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
                 if (j.Item1 != JoinType.CrossJoin) from.Append(" ON ").Append(on ?? "1 = 1");
             }
             foreach (var col in Columns)
-                dom.Columns.Add(new SelectColumn { Sql = c.Render(col.Expression), Alias = (col as DQSelectColumn)?.Caption ?? col.Name, Type = ((DQExpression)col.Expression).ResultType(c) });
+            {
+                var sql = c.Render(col.Expression);
+                if ((col as DQSelectColumn)?.RunningTotal == true)
+                {
+                    var order = string.Join(", ", OrderBy.Expressions.Select(o => c.Render(o.Expression) + (o.Desc ? " DESC NULLS LAST" : " NULLS FIRST")));
+                    sql = "SUM(" + sql + ") OVER (" + (order.Length > 0 ? "ORDER BY " + order + " " : "") + "ROWS UNBOUNDED PRECEDING)";
+                }
+                dom.Columns.Add(new SelectColumn { Sql = sql, Alias = (col as DQSelectColumn)?.Caption ?? col.Name, Type = ((DQExpression)col.Expression).ResultType(c) });
+            }
             dom.Where = Where.Sql(c);
             dom.GroupBy = string.Join(", ", GroupBy.Expressions.Select(c.Render));
             dom.Having = Having.Sql(c);

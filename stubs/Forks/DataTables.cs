@@ -216,7 +216,7 @@ namespace Forks.EnterpriseServices.DataForm
                 var row = dmoSession.AggregateOver(args.DQuery, sel =>
                 {
                     names = sel.Columns.Select(c => c.Alias).ToList();
-                    return "SELECT COUNT(*)" + string.Concat(sums.Select(i => ", SUM(t." + names[i] + ")")) + " FROM (" + sel.ToSql() + ") t";
+                    return "SELECT COUNT(*)" + string.Concat(sums.Select(i => ", SUM(t." + Forks.EnterpriseServices.SqlDoms.SelectDom.Label(names[i]) + ")")) + " FROM (" + sel.ToSql() + ") t";
                 });
                 if (total <= 0) total = Convert.ToInt32(row[0]);
                 for (int k = 0; k < sums.Count; k++)

@@ -91,7 +91,8 @@ namespace Forks.EnterpriseServices.SqlDoms
 
         /// <summary>A column alias: a plain name stays unquoted (case-folded); others ("金额|合计", "退货率/数量") are
         /// quoted, as SQL Server's [..] keeps them.</summary>
-        private static string Label(string alias)
+        /// <summary>A column alias as SQL: as it is when plain, else quoted.</summary>
+        public static string Label(string alias)
         {
             bool plain = char.IsLetter(alias[0]) || alias[0] == '_';
             foreach (var ch in alias) plain &= char.IsLetterOrDigit(ch) || ch == '_';

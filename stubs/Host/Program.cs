@@ -24,9 +24,9 @@ namespace Host
                 else if (args[i] == "--port" && i + 1 < args.Length) port = int.Parse(args[++i]);
                 else port = int.Parse(args[i]);
             }
-            var site = PrepareSite();
-            var worker = (WebWorker)ApplicationHost.CreateApplicationHost(typeof(WebWorker), "/", site);
-            Console.WriteLine(worker.Start(Forks.EnterpriseServices.DomainObjects2.Dmo.ConnectionString, user, roles));
+            string log;
+            var worker = StartWorker(AppDomain.CurrentDomain.BaseDirectory, Forks.EnterpriseServices.DomainObjects2.Dmo.ConnectionString, user, roles, out log);
+            Console.WriteLine(log);
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -63,10 +63,20 @@ namespace Host
             ctx.Response.Close();
         }
 
-        /// <summary>The web site folder: bin/ with this program and the plug-ins, web.config, and the markup files.</summary>
-        private static string PrepareSite()
+        /// <summary>
+        /// ASP.NET in an application domain of its own over the site made from dir (see PrepareSite), with the database
+        /// set up and the user signed in; log tells what was done.
+        /// </summary>
+        public static WebWorker StartWorker(string dir, string connectionString, string user, string roles, out string log)
         {
-            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            var worker = (WebWorker)ApplicationHost.CreateApplicationHost(typeof(WebWorker), "/", PrepareSite(dir));
+            log = worker.Start(connectionString, user, roles);
+            return worker;
+        }
+
+        /// <summary>The web site folder dir/site: bin/ with this program and the plug-ins beside it, and the files of dir/web (web.config, markup).</summary>
+        public static string PrepareSite(string dir)
+        {
             var site = Path.Combine(dir, "site");
             var bin = Path.Combine(site, "bin");
             Directory.CreateDirectory(bin);

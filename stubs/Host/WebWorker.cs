@@ -54,6 +54,12 @@ namespace Host
             BLContext.Roles = new HashSet<string>(roles.Split(',').Select(r => r.Trim()).Where(r => r.Length > 0));
         }
 
+        /// <summary>Signs another user in (the sign-in stand-in), e.g. one without a page's role.</summary>
+        public void SignInAs(string user, string roles) { SignIn(user, roles); }
+
+        /// <summary>Closes the pooled database connections of this application domain (so the database can be dropped).</summary>
+        public void ReleaseConnections() { Npgsql.NpgsqlConnection.ClearAllPools(); }
+
         public ResponseData Process(RequestData req)
         {
             var res = new ResponseData();
@@ -162,17 +168,42 @@ namespace Host
         public void ReleaseHandler(IHttpHandler handler) { }
     }
 
-    /// <summary>The start page: every page of the loaded plug-ins, by caption, with its link.</summary>
+    /// <summary>
+    /// The start page: every page of the loaded plug-ins, by caption, with its link. Pages that only open from another
+    /// page (the drill-down pages of a simple report, an XEdit page of an XList page) are listed with the page that
+    /// opens them.
+    /// </summary>
     public class IndexHandler : IHttpHandler
     {
         public bool IsReusable { get { return true; } }
 
+        /// <summary>The pages of the same folder that open the page; none when it opens by itself.</summary>
+        public static IList<KeyValuePair<string, Type>> OpenedFrom(Type page, IDictionary<string, Type> pages)
+        {
+            var siblings = pages.Where(p => p.Value != page && p.Value.Namespace == page.Namespace).ToList();
+            if (typeof(FendaVan.Web.Pages.Reports.SimpleReportDetailBase).IsAssignableFrom(page))
+                return siblings.Where(p => typeof(FendaVan.Web.Pages.Reports.SimpleReport).IsAssignableFrom(p.Value)).ToList();
+            if (page.Name.EndsWith("Edit"))
+                return siblings.Where(p => p.Value.Name == page.Name.Substring(0, page.Name.Length - 4) + "List").ToList();
+            return new List<KeyValuePair<string, Type>>();
+        }
+
         public void ProcessRequest(HttpContext context)
         {
+            var pages = PageHandlerFactory.Pages;
             var sb = new StringBuilder("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>Pages</title></head><body><h1>Pages</h1><ul>");
-            foreach (var p in PageHandlerFactory.Pages)
-                sb.AppendFormat("<li><a href=\"{0}\">{1}</a></li>", HttpUtility.HtmlAttributeEncode(p.Key), HttpUtility.HtmlEncode(PageHandlerFactory.CaptionOf(p.Value)));
-            sb.Append("</ul></body></html>");
+            var inner = new StringBuilder();
+            foreach (var p in pages)
+            {
+                var caption = HttpUtility.HtmlEncode(PageHandlerFactory.CaptionOf(p.Value));
+                var from = OpenedFrom(p.Value, pages);
+                if (from.Count == 0) { sb.AppendFormat("<li><a href=\"{0}\">{1}</a></li>", HttpUtility.HtmlAttributeEncode(p.Key), caption); continue; }
+                inner.AppendFormat("<li>{0} <small>{1}</small> — 由 {2} 打开</li>", caption, HttpUtility.HtmlEncode(p.Key),
+                    string.Join("、", from.Select(f => string.Format("<a href=\"{0}\">{1}</a>", HttpUtility.HtmlAttributeEncode(f.Key), HttpUtility.HtmlEncode(PageHandlerFactory.CaptionOf(f.Value))))));
+            }
+            sb.Append("</ul>");
+            if (inner.Length > 0) sb.Append("<h2>从其他页面打开</h2><ul>").Append(inner).Append("</ul>");
+            sb.Append("</body></html>");
             context.Response.ContentType = "text/html; charset=utf-8";
             context.Response.Write(sb.ToString());
         }

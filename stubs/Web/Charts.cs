@@ -161,8 +161,7 @@ namespace FendaVan.Web.Pages.FixedQueries
     public enum FixedQueryiesViewerMode { Normal, Simple }
 
     /// <summary>
-    /// Picks one of the user's fixed query sets of a class (by DmoTypeID), read from the platform's FixedQueriesSet
-    /// table; choosing one raises RefreshUI.
+    /// Picks one of the fixed query sets of a class (by DmoTypeID, IFixedQueriesSetBL); choosing one raises RefreshUI.
     /// </summary>
     public class FixedQueriesViewer : WebControl, IPostBackDataHandler
     {
@@ -181,23 +180,8 @@ namespace FendaVan.Web.Pages.FixedQueries
         /// <summary>The top-level sets of the class: ID and name.</summary>
         private IList<KeyValuePair<long, string>> Sets()
         {
-            var result = new List<KeyValuePair<long, string>>();
-            var type = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetName().Name.StartsWith("FendaVan"))
-                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .FirstOrDefault(t => t.Name == "FixedQueriesSet" && t.IsClass && !t.IsAbstract);
-            if (type == null) return result;
-            var info = DmoInfo.Get(type);
-            var dom = new DQueryDom(new JoinAlias(type));
-            dom.Columns.Add(DQSelectColumn.Field("ID"));
-            dom.Columns.Add(DQSelectColumn.Field(info.FieldType("Name") != null ? "Name" : "ID"));
-            if (info.FieldType("DmoTypeID") != null) dom.Where.Conditions.Add(DQCondition.EQ("DmoTypeID", DmoTypeID));
-            foreach (var parent in new[] { "ParentID", "Parent_ID" })
-                if (info.FieldType(parent) != null) { dom.Where.Conditions.Add(DQCondition.IsNull(DQExpression.Field(parent))); break; }
-            dom.OrderBy.Expressions.Add(DQOrderByExpression.Create("ID"));
-            using (var s = Dmo.NewSession())
-            using (var r = s.ExecuteReader(dom))
-                while (r.Read()) result.Add(new KeyValuePair<long, string>(Convert.ToInt64(r[0]), Convert.ToString(r[1])));
-            return result;
+            return Forks.EnterpriseServices.BusinessInterfaces.BIFactory.Create<FendaVan.WPFFrameworks.IFixedQueriesSetBL>().Load(DmoTypeID, null)
+                .Select(x => new KeyValuePair<long, string>(x.ID, x.Name)).ToList();
         }
 
         protected override void OnPreRender(EventArgs e)

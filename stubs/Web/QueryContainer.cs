@@ -18,7 +18,7 @@ namespace FendaVan.WebControls2
     /// <summary>
     /// Query inputs by name. An input whose name is a field of the root class filters that field (text: contains,
     /// otherwise equals; several values: in the list); links and ranges add their own conditions; other names are
-    /// only kept for GetInput. Build() gives SELECT (every field of the root class) WHERE (those conditions).
+    /// only kept for GetInput. Build() gives FROM (the root class) WHERE (those conditions); the pages add the columns.
     /// </summary>
     public class QueryContainer : FendaVan.WPFFrameworks.IQueryParameterContainer
     {
@@ -96,12 +96,11 @@ namespace FendaVan.WebControls2
 
         public IEnumerable<string> Names { get { return entries.Select(e => e.Name); } }
 
+        /// <summary>The query of the inputs: FROM the root class WHERE their conditions, no columns yet (the pages add theirs).</summary>
         public DQueryDom Build()
         {
             if (RootType == null) throw new InvalidOperationException("The query has no class to query" + (ResourceName == null ? "." : " (resource " + ResourceName + " is not available)."));
             var dom = new DQueryDom(new JoinAlias(RootType));
-            foreach (var f in DFInfo.Get(RootType).Fields)
-                if (HasField(f.Name)) dom.Columns.Add(DQSelectColumn.Field(f.Name));
             foreach (var e in entries)
             {
                 var source = e.Control as IQueryConditionSource;
@@ -110,6 +109,14 @@ namespace FendaVan.WebControls2
                 if (c != null) dom.Where.Conditions.Add(c);
             }
             return dom;
+        }
+
+        /// <summary>Selects every field of the root class (a report that chose no columns shows them all).</summary>
+        public void SelectAllFields(DQueryDom dom)
+        {
+            if (RootType == null) return;
+            foreach (var f in DFInfo.Get(RootType).Fields)
+                if (HasField(f.Name)) dom.Columns.Add(DQSelectColumn.Field(f.Name));
         }
 
         internal bool HasField(string field)

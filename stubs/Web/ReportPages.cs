@@ -96,13 +96,14 @@ namespace FendaVan.Web.Pages
             }
         }
 
-        /// <summary>The report's query; the default is the query inputs' (SELECT every field of T WHERE the inputs).</summary>
+        /// <summary>The report's query; the default is the query inputs' (FROM T WHERE the inputs; with no columns chosen every field of T is shown).</summary>
         protected virtual DQueryDom GetQueryDom() { return mQueryContainer.Build(); }
 
         private DQueryDom Requery()
         {
             sumColumnsIndex.Clear();
             var dom = GetQueryDom();
+            if (dom.Columns.Count == 0) mQueryContainer.SelectAllFields(dom);
             mResultGrid.SumColumnsIndex = new List<int>(sumColumnsIndex);
             return dom;
         }

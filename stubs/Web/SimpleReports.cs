@@ -343,8 +343,6 @@ namespace FendaVan.Web.Pages.Reports
     /// <summary>A task refilling a report cache: Update runs in a transaction committed at the end.</summary>
     public abstract class SimpleReportUpdateTask : ITask
     {
-        private static readonly Dictionary<Type, DateTime> lastRuns = new Dictionary<Type, DateTime>();
-
         public virtual string Name
         {
             get
@@ -356,20 +354,23 @@ namespace FendaVan.Web.Pages.Reports
 
         protected abstract void Update(IDmoContext context);
 
+        /// <summary>Runs the update and stores when it finished as the words named by the task's type (IWordsBL).</summary>
         public void Execute()
         {
             using (var tc = new TransactionContext())
             {
                 Update(tc);
+                BIFactory.Create<FendaVan.WPFFrameworks.IWordsBL>(tc).Save(GetType().Name, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                 tc.Commit();
             }
-            lock (lastRuns) lastRuns[GetType()] = DateTime.Now;
         }
 
         /// <summary>When the task of that type last finished (null when not yet).</summary>
         public static DateTime? LastRun(Type taskType)
         {
-            lock (lastRuns) { DateTime t; return lastRuns.TryGetValue(taskType, out t) ? t : (DateTime?)null; }
+            var words = BIFactory.Create<FendaVan.WPFFrameworks.IWordsBL>().Load(taskType.Name);
+            DateTime t;
+            return words != null && DateTime.TryParseExact(words.Value, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out t) ? t : (DateTime?)null;
         }
     }
 }

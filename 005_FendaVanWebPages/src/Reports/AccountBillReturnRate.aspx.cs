@@ -11,14 +11,11 @@ using FendaVan.Sale.BO.Views;
 using Forks.EnterpriseServices.DataForm;
 using FendaVan.WPFFrameworks;
 using Forks.Utils;
-using Forks.Utils.Collections;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.Sale.BL;
-using FendaVan.Sale.BO.TreeObjects;
-using MongoDB.Driver.Builders;
 using FendaVan.Sale;
 using FendaVan.Web.Pages;
 namespace FendaVan.Web.Pages.Reports {

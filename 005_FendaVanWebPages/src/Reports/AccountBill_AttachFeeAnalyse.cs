@@ -9,7 +9,6 @@ using FendaVan.WebControls2.QBELinks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.Sale.BO;
-using FendaVan.PAF.WebPages;
 
 
 namespace FendaVan.Web.Pages.Reports

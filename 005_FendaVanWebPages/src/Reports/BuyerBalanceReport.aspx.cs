@@ -6,7 +6,6 @@ using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.WebControls2;
-using FendaVan.Sale.Web;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;

@@ -9,7 +9,6 @@ using Forks.EnterpriseServices.BusinessInterfaces;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils;
-using PageFramework;
 using FendaVan.Sale.BL.Pricing;
 using FendaVan.Sale.BO;
 using FendaVan.Web.Pages.Utils;

@@ -9,22 +9,19 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using FendaVan.WPFFrameworks;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DbProvider;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.QueryFunctions;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.Sale;
 using FendaVan.Sale.BO;
-using FendaVan.Sale.Web;
-using FendaVan.Sale.Web.Payloads;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.Web.Pages.WebControls;
 using FendaVan.Web.Pages.Tools;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.EnterpriseServices;
+using NamedValueTemplate = FendaVan.Sale.NamedValueTemplate;
 
 namespace FendaVan.Web.Pages.Reports
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using FendaVan.WPFFrameworks.OMBase.DataAccess;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.WPFFrameworks.Utils;
@@ -16,8 +15,6 @@ using FendaVan.Sale.BO;
 using System.Data;
 using FendaVan.Sale;
 using FendaVan.Sale.BO.Views;
-using FendaVan.WPFFrameworks.OMBase;
-using FendaVan.Sale.BLL.Services.Extensions;
 
 namespace FendaVan.Web.Pages.Reports
 {

@@ -7,12 +7,10 @@ using FendaVan.Sale.BO.Views;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
-using FendaVan.Web.Pages.Forms;
 using FendaVan.Sale.BO;
 using System.Web.UI.WebControls;
 using FendaVan.Sale.BL;
 using FendaVan.Web.Pages.Utils;
-using FendaVan.Sale.BL.Auth.Services;
 using FendaVan.Web.Pages.WebControls;
 
 namespace FendaVan.Web.Pages.Reports

@@ -1,3 +1,4 @@
+using NamedValueTemplate = FendaVan.Sale.NamedValueTemplate;
 namespace FendaVan.Web.Pages.Reports
 {
     using System;

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using FendaVan.WebControls2;
 using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks.NameValueTemplate;
-using FendaVan.Web.Pages.FileUploadCore;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.WebControls2.QBELinks;
 using Forks.EnterpriseServices.DataForm;

@@ -21,7 +21,6 @@ namespace FendaVan.Web.Pages.Reports
     using FendaVan.Web.Pages.WebControls;
     using WPFFrameworks;
     using Forks.Utils;
-    using Forks.Utils.Collections;
     using QUASALIA.Report.BO.Views;
     using QUASALIA.Report.BO;
 

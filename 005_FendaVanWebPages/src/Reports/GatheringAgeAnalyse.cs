@@ -6,8 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.InfoAttributes;
-using Forks.EnterpriseServices.InfoTypes;
 using Forks.Utils;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO.Views;
@@ -24,7 +22,7 @@ namespace FendaVan.Web.Pages.Reports
     /// <summary>
     /// 预收账龄分析
     /// </summary>
-    public class GatheringAgeAnalyse : global::FendaVan.Web.Pages.ReportPageAuthorized<Sale_Gathering_View>
+    public class GatheringAgeAnalyse : global::FendaVan.Web.Pages.Reports.ReportPageAuthorized<Sale_Gathering_View>
     {
         protected override string Caption { get { return "预收帐龄分析"; } }
         protected override string RoleName { get { return "财务报表." + Caption; } }

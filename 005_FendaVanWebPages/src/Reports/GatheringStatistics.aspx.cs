@@ -7,11 +7,9 @@ using System.Web.UI.WebControls;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using FendaVan.Sale.Report.BO.Views;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
-using WPF.PageFramework.BL;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale.BO;
 

@@ -10,13 +10,11 @@ using FendaVan.WPFFrameworks.NameValueTemplate;
 using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.WPFFrameworks;
 using FendaVan.Web.Pages.Utils;
-using FendaVan.Sale.Web;
 
 using Forks.Utils;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.WebControls2;
-using Forks.WPFFrameworks.Common;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;
 

@@ -3,7 +3,6 @@ using System.Web.UI.WebControls;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.WebControls2.QBELinks;
-using Forks.EnterpriseServices.DataForm.DFControls;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.PHelper;
 using FendaVan.Sale.NamedValueTemplate;

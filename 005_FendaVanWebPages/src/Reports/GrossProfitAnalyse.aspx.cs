@@ -10,22 +10,14 @@ using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils;
 using FendaVan.Sale;
 using FendaVan.Sale.BL;
-using FendaVan.Sale.BL.ComplexMon;
-using FendaVan.Sale.BL.Find;
 using FendaVan.Sale.BO;
-using FendaVan.Sale.BO.CurAcc;
-using FendaVan.Sale.BO.Finace;
-using FendaVan.Sale.BO.InfoAttr;
 using FendaVan.Sale.NamedValueTemplate;
-using FendaVan.Sale.BO.StckAcc;
 using FendaVan.Sale.BO.Views;
-using FendaVan.Sale.WFAction;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.WPFFrameworks;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.Web.Pages.WebControls;
-using WPF.PageFramework;
 using QUASALIA.Report;
 
 namespace FendaVan.Web.Pages.Reports

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.SecuritySvr;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO.Views;
 using FendaVan.WebControls2;

@@ -11,12 +11,8 @@ using FendaVan.WPFFrameworks;
 
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.AppServices;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.DDL;
-using Forks.EnterpriseServices.DomainService.Core;
-using Forks.EnterpriseServices.QUASALIA.DataAcquisition;
 
 using Forks.Utils;
 using FendaVan.WebControls2;
@@ -27,8 +23,6 @@ using FendaVan.Web.Pages.Reports;
 
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;
-using FendaVan.Sale.ExtApps.BL;
-using FendaVan.Sale.BL.DAL;
 using FendaVan.Sale.BL;
 
 namespace FendaVan.Web.Pages.Reports

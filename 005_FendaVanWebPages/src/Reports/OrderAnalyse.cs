@@ -18,7 +18,6 @@ using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale.BL;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.TSqlConversions;
 using FendaVan.Sale.NamedValueTemplate;
 using Forks.Utils;
 

@@ -17,6 +17,7 @@ using FendaVan.Sale;
 using FendaVan.Sale.NamedValueTemplate;
 using Forks.Utils;
 using System.Web.UI.HtmlControls;
+using BL = FendaVan.Sale.BL;
 
 namespace FendaVan.Web.Pages.Reports
 {

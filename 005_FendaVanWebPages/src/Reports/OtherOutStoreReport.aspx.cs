@@ -17,8 +17,6 @@ namespace FendaVan.Web.Pages.Reports
     using FendaVan.Web.Pages.WebControls;
     using FendaVan.WebControls2;
     using FendaVan.WebControls2.QBELinks;
-    using WPF;
-    using WPF.PageFramework;
     using WPFFrameworks.NameValueTemplate;
 
     internal class OtherOutStoreReport : ReportPageAuthorized<OtherOutStore_View>

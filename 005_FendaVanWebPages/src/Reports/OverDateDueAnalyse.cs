@@ -6,24 +6,18 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using FendaVan.Web.Pages.Utils;
 
-using FendaVan.Utils;
-using Forks.Linq;
 using Forks.Utils;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
-using FendaVan.Web.Pages.Controls;
 
 using FendaVan.Sale;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;
 using FendaVan.WPFFrameworks;
-using Forks.Text;
-using Forks.EnterpriseServices.Exceptions;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.BL.DF;
 
 namespace FendaVan.Web.Pages.Reports
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using Check = FendaVan.Sale.BL.Check;
 
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
@@ -13,7 +12,6 @@ using Util = FendaVan.Sale.BL.Util;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.Sale.BO.Views;
 using Forks.EnterpriseServices.DataForm;
-using FendaVan.Sale.Panels;
 
 namespace FendaVan.Web.Pages.Reports
 {

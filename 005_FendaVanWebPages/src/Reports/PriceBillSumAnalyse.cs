@@ -1,6 +1,4 @@
-using Forks.EnterpriseServices.DataForm.QueryExpression;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.Report.Configuration;
 using Forks.Utils;
 using System;
 using System.Linq;
@@ -9,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using FendaVan.Sale;
-using FendaVan.Sale.BL.Utils;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.Web.Pages.Utils;
@@ -17,7 +14,6 @@ using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using FendaVan.Sale.BL;
-using FendaVan.Web.Utils;
 
 namespace FendaVan.Web.Pages.Reports
 {

@@ -6,9 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.DataManager;
-using Forks.EnterpriseServices.DomainObjects2.Graph;
-using Forks.EnterpriseServices.DomainObjects2.ORDbMetaBase;
 using Forks.Utils;
 using FendaVan.WPFFrameworks;
 using FendaVan.Sale.BO;
@@ -17,6 +14,7 @@ using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.Sale;
+using NamedValueTemplate = FendaVan.Sale.NamedValueTemplate;
 
 namespace FendaVan.Web.Pages.Reports
 {

@@ -3,7 +3,6 @@ using System.Web.UI.HtmlControls;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.Utils.Linq;
 using FendaVan.Sale;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
@@ -17,6 +16,7 @@ using System.Web.UI.WebControls;
 using System.Linq;
 using System;
 using Forks.Utils;
+using NamedValueTemplate = FendaVan.Sale.NamedValueTemplate;
 
 namespace FendaVan.Web.Pages.Reports
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FendaVan.DevFramework.DataAccess;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.Sale.BL;
 

@@ -9,11 +9,8 @@ namespace FendaVan.Web.Pages.Reports {
     using System.Web.UI.WebControls;
     using System.Web.UI.HtmlControls;
     using Forks.EnterpriseServices.DataForm;
-    using Forks.EnterpriseServices.PropertyEditor;
     using Forks.EnterpriseServices.DomainObjects2;
     using Forks.EnterpriseServices.DomainObjects2.DQuery;
-    using Forks.EnterpriseServices.DataAccess2;
-    using Forks.EnterpriseServices.Sequences;
     using FendaVan.WebControls2;
     using TSS = Forks.EnterpriseServices.SqlDoms;
     using Money = Forks.Utils.Money<FendaVan.WPFFrameworks.金额>;

@@ -14,7 +14,6 @@ using FendaVan.WPFFrameworks.NameValueTemplate;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
-using FendaVan.WebControls2.FinderPay.Web;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale;
 using FendaVan.Sale.BL;

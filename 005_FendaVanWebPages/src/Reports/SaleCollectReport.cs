@@ -3,7 +3,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DomainObjects2.BOStructure;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils;
 using FendaVan.Sale.BO.Views;

@@ -3,10 +3,8 @@ namespace FendaVan.Web.Pages.Reports {
     using Forks.EnterpriseServices.DataForm;
     using Forks.EnterpriseServices.DomainObjects2;
     using Forks.EnterpriseServices.DomainObjects2.DQuery;
-    using Forks.EnterpriseServices.DomainObjects2.Linq;
     using Forks.EnterpriseServices.SqlDoms;
     using Forks.Utils;
-    using Forks.Utils.Collections;
     using Forks.Utils.Data;
     using System;
     using System.Data;
@@ -17,7 +15,6 @@ namespace FendaVan.Web.Pages.Reports {
     using FendaVan.Sale.BO;
     using FendaVan.Sale.BO.Views;
     using FendaVan.Sale.NamedValueTemplate;
-    using FendaVan.Sale.Web;
     using FendaVan.WebControls2;
     using FendaVan.WebControls2.QBELinks;
     using FendaVan.Web.Pages.Utils;

@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.Web.Pages.Utils;
-using FendaVan.Sale.Web.DataForm;
 using FendaVan.WebControls2.QBELinks;
 using Forks.EnterpriseServices.DomainObjects2;
 using FendaVan.Sale;
@@ -15,12 +14,6 @@ using QUASALIA.Report.BO.Views;
 using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using FendaVan.Sale.NamedValueTemplate;
-using FendaVan.Sale.BO.业务;
-using WPF.BOFramework;
-using WPF.BLFramework;
-using FendaVan.Sale.BO.生产;
-using QUASALIA.Report.Web.Pages.Reports;
-using Wpf.System.Web.Pages;
 
 namespace FendaVan.Web.Pages.Reports
 {

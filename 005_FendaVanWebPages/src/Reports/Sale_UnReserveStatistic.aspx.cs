@@ -10,7 +10,6 @@ using Forks.EnterpriseServices.DataForm;
 using FendaVan.Sale.BO;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils;
-using FendaVan.Sale.Framework;
 using FendaVan.Web.Pages.Reports;
 
 namespace FendaVan.Web.Pages.Reports

@@ -10,19 +10,14 @@ using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.ServiceInterface;
-using Forks.EnterpriseServices.Utils;
-using FendaVan.BusDomain;
 using FendaVan.Sale;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;
-using FendaVan.Sale.Web;
 using FendaVan.WebControls2;
-using FendaVan.Web.Pages.Data;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.WPFFrameworks.NameValueTemplate;
-using WPF.PageFramework;
-using WPF.BOFramework;
+using DQuery = Forks.EnterpriseServices.DomainObjects2.DQuery;
+using NamedValueTemplate = FendaVan.Sale.NamedValueTemplate;
 
 namespace FendaVan.Web.Pages.Reports
 {
@@ -72,32 +67,32 @@ namespace FendaVan.Web.Pages.Reports
             vPanel.Add(palLink, new VLayoutOption(HorizontalAlign.Center));
             int rowIndex = 0;
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(this.mDFInfo.Fields[StoreDetail_View.Store_ID], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(this.mDFInfo.Fields[nameof(StoreDetail_View.Store_ID)], 4));
             tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
                 this.mQueryContainer.AddLink(
                     new FendaVan.WebControls2.QBELinks.ChoiceBoxMultiSelectLink(
                         FendaVan.Web.Pages.Utils.QueryCreator.DFChoiceBoxEnableMultiSelection(
-                              this.mDFInfo.Fields[StoreDetail_View.Store_ID], "授权仓库全部"),
+                              this.mDFInfo.Fields[nameof(StoreDetail_View.Store_ID)], "授权仓库全部"),
                         delegate(string s)
                         {
                             // Selected values are parsed as long, so every ID selector must supply
                             // numeric values. A non-numeric value throws here.
                             return long.Parse(s);
                         }),
-                    StoreDetail_View.Store_ID));
+                    nameof(StoreDetail_View.Store_ID)));
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(this.mDFInfo.Fields[StoreDetail_View.CargoSpace], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(this.mDFInfo.Fields[nameof(StoreDetail_View.CargoSpace)], 4));
             tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
                 this.mQueryContainer.AddLink(
                     new FendaVan.WebControls2.QBELinks.ChoiceBoxMultiSelectLink(
                         FendaVan.Web.Pages.Utils.QueryCreator.DFChoiceBoxEnableMultiSelection(
-                              this.mDFInfo.Fields[StoreDetail_View.CargoSpace], "Sale_货位"),
+                              this.mDFInfo.Fields[nameof(StoreDetail_View.CargoSpace)], "Sale_货位"),
                         delegate(string s)
                         {
                             // Cargo space is a text key, so its values pass through unparsed.
                             return s;
                         }),
-                    StoreDetail_View.CargoSpace));
+                    nameof(StoreDetail_View.CargoSpace)));
 
 
             //生产日期
@@ -108,93 +103,93 @@ namespace FendaVan.Web.Pages.Reports
                 FendaVan.Web.Pages.Utils.QueryCreator.TimeRange(
                     this.mDFInfo.Fields["ProductionDate"], this.mQueryContainer, "MinPDate", "MaxPDate"));
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[StoreDetail_View.AccountingUnit_ID], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[nameof(StoreDetail_View.AccountingUnit_ID)], 4));
             tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
                 this.mQueryContainer.AddLink(
                     new FendaVan.WebControls2.QBELinks.ChoiceBoxMultiSelectLink(
                         FendaVan.Web.Pages.Utils.QueryCreator.DFChoiceBoxEnableMultiSelection(
-                              this.mDFInfo.Fields[StoreDetail_View.AccountingUnit_ID], "授权会计单位全部"),
+                              this.mDFInfo.Fields[nameof(StoreDetail_View.AccountingUnit_ID)], "授权会计单位全部"),
                         delegate(string s)
                         {
                             return long.Parse(s);
                         }),
-                    StoreDetail_View.AccountingUnit_ID));
+                    nameof(StoreDetail_View.AccountingUnit_ID)));
 
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[StoreDetail_View.GoodsClass_ID], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[nameof(StoreDetail_View.GoodsClass_ID)], 4));
             this._goodsClassSelect = tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
                 (DFChoiceBox)this.mQueryContainer.AddLink(
                     new FendaVan.WebControls2.QBELinks.ChoiceBoxMultiSelectLink(
                         FendaVan.Web.Pages.Utils.QueryCreator.DFChoiceBoxEnableMultiSelection(
-                              this.mDFInfo.Fields[StoreDetail_View.GoodsClass_ID], "存货分类全部"),
+                              this.mDFInfo.Fields[nameof(StoreDetail_View.GoodsClass_ID)], "存货分类全部"),
                      delegate(string s)
                      {
                          return long.Parse(s);
                      }),
-                    StoreDetail_View.GoodsClass_ID));
+                    nameof(StoreDetail_View.GoodsClass_ID)));
 
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[StoreDetail_View.Catalog33_ID], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[nameof(StoreDetail_View.Catalog33_ID)], 4));
             this._catalog33Select = tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
                 (DFChoiceBox)this.mQueryContainer.AddLink(
                     new FendaVan.WebControls2.QBELinks.ChoiceBoxMultiSelectLink(
                         FendaVan.Web.Pages.Utils.QueryCreator.DFChoiceBoxEnableMultiSelection(
-                              this.mDFInfo.Fields[StoreDetail_View.Catalog33_ID], "树形分类", NamedValueTemplate.树形分类类型_Sale.存货品牌.Name, true),
+                              this.mDFInfo.Fields[nameof(StoreDetail_View.Catalog33_ID)], "树形分类", NamedValueTemplate.树形分类类型_Sale.存货品牌.Name, true),
                         delegate(string s)
                         {
                             return long.Parse(s);
                         }),
                     "Catalog33_ID"));
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[StoreDetail_View.Catalog34_ID], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[nameof(StoreDetail_View.Catalog34_ID)], 4));
             this._catalog34Select = tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
                 (DFChoiceBox)this.mQueryContainer.AddLink(
                     new FendaVan.WebControls2.QBELinks.ChoiceBoxMultiSelectLink(
                         FendaVan.Web.Pages.Utils.QueryCreator.DFChoiceBoxEnableMultiSelection(
-                              this.mDFInfo.Fields[StoreDetail_View.Catalog34_ID], "树形分类", NamedValueTemplate.树形分类类型_Sale.产品线.Name, true),
+                              this.mDFInfo.Fields[nameof(StoreDetail_View.Catalog34_ID)], "树形分类", NamedValueTemplate.树形分类类型_Sale.产品线.Name, true),
                     delegate(string s)
                     {
                         return long.Parse(s);
                     }),
                     "Catalog34_ID"));
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[StoreDetail_View.Goods_ID], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[nameof(StoreDetail_View.Goods_ID)], 4));
             tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
                 this.mQueryContainer.AddLink(
                     new FendaVan.WebControls2.QBELinks.ChoiceBoxMultiSelectLink(
                         FendaVan.Web.Pages.Utils.QueryCreator.DFChoiceBoxEnableMultiSelection(
-                              this.mDFInfo.Fields[StoreDetail_View.Goods_ID], "存货全部"),
+                              this.mDFInfo.Fields[nameof(StoreDetail_View.Goods_ID)], "存货全部"),
                     delegate(string s)
                     {
                         return long.Parse(s);
                     }),
                     "Goods_ID"));
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[StoreDetail_View.Goods_Code], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[nameof(StoreDetail_View.Goods_Code)], 4));
             tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1, 
-                this.mQueryContainer.Add(FendaVan.Web.Pages.Utils.QueryCreator.DFTextBox(mDFInfo.Fields[StoreDetail_View.Goods_Code]), "Goods_Code"));
+                this.mQueryContainer.Add(FendaVan.Web.Pages.Utils.QueryCreator.DFTextBox(mDFInfo.Fields[nameof(StoreDetail_View.Goods_Code)]), "Goods_Code"));
 
 
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[StoreDetail_View.Goods_Name], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[nameof(StoreDetail_View.Goods_Name)], 4));
             tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
-                this.mQueryContainer.Add(FendaVan.Web.Pages.Utils.QueryCreator.DFTextBox(mDFInfo.Fields[StoreDetail_View.Goods_Name]), "Goods_Name"));
+                this.mQueryContainer.Add(FendaVan.Web.Pages.Utils.QueryCreator.DFTextBox(mDFInfo.Fields[nameof(StoreDetail_View.Goods_Name)]), "Goods_Name"));
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[StoreDetail_View.Goods_DisplayName], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[nameof(StoreDetail_View.Goods_DisplayName)], 4));
             tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
-                this.mQueryContainer.Add(FendaVan.Web.Pages.Utils.QueryCreator.DFTextBox(mDFInfo.Fields[StoreDetail_View.Goods_DisplayName]), "Goods_DisplayName"));
+                this.mQueryContainer.Add(FendaVan.Web.Pages.Utils.QueryCreator.DFTextBox(mDFInfo.Fields[nameof(StoreDetail_View.Goods_DisplayName)]), "Goods_DisplayName"));
 
-            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[StoreDetail_View.BatchNo_ID], 4));
+            tlp.Add(0, 1, rowIndex, rowIndex + 1, new DFLabel(mDFInfo.Fields[nameof(StoreDetail_View.BatchNo_ID)], 4));
             tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1,
                 this.mQueryContainer.AddLink(
                     new FendaVan.WebControls2.QBELinks.ChoiceBoxMultiSelectLink(
                         FendaVan.Web.Pages.Utils.QueryCreator.DFChoiceBoxEnableMultiSelection(
-                              this.mDFInfo.Fields[StoreDetail_View.BatchNo_ID], "Sale_批号全部"),
+                              this.mDFInfo.Fields[nameof(StoreDetail_View.BatchNo_ID)], "Sale_批号全部"),
                     delegate(string s)
                     {
                         return long.Parse(s);
                     }),
-                    StoreDetail_View.BatchNo_ID));
+                    nameof(StoreDetail_View.BatchNo_ID)));
 
             // The entity tree condition is registered under the key "$tree" and placed in the link
             // row under the table.
@@ -210,24 +205,24 @@ namespace FendaVan.Web.Pages.Reports
             _showFieldList.RepeatColumns = 6;
             _showFieldList.RepeatDirection = RepeatDirection.Horizontal;
             tlp.Add(1, 2, rowIndex, rowIndex = rowIndex + 1, _showFieldList);
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Store_Code].Prompt, StoreDetail_View.Store_Code));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Store_Name].Prompt, StoreDetail_View.Store_Name));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.CargoSpace].Prompt, StoreDetail_View.CargoSpace));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Store_Code)].Prompt, nameof(StoreDetail_View.Store_Code)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Store_Name)].Prompt, nameof(StoreDetail_View.Store_Name)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.CargoSpace)].Prompt, nameof(StoreDetail_View.CargoSpace)));
             _showFieldList.Items.Add(new ListItem(mDFInfo.Fields["ProductionDate"].Prompt, "ProductionDate"));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.AccountingUnit_Name].Prompt, StoreDetail_View.AccountingUnit_Name));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.AccountingUnit_Name)].Prompt, nameof(StoreDetail_View.AccountingUnit_Name)));
 
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.GoodsClass_Name].Prompt, StoreDetail_View.GoodsClass_Name));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Catalog33_Name].Prompt, StoreDetail_View.Catalog33_Name));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Catalog34_Name].Prompt, StoreDetail_View.Catalog34_Name));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Goods_Code].Prompt, StoreDetail_View.Goods_Code));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Goods_Name].Prompt, StoreDetail_View.Goods_Name));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Goods_DisplayName].Prompt, StoreDetail_View.Goods_DisplayName));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Goods_Type].Prompt, StoreDetail_View.Goods_Type));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.BatchNo_Name].Prompt, StoreDetail_View.BatchNo_Name));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Goods_SecondaryUnit1].Prompt, StoreDetail_View.Goods_SecondaryUnit1));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.SecondaryUnit1Num].Prompt, StoreDetail_View.SecondaryUnit1Num));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.Goods_MainUnit].Prompt, StoreDetail_View.Goods_MainUnit));
-            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[StoreDetail_View.MainUnitNum].Prompt, StoreDetail_View.MainUnitNum));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.GoodsClass_Name)].Prompt, nameof(StoreDetail_View.GoodsClass_Name)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Catalog33_Name)].Prompt, nameof(StoreDetail_View.Catalog33_Name)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Catalog34_Name)].Prompt, nameof(StoreDetail_View.Catalog34_Name)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Goods_Code)].Prompt, nameof(StoreDetail_View.Goods_Code)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Goods_Name)].Prompt, nameof(StoreDetail_View.Goods_Name)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Goods_DisplayName)].Prompt, nameof(StoreDetail_View.Goods_DisplayName)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Goods_Type)].Prompt, nameof(StoreDetail_View.Goods_Type)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.BatchNo_Name)].Prompt, nameof(StoreDetail_View.BatchNo_Name)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Goods_SecondaryUnit1)].Prompt, nameof(StoreDetail_View.Goods_SecondaryUnit1)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.SecondaryUnit1Num)].Prompt, nameof(StoreDetail_View.SecondaryUnit1Num)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.Goods_MainUnit)].Prompt, nameof(StoreDetail_View.Goods_MainUnit)));
+            _showFieldList.Items.Add(new ListItem(this.mDFInfo.Fields[nameof(StoreDetail_View.MainUnitNum)].Prompt, nameof(StoreDetail_View.MainUnitNum)));
             // This is a computed entry with no field behind it. Its value is matched by the switch
             // in GetQueryDom and by the data filter.
             _showFieldList.Items.Add(new ListItem("整零显示", "整零显示"));

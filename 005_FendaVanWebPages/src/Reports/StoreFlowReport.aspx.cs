@@ -8,8 +8,6 @@ using System.Data;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils;
 using FendaVan.Sale.BO;
-using FendaVan.Sale.BO.AttributeTypeEnums;
-using FendaVan.Sale.BO.Report;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.WPFFrameworks;

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DataFormWeb;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
@@ -17,12 +16,10 @@ using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale.NamedValueTemplate;
-using FendaVan.Sale.Web;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.Web.Pages.WebControls;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
-using FendaVan.WebControls2.Utils;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Web.Pages.Reports

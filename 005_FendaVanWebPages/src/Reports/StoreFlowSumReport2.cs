@@ -3,7 +3,6 @@ namespace FendaVan.Web.Pages.Reports
     using Forks.EnterpriseServices.DataForm;
     using Forks.EnterpriseServices.DomainObjects2;
     using Forks.EnterpriseServices.DomainObjects2.DQuery;
-    using Forks.EnterpriseServices.ExceptionPublish;
     using Forks.EnterpriseServices.SqlDoms;
     using MongoDB.Bson;
     using MongoDB.Driver;

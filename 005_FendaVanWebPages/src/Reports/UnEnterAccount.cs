@@ -5,10 +5,7 @@ using System.Web.UI.HtmlControls;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using FendaVan.Sale.BO.Views;
-using FendaVan.Web.Pages.Basics;
-using FendaVan.Web.Pages.AdditionalQueryExtension;
 using FendaVan.WebControls2;
-using FendaVan.Web.ChoiceBoxControl;
 using FendaVan.Web.Pages.Utils;
 using System.Web.UI.WebControls;
 

@@ -6,16 +6,11 @@ using System.Web.UI.WebControls;
 
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.Permissions;
-using Forks.Web.PageFramework;
-using Forks.Web.Menu.Internal;
-using FendaVan.Sale.BO.Enums;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
-using FendaVan.WebControls2.TipPopups;
 using FendaVan.Web.Pages.Utils;
 
 namespace FendaVan.Web.Pages.Reports

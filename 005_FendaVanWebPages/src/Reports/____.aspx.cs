@@ -6,17 +6,14 @@ using FendaVan.WebControls2.QBELinks;
 using MongoDB.Driver;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.DataForm;
-using FendaVan.ExpressionTrees;
 
 using QUASALIA.Report.BO;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
-using FendaVan.Sale.BL.General;
 using FendaVan.Web.Pages.Utils;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using FendaVan.Sale.Web;
 using FendaVan.Sale.BO.Views;
 
 namespace FendaVan.Web.Pages.Reports

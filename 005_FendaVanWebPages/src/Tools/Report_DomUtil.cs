@@ -23,7 +23,7 @@ namespace FendaVan.Web.Pages.Tools
         /// <param name="valueColumn">需要求和的字段</param>
         /// <param name="isAddColumns"><值为true，需添加字段;值为false，不需要添加字段></param>
         /// <returns>添加HAVING后的sql</returns>
-        public static IDQExpression AddHavingConditon_SumLogicCase(IDQExpression sourceExpression, string conditionFieldName, object conditionFieldValue, string valueColumn, out bool isAddColumns)
+        public static IDQExpression AddHavingConditon_SumLogicCase(this IDQExpression sourceExpression, string conditionFieldName, object conditionFieldValue, string valueColumn, out bool isAddColumns)
         {
             // Always set to true; callers cannot get false from this method.
             isAddColumns = true;
@@ -49,7 +49,7 @@ namespace FendaVan.Web.Pages.Tools
             return DQCondition.Or(sourceExpression, exprHaving);
         }
 
-        public static IDQExpression AddHavingConditon_Sum(IDQExpression sourceExpression, string valueColumn, out bool isAddColumns)
+        public static IDQExpression AddHavingConditon_Sum(this IDQExpression sourceExpression, string valueColumn, out bool isAddColumns)
         {
             isAddColumns = true;
             // Plain sum with no row condition; a group whose values are all NULL still sums to
@@ -78,7 +78,7 @@ namespace FendaVan.Web.Pages.Tools
         /// <param name="valueColumn">需要求和的字段</param>
         /// <param name="isAddColumns"><值为true，需添加字段;值为false，不需要添加字段></param>
         /// <returns>添加HAVING后的sql</returns>
-        public static IDQExpression AddHavingConditon_SumLogicCase_And(IDQExpression sourceExpression, string con_Field1, int con_Value1, string con_Field2, object con_Value2, string valueColumn, out bool isAddColumns)
+        public static IDQExpression AddHavingConditon_SumLogicCase_And(this IDQExpression sourceExpression, string con_Field1, int con_Value1, string con_Field2, object con_Value2, string valueColumn, out bool isAddColumns)
         {
             isAddColumns = true;
             // Rows count only when con_Field1 equals con_Value1 and con_Field2 is not equal to
@@ -110,7 +110,7 @@ namespace FendaVan.Web.Pages.Tools
         /// <param name="valueColumn">求和字段</param>
         /// <param name="isAddColumns"><值为true，需添加字段;值为false，不需要添加字段></param>
         /// <returns></returns>
-        public static IDQExpression AddHavingCondition_InList(IDQExpression sourceExpression, IDQExpression[] list, string fieldName, string valueColumn, out bool isAddColumns)
+        public static IDQExpression AddHavingCondition_InList(this IDQExpression sourceExpression, IDQExpression[] list, string fieldName, string valueColumn, out bool isAddColumns)
         {
             isAddColumns = true;
             // Only rows whose fieldName value is in list are summed; rows outside the list give

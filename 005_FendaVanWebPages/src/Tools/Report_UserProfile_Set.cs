@@ -4,7 +4,6 @@ using QUASALIA.Report.BO;
 using QUASALIA.Report.BL;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using FendaVan.WebControls2.DisplayFormat;
 using System.Web.UI.WebControls;
 
 namespace FendaVan.Web.Pages.Tools

@@ -1,5 +1,4 @@
 using System.Web;
-using Quasalia.FixedQueries;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.BusinessInterfaces;
 using Forks.EnterpriseServices.DataForm;
@@ -7,8 +6,6 @@ using Forks.EnterpriseServices.DataForm.Expressions;
 using Forks.EnterpriseServices.DFXaml2;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Metas;
-using Forks.UtilCodes;
 using FendaVan.Sale;
 using FendaVan.Sale.BL;
 using FendaVan.WebPluginFramework;

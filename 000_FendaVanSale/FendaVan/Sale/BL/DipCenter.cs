@@ -6,7 +6,7 @@ using FendaVan.WebPluginFramework;
 namespace FendaVan.Sale.BL
 {
     /// <summary>The hook implementations (DIPs) the loaded plug-ins provide.</summary>
-    public static class DipCenter
+    public static partial class DipCenter
     {
         /// <summary>One instance of every concrete class of the plug-ins that implements T.</summary>
         public static IEnumerable<T> Get<T>() where T : class

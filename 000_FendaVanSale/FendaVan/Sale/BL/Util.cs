@@ -7,7 +7,7 @@ using FendaVan.WebPluginFramework;
 namespace FendaVan.Sale.BL
 {
     /// <summary>Helpers of the sales module: loaded modules and query building.</summary>
-    public static class Util
+    public static partial class Util
     {
         /// <summary>Whether the module is loaded: a plug-in assembly whose last name part is the module ("UseCar" ⇐ QUASALIA.UseCar).</summary>
         public static bool HasModule(string module)

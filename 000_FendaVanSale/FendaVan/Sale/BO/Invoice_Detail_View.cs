@@ -9,9 +9,9 @@ using FendaVan.Sale.MoneyTemplate;
 
 namespace FendaVan.Sale.BO
 {
-    /// <summary>发票明细_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    /// <summary>发票明细_视图（页面读取的字段；视图的 SELECT 见 Views/ReportViews.cs）</summary>
     [DFClass, MapToView, LogicName("发票明细_视图")]
-    public class Invoice_Detail_View
+    public partial class Invoice_Detail_View
     {
         [LogicName("会计单位")] public long? AccountingUnit_ID { get; set; }
         [LogicName("会计单位"), ReferenceTo(typeof(AccountingUnit), "Name"), Join("AccountingUnit_ID", "ID")]

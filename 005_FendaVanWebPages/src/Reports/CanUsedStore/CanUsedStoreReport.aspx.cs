@@ -7,20 +7,19 @@ using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.SqlDoms;
-using Forks.EnterpriseServices.UIs.WebControls;
 
 using FendaVan.WPFFrameworks;
 using FendaVan.WPFFrameworks.Utils;
 using FendaVan.Sale;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
-using FendaVan.Sale.Web;
 using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.Sale.BO.Views;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.Web.Pages.WebControls;
+using NamedValueTemplate = FendaVan.Sale.NamedValueTemplate;
 
 namespace FendaVan.Web.Pages.Reports.CanUsedStore
 {

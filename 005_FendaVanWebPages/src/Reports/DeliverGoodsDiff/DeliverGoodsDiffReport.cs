@@ -17,6 +17,7 @@ using FendaVan.Sale.BO.Views;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.Web.Pages.Utils;
+using NamedValueTemplate = FendaVan.Sale.NamedValueTemplate;
 
 namespace FendaVan.Web.Pages.Reports.DeliverGoodsDiff
 {

@@ -10,7 +10,6 @@ using Forks.Utils;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.NamedValueTemplate;
-using FendaVan.Sale.Web;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;

@@ -7,14 +7,13 @@ using System.Web.UI.WebControls;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.KeyExpression;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.BusinessFacadeConfigure;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Web.Pages.Utils;
+using DQuery = Forks.EnterpriseServices.DomainObjects2.DQuery;
 
 
 namespace FendaVan.Web.Pages.Reports.GuaranteeMoney

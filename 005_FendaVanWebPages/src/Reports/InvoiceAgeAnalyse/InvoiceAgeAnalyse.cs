@@ -19,7 +19,6 @@ namespace FendaVan.Web.Pages.Reports.InvoiceAgeAnalyse
     using QBEsLink = WebControls2.QBELinks;
     using Invoice = Sale.BO.Invoice;
     using CancelAccount_Credit = FendaVan.Sale.BO.CancelAccount_Credit;
-    using FendaVan.Sale.BL.Services;
     using FendaVan.Sale.Ioc.AccountBillAgeReadIn;
     using Forks.EnterpriseServices.SqlDoms;
 

@@ -9,7 +9,6 @@ using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils;
 using FendaVan.Sale.BL;
 using FendaVan.Sale.BO;
-using FendaVan.Sale.BO.Entities;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.WebControls2;

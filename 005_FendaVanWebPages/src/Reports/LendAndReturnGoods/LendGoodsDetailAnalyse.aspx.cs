@@ -1,8 +1,5 @@
 using System.Web.UI;
-using Forks.EnterpriseServices.Web;
-using FendaVan.Web.BL;
 using FendaVan.Web.Pages.WebControls;
-using Forks.EnterpriseServices.WebUI;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using System.Linq;
@@ -11,17 +8,12 @@ using System.Web.UI.WebControls;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.QBE;
 using Forks.Utils;
-using FendaVan.Mongo.Extension;
 using FendaVan.Sale.BL;
-using FendaVan.Sale.BL.Common_BL;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale.NamedValueTemplate;
-using FendaVan.Web.BL.DomainObjectsExtensions;
 using FendaVan.Web.Pages.Utils;
-using FendaVan.Web.Pages.Utils.Authorities;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using FendaVan.Web.Pages;
 

@@ -14,6 +14,7 @@ using Forks.EnterpriseServices.DataForm;
 using System.Web.UI.HtmlControls;
 using FendaVan.WPFFrameworks;
 using FendaVan.WebPluginFramework.QueueTasks;
+using BO = QUASALIA.Report.BO;
 
 namespace FendaVan.Web.Pages.Reports.SaleAnalyseSimpleReport_
 {

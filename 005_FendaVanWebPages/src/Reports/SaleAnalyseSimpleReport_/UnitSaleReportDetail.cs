@@ -1,14 +1,10 @@
 using System.Linq;
 using Forks.EnterpriseServices;
 using Forks.EnterpriseServices.BusinessInterfaces;
-using Forks.EnterpriseServices.DomainObjects2.DObjectSqlQuery;
 using QUASALIA.Report.BO;
-using QUASALIA.Utils;
 using Forks.Utils;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using FendaVan.Web.Pages.Common.BOUIComponents;
-using FendaVan.WebControls2.TSClasses;
 
 namespace FendaVan.Web.Pages.Reports.SaleAnalyseSimpleReport_
 {

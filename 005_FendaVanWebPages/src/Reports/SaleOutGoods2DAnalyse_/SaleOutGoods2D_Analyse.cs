@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.DomainObjects2.Linq;
 using Forks.EnterpriseServices.SqlDoms;
 using Forks.Utils;
 using FendaVan.Sale.NamedValueTemplate;

@@ -3,7 +3,7 @@ namespace FendaVan.Web.Pages.Reports.SalePriceDiff{
 	using System.Linq;
 	using System.Data;
 
-	using Forks.EnterpriseServices.DataForm;	using Forks.Utils;	using FendaVan.WPFFrameworks.WPFPages.Utils;	using FendaVan.WPFFrameworks.WPFPages.Managers;	using FendaVan.WPFFrameworks.WPFPages.PageControls;	using FendaVan.WebControls2;	using FendaVan.WebControls2.QBELinks;	using FendaVan.WebControls2.CustomControls;	using FendaVan.Web.Pages.Utils;	using Forks.EnterpriseServices.DomainObjects2.DQuery;	using Forks.MDbAccessLayer.MDataModel.Sql;	using FendaVan.Access;	using FendaVan.Sale.BO.Views;	using FendaVan.WPFFrameworks.WPFPages.Managers.Forms;	using FendaVan.WPFFrameworks.WPFPages.Managers.Resources;	using FendaVan.Sale.NamedValueTemplate;	using FendaVan.Sale.PermissionScopeValueTemplate;	using FendaVan.WPFFrameworks.NameValueTemplate;	using System.Web.UI.WebControls;
+	using Forks.EnterpriseServices.DataForm;	using Forks.Utils;	 	 	 	using FendaVan.WebControls2;	using FendaVan.WebControls2.QBELinks;	 	using FendaVan.Web.Pages.Utils;	using Forks.EnterpriseServices.DomainObjects2.DQuery;	 	 	using FendaVan.Sale.BO.Views;	 	 	using FendaVan.Sale.NamedValueTemplate;	 	using FendaVan.WPFFrameworks.NameValueTemplate;	using System.Web.UI.WebControls;
 	/// <summary>
 	/// 销售价格差异查询_Web页面
 	/// </summary>

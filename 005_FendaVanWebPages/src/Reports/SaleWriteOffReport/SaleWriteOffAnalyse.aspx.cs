@@ -5,29 +5,16 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Forks.EnterpriseServices.DataForm;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.Utils.Collections;
-using FendaVan.BLFramework;
-using FendaVan.CommonFormat;
-using FendaVan.CommonPageStructure;
-using FendaVan.CommonPageStructure.Applications;
-using FendaVan.CommonPageStructure.Applications.BasicFormAspx;
-using FendaVan.CommonPageStructure.Applications.ListFormAspx;
-using FendaVan.DataViews;
-using FendaVan.Member.Web;
 using FendaVan.Sale.BL;
-using FendaVan.Sale.BL.Util;
+using QueryUtil = FendaVan.Sale.BL.Util;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Web.Pages.Utils;
 using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
-using FendaVan.Report.Web;
 using FendaVan.Sale;
-using FendaVan.WebControls;
-using FendaVan.Sale.Web;
 using FendaVan.Sale.NamedValueTemplate;
 using Forks.Utils;
-using FendaVan.Web.Pages.DataView;
 
 namespace FendaVan.Web.Pages.Reports.SaleWriteOffReport
 {

@@ -12,7 +12,6 @@ using FendaVan.Sale;
 using FendaVan.Sale.BO;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale.DF;
-using FendaVan.Sale.Interfaces.Services;
 using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.Web.Pages.Tools;
 using FendaVan.Web.Pages.Utils;

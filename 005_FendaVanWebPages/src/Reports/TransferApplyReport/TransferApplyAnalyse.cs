@@ -6,8 +6,6 @@ using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using Forks.Utils;
 using Forks.EnterpriseServices.DataForm;
-using Forks.EnterpriseServices.DomainObjects2.Core;
-using Forks.EnterpriseServices.DomainObjects2.DCore;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.EnterpriseServices.DomainObjects2;
 using FendaVan.Sale.BO.Views;

@@ -14,16 +14,13 @@ using FendaVan.WebControls2;
 using FendaVan.WebControls2.QBELinks;
 using Forks.EnterpriseServices.DomainObjects2;
 using Forks.EnterpriseServices.DomainObjects2.DQuery;
-using Forks.EnterpriseServices.RulesApi2.Web;
 using System.Data.SqlClient;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using Forks.EnterpriseServices.DataForm;
 using FendaVan.Sale.BO.Views;
 using FendaVan.Sale.BO;
-using FendaVan.Sale.Utils;
 using FendaVan.Sale;
 using FendaVan.WPFFrameworks;
-using Forks.EnterpriseServices.InfoBases;
 using Forks.EnterpriseServices.BusinessInterfaces;
 using Forks.Utils.Configuration;
 

@@ -8,9 +8,9 @@ using FendaVan.Sale.NamedValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {
-    /// <summary>帐单_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    /// <summary>帐单_视图（页面读取的字段；视图的 SELECT 见 Views/ReportViews.cs）</summary>
     [DFClass, MapToView, LogicName("帐单_视图")]
-    public class AccountBill_View
+    public partial class AccountBill_View
     {
         [LogicName("帐单号")] public long? AccountBill_ID { get; set; }
         [LogicName("会计单位")] public long? AccountingUnit_ID { get; set; }

@@ -7,9 +7,9 @@ using FendaVan.WPFFrameworks;
 
 namespace FendaVan.Sale.BO.Views
 {
-    /// <summary>可用库存_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    /// <summary>可用库存_视图（页面读取的字段；视图的 SELECT 见 Views/ReportViews.cs）</summary>
     [DFClass, MapToView, LogicName("可用库存_视图")]
-    public class CanUsedStore_AllPlus_View
+    public partial class CanUsedStore_AllPlus_View
     {
         [LogicName("会计单位"), ReferenceTo(typeof(AccountingUnit), "Name"), Join("AccountingUnit_ID", "ID")]
         public string AccountingUnit_Name { get; set; }

@@ -7,9 +7,9 @@ using FendaVan.WPFFrameworks;
 
 namespace FendaVan.Sale.BO.Views
 {
-    /// <summary>发票往来_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    /// <summary>发票往来_视图（页面读取的字段；视图的 SELECT 见 Views/ReportViews.cs）</summary>
     [DFClass, MapToView, LogicName("发票往来_视图")]
-    public class InvoiceCurrentAccount_Union_View
+    public partial class InvoiceCurrentAccount_Union_View
     {
         [LogicName("会计单位")] public long? AccountingUnit_ID { get; set; }
         [LogicName("会计单位所属机构"), ReferenceTo(typeof(AccountingUnit), "Organization_ID"), Join("AccountingUnit_ID", "ID")]

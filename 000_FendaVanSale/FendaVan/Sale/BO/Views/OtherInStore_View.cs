@@ -8,9 +8,9 @@ using FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {
-    /// <summary>其他入库单_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    /// <summary>其他入库单_视图（页面读取的字段；视图的 SELECT 见 Views/ReportViews.cs）</summary>
     [DFClass, MapToView, LogicName("其他入库单_视图")]
-    public class OtherInStore_View
+    public partial class OtherInStore_View
     {
         [LogicName("会计单位")] public long? AccountingUnit_ID { get; set; }
         [LogicName("会计单位"), ReferenceTo(typeof(AccountingUnit), "Name"), Join("AccountingUnit_ID", "ID")]

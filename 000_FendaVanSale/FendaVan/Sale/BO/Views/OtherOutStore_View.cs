@@ -9,9 +9,9 @@ using FendaVan.Sale.MoneyTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {
-    /// <summary>其他出库单_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    /// <summary>其他出库单_视图（页面读取的字段；视图的 SELECT 见 Views/ReportViews.cs）</summary>
     [DFClass, MapToView, LogicName("其他出库单_视图")]
-    public class OtherOutStore_View
+    public partial class OtherOutStore_View
     {
         [LogicName("会计单位")] public long? AccountingUnit_ID { get; set; }
         [LogicName("会计单位"), ReferenceTo(typeof(AccountingUnit), "Name"), Join("AccountingUnit_ID", "ID")]

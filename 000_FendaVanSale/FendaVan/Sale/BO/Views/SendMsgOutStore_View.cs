@@ -7,9 +7,9 @@ using FendaVan.WPFFrameworks;
 
 namespace FendaVan.Sale.BO.Views
 {
-    /// <summary>发货_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    /// <summary>发货_视图（页面读取的字段；视图的 SELECT 见 Views/ReportViews.cs）</summary>
     [DFClass, MapToView, LogicName("发货_视图"), DmoTypeID(1536, 23)]
-    public class SendMsgOutStore_View
+    public partial class SendMsgOutStore_View
     {
         [LogicName("天")] public int? Days { get; set; }
         [LogicName("数量")] public Money<decimal>? MainUnitNum { get; set; }

@@ -8,9 +8,9 @@ using FendaVan.WPFFrameworks.NameValueTemplate;
 
 namespace FendaVan.Sale.BO.Views
 {
-    /// <summary>调拨_视图（页面读取的字段；数据库视图尚未定义）</summary>
+    /// <summary>调拨_视图（页面读取的字段；视图的 SELECT 见 Views/ReportViews.cs）</summary>
     [DFClass, MapToView, LogicName("调拨_视图")]
-    public class TransferOut_View
+    public partial class TransferOut_View
     {
         [LogicName("批号")] public long? BatchNo_ID { get; set; }
         [LogicName("批号"), ReferenceTo(typeof(BatchNo), "Name"), Join("BatchNo_ID", "ID")]

@@ -24,6 +24,73 @@ namespace FendaVan.Sale.BO.Views
     public class AccountBillStocksAnalyse_View : FendaVan.WebPluginFramework.ICreateView
     {
         /// <summary>
+        /// Names of this view's fields, as the report pages pass them to queries and data forms.
+        /// </summary>
+        public static class _
+        {
+            public const string HeadOffice_ID = "HeadOffice_ID";
+            public const string Buyer_ID = "Buyer_ID";
+            public const string Goods_ID = "Goods_ID";
+            public const string Dept_ID = "Dept_ID";
+            public const string Staff_ID = "Staff_ID";
+            public const string Zone_ID = "Zone_ID";
+            public const string BuyerClass_ID = "BuyerClass_ID";
+            public const string Catalog33_ID = "Catalog33_ID";
+            public const string Catalog34_ID = "Catalog34_ID";
+            public const string GoodsClass_ID = "GoodsClass_ID";
+            public const string AccountUnit_ID = "AccountUnit_ID";
+            public const string EntryTime = "EntryTime";
+            public const string OrderTime = "OrderTime";
+            public const string ExpirationDate = "ExpirationDate";
+            public const string SystemSign_ID = "SystemSign_ID";
+            public const string AccountBill_ID = "AccountBill_ID";
+            public const string SaleOutStore_IDs = "SaleOutStore_IDs";
+            public const string Order_ID = "Order_ID";
+            public const string BuyerOrder_ID = "BuyerOrder_ID";
+            public const string BuyerReceiptBillNo = "BuyerReceiptBillNo";
+            public const string AccountBillRemark = "AccountBillRemark";
+            public const string Remark = "Remark";
+            public const string TechnicalDescribe = "TechnicalDescribe";
+            public const string SystemSign_Name = "SystemSign_Name";
+            public const string Dept_Name = "Dept_Name";
+            public const string Zone_Name = "Zone_Name";
+            public const string Staff_Name = "Staff_Name";
+            public const string BuyerClass_Name = "BuyerClass_Name";
+            public const string HeadOffice_Name = "HeadOffice_Name";
+            public const string Buyer_Name = "Buyer_Name";
+            public const string CreditDays = "CreditDays";
+            public const string GoodsClass_Name = "GoodsClass_Name";
+            public const string Catalog33_Name = "Catalog33_Name";
+            public const string Catalog34_Name = "Catalog34_Name";
+            public const string Goods_Code = "Goods_Code";
+            public const string Goods_Name = "Goods_Name";
+            public const string Goods_Type = "Goods_Type";
+            public const string SecondaryUnit1 = "SecondaryUnit1";
+            public const string SecondaryUnit1Num = "SecondaryUnit1Num";
+            public const string MainUnit = "MainUnit";
+            public const string MainUnitNum = "MainUnitNum";
+            public const string Price = "Price";
+            public const string Money = "Money";
+            public const string Rebate = "Rebate";
+            public const string RebatedMoney = "RebatedMoney";
+            public const string UnCanceledNum = "UnCanceledNum";
+            public const string UnCanceledMoney = "UnCanceledMoney";
+            public const string ExpirationDays = "ExpirationDays";
+            public const string CreditMoney = "CreditMoney";
+            public const string Dept_Organization_ID = "Dept_Organization_ID";
+            public const string Staff_Organization_ID = "Staff_Organization_ID";
+            public const string SystemSign_Organization_ID = "SystemSign_Organization_ID";
+            public const string Dept = "Dept";
+            public const string BuyerClass = "BuyerClass";
+            public const string GoodsClass = "GoodsClass";
+            public const string Zone = "Zone";
+            public const string Catalog33 = "Catalog33";
+            public const string Catalog34 = "Catalog34";
+            public const string HeadOffice_Organization_ID = "HeadOffice_Organization_ID";
+            public const string Buyer_Organization_ID = "Buyer_Organization_ID";
+        }
+
+        /// <summary>
         /// Builds the MSSQL select behind the view. The root is the account bill, and every other
         /// source is LEFT JOINed so that missing references give nulls rather than dropping rows.
         /// Each column alias must equal a property name on this class for the row to bind.

@@ -15,6 +15,35 @@ namespace FendaVan.Sale.BO.Views
     [DFClass]
     public class GuaranteeMoney_Union_View : ICreateUnionView
     {
+        /// <summary>
+        /// Names of this view's fields, as the report pages pass them to queries and data forms.
+        /// </summary>
+        public static class Field
+        {
+            public const string Date = "Date";
+            public const string MinDate = "MinDate";
+            public const string MaxDate = "MaxDate";
+            public const string AccountingUnit_ID = "AccountingUnit_ID";
+            public const string Dept_ID = "Dept_ID";
+            public const string Staff_ID = "Staff_ID";
+            public const string Buyer_ID = "Buyer_ID";
+            public const string HeadOffice_ID = "HeadOffice_ID";
+            public const string BillID = "BillID";
+            public const string BillType = "BillType";
+            public const string AccountingUnit_Name = "AccountingUnit_Name";
+            public const string Buyer_Name = "Buyer_Name";
+            public const string HeadOffice_Name = "HeadOffice_Name";
+            public const string Dept_Name = "Dept_Name";
+            public const string Staff_Name = "Staff_Name";
+            public const string AccountingUnit_Organization_ID = "AccountingUnit_Organization_ID";
+            public const string Buyer_Organization_ID = "Buyer_Organization_ID";
+            public const string Dept_Organization_ID = "Dept_Organization_ID";
+            public const string Staff_Organization_ID = "Staff_Organization_ID";
+            public const string Debit = "Debit";
+            public const string Credit = "Credit";
+            public const string Balance = "Balance";
+        }
+
         public Type[] GetChildViewType()
         {
             // Child views whose result columns are combined into this view; each child must expose

@@ -23,6 +23,45 @@ namespace FendaVan.Sale.BO.Views
     [DFClass]
     public class SalePriceDiff_View : ICreateView
     {
+        /// <summary>
+        /// Names of this view's fields, as the report pages pass them to queries and data forms.
+        /// </summary>
+        public static class Fields
+        {
+            public const string EntryTime = "EntryTime";
+            public const string LoadTime = "LoadTime";
+            public const string AccountBill_ID = "AccountBill_ID";
+            public const string SaleOutStore_ID = "SaleOutStore_ID";
+            public const string AccountingUnit_Name = "AccountingUnit_Name";
+            public const string Dept_Name = "Dept_Name";
+            public const string Zone_Name = "Zone_Name";
+            public const string BuyerClass_Name = "BuyerClass_Name";
+            public const string Staff_Name = "Staff_Name";
+            public const string HeadOffice_Code = "HeadOffice_Code";
+            public const string HeadOffice_Name = "HeadOffice_Name";
+            public const string Buyer_Code = "Buyer_Code";
+            public const string Buyer_Name = "Buyer_Name";
+            public const string GoodsClass_Name = "GoodsClass_Name";
+            public const string Catalog33_Name = "Catalog33_Name";
+            public const string Catalog34_Name = "Catalog34_Name";
+            public const string Goods_Code = "Goods_Code";
+            public const string Goods_Name = "Goods_Name";
+            public const string Goods_Type = "Goods_Type";
+            public const string Goods_SecondaryUnit1 = "Goods_SecondaryUnit1";
+            public const string SecondaryUnit1Num = "SecondaryUnit1Num";
+            public const string Goods_MainUnit = "Goods_MainUnit";
+            public const string MainUnitNum = "MainUnitNum";
+            public const string Unit = "Unit";
+            public const string UnitNum = "UnitNum";
+            public const string SaleOutStore_Price = "SaleOutStore_Price";
+            public const string AccountBill_Price = "AccountBill_Price";
+            public const string PriceDiff = "PriceDiff";
+            public const string MoneyDiff = "MoneyDiff";
+            public const string Staff_Organization_ID = "Staff_Organization_ID";
+            public const string Dept_Organization_ID = "Dept_Organization_ID";
+            public const string SystemSign_Organization_ID = "SystemSign_Organization_ID";
+        }
+
     	#region ICreateView 成员
 
         /// <summary>

@@ -22,6 +22,27 @@ namespace FendaVan.Sale.BO.Views
     [MapToView]
     public class WorkAnalyse_View : FendaVan.WebPluginFramework.ICreateView
     {
+        /// <summary>
+        /// Names of this view's fields, as the report pages pass them to queries and data forms.
+        /// </summary>
+        public static class Properties
+        {
+            public const string Dept_ID = "Dept_ID";
+            public const string Zone_ID = "Zone_ID";
+            public const string Staff_ID = "Staff_ID";
+            public const string BuyerClass_ID = "BuyerClass_ID";
+            public const string HeadOffice_ID = "HeadOffice_ID";
+            public const string AccountingUnit_Name = "AccountingUnit_Name";
+            public const string Dept_Name = "Dept_Name";
+            public const string Zone_Name = "Zone_Name";
+            public const string Staff_Name = "Staff_Name";
+            public const string BuyerClass_Name = "BuyerClass_Name";
+            public const string HeadOffice_Code = "HeadOffice_Code";
+            public const string HeadOffice_Name = "HeadOffice_Name";
+            public const string Buyer_Code = "Buyer_Code";
+            public const string Buyer_Name = "Buyer_Name";
+        }
+
         public ISqlDom CreateView()
         {
             // The view reads from WorkAnalyse_Union_View and joins head office, buyer and
