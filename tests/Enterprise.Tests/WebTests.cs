@@ -9,6 +9,7 @@ using FendaVan.Sale.BO;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using Host;
 using Xunit;
+using static Enterprise.Tests.Browser;
 
 namespace Enterprise.Tests
 {
@@ -21,21 +22,9 @@ namespace Enterprise.Tests
     {
         private const string Page = "/Reports/GrossProfitAnalyse.aspx";
         private const string Role = "Report.财务报表.销售毛利分析";
-        private static WebWorker worker;
-        private static string workerDb;
-        private readonly Database db;
+        private readonly WebWorker worker;
 
-        public WebTests(Database db)
-        {
-            this.db = db;
-            if (workerDb != db.Name)
-            {
-                string log;
-                worker = Program.StartWorker(AppDomain.CurrentDomain.BaseDirectory, Forks.EnterpriseServices.DomainObjects2.Dmo.ConnectionString, "webtester", "*", out log);
-                workerDb = db.Name;
-                Assert.DoesNotContain("error:", log);
-            }
-        }
+        public WebTests(Database db) { worker = Browser.Start(db); }
 
         /// <summary>
         /// Two goods lines of one checked account bill: 1000 at cost 10 × 60, and 500 less 10% (450) at cost 5 × 50; no
@@ -116,65 +105,7 @@ namespace Enterprise.Tests
             finally { worker.SignInAs("webtester", "*"); }
         }
 
-        /// <summary>The pages' database connections are closed after each test, so the shared database can be dropped at the end.</summary>
         public void Dispose() { worker.ReleaseConnections(); }
 
-        private static ResponseData Get(string path)
-        {
-            return worker.Process(new RequestData { Method = "GET", Path = path, Query = "", Headers = new string[0][], Body = new byte[0] });
-        }
-
-        private static ResponseData Post(string path, IEnumerable<KeyValuePair<string, string>> fields)
-        {
-            var body = Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value))));
-            return worker.Process(new RequestData
-            {
-                Method = "POST", Path = path, Query = "", Body = body,
-                Headers = new[] { new[] { "Content-Type", "application/x-www-form-urlencoded" }, new[] { "Content-Length", body.Length.ToString() } },
-            });
-        }
-
-        private static string Text(ResponseData r) { return Encoding.UTF8.GetString(r.Body); }
-
-        private static KeyValuePair<string, string> Pair(string k, string v) { return new KeyValuePair<string, string>(k, v); }
-
-        private static string Attr(string tag, string name)
-        {
-            var m = Regex.Match(tag, "\\b" + name + "=\"([^\"]*)\"");
-            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
-        }
-
-        /// <summary>The fields a browser posts for the form as shown (no button): inputs, checked boxes, chosen options.</summary>
-        private static List<KeyValuePair<string, string>> Form(string html)
-        {
-            var fields = new List<KeyValuePair<string, string>>();
-            foreach (Match m in Regex.Matches(html, "<input\\b[^>]*>"))
-            {
-                var type = (Attr(m.Value, "type") ?? "text").ToLowerInvariant();
-                var name = Attr(m.Value, "name");
-                if (name == null || type == "submit" || type == "button") continue;
-                if ((type == "checkbox" || type == "radio") && !m.Value.Contains("checked=")) continue;
-                fields.Add(Pair(name, Attr(m.Value, "value") ?? (type == "checkbox" ? "on" : "")));
-            }
-            foreach (Match m in Regex.Matches(html, "<select\\b([^>]*)>(.*?)</select>", RegexOptions.Singleline))
-            {
-                var name = Attr(m.Groups[1].Value, "name");
-                foreach (Match o in Regex.Matches(m.Groups[2].Value, "<option\\b[^>]*>"))
-                    if (name != null && o.Value.Contains("selected=")) fields.Add(Pair(name, Attr(o.Value, "value") ?? ""));
-            }
-            return fields;
-        }
-
-        /// <summary>The cells of the first data table: the header row, then the rows.</summary>
-        private static List<string[]> Table(string html)
-        {
-            var table = Regex.Match(html, "<table (class=\"datagrid\"|border=\"1\")>(.*?)</table>", RegexOptions.Singleline).Groups[2].Value;
-            return Regex.Matches(table, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>()
-                .Select(r => Regex.Matches(r.Groups[1].Value, "<t[hd][^>]*>(.*?)</t[hd]>", RegexOptions.Singleline).Cast<Match>()
-                    .Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]+>", "")).Trim()).ToArray())
-                .ToList();
-        }
-
-        private static List<string> Sorted(IEnumerable<string[]> rows) { return rows.Select(r => string.Join("|", r)).OrderBy(x => x, StringComparer.Ordinal).ToList(); }
     }
 }
