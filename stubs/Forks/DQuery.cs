@@ -263,7 +263,9 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public static DQCondition InList(IDQExpression e, params IDQExpression[] values)
         {
             if (values == null || values.Length == 0) return new DQCondition(c => "1 = 0");
-            return new DQCondition(c => c.Render(e) + " IN (" + string.Join(", ", values.Select(c.Render)) + ")");
+            // As in Compare: SQL Server converts strings in the list of an integer field to the integer type.
+            return new DQCondition(c => c.Render(e) + " IN (" + string.Join(", ", values.Select(v =>
+                IsInteger(E(e).ResultType(c)) && E(v).ResultType(c) == typeof(string) ? "tsql_to_bigint((" + c.Render(v) + ")::text)" : c.Render(v))) + ")");
         }
         public static DQCondition InList(IDQExpression e, IEnumerable values)
         {
@@ -353,6 +355,8 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public DQSelectColumn(IDQExpression expression, string name) { Expression = expression; Name = name; }
         public string Name { get; private set; }
         public IDQExpression Expression { get; private set; }
+        /// <summary>The field a column named otherwise shows (Field("OrderTime", "上次订货日期")); rows still answer to the field's name.</summary>
+        public string SourceField { get; private set; }
         /// <summary>
         /// The header of an aggregate of a field given with a caption: Sum("Money", "销售金额") is the column
         /// "SUM(Money)" shown (and named in SQL) as 销售金额.
@@ -368,7 +372,7 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public static DQSelectColumn Field(string field) { return new DQSelectColumn(DQExpression.Field(field), field); }
         public static DQSelectColumn Field(string field, JoinAlias alias) { return new DQSelectColumn(DQExpression.Field(alias, field), field); }
         public static DQSelectColumn Field(string field, JoinAlias alias, string name) { return new DQSelectColumn(DQExpression.Field(alias, field), name ?? field); }
-        public static DQSelectColumn Field(string field, string name) { return new DQSelectColumn(DQExpression.Field(field), name ?? field); }
+        public static DQSelectColumn Field(string field, string name) { return new DQSelectColumn(DQExpression.Field(field), name ?? field) { SourceField = field }; }
         public static DQSelectColumn Sum(string field) { return Sum(field, null); }
         public static DQSelectColumn Sum(string field, string caption) { return Aggregate("SUM", DQExpression.Sum(DQExpression.Field(field)), field, caption); }
         public static DQSelectColumn Sum(JoinAlias alias, string field) { return Sum(alias, field, null); }
@@ -530,7 +534,8 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
                 if ((col as DQSelectColumn)?.RunningTotal == true)
                 {
                     var order = string.Join(", ", OrderBy.Expressions.Select(o => c.Render(o.Expression) + (o.Desc ? " DESC NULLS LAST" : " NULLS FIRST")));
-                    sql = "SUM(" + sql + ") OVER (" + (order.Length > 0 ? "ORDER BY " + order + " " : "") + "ROWS UNBOUNDED PRECEDING)";
+                    // A running total starts at 0: rows without a value add nothing, and it is never NULL (the pages unbox it).
+                    sql = "COALESCE(SUM(" + sql + ") OVER (" + (order.Length > 0 ? "ORDER BY " + order + " " : "") + "ROWS UNBOUNDED PRECEDING), 0)";
                 }
                 dom.Columns.Add(new SelectColumn { Sql = sql, Alias = (col as DQSelectColumn)?.Caption ?? col.Name, Type = ((DQExpression)col.Expression).ResultType(c) });
             }

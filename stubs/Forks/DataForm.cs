@@ -59,9 +59,12 @@ namespace Forks.EnterpriseServices.DataForm
                     if (!Fields.Contains(p.Name) && p.GetIndexParameters().Length == 0)
                     {
                         var prompt = (DFPromptAttribute)p.GetCustomAttributes(typeof(DFPromptAttribute), true).FirstOrDefault();
-                        Fields.Add(new DFField { Name = p.Name, Prompt = prompt != null ? prompt.Prompt : NameOf(p) ?? p.Name, Type = p.PropertyType, DFInfo = this, Property = p });
+                        Fields.Add(new DFField { Name = p.Name, Prompt = Terms(prompt != null ? prompt.Prompt : NameOf(p) ?? p.Name), Type = p.PropertyType, DFInfo = this, Property = p });
                     }
         }
+
+        /// <summary>Captions name the platform's configurable terms as "${购货客户}"; the stand-in shows the term itself.</summary>
+        private static string Terms(string caption) { return System.Text.RegularExpressions.Regex.Replace(caption, @"\$\{([^}]*)\}", "$1"); }
 
         private static string NameOf(MemberInfo m)
         {

@@ -57,6 +57,8 @@ namespace Forks.EnterpriseServices.DataForm
         public string Name { get; private set; }
         public Type Type { get; private set; }
         public object Sum { get; set; }
+        /// <summary>The field the column shows when it is named otherwise (see DQSelectColumn.SourceField).</summary>
+        public string SourceField { get; set; }
         public override string ToString() { return Name; }
     }
 
@@ -128,6 +130,7 @@ namespace Forks.EnterpriseServices.DataForm
         private int ColumnIndex(string column)
         {
             var i = Table.Columns.IndexOf(column);
+            if (i < 0) i = Table.Columns.ToList().FindIndex(c => (c as DFDataColumnBase)?.SourceField == column);
             if (i < 0) throw new ArgumentException("No column " + column);
             return i;
         }
@@ -236,7 +239,7 @@ namespace Forks.EnterpriseServices.DataForm
             var table = new DFDataTable();
             var types = args.DQuery.ColumnTypes(new SqlContext(true) { Root = args.DQuery.From.RootSource.Alias });
             for (int i = 0; i < args.DQuery.Columns.Count; i++)
-                table.Columns.Add(new DFDataColumnBase(args.DQuery.Columns[i].Name, types[i] ?? typeof(object)));
+                table.Columns.Add(new DFDataColumnBase(args.DQuery.Columns[i].Name, types[i] ?? typeof(object)) { SourceField = (args.DQuery.Columns[i] as DQSelectColumn)?.SourceField });
             using (var r = s.ExecuteReader(args.DQuery))
                 while (r.Read())
                 {

@@ -8,7 +8,7 @@ namespace Forks.Utils
 {
     /// <summary>A decimal amount tagged with a unit type; stored as a numeric column.</summary>
     [Serializable]
-    public struct Money<T> : IComparable, IFormattable
+    public struct Money<T> : IComparable, IFormattable, IConvertible
     {
         private readonly decimal v;
         public Money(decimal d) { v = d; }
@@ -17,7 +17,27 @@ namespace Forks.Utils
         public static implicit operator Money<T>(decimal d) { return new Money<T>(d); }
         public int CompareTo(object obj) { return obj is Money<T> m ? v.CompareTo(m.v) : v.CompareTo(Convert.ToDecimal(obj)); }
         public string ToString(string format, IFormatProvider provider) { return v.ToString(format, provider); }
-        public override string ToString() { return v.ToString(CultureInfo.InvariantCulture); }
+        /// <summary>Amounts (Money&lt;金额&gt;) read as the server's money columns give them: at least two decimals.</summary>
+        public override string ToString() { return v.ToString(typeof(T).Name == "金额" ? "0.00##" : null, CultureInfo.InvariantCulture); }
+
+        // Convert.ToDecimal(cell) and the like take an amount as its decimal (project code sums grid cells so).
+        TypeCode IConvertible.GetTypeCode() { return TypeCode.Decimal; }
+        bool IConvertible.ToBoolean(IFormatProvider p) { return ((IConvertible)v).ToBoolean(p); }
+        byte IConvertible.ToByte(IFormatProvider p) { return ((IConvertible)v).ToByte(p); }
+        char IConvertible.ToChar(IFormatProvider p) { return ((IConvertible)v).ToChar(p); }
+        DateTime IConvertible.ToDateTime(IFormatProvider p) { return ((IConvertible)v).ToDateTime(p); }
+        decimal IConvertible.ToDecimal(IFormatProvider p) { return v; }
+        double IConvertible.ToDouble(IFormatProvider p) { return ((IConvertible)v).ToDouble(p); }
+        short IConvertible.ToInt16(IFormatProvider p) { return ((IConvertible)v).ToInt16(p); }
+        int IConvertible.ToInt32(IFormatProvider p) { return ((IConvertible)v).ToInt32(p); }
+        long IConvertible.ToInt64(IFormatProvider p) { return ((IConvertible)v).ToInt64(p); }
+        sbyte IConvertible.ToSByte(IFormatProvider p) { return ((IConvertible)v).ToSByte(p); }
+        float IConvertible.ToSingle(IFormatProvider p) { return ((IConvertible)v).ToSingle(p); }
+        string IConvertible.ToString(IFormatProvider p) { return ToString(); }
+        object IConvertible.ToType(Type t, IFormatProvider p) { return t == GetType() ? this : ((IConvertible)v).ToType(t, p); }
+        ushort IConvertible.ToUInt16(IFormatProvider p) { return ((IConvertible)v).ToUInt16(p); }
+        uint IConvertible.ToUInt32(IFormatProvider p) { return ((IConvertible)v).ToUInt32(p); }
+        ulong IConvertible.ToUInt64(IFormatProvider p) { return ((IConvertible)v).ToUInt64(p); }
     }
 
     /// <summary>Untyped access to a NamedValue, for the data layer.</summary>

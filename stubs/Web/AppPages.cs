@@ -51,8 +51,15 @@ namespace FendaVan.WebPluginFramework
 
         public AppBasePage() { EnableEventValidation = false; }
 
-        /// <summary>The page's title.</summary>
-        protected virtual string Caption { get { return GetType().Name; } }
+        /// <summary>The page's title: the title of its [PageDescription], else its class name.</summary>
+        protected virtual string Caption
+        {
+            get
+            {
+                var d = (PageDescriptionAttribute)Attribute.GetCustomAttribute(GetType(), typeof(PageDescriptionAttribute));
+                return d != null ? d.Title : GetType().Name;
+            }
+        }
 
         /// <summary>The role (below the plug-in) a user must hold to open the page; none when null or empty.</summary>
         protected virtual string RoleName { get { return null; } }

@@ -96,7 +96,7 @@ namespace FendaVan.WebControls2
         public bool EnableTopItem { get; set; }
         public bool AutoPostBack { get; set; }
 
-        /// <summary>The chosen values joined by ","; empty when nothing is chosen.</summary>
+        /// <summary>The chosen values joined by "|" (read back split on "|" or ","); empty when nothing is chosen.</summary>
         public string Value
         {
             get { return (string)ViewState["Value"] ?? ""; }
@@ -120,7 +120,7 @@ namespace FendaVan.WebControls2
 
         public string[] GetValues()
         {
-            return Value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).Where(v => v.Length > 0).ToArray();
+            return Value.Split(new[] { '|', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).Where(v => v.Length > 0).ToArray();
         }
 
         public virtual object QueryValue
@@ -206,7 +206,7 @@ namespace FendaVan.WebControls2
             if (arg != null && arg != InputArgument) InputArgument = arg;
             var posted = (postCollection.GetValues(postDataKey) ?? new string[0]).Where(v => !string.IsNullOrEmpty(v)).Distinct().ToArray();
             if (!EnableMultiSelection && posted.Length > 1) posted = new[] { posted[posted.Length - 1] };
-            var value = string.Join(",", posted);
+            var value = string.Join("|", posted); // the platform's multi-choice value: IDs joined by '|' (as the pages split it)
             if (value == Value) return false;
             var old = Value;
             Value = value;

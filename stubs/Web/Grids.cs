@@ -316,7 +316,7 @@ namespace FendaVan.WebControls2
             }
             foreach (var row in data.Rows)
             {
-                m.Rows.Add(shown.Select(s => Format(row[s.Key])).ToArray());
+                m.Rows.Add(shown.Select(s => Format(row[s.Key], data.Columns[s.Key].Type)).ToArray());
                 m.DataRows.Add(row);
             }
             // Leading columns that are not totalled are the group columns.
@@ -324,7 +324,7 @@ namespace FendaVan.WebControls2
             var sumCells = shown.Select(s => data.SumRow[s.Key]).ToArray();
             if (sumIndexes.Count > 0 || sumCells.Any(v => v != null))
             {
-                m.Sum = sumCells.Select(Format).ToArray();
+                m.Sum = shown.Select(s => Format(data.SumRow[s.Key], data.Columns[s.Key].Type)).ToArray();
                 if (m.Sum.Length > 0 && m.Sum[0] == "") m.Sum[0] = "合计";
             }
             return m;
@@ -399,6 +399,12 @@ namespace FendaVan.WebControls2
             if (t == null) return false;
             t = SqlTypes.Underlying(t);
             return t == typeof(decimal) || t == typeof(double) || t == typeof(float) || t == typeof(int) || t == typeof(long) || t == typeof(short) || SqlTypes.IsMoney(t);
+        }
+
+        /// <summary>A cell of a money column that a page's filter set to a plain decimal still shows as money.</summary>
+        public static string Format(object v, Type column)
+        {
+            return v is decimal && SqlTypes.IsMoney(column) ? ((decimal)v).ToString("0.00", CultureInfo.InvariantCulture) : Format(v);
         }
 
         public static string Format(object v)

@@ -115,8 +115,22 @@ namespace FendaVan.WebControls2
         public void SelectAllFields(DQueryDom dom)
         {
             if (RootType == null) return;
+            var info = DmoInfo.Get(RootType);
+            var made = info.IsView ? ViewColumns(info.TableName) : null;
             foreach (var f in DFInfo.Get(RootType).Fields)
-                if (HasField(f.Name)) dom.Columns.Add(DQSelectColumn.Field(f.Name));
+                if (HasField(f.Name) && (made == null || info.Column(f.Name) == null || made.Contains(f.Name.ToLowerInvariant())))
+                    dom.Columns.Add(DQSelectColumn.Field(f.Name));
+        }
+
+        /// <summary>The columns a view makes (a view class's properties that no column fills keep their default values).</summary>
+        private static HashSet<string> ViewColumns(string view)
+        {
+            using (var session = Dmo.NewSession())
+            {
+                var s = session.ExecuteSqlScalar("SELECT string_agg(lower(column_name), ',') FROM information_schema.columns"
+                    + " WHERE table_schema = current_schema() AND table_name = lower(@p0)", view) as string;
+                return new HashSet<string>((s ?? "").Split(','));
+            }
         }
 
         internal bool HasField(string field)

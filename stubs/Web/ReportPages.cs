@@ -108,12 +108,18 @@ namespace FendaVan.Web.Pages
             return dom;
         }
 
+        /// <summary>
+        /// A message a page raises for the user: an ApplicationException, or a plain Exception (not a derived system
+        /// error such as a database or null-reference failure) that the page's own code throws with its text.
+        /// </summary>
+        internal static bool IsBusinessMessage(Exception e) { return e is ApplicationException || e.GetType() == typeof(Exception); }
+
         /// <summary>The query button: shows the first page of the query in the result tab.</summary>
         protected virtual void StartQuery()
         {
             DQueryDom dom;
             try { dom = Requery(); }
-            catch (ApplicationException e) { AspUtil.Alert(this, e.Message); return; }
+            catch (Exception e) when (IsBusinessMessage(e)) { AspUtil.Alert(this, e.Message); return; }
             mResultGrid.Query = dom;
             mResultGrid.CurrentPage = 0;
             mResultGrid.DataBind();
@@ -124,7 +130,7 @@ namespace FendaVan.Web.Pages
         {
             DQueryDom dom;
             try { dom = Requery(); }
-            catch (ApplicationException e) { AspUtil.Alert(this, e.Message); return; }
+            catch (Exception e) when (IsBusinessMessage(e)) { AspUtil.Alert(this, e.Message); return; }
             mResultGrid.Export(Response, Caption + ".xls", dom, FiltExportData ?? mResultGrid.DataFilter);
         }
     }
@@ -204,7 +210,7 @@ namespace FendaVan.Web.Pages
             BeforeStartQuery();
             mDFGrid.CurrentPage = 0;
             try { mDFGrid.DataBind(); }
-            catch (ApplicationException e) { AspUtil.Alert(this, e.Message); return; }
+            catch (Exception e) when (ReportPage.IsBusinessMessage(e)) { AspUtil.Alert(this, e.Message); return; }
             mPageView.ActiveTabIndex = 1;
         }
 

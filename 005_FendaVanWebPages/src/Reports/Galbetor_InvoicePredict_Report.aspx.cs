@@ -30,7 +30,7 @@ namespace FendaVan.Web.Pages.Reports
     /// ratio columns. Column captions of the form "group|name" are matched by exact text in
     /// CreateQueryResult.
     /// </summary>
-    public class Galbetor_InvoicePredict_Report : ReportPageAuthorized<InvoiceAnalyse_View>
+    public class Galbetor_InvoicePredict_Report : ReportPageAuthorized<Sale.BO.Views.WorkAnalyse_View>
     {
         #region 私有字段
 

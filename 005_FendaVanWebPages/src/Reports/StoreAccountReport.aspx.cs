@@ -597,7 +597,7 @@ namespace FendaVan.Web.Pages.Reports
 
 						// If no Goods row matches, the labels keep their previous text.
 						labelGoodsName.Text = dr[0].ToString();
-						labelType.Text = dr[1].ToString();
+						labelType.Text = Convert.ToString(dr[1]);
 						labelGoodsCode.Text = dr[2].ToString();
 
 					}

@@ -89,6 +89,8 @@ namespace FendaVan.Web.Pages.Reports
             // rename.
             var mainTempCol = mongoDb.GetCollection("store_flow_sum_main_unit_temp", SafeMode.False);
             var secondUnitTempCol = mongoDb.GetCollection("store_flow_sum_second_unit_temp", SafeMode.False);
+            var mainDocs = new Dictionary<BsonValue, BsonDocument>();
+            var secondUnitDocs = new Dictionary<BsonValue, BsonDocument>();
             
             // Reads uncommitted data so the export does not wait on open transactions, at the cost
             // of possibly seeing uncommitted rows.
@@ -98,17 +100,34 @@ namespace FendaVan.Web.Pages.Reports
                 {
                     while (reader.Read())
                     {
-                        mainTempCol.Insert(ToMainUnitDoc(reader));
-                        secondUnitTempCol.Insert(ToSecondUnitDoc(reader));
+                        AddUp(mainDocs, ToMainUnitDoc(reader));
+                        AddUp(secondUnitDocs, ToSecondUnitDoc(reader));
                     }
                 }
                 s.Commit();
             }
+            if (mainDocs.Count == 0)
+                return;
+            foreach (var doc in mainDocs.Values) mainTempCol.Insert(doc);
+            foreach (var doc in secondUnitDocs.Values) secondUnitTempCol.Insert(doc);
 
             // Renaming with drop-target replaces the live collection in one step; the two
             // collections are swapped one after the other, so they can briefly differ.
             mongoDb.RenameCollection("store_flow_sum_main_unit_temp", MAIN_UNIT_COLL_NAME, true);
             mongoDb.RenameCollection("store_flow_sum_second_unit_temp", SECOND_UNIT_COLL_NAME, true);
+        }
+
+        // Rows with the same _id (goods, store, batch, day) add up into one document.
+        private static void AddUp(Dictionary<BsonValue, BsonDocument> docs, BsonDocument doc)
+        {
+            BsonDocument sum;
+            if (!docs.TryGetValue(doc["_id"], out sum))
+                docs.Add(doc["_id"], doc);
+            else
+            {
+                sum["increase"] = sum["increase"].AsDouble + doc["increase"].AsDouble;
+                sum["decrease"] = sum["decrease"].AsDouble + doc["decrease"].AsDouble;
+            }
         }
 
         private static BsonDocument ToMainUnitDoc(IDQDataReader reader)

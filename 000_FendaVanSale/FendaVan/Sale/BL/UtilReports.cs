@@ -12,7 +12,7 @@ namespace FendaVan.Sale.BL
     public static partial class Util
     {
         /// <summary>分类显示级别.末级: the class's own level.</summary>
-        private const int LastLevel = 9;
+        private const int LastLevel = 0;
 
         /// <summary>
         /// Hands the choice of a tree (Dept, Zone, BuyerClass, GoodsClass, Catalog33, Catalog34, Catalog, Subject) to the
@@ -25,7 +25,7 @@ namespace FendaVan.Sale.BL
         }
 
         /// <summary>
-        /// Shows a tree class at the levels given (each "1" … "8", or "9" for the class's own level): one column per
+        /// Shows a tree class at the levels given (each "1" … "8", or "0" 末级 for the class's own level): one column per
         /// level, &lt;tree&gt;_TreeDeepNName (or &lt;tree&gt;_Name when the queried class has no such field), grouped by.
         /// No level given shows the class's own level.
         /// </summary>
@@ -59,14 +59,14 @@ namespace FendaVan.Sale.BL
 
         private static IEnumerable<string> TreeFields(string treeName, string[] depths)
         {
-            var levels = (depths ?? new string[0]).Select(d => { int n; return int.TryParse(d, out n) ? n : 0; }).Where(n => n > 0).ToList();
+            var levels = (depths ?? new string[0]).Select(d => { int n; return int.TryParse(d, out n) ? n : -1; }).Where(n => n >= 0).ToList();
             if (levels.Count == 0) levels.Add(LastLevel);
-            return levels.Select(n => n >= LastLevel || n > 8 ? treeName + "_Name" : treeName + "_TreeDeep" + n + "Name");
+            return levels.Select(n => n < 1 || n > 8 ? treeName + "_Name" : treeName + "_TreeDeep" + n + "Name");
         }
 
         /// <summary>
         /// The deepest level of the tree of that name (Dept, Zone, BuyerClass, GoodsClass, Subject, Catalog33, Catalog34);
-        /// 9 (the class's own level) for any other name or an empty tree.
+        /// 0 (末级, the class's own level) for any other name or an empty tree.
         /// </summary>
         public static int GetDeepByTreeName(string treeName)
         {

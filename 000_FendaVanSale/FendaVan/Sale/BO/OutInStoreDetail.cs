@@ -20,13 +20,13 @@ namespace FendaVan.Sale.BO
         [LogicName("来源")] public string FlowFrom { get; set; }
         [LogicName("去向")] public string FlowTo { get; set; }
         [LogicName("存货ID")] public long? Goods_ID { get; set; }
-        [LogicName("增加")] public Money<decimal>? MainUnitIncrease { get; set; }
+        [LogicName("增加")] public decimal? MainUnitIncrease { get; set; }
         [LogicName("数量")] public Money<decimal>? MainUnitNum { get; set; }
-        [LogicName("减少")] public Money<decimal>? MainUnitReduce { get; set; }
+        [LogicName("减少")] public decimal? MainUnitReduce { get; set; }
         [LogicName("生产日期")] public DateTime? ProductionDate { get; set; }
-        [LogicName("增加")] public Money<decimal>? SecondaryUnit1Increase { get; set; }
+        [LogicName("增加")] public decimal? SecondaryUnit1Increase { get; set; }
         [LogicName("辅单位数量")] public Money<decimal>? SecondaryUnit1Num { get; set; }
-        [LogicName("减少")] public Money<decimal>? SecondaryUnit1Reduce { get; set; }
+        [LogicName("减少")] public decimal? SecondaryUnit1Reduce { get; set; }
         [LogicName("排序")] public int Sort { get; set; }
         [LogicName("仓库")] public long? Store_ID { get; set; }
         [LogicName("业务属性")] public long? SubID { get; set; }

@@ -27,7 +27,7 @@ namespace FendaVan.Sale.NamedValueTemplate
         public static readonly NamedValue<树形分类类型_Sale> 产品线 = new NamedValue<树形分类类型_Sale>(34, "产品线");
     }
 
-    /// <summary>分类显示级别：第N级 = N，末级 = 9（显示到树的最末一级）</summary>
+    /// <summary>分类显示级别：第N级 = N，所选级 = 9（查询所选分类的级次），末级 = 0（分类本身）。个性设置页按此存取：0 → 末级，N → 第N项。</summary>
     public sealed class 分类显示级别
     {
         public static readonly NamedValue<分类显示级别> 第一级 = new NamedValue<分类显示级别>(1, "第一级");
@@ -38,8 +38,8 @@ namespace FendaVan.Sale.NamedValueTemplate
         public static readonly NamedValue<分类显示级别> 第六级 = new NamedValue<分类显示级别>(6, "第六级");
         public static readonly NamedValue<分类显示级别> 第七级 = new NamedValue<分类显示级别>(7, "第七级");
         public static readonly NamedValue<分类显示级别> 第八级 = new NamedValue<分类显示级别>(8, "第八级");
-        public static readonly NamedValue<分类显示级别> 末级 = new NamedValue<分类显示级别>(9, "末级");
-        public static readonly NamedValue<分类显示级别> 所选级 = new NamedValue<分类显示级别>(10, "所选级");
+        public static readonly NamedValue<分类显示级别> 末级 = new NamedValue<分类显示级别>(0, "末级");
+        public static readonly NamedValue<分类显示级别> 所选级 = new NamedValue<分类显示级别>(9, "所选级");
     }
 
     /// <summary>提货方式</summary>

@@ -68,13 +68,13 @@ namespace FendaVan.Sale.BO.Views
         }
     }
 
-    /// <summary>发票往来：invoices (debit) and receipts (credit) per account customer.</summary>
+    /// <summary>发票往来：invoices (debit, bill type 销售发票 as the ledger page names it) and receipts (credit) per account customer.</summary>
     public partial class InvoiceCurrentAccount_Union_View : ICreateView
     {
         public ISqlDom CreateView()
         {
             var invoices = new ViewBuilder("i", typeof(Invoice))
-                .Column("BillID", "i.ID").Column("BillType", "'发票'").Column("Date", "i.Invoice_Date")
+                .Column("BillID", "i.ID").Column("BillType", "'销售发票'").Column("Date", "i.Invoice_Date")
                 .Column("Debit", "i.InvoiceSumMoney").Column("Credit", "CAST(NULL AS numeric)").Column("Balance", "COALESCE(i.InvoiceSumMoney, 0)")
                 .Column("Invoice_NO", "i.Invoice_NO")
                 .Column("TaxName", "(SELECT t.Name FROM " + ViewSql.Table(typeof(Tax)) + " t WHERE t.ID = i.HeadOffice_Tax_ID)")
@@ -138,7 +138,7 @@ namespace FendaVan.Sale.BO.Views
     {
         public ISqlDom CreateView()
         {
-            var received = "SELECT x.TransferOut_Detail_ID, SUM(x.MainUnitNum) AS MainUnitNum, SUM(x.SecondaryUnit1Num) AS SecondaryUnit1Num, MAX(tin.TransferDate) AS TransferDate, MAX(x.CargoSpace) AS CargoSpace"
+            var received = "SELECT x.TransferOut_Detail_ID, SUM(x.MainUnitNum) AS MainUnitNum, SUM(x.SecondaryUnit1Num) AS SecondaryUnit1Num, MAX(tin.TransferDate) AS TransferDate, MAX(x.CargoSpace) AS CargoSpace, MAX(tin.BillState) AS BillState"
                 + " FROM " + ViewSql.Table(typeof(TransferIn_Detail)) + " x JOIN " + ViewSql.Table(typeof(TransferIn)) + " tin ON tin.ID = x.TransferIn_ID"
                 + " WHERE tin.BillState = " + ViewSql.Checked + " GROUP BY x.TransferOut_Detail_ID";
             return new ViewBuilder("d", typeof(TransferOut_Detail))
@@ -149,6 +149,7 @@ namespace FendaVan.Sale.BO.Views
                 .Column("InSecondaryUnit1Num", "rcv.SecondaryUnit1Num")
                 .Column("TransferInMainUnitNum", "rcv.MainUnitNum")
                 .Column("TransferInDate", "rcv.TransferDate")
+                .Column("TransferInBillState", "rcv.BillState")
                 .Column("InCargoSpace", "rcv.CargoSpace")
                 .Column("Differ", "(COALESCE(d.MainUnitNum, 0) - COALESCE(rcv.MainUnitNum, 0))")
                 .Column("Staff_Name2", ViewSql.StaffName("t.Staff_ID2"))
@@ -196,7 +197,7 @@ namespace FendaVan.Sale.BO.Views
         }
     }
 
-    /// <summary>发货：the goods lines of checked sale out-store bills by load time (day and month of the time).</summary>
+    /// <summary>发货：the goods lines of checked, loaded sale out-store bills by load time (day and month of the time, as text: the chart pages read them as strings).</summary>
     public partial class SendMsgOutStore_View : ICreateView
     {
         public ISqlDom CreateView()
@@ -204,9 +205,10 @@ namespace FendaVan.Sale.BO.Views
             return new ViewBuilder("d", typeof(SaleOutStore_Detail))
                 .Join("s", typeof(SaleOutStore), "s.ID = d.SaleOutStore_ID", true)
                 .Column("Time", "s.LoadTime")
-                .Column("Days", "EXTRACT(DAY FROM s.LoadTime)::integer")
-                .Column("Months", "EXTRACT(MONTH FROM s.LoadTime)::integer")
+                .Column("Days", "EXTRACT(DAY FROM s.LoadTime)::integer::varchar")
+                .Column("Months", "EXTRACT(MONTH FROM s.LoadTime)::integer::varchar")
                 .Where("s.BillState = " + ViewSql.Checked)
+                .Where("s.LoadTime IS NOT NULL")
                 .Build(GetType());
         }
     }

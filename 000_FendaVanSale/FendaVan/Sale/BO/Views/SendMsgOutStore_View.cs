@@ -11,10 +11,12 @@ namespace FendaVan.Sale.BO.Views
     [DFClass, MapToView, LogicName("发货_视图"), DmoTypeID(1536, 23)]
     public partial class SendMsgOutStore_View
     {
-        [LogicName("天")] public int? Days { get; set; }
+        [LogicName("天")] public string Days { get; set; }
+        [LogicName("存货ID")] public long? Goods_ID { get; set; }
+        [LogicName("产品线ID")] public long? Catalog34_ID { get; set; }
         [LogicName("数量")] public Money<decimal>? MainUnitNum { get; set; }
         [LogicName("金额")] public Money<金额>? Money { get; set; }
-        [LogicName("月")] public int? Months { get; set; }
+        [LogicName("月")] public string Months { get; set; }
         [LogicName("时间")] public DateTime? Time { get; set; }
     }
 }

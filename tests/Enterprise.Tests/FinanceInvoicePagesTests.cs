@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using FendaVan.Sale.BO;
+using FendaVan.WPFFrameworks;
+using FendaVan.WPFFrameworks.NameValueTemplate;
+using Host;
+using Xunit;
+using static Enterprise.Tests.Browser;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// Part 005's finance and invoice report pages (jobs B2a-17 … B2a-29, B2b-01 … B2b-05) queried through the host over
+    /// rows put in by hand: each test filters on rows of its own (a mark in the names, dates in 2041–2049).
+    /// </summary>
+    [Collection("db")]
+    public class FinanceInvoicePagesTests : IDisposable
+    {
+        private readonly WebWorker worker;
+        public FinanceInvoicePagesTests(Database db) { worker = Browser.Start(db); }
+        public void Dispose() { worker.ReleaseConnections(); }
+
+        private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        /// <summary>A page's form as GET shows it, with helpers to fill it the way a user does.</summary>
+        private class PageForm
+        {
+            public readonly string Url, Html;
+            public readonly List<KeyValuePair<string, string>> Fields;
+            public PageForm(string url) : this(url, Text(Get(url))) { }
+            public PageForm(string url, string html) { Url = url; Html = html; Fields = Form(html); }
+
+            public List<string> Dates { get { return Regex.Matches(Html, "<input type=\"text\"[^>]*name=\"([^\"]+)\" class=\"date\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList(); } }
+
+            public PageForm Set(string name, string value) { Fields.RemoveAll(f => f.Key == name); Fields.Add(Pair(name, value)); return this; }
+            public PageForm Period(string from, string to) { var d = Dates; Set(d[0], from); return Set(d[1], to); }
+
+            /// <summary>Picks the entry shown as text in the one choice box that lists it.</summary>
+            public PageForm Choose(string text)
+            {
+                var m = Regex.Matches(Html, "<select\\b([^>]*)>(.*?)</select>", RegexOptions.Singleline).Cast<Match>()
+                    .Select(s => new { Name = Attr(s.Groups[1].Value, "name"), Opt = Regex.Match(s.Groups[2].Value, "<option value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</option>") })
+                    .Single(x => x.Opt.Success);
+                Fields.Add(Pair(m.Name, m.Opt.Groups[1].Value));
+                return this;
+            }
+
+            /// <summary>Ticks (or with on = false, unticks) the check box whose value is given.</summary>
+            public PageForm Tick(string value, bool on = true)
+            {
+                var name = Regex.Match(Html, "name=\"([^\"]+)\"( checked=\"checked\")? value=\"" + Regex.Escape(value) + "\"").Groups[1].Value;
+                Assert.NotEqual("", name);
+                Fields.RemoveAll(f => f.Key == name);
+                if (on) Fields.Add(Pair(name, value));
+                return this;
+            }
+
+            public string Query()
+            {
+                var button = Regex.Match(Html, "<input type=\"submit\" name=\"([^\"]*btnQuery)\"").Groups[1].Value; // ctl00$btnQuery under the master page
+                var r = Post(Url, Fields.Concat(new[] { Pair(button, "查询") }));
+                Assert.Equal(200, r.Status);
+                return Text(r);
+            }
+        }
+
+        private static List<string[]> Export(string url, string resultHtml)
+        {
+            var export = Post(url, Form(resultHtml).Concat(new[] { Pair("btnExport", "导出Excel") }));
+            Assert.Equal(200, export.Status);
+            Assert.Contains(export.Headers, h => h[0] == "Content-Type" && h[1].StartsWith("application/vnd.ms-excel"));
+            return Table(Text(export));
+        }
+
+        private static void NoError(string html) { Assert.DoesNotContain("Exception", html); }
+
+        // ---------------------------------------------------------------- invoices (B2b)
+
+        private class InvoiceSeed { public string Mark; public HeadOffice Head, Other; public Tax Tax; public AccountingUnit Unit; public Invoice Early, A, B; public Gathering Pay; }
+
+        /// <summary>
+        /// Head office H (tax title T): invoice 200 on 2041-04-01 (before the period), invoices A 1000 (2041-05-03, 300
+        /// written off) and B 500 (2041-05-20), a receipt of 300 (2041-05-25); head office O: invoice 70 in the period.
+        /// </summary>
+        private static InvoiceSeed SeedInvoices()
+        {
+            var x = new InvoiceSeed { Mark = Mark("IV") };
+            Database.Write(s =>
+            {
+                x.Tax = new Tax { Name = x.Mark + "税" }; s.Insert(x.Tax);
+                x.Unit = new AccountingUnit { Name = x.Mark + "单位" }; s.Insert(x.Unit);
+                x.Head = new HeadOffice { Code = x.Mark + "H", Name = x.Mark + "总店", Tax_ID = x.Tax.ID }; s.Insert(x.Head);
+                x.Other = new HeadOffice { Code = x.Mark + "O", Name = x.Mark + "他店" }; s.Insert(x.Other);
+                Func<long, DateTime, decimal, string, Invoice> inv = (h, d, m, no) =>
+                {
+                    var i = new Invoice { BillState = 单据状态.已审核, HeadOffice_ID = h, HeadOffice_Tax_ID = x.Tax.ID, AccountingUnit_ID = x.Unit.ID, Invoice_Date = d, AccountDate = d, InvoiceSumMoney = m, Invoice_NO = x.Mark + no };
+                    s.Insert(i); return i;
+                };
+                x.Early = inv(x.Head.ID, new DateTime(2041, 4, 1), 200m, "-0");
+                x.A = inv(x.Head.ID, new DateTime(2041, 5, 3), 1000m, "-1");
+                x.B = inv(x.Head.ID, new DateTime(2041, 5, 20), 500m, "-2");
+                inv(x.Other.ID, new DateTime(2041, 5, 10), 70m, "-9");
+                x.Pay = new Gathering { BillState = 单据状态.已审核, HeadOffice_ID = x.Head.ID, AccountingUnit_ID = x.Unit.ID, GatheringDate = new DateTime(2041, 5, 25), Money = 300m };
+                s.Insert(x.Pay);
+                var c = new CancelAccount { BillState = 单据状态.已审核 };
+                s.Insert(c);
+                s.Insert(new CancelAccount_Debit { CancelAccount_ID = c.ID, BillID = x.A.ID, TypeID = Forks.EnterpriseServices.DomainObjects2.DmoTypeIDAttribute.GetID(typeof(Invoice)), ThisTimeCanceledMoney = 300m });
+            });
+            return x;
+        }
+
+        /// <summary>
+        /// B2b-04 发票往来明细帐: H over May 2041 by bill gives A 1000, B 500, receipt −300 with the running balance
+        /// from the opening 200 (1200, 1700, 1400); the invoice no. shows on invoice rows only. An empty period shows the
+        /// opening balance alone (it used to fail on the NULL running balance).
+        /// </summary>
+        [Fact]
+        public void InvoiceLedgerRunsBalanceFromOpening()
+        {
+            var x = SeedInvoices();
+            const string url = "/Reports/InvoiceCurrentAccountReport.aspx";
+            var html = new PageForm(url).Period("2041-05-01", "2041-05-31").Choose(x.Head.Name).Tick("Date").Tick("BillID").Tick("Invoice_NO").Query();
+            NoError(html);
+            var grid = Table(html);
+            Assert.Equal(new[] { "日期", "单号", "发票号", "借方金额", "贷方金额", "余额期初:200.00" }, grid[0]);
+            Assert.Equal(new[] { "2041-05-03", x.A.ID.ToString(), x.Mark + "-1", "1000.00", "", "1200.00" }, grid[1]);
+            Assert.Equal(new[] { "2041-05-20", x.B.ID.ToString(), x.Mark + "-2", "500.00", "", "1700.00" }, grid[2]);
+            Assert.Equal(new[] { "2041-05-25", x.Pay.ID.ToString(), "", "", "300.00", "1400.00" }, grid[3]);
+            Assert.Equal("合计|||1500.00|300.00|1400.00", string.Join("|", grid[4]));
+
+            var empty = new PageForm(url).Period("2041-06-01", "2041-06-30").Choose(x.Head.Name).Query();
+            NoError(empty);
+            Assert.Contains("期初:1400.00", string.Join("|", Table(empty)[0]));
+        }
+
+        /// <summary>
+        /// B2b-02 发票台帐: account date in May 2041 for H: invoice A 1000, 300 written off, 700 open. Invoice B has no
+        /// write-off row and the project's view joins write-offs inner, so B is not listed. Excel gives the same rows.
+        /// </summary>
+        [Fact]
+        public void InvoiceRegisterListsWrittenOffAndOpenMoney()
+        {
+            var x = SeedInvoices();
+            const string url = "/Reports/InvoiceAnalyse.aspx";
+            var html = new PageForm(url).Period("2041-05-01", "2041-05-31").Choose(x.Head.Name).Query();
+            NoError(html);
+            var grid = Table(html);
+            var row = new[] { x.Mark + "-1", x.Mark + "税", x.Mark + "总店", "2041-05-03", "2041-05-03", "1000.00", "300.00", "700.00" };
+            Assert.Equal(row, grid[1]);
+            Assert.Equal("合计", grid[2][0]);
+            Assert.Equal(new[] { "1000.00", "300.00", "700.00" }, grid[2].Skip(5));
+            var sheet = Export(url, html);
+            Assert.Equal(grid[0], sheet[0]);
+            Assert.Equal(row, sheet[1]);
+        }
+
+        // ---------------------------------------------------------------- business summaries (B2a-28, B2a-29)
+
+        /// <summary>B2a-28 经营汇总表 / B2a-29 示例客户回款计划表: a date that is no date gives the page's "请输入正确日期！".</summary>
+        [Theory]
+        [InlineData("/Reports/WorkAnalyse.aspx")]
+        [InlineData("/Reports/Galbetor_InvoicePredict_Report.aspx")]
+        public void BusinessSummaryRefusesBadDate(string url)
+        {
+            var html = new PageForm(url).Period("2041-02-31", "2041-03-01").Query();
+            Assert.Contains("请输入正确日期！", html);
+        }
+
+        /// <summary>
+        /// Head office W (dept D): a checked sales bill of 2042-03-05, 1000 over two goods lines (tax rate 0 and 25), a
+        /// checked receipt of 400 on 2042-03-10.
+        /// </summary>
+        private static HeadOffice SeedBusiness(string mark)
+        {
+            HeadOffice h = null;
+            Database.Write(s =>
+            {
+                var unit = new AccountingUnit { Name = mark + "单位" }; s.Insert(unit);
+                h = new HeadOffice { Code = mark + "W", Name = mark + "总店" }; s.Insert(h);
+                var buyer = new Buyer { Code = mark + "B", Name = mark + "店", HeadOffice_ID = h.ID }; s.Insert(buyer);
+                var g1 = new Goods { Code = mark + "1", Name = mark + "甲", TaxRate = 0m }; s.Insert(g1);
+                var g2 = new Goods { Code = mark + "2", Name = mark + "乙", TaxRate = 25m }; s.Insert(g2);
+                var bill = new AccountBill { BillState = 单据状态.已审核, SystemSign_ID = 1, HeadOffice_ID = h.ID, Buyer_ID = buyer.ID, AccountingUnit_ID = unit.ID, EntryTime = new DateTime(2042, 3, 5), Money = 1000m };
+                s.Insert(bill);
+                s.Insert(new AccountBill_Detail { AccountBill_ID = bill.ID, Goods_ID = g1.ID, Money = 600m, UnitNum = 6m, MainUnitNum = 6m });
+                s.Insert(new AccountBill_Detail { AccountBill_ID = bill.ID, Goods_ID = g2.ID, Money = 400m, UnitNum = 4m, MainUnitNum = 4m });
+                s.Insert(new Gathering { BillState = 单据状态.已审核, HeadOffice_ID = h.ID, AccountingUnit_ID = unit.ID, GatheringDate = new DateTime(2042, 3, 10), Money = 400m });
+            });
+            return h;
+        }
+
+        /// <summary>
+        /// B2a-28 经营汇总表 for W in March 2042: the view spreads the bill's 1000 evenly over its two lines (500 each), so
+        /// 不含税额 = 500 + 500 / 1.25 = 900 and 税额 100. The receipt carries no buyer and the view joins buyers inner,
+        /// so 本期收款 is 0 and 期末往来余额 1000. Unticking "往来客户名称" drops the column.
+        /// </summary>
+        [Fact]
+        public void BusinessSummaryGivesSalesTaxAndBalance()
+        {
+            var mark = Mark("BS");
+            var h = SeedBusiness(mark);
+            const string url = "/Reports/WorkAnalyse.aspx";
+            var grid = Table(new PageForm(url).Period("2042-03-01", "2042-03-31").Choose(h.Name).Tick("HeadOffice_Name").Query());
+            Assert.Equal(new[] { "往来客户名称", "销售销售发货", "销售销售退货", "销售冲帐", "销售净销售额", "销售不含税额", "销售税额", "本期收款", "期末往来余额", "费用合计", "经营指标回款费用率" }, grid[0]);
+            Assert.Equal(new[] { h.Name, "1000.00", "", "", "1000.00", "900.00", "100.00", "0.00", "1000.00", "", "" }, grid[1]);
+            var plain = Table(new PageForm(url).Period("2042-03-01", "2042-03-31").Choose(h.Name).Query());
+            Assert.Equal(grid[0].Skip(1), plain[0]);
+            Assert.Equal(grid[1].Skip(1), plain[1]);
+        }
+
+        /// <summary>
+        /// B2a-29 示例客户回款计划表 (a copy of 经营汇总表, now over WorkAnalyse_View): same columns; it joins the cost
+        /// view inner on the chosen cost bill, so without a cost bill no row is listed.
+        /// </summary>
+        [Fact]
+        public void SampleCollectionPlanRunsLikeBusinessSummary()
+        {
+            var mark = Mark("CP");
+            var h = SeedBusiness(mark);
+            var html = new PageForm("/Reports/Galbetor_InvoicePredict_Report.aspx").Period("2042-03-01", "2042-03-31").Choose(h.Name).Tick("HeadOffice_Name").Query();
+            NoError(html);
+            var grid = Table(html);
+            Assert.Equal(new[] { "往来客户名称", "销售销售发货", "销售销售退货", "销售冲帐", "销售净销售额", "销售不含税额", "销售税额", "本期收款", "期末往来余额", "费用合计", "经营指标回款费用率" }, grid[0]);
+            Assert.Equal("合计", grid[1][0]);
+        }
+    }
+}

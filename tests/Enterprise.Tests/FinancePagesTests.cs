@@ -1,0 +1,527 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using FendaVan.Sale.BO;
+using FendaVan.WPFFrameworks;
+using FendaVan.WPFFrameworks.NameValueTemplate;
+using Host;
+using Xunit;
+using static Enterprise.Tests.Browser;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// The finance report pages of part 005 (jobs B2a-01 … B2a-15) queried through the browser over rows put in by hand:
+    /// two or more filters, the "显示字段" choice, the by-hand rows and totals, the page's own messages.
+    /// </summary>
+    [Collection("db")]
+    public class FinancePagesTests : IDisposable
+    {
+        private readonly WebWorker worker;
+        public FinancePagesTests(Database db) { worker = Browser.Start(db); }
+        public void Dispose() { worker.ReleaseConnections(); }
+
+        private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        /// <summary>The name of the first input/select after the label text (a query control of the page).</summary>
+        private static string Control(string html, string label)
+        {
+            var i = html.IndexOf(">" + label + "<", StringComparison.Ordinal);
+            Assert.True(i >= 0, "no label " + label);
+            var m = new Regex("<(input|select)\\b[^>]*name=\"([^\"]+)\"").Match(html, i);
+            return m.Groups[2].Value;
+        }
+
+        /// <summary>The date inputs after the label (a time range gives two).</summary>
+        private static List<string> Dates(string html, string label)
+        {
+            var i = html.IndexOf(">" + label + "<", StringComparison.Ordinal);
+            Assert.True(i >= 0, "no label " + label);
+            return new Regex("<input type=\"text\"[^>]*name=\"([^\"]+)\" class=\"date\"").Matches(html, i).Cast<Match>().Take(2).Select(m => m.Groups[1].Value).ToList();
+        }
+
+        /// <summary>The check box of a "显示字段"/"显示格式" item by its value.</summary>
+        private static string Box(string html, string value)
+        {
+            var m = Regex.Match(html, "<input[^>]*name=\"([^\"]+)\" value=\"" + Regex.Escape(value) + "\"");
+            Assert.True(m.Success, "no box " + value);
+            return m.Groups[1].Value;
+        }
+
+        /// <summary>Check boxes of a check-box list (ListItem without value) by its text.</summary>
+        private static string BoxByText(string html, string text)
+        {
+            var m = Regex.Match(html, "<input id=\"([^\"]+)\" type=\"checkbox\" name=\"([^\"]+)\"[^>]*/><label for=\"\\1\">" + Regex.Escape(text) + "</label>");
+            Assert.True(m.Success, "no box " + text);
+            return m.Groups[2].Value;
+        }
+
+        private class Query
+        {
+            public string Url, Html;
+            public List<KeyValuePair<string, string>> Fields;
+            public Query(string url) { Url = url; var g = Get(url); Assert.Equal(200, g.Status); Html = Text(g); Fields = Form(Html); }
+            public Query Set(string name, params string[] values) { Fields.RemoveAll(f => f.Key == name); foreach (var v in values) Fields.Add(Pair(name, v)); return this; }
+            public Query Label(string label, params string[] values) { return Set(Control(Html, label), values); }
+            public Query Range(string label, string from, string to) { var d = Dates(Html, label); Set(d[0], from); if (d.Count > 1 && to != null) Set(d[1], to); return this; }
+            /// <summary>Ticks exactly the given "显示字段" items (all others of the list off).</summary>
+            public Query Show(params string[] values)
+            {
+                var first = Box(Html, values[0]);
+                var prefix = first.Substring(0, first.LastIndexOf('$') + 1);
+                Fields.RemoveAll(f => f.Key.StartsWith(prefix) && Regex.IsMatch(f.Key.Substring(prefix.Length), "^\\d+$"));
+                foreach (var v in values) Fields.Add(Pair(Box(Html, v), v));
+                return this;
+            }
+            public string Run(string button = "btnQuery", string caption = "查询")
+            {
+                var r = Post(Url, Fields.Concat(new[] { Pair(button, caption) }));
+                Assert.Equal(200, r.Status);
+                return Text(r);
+            }
+        }
+
+        /// <summary>The cells of the named column (header row excluded).</summary>
+        private static string[] Column(List<string[]> grid, string header)
+        {
+            var i = Array.IndexOf(grid[0], header);
+            Assert.True(i >= 0, "no column " + header + " in " + string.Join(",", grid[0]));
+            return grid.Skip(1).Select(r => r.Length > i ? r[i] : null).ToArray();
+        }
+
+        private static void Rows(string html, string[] header, params string[][] rows)
+        {
+            var grid = Table(html);
+            Assert.True(grid.Count > 0, "no grid: " + Regex.Match(html, "alert\\([^)]*\\)").Value);
+            Assert.Equal(header, grid[0]);
+            Assert.Equal(Sorted(rows), Sorted(grid.Skip(1)));
+        }
+
+        /// <summary>
+        /// B2a-06 帐单附加项目分析: two fee items on two bills of one buyer, one bill of another buyer outside the filter.
+        /// By fee: 运费 30 + 20 = 50, 装卸费 15; total 65. Ticking the bill number too splits 运费 per bill.
+        /// </summary>
+        [Fact]
+        public void AttachFeeAnalyseSumsFeesPerItem()
+        {
+            var mark = Mark("AF");
+            long buyer = 0;
+            Database.Write(s =>
+            {
+                var ho = new HeadOffice { Code = mark, Name = mark + "总店" }; s.Insert(ho);
+                var b = new Buyer { Code = mark + "B", Name = mark + "店", HeadOffice_ID = ho.ID }; s.Insert(b); buyer = b.ID;
+                var other = new Buyer { Code = mark + "C", Name = mark + "他店", HeadOffice_ID = ho.ID }; s.Insert(other);
+                var f1 = new AttachFee { name = mark + "运费" }; s.Insert(f1);
+                var f2 = new AttachFee { name = mark + "装卸费" }; s.Insert(f2);
+                var bill1 = new AccountBill { Buyer_ID = b.ID, BillState = 单据状态.已审核, EntryTime = new DateTime(2051, 2, 3, 9, 0, 0) }; s.Insert(bill1);
+                var bill2 = new AccountBill { Buyer_ID = b.ID, BillState = 单据状态.已审核, EntryTime = new DateTime(2051, 2, 4, 9, 0, 0) }; s.Insert(bill2);
+                var bill3 = new AccountBill { Buyer_ID = other.ID, BillState = 单据状态.已审核, EntryTime = new DateTime(2051, 2, 4, 9, 0, 0) }; s.Insert(bill3);
+                s.Insert(new AccountBill_AttachFee { AccountBill_ID = bill1.ID, AttachFee_ID = f1.ID, Money = 30m });
+                s.Insert(new AccountBill_AttachFee { AccountBill_ID = bill1.ID, AttachFee_ID = f2.ID, Money = 15m });
+                s.Insert(new AccountBill_AttachFee { AccountBill_ID = bill2.ID, AttachFee_ID = f1.ID, Money = 20m });
+                s.Insert(new AccountBill_AttachFee { AccountBill_ID = bill3.ID, AttachFee_ID = f1.ID, Money = 99m });
+            });
+            var q = new Query("/Reports/AccountBill_AttachFeeAnalyse.aspx").Range("入帐时间", "2051-02-01", "2051-02-28");
+            q.Label("购货客户", buyer.ToString()).Show("AttachFee_Name", "Money");
+            var html = q.Run();
+            Rows(html, new[] { "附加项目", "附加项目金额" }, new[] { mark + "运费", "50.00" }, new[] { mark + "装卸费", "15.00" }, new[] { "合计", "65.00" });
+
+            // Another choice of columns, cells merged: the bill date joins the grouping, 运费 splits into 30 and 20.
+            q.Show("BillTime", "AttachFee_Name", "Money").Set(BoxByText(q.Html, "合并单元格"), "合并单元格");
+            html = q.Run();
+            Assert.Equal(new[] { "入帐时间", "附加项目", "附加项目金额" }, Table(html)[0]);
+            Assert.Contains("rowspan=\"2\"", html);
+            Assert.Equal(new[] { "15.00", "20.00", "30.00", "65.00" }, Table(html).Skip(1).Select(r => r.Last()).OrderBy(x => decimal.Parse(x)).ToArray());
+
+            // The Excel export gives the rows shown.
+            var export = Post(q.Url, Form(html).Concat(new[] { Pair("btnExport", "导出Excel") }));
+            Assert.Contains(export.Headers, h => h[0] == "Content-Type" && h[1].StartsWith("application/vnd.ms-excel"));
+            var sheet = Table(Text(export));
+            Assert.Equal(Table(html)[0], sheet[0]);
+            Assert.Equal(new[] { "15.00", "20.00", "30.00", "65.00" }, sheet.Skip(1).Select(r => r.Last()).OrderBy(x => decimal.Parse(x)).ToArray());
+        }
+
+        /// <summary>
+        /// B2a-14 收款统计: two receipts (500, 300) and a refund (100, shown negative) of one account customer in the
+        /// period; a receipt of another customer and one of a later month stay out. By manner: 现金 500 − 100 = 400,
+        /// 转帐 300; total 700.
+        /// </summary>
+        [Fact]
+        public void GatheringStatisticsSumsReceiptsLessRefunds()
+        {
+            var mark = Mark("GS");
+            long ho = 0;
+            Database.Write(s =>
+            {
+                var h = new HeadOffice { Code = mark, Name = mark + "总店" }; s.Insert(h); ho = h.ID;
+                var other = new HeadOffice { Code = mark + "X", Name = mark + "他店" }; s.Insert(other);
+                var cash = new GatheringOrRefundMentManner { Name = mark + "现金" }; s.Insert(cash);
+                var bank = new GatheringOrRefundMentManner { Name = mark + "转帐" }; s.Insert(bank);
+                s.Insert(new Gathering { HeadOffice_ID = h.ID, GatheringManner_ID = cash.ID, Money = 500m, GatheringDate = new DateTime(2042, 3, 5), BillState = 单据状态.已审核 });
+                s.Insert(new Gathering { HeadOffice_ID = h.ID, GatheringManner_ID = bank.ID, Money = 300m, GatheringDate = new DateTime(2042, 3, 9), BillState = 单据状态.已审核 });
+                s.Insert(new RefundMent { HeadOffice_ID = h.ID, RefundMentManner_ID = cash.ID, Money = 100m, RefundMentDate = new DateTime(2042, 3, 20), BillState = 单据状态.已审核 });
+                s.Insert(new Gathering { HeadOffice_ID = other.ID, GatheringManner_ID = cash.ID, Money = 70m, GatheringDate = new DateTime(2042, 3, 5), BillState = 单据状态.已审核 });
+                s.Insert(new Gathering { HeadOffice_ID = h.ID, GatheringManner_ID = cash.ID, Money = 40m, GatheringDate = new DateTime(2042, 4, 5), BillState = 单据状态.已审核 });
+            });
+            var q = new Query("/Reports/GatheringStatistics.aspx").Range("日期", "2042-03-01", "2042-03-31").Label("往来客户", ho.ToString());
+            q.Show("GatheringOrRefundMentManner_Name", "金额");
+            var html = q.Run();
+            Rows(html, new[] { "收退款方式", "金额" }, new[] { mark + "现金", "400.00" }, new[] { mark + "转帐", "300.00" }, new[] { "合计", "700.00" });
+        }
+
+        /// <summary>
+        /// B2a-15 礼券单分析: a gift-certificate bill of the buyer with three certificates (100, 100, 50); a bill of
+        /// another buyer stays out. By kind: A 2 张 200, B 1 张 50 (the page totals no column).
+        /// </summary>
+        [Fact]
+        public void GiftCertificateAnalyseCountsAndSumsPerKind()
+        {
+            var mark = Mark("GC");
+            long buyer = 0;
+            Database.Write(s =>
+            {
+                var b = new Buyer { Code = mark, Name = mark + "店" }; s.Insert(b); buyer = b.ID;
+                var o = new Buyer { Code = mark + "X", Name = mark + "他店" }; s.Insert(o);
+                var g = new GiftCertificate { Buyer_ID = b.ID, StartDate = new DateTime(2043, 5, 6), BillState = 单据状态.已审核 }; s.Insert(g);
+                s.Insert(new GiftCertificate_Detail { GiftCertificate_ID = g.ID, GiftCertificateCode = mark + "1", GiftCertificateKinds = mark + "A", Money = 100m });
+                s.Insert(new GiftCertificate_Detail { GiftCertificate_ID = g.ID, GiftCertificateCode = mark + "2", GiftCertificateKinds = mark + "A", Money = 100m });
+                s.Insert(new GiftCertificate_Detail { GiftCertificate_ID = g.ID, GiftCertificateCode = mark + "3", GiftCertificateKinds = mark + "B", Money = 50m });
+                var g2 = new GiftCertificate { Buyer_ID = o.ID, StartDate = new DateTime(2043, 5, 6), BillState = 单据状态.已审核 }; s.Insert(g2);
+                s.Insert(new GiftCertificate_Detail { GiftCertificate_ID = g2.ID, GiftCertificateCode = mark + "4", GiftCertificateKinds = mark + "A", Money = 100m });
+            });
+            var q = new Query("/Reports/GiftCertificateAnalyseReport.aspx").Range("发券时间", "2043-05-01", "2043-05-31").Label("购货客户", buyer.ToString());
+            q.Show("GiftCertificateKinds", "礼券张数", "礼券合计金额");
+            var html = q.Run();
+            Rows(html, new[] { "礼券种类", "礼券张数", "礼券合计金额" }, new[] { mark + "A", "2", "200.00" }, new[] { mark + "B", "1", "50.00" });
+        }
+    
+        /// <summary>
+        /// B2a-02 销售台帐: two bills of one account customer in the period (1000 with 400 invoiced under invoice
+        /// number mark-1, and 500), one of another customer. Money 1000 / 500, left 1000 / 500, invoiced 400 / –,
+        /// uninvoiced 600 / 500; totals 1500, 1500, 400, 1100. Ticking 发票号 adds the invoice-number column.
+        /// </summary>
+        [Fact]
+        public void AccountBillAnalyseListsBillsWithInvoicedMoney()
+        {
+            var mark = Mark("AB");
+            long ho = 0;
+            Database.Write(s =>
+            {
+                var h = new HeadOffice { Code = mark, Name = mark + "总店" }; s.Insert(h); ho = h.ID;
+                var other = new HeadOffice { Code = mark + "X", Name = mark + "他店" }; s.Insert(other);
+                var b1 = new AccountBill { HeadOffice_ID = h.ID, Money = 1000m, InvoicedMoney = 400m, BillState = 单据状态.已审核, EntryTime = new DateTime(2044, 1, 10) }; s.Insert(b1);
+                var b2 = new AccountBill { HeadOffice_ID = h.ID, Money = 500m, BillState = 单据状态.已审核, EntryTime = new DateTime(2044, 1, 12) }; s.Insert(b2);
+                s.Insert(new AccountBill { HeadOffice_ID = other.ID, Money = 70m, BillState = 单据状态.已审核, EntryTime = new DateTime(2044, 1, 12) });
+                var inv = new Invoice { HeadOffice_ID = h.ID, Invoice_NO = mark + "-1", Invoice_Date = new DateTime(2044, 1, 11), BillState = 单据状态.已审核 }; s.Insert(inv);
+                s.Insert(new Invoice_AccountBill_Detail { AccountBill_ID = b1.ID, Invoice_ID = inv.ID });
+            });
+            var q = new Query("/Reports/AccountBillAnalyse.aspx").Range("入帐时间", "2044-01-01", "2044-01-31").Label("往来客户ID", ho.ToString());
+            var grid = Table(q.Run());
+            Assert.DoesNotContain("发票号", grid[0]);
+            Assert.Equal(new[] { "1000.00", "500.00", "1500.00" }, Column(grid, "金额"));
+            Assert.Equal(new[] { "1000.00", "500.00", "1500.00" }, Column(grid, "剩余"));
+            Assert.Equal(new[] { "400.00", "", "400.00" }, Column(grid, "已开发票金额"));
+            Assert.Equal(new[] { "600.00", "500.00", "1100.00" }, Column(grid, "未开票金额"));
+
+            q.Set(Box(q.Html, "Invoice_NOs"), "Invoice_NOs");
+            grid = Table(q.Run());
+            Assert.Equal(new[] { mark + "-1", "", "" }, Column(grid, "发票号"));
+        }
+
+        /// <summary>
+        /// B2a-07 应收款往来余额表: customer 甲 has checked bills 1000 + 500 and a checked receipt 300, customer 乙 a bill
+        /// of 200 (an unchecked bill of 乙 stays out). Balance 甲 1200, 乙 200, total 1400; unwritten-off bill money
+        /// 1500 / 200, receipt money 300 / 0.
+        /// </summary>
+        [Fact]
+        public void BuyerBalanceReportGivesBalancePerCustomer()
+        {
+            var mark = Mark("BB");
+            long h1 = 0, h2 = 0;
+            Database.Write(s =>
+            {
+                var a = new HeadOffice { Code = mark + "1", Name = mark + "甲" }; s.Insert(a); h1 = a.ID;
+                var b = new HeadOffice { Code = mark + "2", Name = mark + "乙" }; s.Insert(b); h2 = b.ID;
+                s.Insert(new AccountBill { HeadOffice_ID = a.ID, Money = 1000m, BillState = 单据状态.已审核, EntryTime = new DateTime(2045, 1, 3) });
+                s.Insert(new AccountBill { HeadOffice_ID = a.ID, Money = 500m, BillState = 单据状态.已审核, EntryTime = new DateTime(2045, 1, 4) });
+                s.Insert(new Gathering { HeadOffice_ID = a.ID, Money = 300m, BillState = 单据状态.已审核, GatheringDate = new DateTime(2045, 1, 5) });
+                s.Insert(new AccountBill { HeadOffice_ID = b.ID, Money = 200m, BillState = 单据状态.已审核, EntryTime = new DateTime(2045, 1, 3) });
+                s.Insert(new AccountBill { HeadOffice_ID = b.ID, Money = 999m, BillState = 单据状态.未审核, EntryTime = new DateTime(2045, 1, 3) });
+            });
+            var q = new Query("/Reports/BuyerBalanceReport.aspx").Label("往来客户", h1.ToString(), h2.ToString()).Label("往来客户名称", mark);
+            q.Show("HeadOffice_Name", "Balance", "未核销帐单金额", "未核销收款单金额");
+            var html = q.Run();
+            Rows(html, new[] { "往来客户名称", "当前往来余额", "未核销帐单金额", "未核销收款单金额" },
+                new[] { mark + "甲", "1200.00", "1500.00", "300.00" }, new[] { mark + "乙", "200.00", "200.00", "0.00" }, new[] { "合计", "1400.00", "1700.00", "300.00" });
+        }
+
+        /// <summary>Customer 甲: a bill of 1000 before the period, a bill of 400 and a receipt of 300 in February 2046; customer 乙 a bill of 50.</summary>
+        private static long[] SeedCurrentAccount(string mark)
+        {
+            long h1 = 0, h2 = 0;
+            Database.Write(s =>
+            {
+                var a = new HeadOffice { Code = mark + "1", Name = mark + "甲" }; s.Insert(a); h1 = a.ID;
+                var b = new HeadOffice { Code = mark + "2", Name = mark + "乙" }; s.Insert(b); h2 = b.ID;
+                s.Insert(new AccountBill { HeadOffice_ID = a.ID, Money = 1000m, BillState = 单据状态.已审核, EntryTime = new DateTime(2046, 1, 5) });
+                s.Insert(new AccountBill { HeadOffice_ID = a.ID, Money = 400m, BillState = 单据状态.已审核, EntryTime = new DateTime(2046, 2, 3) });
+                s.Insert(new Gathering { HeadOffice_ID = a.ID, Money = 300m, BillState = 单据状态.已审核, GatheringDate = new DateTime(2046, 2, 10) });
+                s.Insert(new AccountBill { HeadOffice_ID = b.ID, Money = 50m, BillState = 单据状态.已审核, EntryTime = new DateTime(2046, 2, 3) });
+            });
+            return new[] { h1, h2 };
+        }
+
+        /// <summary>
+        /// B2a-09 应收明细帐汇总, up to the end of February 2046, customers 甲 and 乙: debit 1400 / 50, credit 300 / –,
+        /// balance 1100 / 50. (With a start date the page's own date-range condition also filters out the rows before
+        /// it, so 期初余额 stays empty — see the report.)
+        /// </summary>
+        [Fact]
+        public void CurrentAccountReportGivesOpeningMovementsAndBalance()
+        {
+            var mark = Mark("CA");
+            var ho = SeedCurrentAccount(mark);
+            var q = new Query("/Reports/CurrentAccountReport.aspx").Range("日期", "", "2046-02-28").Label("往来客户", ho[0].ToString(), ho[1].ToString());
+            q.Show("HeadOffice_Name");
+            Rows(q.Run(), new[] { "往来客户名称", "期初余额", "借方", "贷方", "余额" },
+                new[] { mark + "甲", "", "1400.00", "300.00", "1100.00" }, new[] { mark + "乙", "", "50.00", "", "50.00" }, new[] { "合计", "", "1450.00", "300.00", "1150.00" });
+        }
+
+        /// <summary>
+        /// B2a-08 应收明细帐, February 2046, customer 甲 by bill type and day: the header carries the opening balance
+        /// 1000; the bill row 400 debit (running balance 1000 + 400), the receipt row 300 credit (1400 − 300); the total row
+        /// 400 / 300 / 1100 (opening + debit − credit).
+        /// </summary>
+        [Fact]
+        public void CurrentAccountDetailReportAddsOpeningBalance()
+        {
+            var mark = Mark("CD");
+            var ho = SeedCurrentAccount(mark);
+            var q = new Query("/Reports/CurrentAccountDetailReport.aspx").Range("日期", "2046-02-01", "2046-02-28").Label("往来客户", ho[0].ToString());
+            q.Show("BillType", "DayOfBillDate");
+            var grid = Table(q.Run());
+            Assert.Equal(new[] { "每日", "单据类型", "借方", "贷方", "余额期初:1000.00" }, grid[0]);
+            Assert.Equal(Sorted(new[] { new[] { "2046-02-03", "帐单", "400.00", "", "1400.00" }, new[] { "2046-02-10", "收款单", "", "300.00", "1100.00" }, new[] { "合计", "", "400.00", "300.00", "1100.00" } }), Sorted(grid.Skip(1)));
+        }
+
+        /// <summary>
+        /// B2a-13 预收帐龄分析, cut-off 2047-06-30: checked receipts of one customer of 100 (5 days old), 200 (20 days)
+        /// and 300 (90 days) fall in the bands 1-10, 11-30 and 61-90; total 600; an unchecked receipt stays out.
+        /// Without a cut-off date the page says "帐龄截止日期不能为空".
+        /// </summary>
+        [Fact]
+        public void GatheringAgeAnalyseBucketsOpenReceipts()
+        {
+            var mark = Mark("GA");
+            long ho = 0;
+            Database.Write(s =>
+            {
+                var h = new HeadOffice { Code = mark, Name = mark + "总店" }; s.Insert(h); ho = h.ID;
+                s.Insert(new Gathering { HeadOffice_ID = h.ID, Money = 100m, BillState = 单据状态.已审核, GatheringDate = new DateTime(2047, 6, 25) });
+                s.Insert(new Gathering { HeadOffice_ID = h.ID, Money = 200m, BillState = 单据状态.已审核, GatheringDate = new DateTime(2047, 6, 10) });
+                s.Insert(new Gathering { HeadOffice_ID = h.ID, Money = 300m, BillState = 单据状态.已审核, GatheringDate = new DateTime(2047, 4, 1) });
+                s.Insert(new Gathering { HeadOffice_ID = h.ID, Money = 999m, BillState = 单据状态.未审核, GatheringDate = new DateTime(2047, 6, 1) });
+            });
+            var q = new Query("/Reports/GatheringAgeAnalyse.aspx").Label("帐龄截止日期", "2047-06-30").Range("日期", "2047-01-01", "2047-06-30").Label("往来客户", ho.ToString());
+            q.Show("HeadOffice_Name");
+            var grid = Table(q.Run());
+            Assert.Equal(mark + "总店", grid[1][0]);
+            Assert.Equal("600.00", grid[1].Last());
+            Assert.Equal(new[] { "100.00", "200.00", "", "300.00", "", "", "" }, grid[1].Skip(1).Take(7).ToArray());
+
+            var refused = q.Label("帐龄截止日期", "").Run();
+            Assert.Contains("帐龄截止日期不能为空", refused);
+        }
+
+        /// <summary>
+        /// B2a-01 帐龄分析, cut-off 2013-06-30: checked bills of one customer of 100 (10 days old, 40 written off by the
+        /// cut-off) and 200 (60 days, 50 written off by the cut-off, 30 more after it): open 60 in band 1-30 and 150 in
+        /// band 31-60. Without a cut-off date the page says "帐龄截止日期不能为空".
+        /// </summary>
+        [Fact]
+        public void AccountBillAgeAnalyseBucketsOpenBills()
+        {
+            var mark = Mark("AA");
+            long ho = 0;
+            Database.Write(s =>
+            {
+                var h = new HeadOffice { Code = mark, Name = mark + "总店" }; s.Insert(h); ho = h.ID;
+                var b = new Buyer { Code = mark, Name = mark + "店", HeadOffice_ID = h.ID }; s.Insert(b);
+                var b1 = new AccountBill { HeadOffice_ID = h.ID, Buyer_ID = b.ID, Money = 100m, BillState = 单据状态.已审核, EntryTime = new DateTime(2013, 6, 20) }; s.Insert(b1);
+                var b2 = new AccountBill { HeadOffice_ID = h.ID, Buyer_ID = b.ID, Money = 200m, BillState = 单据状态.已审核, EntryTime = new DateTime(2013, 5, 1) }; s.Insert(b2);
+                var c = new CancelAccount { BillState = 单据状态.已审核, CancelAccount_Time = new DateTime(2013, 6, 25) }; s.Insert(c);
+                s.Insert(new CancelAccount_Credit { CancelAccount_ID = c.ID, BillID = b1.ID, TypeID = 196, ThisTimeCanceledMoney = 40m });
+                s.Insert(new CancelAccount_Credit { CancelAccount_ID = c.ID, BillID = b2.ID, TypeID = 196, ThisTimeCanceledMoney = 50m });
+                var late = new CancelAccount { BillState = 单据状态.已审核, CancelAccount_Time = new DateTime(2013, 7, 5) }; s.Insert(late);
+                s.Insert(new CancelAccount_Credit { CancelAccount_ID = late.ID, BillID = b2.ID, TypeID = 196, ThisTimeCanceledMoney = 30m });
+            });
+            var q = new Query("/Reports/AccountBillAgeAnalyse.aspx").Label("帐龄截止日期", "2013-06-30").Label("往来客户", ho.ToString());
+            q.Show("HeadOffice_Name", "Money");
+            var grid = Table(q.Run());
+            // Customer, its credit days and credit money (none), bill money 300, the seven bands, 合计 60 + 150.
+            Assert.Equal(string.Join("|", mark + "总店", "", "", "300.00", "60.00", "150.00", "", "", "", "", "", "210.00"), string.Join("|", grid[1]));
+
+            var html = q.Label("帐龄截止日期", "").Run();
+            Assert.Contains("帐龄截止日期不能为空", html);
+        }
+
+        /// <summary>
+        /// B2a-03 退货率分析: for goods 甲 of one buyer, sale bills (system sign 1) of 6 + 4 units / 600 + 400 and a return
+        /// bill (sign 2) of 2 units / 200; another buyer's return stays out. Returns 2 / 200, sales 10, rate 2 / 10 = 0.20 (shown as a Money&lt;百分数&gt; ratio).
+        /// </summary>
+        [Fact]
+        public void AccountBillReturnRateDividesReturnsBySales()
+        {
+            var mark = Mark("RR");
+            long buyer = 0;
+            Database.Write(s =>
+            {
+                var g = new Goods { Code = mark, Name = mark + "甲", DisplayName = mark + " 甲" }; s.Insert(g);
+                var b = new Buyer { Code = mark, Name = mark + "店" }; s.Insert(b); buyer = b.ID;
+                var o = new Buyer { Code = mark + "X", Name = mark + "他店" }; s.Insert(o);
+                Action<long, long, decimal, decimal> bill = (by, sign, num, money) =>
+                {
+                    var a = new AccountBill { Buyer_ID = by, SystemSign_ID = sign, BillState = 单据状态.已审核, EntryTime = new DateTime(2048, 3, 3) }; s.Insert(a);
+                    s.Insert(new AccountBill_Detail { AccountBill_ID = a.ID, Goods_ID = g.ID, UnitNum = num, Money = money, RebatedMoney = money });
+                };
+                bill(b.ID, 1, 6m, 600m); bill(b.ID, 1, 4m, 400m); bill(b.ID, 2, 2m, 200m); bill(o.ID, 2, 5m, 500m);
+            });
+            var q = new Query("/Reports/AccountBillReturnRate.aspx").Range("订货时间", "", "").Range("入帐时间", "2048-03-01", "2048-03-31").Label("购货客户", buyer.ToString());
+            q.Show("Goods_Name", "UnitNum", "Money", "SaleNum", "NumRate");
+            var grid = Table(q.Run());
+            Assert.Equal(new[] { "存货名称", "报价数量", "金额", "销售报价数量", "退货率/报价数量" }, grid[0]);
+            Assert.Equal(new[] { mark + "甲", "2.00", "200.00", "10.00", "0.20" }, grid[1]);
+        }
+
+        /// <summary>
+        /// B2a-04 未核销完成存货分析: two checked bills of one buyer in May 2012 (no credit days, so long overdue) with
+        /// goods 甲 10 units / 1000 and 5 units / 500, nothing written off; another buyer's bill stays out. Goods 甲:
+        /// quantity 15, unwritten-off 15 / 1500, overdue 1500.
+        /// </summary>
+        [Fact]
+        public void AccountBillStocksAnalyseSumsUnwrittenOffStock()
+        {
+            var mark = Mark("ST");
+            long buyer = 0;
+            Database.Write(s =>
+            {
+                var g = new Goods { Code = mark, Name = mark + "甲", DisplayName = mark + " 甲" }; s.Insert(g);
+                var b = new Buyer { Code = mark, Name = mark + "店" }; s.Insert(b); buyer = b.ID;
+                var o = new Buyer { Code = mark + "X", Name = mark + "他店" }; s.Insert(o);
+                Action<long, int, decimal, decimal> bill = (by, day, num, money) =>
+                {
+                    var a = new AccountBill { Buyer_ID = by, BillState = 单据状态.已审核, EntryTime = new DateTime(2012, 5, day) }; s.Insert(a);
+                    s.Insert(new AccountBill_Detail { AccountBill_ID = a.ID, Goods_ID = g.ID, MainUnitNum = num, UnitNum = num, Money = money, RebatedMoney = money });
+                };
+                bill(b.ID, 3, 10m, 1000m); bill(b.ID, 4, 5m, 500m); bill(o.ID, 4, 7m, 700m);
+            });
+            var q = new Query("/Reports/AccountBillStocksAnalyse.aspx").Range("入帐时间", "2012-05-01", "2012-05-31").Label("购货客户", buyer.ToString());
+            q.Show("Goods_Name", "MainUnitNum", "UnCanceledNum", "UnCanceledMoney", "超期金额");
+            var grid = Table(q.Run());
+            Assert.Equal("存货名称|数量|未核销数量|未核销金额|超期金额", string.Join("|", grid[0]));
+            Assert.Equal(mark + "甲|15.00|15.00|1500.00|1500.00", string.Join("|", grid[1]));
+        }
+
+        /// <summary>
+        /// Out-store bill S1 of the buyer ships 10 of goods 甲 for 1000 and is booked by a bill of 8 for 800; S2 ships 5
+        /// for 500, booked in full; S3 is another buyer's. All loaded on 2014-04-02.
+        /// </summary>
+        private static long[] SeedShippedAndBooked(string mark)
+        {
+            long buyer = 0, s1 = 0, s2 = 0;
+            Database.Write(s =>
+            {
+                var g = new Goods { Code = mark, Name = mark + "甲", DisplayName = mark + " 甲" }; s.Insert(g);
+                var b = new Buyer { Code = mark, Name = mark + "店" }; s.Insert(b); buyer = b.ID;
+                var o = new Buyer { Code = mark + "X", Name = mark + "他店" }; s.Insert(o);
+                var load = new DateTime(2014, 4, 2, 8, 0, 0);
+                Func<long, decimal, decimal, decimal, decimal, long> ship = (by, num, money, bnum, bmoney) =>
+                {
+                    var so = new SaleOutStore { Buyer_ID = by, LoadTime = load, BillState = 单据状态.已审核 }; s.Insert(so);
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = so.ID, Goods_ID = g.ID, UnitNum = num, MainUnitNum = num, Money = money, RebatedMoney = money });
+                    var a = new AccountBill { Buyer_ID = by, LoadTime = load, BillState = 单据状态.已审核, EntryTime = load }; s.Insert(a);
+                    s.Insert(new AccountBill_Detail { AccountBill_ID = a.ID, SaleOutStore_ID = so.ID, Goods_ID = g.ID, UnitNum = bnum, MainUnitNum = bnum, Money = bmoney, RebatedMoney = bmoney });
+                    s.Insert(new AccountBillSaleOutStoreLinker { ID = a.ID, UniqueID = so.ID });
+                    return so.ID;
+                };
+                s1 = ship(b.ID, 10m, 1000m, 8m, 800m);
+                s2 = ship(b.ID, 5m, 500m, 5m, 500m);
+                ship(o.ID, 3m, 300m, 1m, 100m);
+            });
+            return new[] { buyer, s1, s2 };
+        }
+
+        /// <summary>
+        /// B2a-11 新销售与出库差异查询 for the buyer on 2014-04-02: with "显示有差异的" only S1 — shipped 10 / 1000, booked
+        /// 8 / 800, difference 2 / 200; with "显示所有" also S2 with difference 0.
+        /// </summary>
+        [Fact]
+        public void DiffOfSaleAndOutShowsShippedBookedAndDifference()
+        {
+            var mark = Mark("DS");
+            var ids = SeedShippedAndBooked(mark);
+            var q = new Query("/Reports/DiffOfSaleAndOut_/DiffOfSaleAndOutReport.aspx").Range("发货时间", "2014-04-02", "2014-04-02").Label("购货客户", ids[0].ToString());
+            q.Show("SaleOutStore_ID", "UnitNum", "Money");
+            var grid = Table(q.Run());
+            Assert.Equal("出库单号|发货报价数量|入帐报价数量|差异报价数量|发货金额|入帐金额|差异金额", string.Join("|", grid[0]));
+            Assert.Equal(ids[1] + "|10.00|8.00|2.00|1000.00|800.00|200.00", string.Join("|", grid[1]));
+
+            q.Set(Control(q.Html, "显示数据"), "all");
+            grid = Table(q.Run());
+            Assert.Equal(Sorted(new[] { (ids[1] + "|10.00|8.00|2.00|1000.00|800.00|200.00").Split('|'), (ids[2] + "|5.00|5.00|0.00|500.00|500.00|0.00").Split('|'), "合计|15.00|13.00|2.00|1500.00|1300.00|200.00".Split('|') }), Sorted(grid.Skip(1)));
+        }
+
+        /// <summary>B2a-12 销售与出库差异查询 (older version), same rows: S1 shipped 10 / 1000, booked 8 / 800, difference 2 / 200.</summary>
+        [Fact]
+        public void SaleAndOutStoreDiffShowsShippedBookedAndDifference()
+        {
+            var mark = Mark("SD");
+            var ids = SeedShippedAndBooked(mark);
+            var q = new Query("/Reports/SaleAndOutStoreDiff.aspx").Range("发货时间", "2014-04-02", "2014-04-02").Label("购货客户", ids[0].ToString());
+            q.Show("SaleOutStore_ID", "UnitNum", "Money");
+            var grid = Table(q.Run());
+            Assert.Equal("出库单号|发货报价数量|入帐报价数量|差异报价数量|发货金额|入帐金额|差异金额", string.Join("|", grid[0]));
+            Assert.Equal(ids[1] + "|10.00|8.00|2.00|1000.00|800.00|200.00", string.Join("|", grid[1]));
+        }
+
+        /// <summary>
+        /// B2a-10 送货差异查询 for the buyer in July 2015: out-store lines of 10 and 4 (system sign 销售) against bill
+        /// lines of 9 and 4, shipped and arrived on the same days; another buyer's lines stay out. By day: 07-03
+        /// 10 − 9 = 1, 07-04 4 − 4 = 0; total 1. The bill side joins every level of its zone and department trees
+        /// (inner joins), so both are one-level trees whose deeper levels name the node itself.
+        /// </summary>
+        [Fact]
+        public void DeliverGoodsDiffSubtractsBilledFromShipped()
+        {
+            var mark = Mark("DG");
+            long buyer = 0;
+            Database.Write(s =>
+            {
+                var sign = new SystemSign { Code = mark, Name = "销售" }; s.Insert(sign);
+                var z = new Zone { Code = mark, Name = mark + "区" }; s.Insert(z);
+                var d = new Dept { Code = mark, Name = mark + "部" }; s.Insert(d);
+                z.TreeDeep1ID = z.TreeDeep2ID = z.TreeDeep3ID = z.TreeDeep4ID = z.TreeDeep5ID = z.TreeDeep6ID = z.TreeDeep7ID = z.TreeDeep8ID = z.ID; s.Update(z);
+                d.TreeDeep1ID = d.TreeDeep2ID = d.TreeDeep3ID = d.TreeDeep4ID = d.TreeDeep5ID = d.TreeDeep6ID = d.TreeDeep7ID = d.TreeDeep8ID = d.ID; s.Update(d);
+                var g = new Goods { Code = mark, Name = mark + "甲", DisplayName = mark + " 甲" }; s.Insert(g);
+                var b = new Buyer { Code = mark, Name = mark + "店", Zone_ID = z.ID }; s.Insert(b); buyer = b.ID;
+                var o = new Buyer { Code = mark + "X", Name = mark + "他店", Zone_ID = z.ID }; s.Insert(o);
+                Action<long, int, decimal, decimal> both = (by, day, shipped, billed) =>
+                {
+                    var when = new DateTime(2015, 7, day);
+                    var so = new SaleOutStore { Buyer_ID = by, SystemSign_ID = sign.ID, LoadTime = when, BillState = 单据状态.已审核 }; s.Insert(so);
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = so.ID, Goods_ID = g.ID, MainUnitNum = shipped });
+                    var a = new AccountBill { Buyer_ID = by, Dept_ID = d.ID, SystemSign_ID = sign.ID, ArriveTime = when, BillState = 单据状态.已审核, EntryTime = when }; s.Insert(a);
+                    s.Insert(new AccountBill_Detail { AccountBill_ID = a.ID, Goods_ID = g.ID, MainUnitNum = billed });
+                };
+                both(b.ID, 3, 10m, 9m); both(b.ID, 4, 4m, 4m); both(o.ID, 3, 7m, 1m);
+            });
+            var q = new Query("/Reports/DeliverGoodsDiff/DeliverGoodsDiffReport.aspx").Range("发货日期", "2015-07-01", "2015-07-31").Label("购货客户", buyer.ToString());
+            q.Show("DayOfBillDate");
+            var grid = Table(q.Run());
+            Assert.Equal("每天", grid[0][0]);
+            var diff = Column(grid, "差异数量");
+            Assert.Equal(Sorted(new[] { new[] { "2015-07-03", "1.00" }, new[] { "2015-07-04", "0.00" }, new[] { "合计", "1.00" } }), Sorted(grid.Skip(1).Select((r, i) => new[] { r[0], diff[i] })));
+        }
+    }
+}

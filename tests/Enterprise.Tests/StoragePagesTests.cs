@@ -1,0 +1,466 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using FendaVan.Sale.BO;
+using FendaVan.WPFFrameworks.NameValueTemplate;
+using Host;
+using Xunit;
+using static Enterprise.Tests.Browser;
+
+namespace Enterprise.Tests
+{
+    /// <summary>The storage &amp; transport report pages of part 005 (储运报表), queried over rows put in by hand.</summary>
+    [Collection("db")]
+    public class StoragePagesTests : IDisposable
+    {
+        private readonly WebWorker worker;
+
+        public StoragePagesTests(Database db) { worker = Browser.Start(db); }
+
+        public void Dispose() { worker.ReleaseConnections(); }
+
+        private static readonly string Mark = "SP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>The name of the n-th input after the label (skipping filter boxes of choice lists).</summary>
+        private static string Input(string html, string label, int n = 0)
+        {
+            var m = Regex.Match(html, "<span class=\"label\"[^>]*>" + Regex.Escape(label) + "</span>");
+            Assert.True(m.Success, "no label " + label);
+            return Regex.Matches(html.Substring(m.Index), "name=\"([^\"]+)\"").Cast<Match>().Select(x => x.Groups[1].Value)
+                .Where(x => !x.EndsWith("$arg")).Distinct().ElementAt(n);
+        }
+
+        /// <summary>The name of the check box or radio button with the value.</summary>
+        private static string Box(string html, string value)
+        {
+            var m = Regex.Match(html, "type=\"(checkbox|radio)\" name=\"([^\"]+)\" (checked=\"checked\" )?value=\"" + Regex.Escape(value) + "\"");
+            Assert.True(m.Success, "no box " + value);
+            return m.Groups[2].Value;
+        }
+
+        /// <summary>
+        /// Opens the page, sets the inputs (label, or label#n for the n-th input after it) and ticks the boxes named by
+        /// their values (unticking the other 显示字段), posts the query and returns the response text.
+        /// </summary>
+        private static string Query(string page, IDictionary<string, string> inputs, params string[] boxes)
+        {
+            var get = Get(page);
+            Assert.Equal(200, get.Status);
+            var html = Text(get);
+            var fields = Form(html);
+            foreach (var i in inputs)
+            {
+                var parts = i.Key.Split('#');
+                var name = Input(html, parts[0], parts.Length > 1 ? int.Parse(parts[1]) : 0);
+                fields.RemoveAll(f => f.Key == name);
+                foreach (var v in i.Value.Split(',')) fields.Add(Pair(name, v));
+            }
+            foreach (var b in boxes)
+            {
+                var name = Box(html, b);
+                if (Regex.IsMatch(html, "type=\"radio\" name=\"" + Regex.Escape(name) + "\"")) fields.RemoveAll(f => f.Key == name);
+                fields.Add(Pair(name, b));
+            }
+            var result = Post(page, fields.Concat(new[] { Pair("btnQuery", "查询") }));
+            var text = Text(result);
+            Assert.True(result.Status == 200, page + ": " + Regex.Match(text, "<title>(.*?)</title>", RegexOptions.Singleline).Groups[1].Value
+                + " " + Regex.Match(text, "exceptionMessage\">(.*?)</h2>", RegexOptions.Singleline).Groups[1].Value.Trim()
+                + " " + Regex.Match(text, "Exception stack trace:(.{0,600})", RegexOptions.Singleline).Groups[1].Value);
+            return text;
+        }
+
+        private static Dictionary<string, string> In(params string[] kv)
+        {
+            var d = new Dictionary<string, string>();
+            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+            return d;
+        }
+
+        /// <summary>A tree node (class, brand or product line) that is its own ancestor at every depth, as the views' inner joins need.</summary>
+        private static T Node<T>(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, T node) where T : FendaVan.WPFFrameworks.TreeBaseInfo
+        {
+            s.Insert(node);
+            node.TreeDeep1ID = node.TreeDeep2ID = node.TreeDeep3ID = node.TreeDeep4ID = node.ID;
+            node.TreeDeep5ID = node.TreeDeep6ID = node.TreeDeep7ID = node.TreeDeep8ID = node.ID;
+            s.Update(node);
+            return node;
+        }
+
+        /// <summary>A goods with its class, brand and product line, named Mark + name.</summary>
+        private static Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string name)
+        {
+            var gc = Node(s, new GoodsClass { Name = Mark + "类" + name });
+            var c33 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = Mark + "牌" + name });
+            var c34 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = Mark + "线" + name });
+            var g = new Goods { Code = Mark + "-" + name, Name = Mark + name, DisplayName = Mark + " " + name, GoodsClass_ID = gc.ID, Catalog33_ID = c33.ID, Catalog34_ID = c34.ID, MainUnit = "kg", SecondaryUnit1 = "箱" };
+            s.Insert(g);
+            return g;
+        }
+
+
+        /// <summary>A number as shown, without trailing zeros after the point.</summary>
+        private static string Num(string cell) { return decimal.Parse(cell).ToString("0.########"); }
+
+        private static string Grid(string html) { return string.Join("\n", Table(html).Select(r => string.Join("|", r))); }
+
+        /// <summary>成品入库单分析: two checked bills of 甲 in February 2041 (3 + 4), one in March (100) outside the range.</summary>
+        [Fact]
+        public void GoodsInStoreSumsGoodsInRange()
+        {
+            Goods a = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲");
+                foreach (var x in new[] { Tuple.Create(3m, 3), Tuple.Create(4m, 20), Tuple.Create(100m, 40) })
+                {
+                    var b = new GoodsInStore { BillState = 单据状态.已审核, GoodInStoreDate = new DateTime(2041, 2, 1).AddDays(x.Item2) };
+                    s.Insert(b);
+                    s.Insert(new GoodsInStore_Detail { GoodsInStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item1, SecondaryUnit1Num = x.Item1 / 2 });
+                }
+            });
+            var html = Query("/Reports/GoodsInStoreReport.aspx", In("入帐时间#0", "2041-02-01", "入帐时间#1", "2041-02-28", "存货ID", a.ID.ToString()), "Goods_Name", "MainUnitNum", "SecondaryUnit1Num");
+            Assert.Equal("存货名称|辅单位数量|数量\n" + Mark + "甲|3.50|7.00\n合计|3.50|7.00", Grid(html));
+        }
+
+        /// <summary>其他出库单分析: two lines of 甲 from one warehouse (5 for 50, 7 for 84), one from another warehouse.</summary>
+        [Fact]
+        public void OtherOutStoreSumsByWarehouseAndGoods()
+        {
+            Goods a = null; Store st = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲");
+                st = new Store { Name = Mark + "库", Code = Mark };
+                var other = new Store { Name = Mark + "库2", Code = Mark + "2" };
+                s.Insert(st); s.Insert(other);
+                foreach (var x in new[] { Tuple.Create(st, 5m, 50m), Tuple.Create(st, 7m, 84m), Tuple.Create(other, 11m, 11m) })
+                {
+                    var b = new OtherOutStore { BillState = 单据状态.已审核, Store_ID = x.Item1.ID, OtherOutStoreReason = "样品" };
+                    s.Insert(b);
+                    s.Insert(new OtherOutStore_Detail { OtherOutStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item2, Money = x.Item3 });
+                }
+            });
+            var html = Query("/Reports/OtherOutStoreReport.aspx", In("入帐时间#0", "", "入帐时间#1", "", "仓库", st.ID.ToString(), "存货ID", a.ID.ToString()), "Store_Name", "Goods_Name", "MainUnitNum", "Money");
+            Assert.Equal("仓库|存货名称|数量|金额\n" + Mark + "库|" + Mark + "甲|12.00|134.00\n合计||12.00|134.00", Grid(html));
+        }
+
+        /// <summary>库存查询 and 库存二维查询: stock of 甲 in two warehouses (10 + 2.5 and 6), 乙 in the first (4).</summary>
+        [Fact]
+        public void StoreDetailShowsStockPerWarehouse()
+        {
+            Goods a = null, b = null; Store s1 = null, s2 = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲"); b = NewGoods(s, "乙");
+                var batch = new BatchNo { Name = Mark + "批" };
+                s.Insert(batch);
+                s1 = new Store { Name = Mark + "库1", Code = Mark + "1" }; s2 = new Store { Name = Mark + "库2", Code = Mark + "2" };
+                s.Insert(s1); s.Insert(s2);
+                s.Insert(new StoreDetail { Store_ID = s1.ID, Goods_ID = a.ID, BatchNo_ID = batch.ID, MainUnitNum = 10m, SecondaryUnit1Num = 1m });
+                s.Insert(new StoreDetail { Store_ID = s1.ID, Goods_ID = a.ID, BatchNo_ID = batch.ID, MainUnitNum = 2.5m, SecondaryUnit1Num = 0m });
+                s.Insert(new StoreDetail { Store_ID = s2.ID, Goods_ID = a.ID, BatchNo_ID = batch.ID, MainUnitNum = 6m, SecondaryUnit1Num = 1m });
+                s.Insert(new StoreDetail { Store_ID = s1.ID, Goods_ID = b.ID, BatchNo_ID = batch.ID, MainUnitNum = 4m, SecondaryUnit1Num = 1m });
+            });
+            var html = Query("/Reports/StoreDetailReport.aspx", In("仓库", s1.ID.ToString(), "存货编号", Mark), "Store_Name", "Goods_Name", "MainUnitNum");
+            var grid = Table(html);
+            Assert.Equal(new[] { "仓库名称", "存货名称", "数量" }, grid[0]);
+            Assert.Equal(new[] { Mark + "库1|" + Mark + "乙|4.00", Mark + "库1|" + Mark + "甲|12.50", "合计||16.50" }, Sorted(grid.Skip(1)));
+            var html2 = Query("/Reports/StoreDetail/StoreDetail2DReport.aspx", In("仓库", s1.ID + "," + s2.ID, "存货编号", Mark), "总库存");
+            Assert.Equal("存货编号|存货名称|主单位|总库存|" + Mark + "库1|" + Mark + "库2\n" + Mark + "-乙|" + Mark + "乙|kg|4.00|4.00|\n"
+                + Mark + "-甲|" + Mark + "甲|kg|18.50|12.50|6.00\n合计|||22.50|16.50|6.00", Grid(html2));
+        }
+
+        /// <summary>待出库明细查询: unchecked sale out-store lines (3 + 2 of 甲) count; a checked bill (9) does not.</summary>
+        [Fact]
+        public void WillOutStoreShowsUncheckedLines()
+        {
+            Goods a = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲");
+                foreach (var x in new[] { Tuple.Create(单据状态.未审核, 3m), Tuple.Create(单据状态.未审核, 2m), Tuple.Create(单据状态.已审核, 9m) })
+                {
+                    var b = new SaleOutStore { BillState = x.Item1, LoadTime = new DateTime(2041, 5, 6) };
+                    s.Insert(b);
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item2 });
+                }
+            });
+            var html = Query("/Reports/WillOutStoreDetailReport.aspx", In("存货ID", a.ID.ToString()), "Goods_Name", "BillState", "MainUnitNum");
+            Assert.Equal("单据状态|存货名称|数量\n未审核|" + Mark + "甲|5.00\n合计||5.00", Grid(html));
+        }
+
+        /// <summary>动态货龄分析 with no 显示字段 ticked shows the page's own message.</summary>
+        [Fact]
+        public void DynamicStoreDaysAsksForAField()
+        {
+            var html = Query("/Reports/SaleDynamicStoreDaysAnalyse_/SaleDynamicStoreDaysAnalyse.aspx", In());
+            Assert.Contains("没有选择一个有效的显示字段！", html);
+        }
+
+        /// <summary>库存申报时点库存查询: a checked declaration of 甲 (8 in stock + 2 finished) on 2041-06-01.</summary>
+        [Fact]
+        public void StorageDeclare2DShowsDeclaredStock()
+        {
+            Goods a = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲");
+                var d = new StorageDeclare { BillState = 单据状态.已审核, Declare_Time = new DateTime(2041, 6, 1) };
+                s.Insert(d);
+                s.Insert(new StorageDeclare_Detail { StorageDeclare_ID = d.ID, Goods_ID = a.ID, StoreMainUnitNum = 8m, ProduceFinishNum = 2m });
+            });
+            var html = Query("/Reports/StorageDeclare2DReport_/StorageDeclare2DReport.aspx", In("库存申报日期#0", "2041-06-01", "库存申报日期#1", "2041-06-01", "存货", a.ID.ToString()), "Goods_Name", "StoreMainUnitNum");
+            Assert.Equal("存货名称|时点库存\n" + Mark + "甲|8.00\n合计|8.00", Grid(html));
+        }
+
+        /// <summary>
+        /// Stock movements of 甲 in one warehouse, booked as 成品入库单 lines: +10 on 2041-07-01 (before the range), +5 on
+        /// 07-10 and −3 on 07-20. Opening 10, closing 12.
+        /// </summary>
+        private static Goods StoreFlowRows(out Store store)
+        {
+            Goods a = null; Store st = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲");
+                var unit = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "单位" };
+                s.Insert(unit);
+                st = new Store { Name = Mark + "库", Code = Mark, AccountingUnit_ID = unit.ID };
+                s.Insert(st);
+                var batch = new BatchNo { Name = Mark + "批" };
+                s.Insert(batch);
+                var type = Forks.EnterpriseServices.DomainObjects2.DmoTypeIDAttribute.GetID(typeof(GoodsInStore));
+                var sort = 0;
+                foreach (var x in new[] { Tuple.Create(1, 10m), Tuple.Create(10, 5m), Tuple.Create(20, -3m) })
+                {
+                    var bill = new GoodsInStore { BillState = 单据状态.已审核 };
+                    s.Insert(bill);
+                    s.Insert(new CatalogTreeAppCache { DmoTypeID = type, EntityID = bill.ID });
+                    s.Insert(new OutInStoreDetail
+                    {
+                        DmoTypeID = type, BillID = bill.ID, Store_ID = st.ID, Goods_ID = a.ID, BatchNo_ID = batch.ID, Sort = sort++,
+                        BillTime = new DateTime(2041, 7, x.Item1), CreateDate = new DateTime(2041, 7, x.Item1), MainUnitNum = x.Item2,
+                        MainUnitIncrease = x.Item2 > 0 ? x.Item2 : 0m, MainUnitReduce = x.Item2 < 0 ? -x.Item2 : 0m,
+                        SecondaryUnit1Num = 0m, SecondaryUnit1Increase = 0m, SecondaryUnit1Reduce = 0m,
+                    });
+                }
+            });
+            store = st;
+            return a;
+        }
+
+        /// <summary>库存明细帐: the two movements in July with the running balance from the opening 10.</summary>
+        [Fact]
+        public void StoreFlowShowsRunningBalance()
+        {
+            Store st;
+            var a = StoreFlowRows(out st);
+            var html = Query("/Reports/StoreFlowReport.aspx", In("日期#0", "2041-07-05", "日期#1", "2041-07-31", "仓库", st.ID.ToString(), "存货", a.ID.ToString()));
+            var grid = Table(html);
+            Assert.Equal("余额期初:10", Regex.Replace(grid[0].Last(), "\\.0+$", ""));
+            Assert.Equal(new[] { "2041-07-10", "5.00", "0.00", "15" }, new[] { grid[1][0], grid[1][11], grid[1][12], Num(grid[1][13]) });
+            Assert.Equal(new[] { "2041-07-20", "0.00", "3.00", "12" }, new[] { grid[2][0], grid[2][11], grid[2][12], Num(grid[2][13]) });
+            Assert.Equal(new[] { "合计", "5.00", "3.00", "12" }, new[] { grid[3][0], grid[3][11], grid[3][12], Num(grid[3][13]) });
+        }
+
+        /// <summary>进销存汇总: 甲 opens with 10, gains 5 and loses 3 (both booked as 成品入库单), closes with 12.</summary>
+        [Fact]
+        public void StoreFlowSumShowsOpeningMovesAndClosing()
+        {
+            Store st;
+            var a = StoreFlowRows(out st);
+            var html = Query("/Reports/StoreFlowSumReport.aspx", In("日期#0", "", "日期#1", "2041-07-31", "仓库", st.ID.ToString(), "存货", a.ID.ToString()), "Goods_Name");
+            var grid = Table(html);
+            Assert.Equal(new[] { "存货名称", "单位", "期初", "本期增加成品入库单" }, grid[0].Take(4).ToArray());
+            Assert.Equal(new[] { "本期增加合计", "期末" }, new[] { grid[0][9], grid[0][16] });
+            Assert.Equal(new[] { Mark + "甲", "kg", "", "15.00", "15.00", "3.00", "12.00" }, new[] { grid[1][0], grid[1][1], grid[1][2], grid[1][3], grid[1][9], grid[1][15], grid[1][16] });
+            Assert.Equal(3, grid.Count);
+        }
+
+        /// <summary>库存台帐: the book of 甲 for July.</summary>
+        [Fact]
+        public void StoreAccountShowsBookOfGoods()
+        {
+            Store st;
+            var a = StoreFlowRows(out st);
+            var get = Get("/Reports/StoreAccountReport.aspx");
+            var html0 = Text(get);
+            var fields = Form(html0);
+            fields.RemoveAll(f => f.Key == Input(html0, "日期", 0) || f.Key == Input(html0, "日期", 1));
+            fields.Add(Pair(Input(html0, "日期", 0), "2041-07-05")); fields.Add(Pair(Input(html0, "日期", 1), "2041-07-31"));
+            fields.Add(Pair(Input(html0, "仓库"), st.ID.ToString())); fields.Add(Pair(Input(html0, "存货"), a.ID.ToString()));
+            var r = Post("/Reports/StoreAccountReport.aspx", fields.Concat(new[] { Pair("btnQuery", "查询") }));
+            Assert.Equal(200, r.Status);
+            var grid = Table(Text(r));
+            Assert.Equal(new[] { "日期", "货位", "批号", "摘要", "增加辅单位", "增加主单位", "减少辅单位", "减少主单位" }, grid[0].Take(8).ToArray());
+            Assert.Equal("余额主单位期初:10", Regex.Replace(grid[0][9], "\\.0+$", ""));
+            Assert.Equal(new[] { "2041-07-10", "5.00", "0.00", "15.00" }, new[] { grid[1][0], grid[1][5], grid[1][7], grid[1][9] });
+            Assert.Equal(new[] { "2041-07-20", "0.00", "3.00", "12.00" }, new[] { grid[2][0], grid[2][5], grid[2][7], grid[2][9] });
+            Assert.Equal(new[] { "合计", "5.00", "3.00", "12.00" }, new[] { grid[3][0], grid[3][5], grid[3][7], grid[3][9] });
+        }
+
+        /// <summary>动态货龄分析: the balance of 甲 up to the cut-off 2041-07-15 is 10 + 5 = 15 (the −3 of 07-20 comes after).</summary>
+        [Fact]
+        public void DynamicStoreDaysSumsBalanceToCutOff()
+        {
+            Store st;
+            var a = StoreFlowRows(out st);
+            var html = Query("/Reports/SaleDynamicStoreDaysAnalyse_/SaleDynamicStoreDaysAnalyse.aspx", In("截止日期", "2041-07-15", "仓库", st.ID.ToString(), "存货", a.ID.ToString()), "Goods_Name", "数量");
+            var grid = Table(html);
+            Assert.Equal(new[] { "存货名称", "数量" }, grid[0]);
+            Assert.Equal(new[] { Mark + "甲", "15" }, new[] { grid[1][0], Num(grid[1][1]) });
+        }
+
+        /// <summary>
+        /// 可用库存分析: 20 of 甲 in stock in the warehouse, 6 on an unchecked sale out-store bill of it (a checked one of 4
+        /// does not count): current 20, pending out 6, available 14.
+        /// </summary>
+        [Fact]
+        public void CanUsedStoreSubtractsPendingOut()
+        {
+            Goods a = null; Store st = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲");
+                st = new Store { Name = Mark + "库", Code = Mark };
+                s.Insert(st);
+                s.Insert(new StoreDetail { Store_ID = st.ID, Goods_ID = a.ID, MainUnitNum = 20m, SecondaryUnit1Num = 2m });
+                foreach (var x in new[] { Tuple.Create(单据状态.未审核, 6m), Tuple.Create(单据状态.已审核, 4m) })
+                {
+                    var b = new SaleOutStore { BillState = x.Item1, Store_ID = st.ID };
+                    s.Insert(b);
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item2, SecondaryUnit1Num = 0m });
+                }
+            });
+            var html = Query("/Reports/CanUsedStoreAnalyse.aspx", In("仓库", st.ID.ToString(), "存货ID", a.ID.ToString()), "Goods_Name", "当前库存数量", "当前可用库存数量", "未审核销售出库单数量");
+            Assert.Equal("存货名称|当前库存数量|当前可用库存数量|待出库未审核销售出库单数量\n" + Mark + "甲|20.00|14.00|6.00\n合计|20.00|14.00|6.00", Grid(html));
+        }
+
+        /// <summary>
+        /// 调入分析: an inner transfer of 10 of 甲 out of one warehouse, 8 received by a checked transfer-in on 2041-08-05:
+        /// out 10, in 8, difference 2.
+        /// </summary>
+        [Fact]
+        public void TransferInShowsOutInAndDifference()
+        {
+            Goods a = null; Store from = null, to = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲");
+                from = new Store { Name = Mark + "出库", Code = Mark + "o" }; to = new Store { Name = Mark + "入库", Code = Mark + "i" };
+                s.Insert(from); s.Insert(to);
+                var t = new TransferOut { BillState = 单据状态.已审核, OutStore_ID = from.ID, InStore_ID = to.ID, TransferDate = new DateTime(2041, 8, 1) };
+                s.Insert(t);
+                var d = new TransferOut_Detail { TransferOut_ID = t.ID, Goods_ID = a.ID, MainUnitNum = 10m, SecondaryUnit1Num = 1m };
+                s.Insert(d);
+                var tin = new TransferIn { BillState = 单据状态.已审核, InStore_ID = to.ID, TransferOut_ID = t.ID, TransferDate = new DateTime(2041, 8, 5) };
+                s.Insert(tin);
+                s.Insert(new TransferIn_Detail { TransferIn_ID = tin.ID, TransferOut_Detail_ID = d.ID, Goods_ID = a.ID, MainUnitNum = 8m, SecondaryUnit1Num = 1m });
+            });
+            var html = Query("/Reports/SaleTransferInAnalyse.aspx", In("调出时间#0", "", "调出时间#1", "", "调入时间#0", "2041-08-01", "调入时间#1", "2041-08-31", "存货ID", a.ID.ToString()), "Goods_Name", "OutStore_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
+            var grid = Table(html);
+            Assert.Equal(new[] { "调出仓库名称", "存货名称", "数量", "调入数量", "差异数量" }, grid[0]);
+            Assert.Equal(new[] { Mark + "出库", Mark + "甲", "10", "8", "2" }, grid[1].Select((c, i) => i < 2 ? c : Num(c)).ToArray());
+            Assert.Equal(3, grid.Count);
+        }
+
+        /// <summary>
+        /// A checked stock declaration of an accounting unit on 2041-09-01: 甲 30 in stock + 5 finished; its warehouse has
+        /// an unchecked sale out-store bill of 7 and a checked one of 4 loaded after the declaration: total 35, pending
+        /// out 7, already out 4, available 35 − 7 − 4 = 24.
+        /// </summary>
+        private static Goods DeclaredRows(out FendaVan.WPFFrameworks.AccountingUnit unit)
+        {
+            Goods a = null; FendaVan.WPFFrameworks.AccountingUnit u = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲");
+                u = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "单位" };
+                s.Insert(u);
+                var st = new Store { Name = Mark + "库", Code = Mark, AccountingUnit_ID = u.ID };
+                s.Insert(st);
+                var d = new StorageDeclare { BillState = 单据状态.已审核, AccountingUnit_ID = u.ID, Declare_Time = new DateTime(2041, 9, 1) };
+                s.Insert(d);
+                s.Insert(new StorageDeclare_Detail { StorageDeclare_ID = d.ID, Goods_ID = a.ID, StoreMainUnitNum = 30m, ProduceFinishNum = 5m });
+                foreach (var x in new[] { Tuple.Create(单据状态.未审核, 7m), Tuple.Create(单据状态.已审核, 4m) })
+                {
+                    var b = new SaleOutStore { BillState = x.Item1, Store_ID = st.ID, LoadTime = new DateTime(2041, 9, 2) };
+                    s.Insert(b);
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item2 });
+                }
+            });
+            unit = u;
+            return a;
+        }
+
+        /// <summary>可用库存二维查询 (库存申报 rows above): 甲's available 24 in total, in the units' sum and in the unit's own column.</summary>
+        [Fact]
+        public void CanUsedStore2DGivesColumnPerUnit()
+        {
+            FendaVan.WPFFrameworks.AccountingUnit u;
+            var a = DeclaredRows(out u);
+            var html = Query("/Reports/CanUsedStore/CanUsedStoreReport.aspx", In("会计单位", u.ID.ToString(), "存货ID", a.ID.ToString()), "总可用库存", "显示会计单位可用库存合计");
+            Assert.Equal("存货编号|存货名称|总可用库存|显示会计单位可用库存合计|" + Mark + "单位\n" + Mark + "-甲|" + Mark + "甲|24.00|24.00|24.00\n合计||24.00|24.00|24.00", Grid(html));
+        }
+
+        /// <summary>
+        /// 未发货客户统计 for October 2041: 甲 was last loaded on 10-03 (inside, left out); 乙 was last loaded on 08-15
+        /// (a checked bill; an unchecked one of 10-20 does not count), so 乙 is listed with 上次发货日期 2041-08-15.
+        /// </summary>
+        [Fact]
+        public void UnLoadGoodsListsBuyersWithoutLoadInPeriod()
+        {
+            Buyer a = null, b = null;
+            Database.Write(s =>
+            {
+                a = new Buyer { Name = Mark + "甲", Code = Mark + "1", Available = true };
+                b = new Buyer { Name = Mark + "乙", Code = Mark + "2", Available = true };
+                s.Insert(a); s.Insert(b);
+                foreach (var x in new[] { Tuple.Create(a, 单据状态.已审核, 10, 3), Tuple.Create(b, 单据状态.已审核, 8, 15), Tuple.Create(b, 单据状态.未审核, 10, 20) })
+                    s.Insert(new SaleOutStore { Buyer_ID = x.Item1.ID, BillState = x.Item2, LoadTime = new DateTime(2041, x.Item3, x.Item4) });
+            });
+            var html = Query("/Reports/UnLoadGoodsStatistic_/UnLoadGoodsStatistic.aspx", In("日期#0", "2041-10-01", "日期#1", "2041-10-31", "购货客户", a.ID + "," + b.ID), "Buyer_Name");
+            // 发货间隔时间: from 2041-08-15 to the period's start 2041-10-01 is 47 days.
+            Assert.Equal("购货客户名称|上次发货日期|上次发货金额|发货间隔时间\n" + Mark + "乙|2041-08-15||47", Grid(html));
+        }
+
+        /// <summary>Every page opens and its query (the form as shown) runs.</summary>
+        [Theory]
+        [InlineData("/Reports/CanUsedStore/CanUsedStoreReport.aspx")]
+        [InlineData("/Reports/CanUsedStoreAnalyse.aspx")]
+        [InlineData("/Reports/GoodsInStoreProduceFinish.aspx")]
+        [InlineData("/Reports/GoodsInStoreReport.aspx")]
+        [InlineData("/Reports/LendAndReturnGoods/LendAndReturnGoodsReport.aspx")]
+        [InlineData("/Reports/LendAndReturnGoods/LendGoodsDetailAnalyse.aspx")]
+        [InlineData("/Reports/OtherInStoreReport.aspx")]
+        [InlineData("/Reports/OtherOutStoreReport.aspx")]
+        [InlineData("/Reports/OutOfStockExpectAnalyse.aspx")]
+        [InlineData("/Reports/SaleDynamicStoreDaysAnalyse_/SaleDynamicStoreDaysAnalyse.aspx")]
+        [InlineData("/Reports/SaleOutStoreAnalyse.aspx")]
+        [InlineData("/Reports/SaleTransferInAnalyse.aspx")]
+        [InlineData("/Reports/SaleTransferOutAnalyse.aspx")]
+        [InlineData("/Reports/StorageDeclare2DReport_/StorageDeclare2DReport.aspx")]
+        [InlineData("/Reports/StorageDeclareAnalyse.aspx")]
+        [InlineData("/Reports/StoreAccountReport.aspx")]
+        [InlineData("/Reports/StoreDetail/StoreDetail2DReport.aspx")]
+        [InlineData("/Reports/StoreDetailReport.aspx")]
+        [InlineData("/Reports/StoreFlowReport.aspx")]
+        [InlineData("/Reports/StoreFlowSumReport.aspx")]
+        [InlineData("/Reports/TransferApplyReport/TransferApplyAnalyse.aspx")]
+        [InlineData("/Reports/TransferDifferSearch/TransferDifferSearchReport.aspx")]
+        [InlineData("/Reports/TransferFeeCheckReport_/TransferFeeCheckReport.aspx")]
+        [InlineData("/Reports/UnLoadGoodsStatistic_/UnLoadGoodsStatistic.aspx")]
+        [InlineData("/Reports/WillOutStoreDetailReport.aspx")]
+        public void PageOpensAndQueries(string page)
+        {
+            var form = Get(page);
+            var html = Text(form);
+            Assert.True(form.Status == 200, page + " GET " + form.Status + ": " + Regex.Match(html, "exceptionMessage\">(.*?)</h2>", RegexOptions.Singleline).Groups[1].Value.Trim());
+            var result = Post(page, Form(html).Concat(new[] { Pair("btnQuery", "查询") }));
+            var rh = Text(result);
+            Assert.True(result.Status == 200, page + " POST " + result.Status + ": " + Regex.Match(rh, "exceptionMessage\">(.*?)</h2>", RegexOptions.Singleline).Groups[1].Value.Trim()
+                + " " + Regex.Match(rh, "Exception stack trace:(.{0,1500})", RegexOptions.Singleline).Groups[1].Value);
+        }
+    }
+}
