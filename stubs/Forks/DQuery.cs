@@ -467,7 +467,24 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         public SelectDom Build(DbProviderType provider) { return Build(); }
         public SelectDom Build(DbProviderType provider, DbmsType dbms) { return Build(); }
 
-        public object Clone() { return MemberwiseClone(); }
+        /// <summary>A copy with its own columns, joins, conditions, grouping and order (changing the copy leaves this query as it is).</summary>
+        public object Clone()
+        {
+            var copy = (DQueryDom)MemberwiseClone();
+            copy.From = new DQFromDom(From.RootSource.Alias);
+            copy.From.Joins.AddRange(From.Joins);
+            copy.Columns = new DQSelectColumnCollection();
+            copy.Columns.AddRange(Columns);
+            copy.Where = new DQGroupCondition();
+            copy.Where.Conditions.AddRange(Where.Conditions);
+            copy.Having = new DQGroupCondition();
+            copy.Having.Conditions.AddRange(Having.Conditions);
+            copy.GroupBy = new DQGroupBy();
+            copy.GroupBy.Expressions.AddRange(GroupBy.Expressions);
+            copy.OrderBy = new DQOrderBy();
+            copy.OrderBy.Expressions.AddRange(OrderBy.Expressions);
+            return copy;
+        }
 
         private Dictionary<Type, KeyValuePair<IList<string>, DQueryDom>> queryTables;
 

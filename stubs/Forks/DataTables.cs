@@ -194,11 +194,13 @@ namespace Forks.EnterpriseServices.DataForm
                 foreach (var i in args.SumColumns.Where(i => i >= 0 && i < table.Columns.Count))
                 {
                     decimal? total = null;
+                    // A running total's total is its last value (the sum of what it runs over).
+                    var running = (args.DQuery.Columns[i] as DQSelectColumn)?.RunningTotal == true;
                     foreach (var r in table.Rows)
                     {
                         var v = SqlTypes.ToDb(r[i]);
                         if (v is DBNull) continue;
-                        total = (total ?? 0) + Convert.ToDecimal(v);
+                        total = (running ? 0 : total ?? 0) + Convert.ToDecimal(v);
                     }
                     SetSum(table, i, total);
                 }
@@ -216,11 +218,20 @@ namespace Forks.EnterpriseServices.DataForm
                 var sums = args.SumColumns.Where(i => i >= 0 && i < table.Columns.Count).ToList();
                 var total = args.TotalCount;
                 var names = new List<string>();
-                var row = dmoSession.AggregateOver(args.DQuery, sel =>
+                // A running total's total is the sum of what it runs over: total that, not the running values.
+                var cols = args.DQuery.Columns.ToList();
+                foreach (var i in sums)
+                    if ((cols[i] as DQSelectColumn)?.RunningTotal == true) args.DQuery.Columns[i] = new DQSelectColumn(cols[i].Expression, cols[i].Name);
+                object[] row;
+                try
                 {
-                    names = sel.Columns.Select(c => c.Alias).ToList();
-                    return "SELECT COUNT(*)" + string.Concat(sums.Select(i => ", SUM(t." + Forks.EnterpriseServices.SqlDoms.SelectDom.Label(names[i]) + ")")) + " FROM (" + sel.ToSql() + ") t";
-                });
+                    row = dmoSession.AggregateOver(args.DQuery, sel =>
+                    {
+                        names = sel.Columns.Select(c => c.Alias).ToList();
+                        return "SELECT COUNT(*)" + string.Concat(sums.Select(i => ", SUM(t." + Forks.EnterpriseServices.SqlDoms.SelectDom.Label(names[i]) + ")")) + " FROM (" + sel.ToSql() + ") t";
+                    });
+                }
+                finally { for (int i = 0; i < cols.Count; i++) args.DQuery.Columns[i] = cols[i]; }
                 if (total <= 0) total = Convert.ToInt32(row[0]);
                 for (int k = 0; k < sums.Count; k++)
                     SetSum(table, sums[k], row[k + 1] is DBNull || row[k + 1] == null ? (decimal?)null : Convert.ToDecimal(row[k + 1]));

@@ -1,0 +1,301 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using FendaVan.Sale.BO;
+using FendaVan.WPFFrameworks.NameValueTemplate;
+using Host;
+using Xunit;
+using static Enterprise.Tests.Browser;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// More report pages of part 005 (order, not-booked, expense, written-off stock and demo pages) queried through the
+    /// browser over rows put in by hand and filtered on values unique to the test.
+    /// </summary>
+    [Collection("db")]
+    public class SalesMorePagesTests : IDisposable
+    {
+        private readonly WebWorker worker;
+
+        public SalesMorePagesTests(Database db) { worker = Browser.Start(db); }
+
+        public void Dispose() { worker.ReleaseConnections(); }
+
+        /// <summary>A tree node that is its own ancestor at every depth, as the views' inner joins need.</summary>
+        private static T Node<T>(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, T node) where T : FendaVan.WPFFrameworks.TreeBaseInfo
+        {
+            s.Insert(node);
+            node.TreeDeep1ID = node.TreeDeep2ID = node.TreeDeep3ID = node.TreeDeep4ID = node.ID;
+            node.TreeDeep5ID = node.TreeDeep6ID = node.TreeDeep7ID = node.TreeDeep8ID = node.ID;
+            s.Update(node);
+            return node;
+        }
+
+        /// <summary>A goods item with its own class, brand and product line.</summary>
+        private static Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string mark, string name)
+        {
+            var g = new Goods { Code = mark + "-" + name, Name = mark + name, DisplayName = mark + name, MainUnit = "个", SecondaryUnit1 = "箱",
+                GoodsClass_ID = Node(s, new GoodsClass { Name = mark + name + "类" }).ID,
+                Catalog33_ID = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = mark + "牌" }).ID,
+                Catalog34_ID = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = mark + "线" }).ID };
+            s.Insert(g);
+            return g;
+        }
+
+        private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        /// <summary>A page's query form: filters set by label, "显示字段" ticked by value, run by a button.</summary>
+        private class Query
+        {
+            public string Url, Html;
+            public List<KeyValuePair<string, string>> Fields;
+            public Query(string url) { Url = url; var g = Get(url); Assert.True(g.Status == 200, Text(g)); Html = Text(g); Fields = Form(Html); }
+            public Query Set(string name, params string[] values) { Fields.RemoveAll(f => f.Key == name); foreach (var v in values) Fields.Add(Pair(name, v)); return this; }
+            public Query Label(string label, params string[] values)
+            {
+                var i = Html.IndexOf(">" + label + "<", StringComparison.Ordinal);
+                Assert.True(i >= 0, "no label " + label + ": " + string.Join(",", Regex.Matches(Html, "class=\"label\"[^>]*>([^<]*)<").Cast<Match>().Select(m => m.Groups[1].Value)));
+                return Set(new Regex("<(input|select|textarea)\\b[^>]*name=\"([^\"]+)\"").Match(Html, i).Groups[2].Value, values);
+            }
+            public Query Range(string label, string from, string to)
+            {
+                var i = Html.IndexOf(">" + label + "<", StringComparison.Ordinal);
+                Assert.True(i >= 0, "no label " + label);
+                var d = new Regex("<input type=\"text\"[^>]*name=\"([^\"]+)\" class=\"date\"").Matches(Html, i).Cast<Match>().Take(2).Select(m => m.Groups[1].Value).ToList();
+                Set(d[0], from); if (d.Count > 1) Set(d[1], to); return this;
+            }
+            /// <summary>Ticks exactly the given "显示字段" items (all others of the list off).</summary>
+            public Query Show(params string[] values)
+            {
+                Func<string, string> box = v =>
+                {
+                    var m = Regex.Match(Html, "<input[^>]*name=\"([^\"]+)\" value=\"" + Regex.Escape(v) + "\"");
+                    Assert.True(m.Success, "no box " + v);
+                    return m.Groups[1].Value;
+                };
+                var first = box(values[0]);
+                var prefix = first.Substring(0, first.LastIndexOf('$') + 1);
+                Fields.RemoveAll(f => f.Key.StartsWith(prefix) && Regex.IsMatch(f.Key.Substring(prefix.Length), "^\\d+$"));
+                foreach (var v in values) Fields.Add(Pair(box(v), v));
+                return this;
+            }
+            public List<string[]> Run()
+            {
+                var r = Post(Url, Fields.Concat(new[] { Pair("btnQuery", "查询") }));
+                Assert.True(r.Status == 200, Regex.Match(Text(r), "exceptionMessage\">[^<]*").Value);
+                var grid = Table(Text(r));
+                Assert.True(grid.Count > 0, "no grid: " + Regex.Match(Text(r), "alert\\([^)]*\\)|exceptionMessage\">[^<]*").Value);
+                return grid;
+            }
+        }
+
+        private static void Rows(List<string[]> grid, string header, params string[] rows)
+        {
+            Assert.Equal(header, string.Join("|", grid[0]));
+            Assert.Equal(rows.OrderBy(x => x, StringComparer.Ordinal), Sorted(grid.Skip(1)));
+        }
+
+        /// <summary>
+        /// B2c-03 订单与出库差异查询: goods with statistic ratio 2; buyer's order O1 of 10 shipped 7, order O2 of 5 shipped
+        /// 5, both ordered 2051-03-05; another buyer's order stays out. Per order: O1 20 / 14 / 6, O2 10 / 10 / (none).
+        /// Per buyer: 30 / 6. The difference columns get no total (the page sums only the two sides); the secondary and
+        /// quoted columns are always appended.
+        /// </summary>
+        [Fact]
+        public void OrderAndSaleOutStoreDiffGivesOrderedShippedDifference()
+        {
+            var mark = Mark("OD");
+            long buyer = 0, o1 = 0, o2 = 0;
+            Database.Write(s =>
+            {
+                var g = new Goods { Code = mark, Name = mark + "甲", StatisticUnit = "kg", StatisticUnitRatio = 2m }; s.Insert(g);
+                var st = new Store { Name = mark + "库" }; s.Insert(st);
+                var b = new Buyer { Code = mark, Name = mark + "店" }; s.Insert(b); buyer = b.ID;
+                var x = new Buyer { Code = mark + "X", Name = mark + "他店" }; s.Insert(x);
+                var time = new DateTime(2051, 3, 5, 9, 0, 0);
+                Func<long, decimal, decimal, long> order = (by, num, shipped) =>
+                {
+                    var o = new Order { Buyer_ID = by, BillState = 单据状态.已审核, OrderTime = time, OutStore_ID = st.ID };
+                    o.Details.Add(new Order_Detail { Goods_ID = g.ID, MainUnitNum = num, UnitNum = num });
+                    s.Insert(o);
+                    var so = new SaleOutStore { Buyer_ID = by, Order_ID = o.ID, OrderTime = time, LoadTime = time, Store_ID = st.ID, BillState = 单据状态.已审核 }; s.Insert(so);
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = so.ID, Goods_ID = g.ID, MainUnitNum = shipped, UnitNum = shipped });
+                    return o.ID;
+                };
+                o1 = order(b.ID, 10m, 7m); o2 = order(b.ID, 5m, 5m); order(x.ID, 3m, 1m);
+            });
+            var q = new Query("/Reports/OrderAndSaleOutStoreDiff_/OrderAndSaleOutStoreDiff.aspx")
+                .Range("订货时间", "2051-03-01", "2051-03-31").Label("购货客户", buyer.ToString());
+            var grid = q.Show("Order_ID", "订单统计数量", "出库单统计数量", "差异统计数量").Run();
+            const string tail = "|订单辅数量|出库单辅数量|差异辅数量|订单报价数量|出库单报价数量|差异报价数量";
+            Rows(grid, "订单号|订单统计数量|出库单统计数量|差异统计数量" + tail,
+                o1 + "|20.00|14.00|6.00||||10.00|7.00|3.00", o2 + "|10.00|10.00|||||5.00|5.00|", "合计|30.00|24.00|||||15.00|12.00|");
+            grid = q.Show("Buyer_Name", "订单统计数量", "差异统计数量").Run();
+            Rows(grid, "购货客户|订单统计数量|差异统计数量" + tail, mark + "店|30.00|6.00||||15.00|12.00|3.00", "合计|30.00|||||15.00|12.00|");
+        }
+    
+        /// <summary>
+        /// B2c-04 销售订单分析: the buyer's orders of 2052-04-06: O1 甲 20 units / 300 (rebated 300), O2 甲 5 / 100 (rebated
+        /// 100) and 乙 4 / 40 (rebated 36); another buyer's order stays out. By goods: 甲 25 / 400 at 400 / 25 = 16, 乙 4 /
+        /// 40 at 36 / 4 = 9, total 29 / 440. By order: O1 300, O2 140.
+        /// </summary>
+        [Fact]
+        public void OrderAnalyseSumsOrderLinesPerChosenFields()
+        {
+            var mark = Mark("OR");
+            long buyer = 0, o1 = 0, o2 = 0;
+            Database.Write(s =>
+            {
+                var a = NewGoods(s, mark, "甲");
+                var b = NewGoods(s, mark, "乙");
+                var by = new Buyer { Code = mark, Name = mark + "店", Zone_ID = Node(s, new Zone { Name = mark + "区" }).ID, BuyerClass_ID = Node(s, new BuyerClass { Name = mark + "客类" }).ID };
+                s.Insert(by); buyer = by.ID;
+                var x = new Buyer { Code = mark + "X", Name = mark + "他店", Zone_ID = by.Zone_ID, BuyerClass_ID = by.BuyerClass_ID }; s.Insert(x);
+                var dept = Node(s, new FendaVan.WPFFrameworks.Dept { Name = mark + "部" });
+                var staff = new FendaVan.WPFFrameworks.Staff { Name = mark + "员" }; s.Insert(staff);
+                var unit = new ProductionUnit { Name = mark + "厂" }; s.Insert(unit);
+                var au = new FendaVan.WPFFrameworks.AccountingUnit { Name = mark + "会计" }; s.Insert(au);
+                // Every order line needs an application line and a shipped line (the view joins both).
+                var apply = new OrderApply { BillState = 单据状态.已审核, Buyer_ID = by.ID, Dept_ID = dept.ID, Staff_ID = staff.ID, OrderTime = new DateTime(2052, 4, 5) };
+                apply.Details.Add(new OrderApply_Detail { Goods_ID = a.ID, MainUnitNum = 50m, UnitNum = 50m });
+                s.Insert(apply);
+                Func<long, Order_Detail[], long> order = (id, lines) =>
+                {
+                    var o = new Order { Buyer_ID = id, BillState = 单据状态.已审核, OrderTime = new DateTime(2052, 4, 6, 10, 0, 0),
+                        Dept_ID = dept.ID, Staff_ID = staff.ID, ProductionUnit_ID = unit.ID, AccountingUnit_ID = au.ID };
+                    foreach (var l in lines) l.OrderApply_Detail_ID = apply.Details[0].ID;
+                    o.Details.AddRange(lines);
+                    s.Insert(o);
+                    var so = new SaleOutStore { BillState = 单据状态.已审核, Buyer_ID = id };
+                    foreach (var l in lines) so.Details.Add(new SaleOutStore_Detail { Order_DetailID = l.ID, Goods_ID = l.Goods_ID, MainUnitNum = l.MainUnitNum, UnitNum = l.UnitNum });
+                    s.Insert(so);
+                    return o.ID;
+                };
+                o1 = order(by.ID, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 20m, MainUnitNum = 20m, Money = 300m, RebatedMoney = 300m } });
+                o2 = order(by.ID, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 5m, MainUnitNum = 5m, Money = 100m, RebatedMoney = 100m },
+                    new Order_Detail { Goods_ID = b.ID, UnitNum = 4m, MainUnitNum = 4m, Money = 40m, RebatedMoney = 36m } });
+                order(x.ID, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 7m, MainUnitNum = 7m, Money = 70m, RebatedMoney = 70m } });
+            });
+            var q = new Query("/Reports/OrderAnalyse.aspx").Range("订货时间", "2052-04-01", "2052-04-30").Label("购货客户", buyer.ToString());
+            var grid = q.Show("Goods_Name", "Order_Detail_UnitNum", "Order_Detail_Money", "折扣后单价").Run();
+            Rows(grid, "存货名称|订单报价数量|订单金额|折扣后单价", mark + "甲|25.00|400.00|16.00", mark + "乙|4.00|40.00|9.00", "合计|29.00|440.00|");
+            grid = q.Show("BillID", "Order_Detail_Money").Run();
+            Rows(grid, "订单号|订单金额", o1 + "|300.00", o2 + "|140.00", "合计|440.00");
+        }
+
+        /// <summary>
+        /// B2c-09 未入帐明细查询 for the head office and buyer order number: an unchecked order (销售订单) 甲 10 / 100, a checked order
+        /// nothing shipped of 甲 4 / 40, an unchecked account bill 甲 2 / 30 count; a checked order with 3 shipped, a
+        /// checked account bill and another head office's order do not. By bill type: 销售订单 14 / 140, 帐单 2 / 30, total
+        /// 16 / 170; by goods: 甲 170.
+        /// </summary>
+        [Fact]
+        public void UnEnterAccountSumsOrdersAndBillsNotBooked()
+        {
+            var mark = Mark("UE");
+            long office = 0;
+            Database.Write(s =>
+            {
+                var g = new Goods { Code = mark, Name = mark + "甲" }; s.Insert(g);
+                var h = new HeadOffice { Code = mark, Name = mark + "总" }; s.Insert(h); office = h.ID;
+                var h2 = new HeadOffice { Code = mark + "X", Name = mark + "他总" }; s.Insert(h2);
+                var b = new Buyer { Code = mark, Name = mark + "店", HeadOffice_ID = h.ID }; s.Insert(b);
+                var au = new FendaVan.WPFFrameworks.AccountingUnit { Name = mark }; s.Insert(au);
+                var time = new DateTime(2053, 5, 5, 9, 0, 0);
+                Action<long, Forks.Utils.NamedValue<单据状态>, decimal, decimal, decimal> order = (ho, state, shipped, num, money) =>
+                {
+                    var o = new Order { Buyer_ID = b.ID, HeadOffice_ID = ho, BuyerOrder_ID = mark, BillState = state, AlreadyOutStoreNum = shipped, OrderTime = time, AccountingUnit_ID = au.ID };
+                    o.Details.Add(new Order_Detail { Goods_ID = g.ID, UnitNum = num, MainUnitNum = num, Money = money });
+                    s.Insert(o);
+                };
+                order(h.ID, 单据状态.未审核, 0m, 10m, 100m);
+                order(h.ID, 单据状态.已审核, 0m, 4m, 40m);
+                order(h.ID, 单据状态.已审核, 3m, 6m, 60m);
+                order(h2.ID, 单据状态.未审核, 0m, 8m, 80m);
+                Action<Forks.Utils.NamedValue<单据状态>> bill = state =>
+                {
+                    var a = new AccountBill { Buyer_ID = b.ID, HeadOffice_ID = h.ID, BuyerOrder_ID = mark, BillState = state, OrderTime = time, EntryTime = time, AccountingUnit_ID = au.ID }; s.Insert(a);
+                    s.Insert(new AccountBill_Detail { AccountBill_ID = a.ID, Goods_ID = g.ID, UnitNum = 2m, MainUnitNum = 2m, Money = 30m });
+                };
+                bill(单据状态.未审核); bill(单据状态.已审核);
+            });
+            var q = new Query("/Reports/UnEnterAccount.aspx").Label("往来客户", office.ToString()).Label("客户订单号", mark);
+            var grid = q.Show("BillType", "UnitNum", "Money").Run();
+            Rows(grid, "单据类型|报价数量|金额", "销售订单|14.00|140.00", "帐单|2.00|30.00", "合计|16.00|170.00");
+            grid = q.Show("Goods_Name", "Money").Run();
+            Rows(grid, "存货名称|金额", mark + "甲|170.00", "合计|170.00");
+        }
+
+        /// <summary>
+        /// B2f-02 费用分析, expense bills described by the mark and made in June 2054: E1 gives buyer 甲 100 and 乙 50, E2
+        /// gives 甲 30; E3 made in July stays out. By buyer: 甲 130, 乙 50, total 180; by expense bill: E1 150, E2 30.
+        /// </summary>
+        [Fact]
+        public void ExpenseAnalyseSumsAllocatedMoney()
+        {
+            var mark = Mark("EX");
+            long e1 = 0, e2 = 0;
+            Database.Write(s =>
+            {
+                var a = new Buyer { Code = mark + "A", Name = mark + "甲" }; s.Insert(a);
+                var b = new Buyer { Code = mark + "B", Name = mark + "乙" }; s.Insert(b);
+                Func<DateTime, long[], decimal[], long> bill = (made, buyers, money) =>
+                {
+                    var e = new ExpenseAccount { Describe = mark, EntryDate = made, BillState = 单据状态.已审核 };
+                    for (int k = 0; k < buyers.Length; k++) e.Details.Add(new ExpenseAccount_Detail { Buyer_ID = buyers[k], AllocateMoney = money[k], EntryDate = made });
+                    s.Insert(e);
+                    return e.ID;
+                };
+                e1 = bill(new DateTime(2054, 6, 1), new[] { a.ID, b.ID }, new[] { 100m, 50m });
+                e2 = bill(new DateTime(2054, 6, 10), new[] { a.ID }, new[] { 30m });
+                bill(new DateTime(2054, 7, 5), new[] { a.ID }, new[] { 999m });
+            });
+            var q = new Query("/Reports/ExpenseAnalyse.aspx").Range("制单日期", "2054-06-01", "2054-06-30").Range("入帐日期", "", "").Label("费用描述", mark);
+            var grid = q.Show("Buyer_Name", "AllocateMoney").Run();
+            Rows(grid, "购货客户名称|分配金额", mark + "甲|130.00", mark + "乙|50.00", "合计|180.00");
+            grid = q.Show("ExpenseAccountID", "AllocateMoney").Run();
+            Rows(grid, "费用帐单号|分配金额", e1 + "|150.00", e2 + "|30.00", "合计|180.00");
+        }
+
+        /// <summary>
+        /// B2c-06 订货统计表 for warehouse S on 2055-07-07: checked order O to buyer 店 with two lines of 甲 (10 main / 1 pack
+        /// and 5 / 0.5) gives one row 15 / 1.5; checked transfer-out T to warehouse R of 20 / 2 gives a row whose 配货对象 is
+        /// R; an order from another warehouse stays out. The page gives no total row.
+        /// </summary>
+        [Fact]
+        public void OrderStatisticsListsOrdersAndTransfersOfAWarehouse()
+        {
+            var mark = Mark("OS");
+            long store = 0, o = 0, t = 0;
+            Database.Write(s =>
+            {
+                var g = new Goods { Code = mark, Name = mark + "甲", MainUnit = "个", SecondaryUnit1 = "箱" }; s.Insert(g);
+                var st = new Store { Name = mark + "S" }; s.Insert(st); store = st.ID;
+                var other = new Store { Name = mark + "X" }; s.Insert(other);
+                var into = new Store { Name = mark + "R" }; s.Insert(into);
+                var b = new Buyer { Code = mark, Name = mark + "店" }; s.Insert(b);
+                var day = new DateTime(2055, 7, 7, 8, 0, 0);
+                Func<long, long> order = from =>
+                {
+                    var x = new Order { Buyer_ID = b.ID, BillState = 单据状态.已审核, LoadTime = day, OutStore_ID = from };
+                    x.Details.Add(new Order_Detail { Goods_ID = g.ID, MainUnitNum = 10m, SecondaryUnit1Num = 1m });
+                    x.Details.Add(new Order_Detail { Goods_ID = g.ID, MainUnitNum = 5m, SecondaryUnit1Num = 0.5m });
+                    s.Insert(x);
+                    return x.ID;
+                };
+                o = order(st.ID); order(other.ID);
+                var tr = new TransferOut { BillState = 单据状态.已审核, TransferDate = day, OutStore_ID = st.ID, InStore_ID = into.ID };
+                tr.Details.Add(new TransferOut_Detail { Goods_ID = g.ID, MainUnitNum = 20m, SecondaryUnit1Num = 2m });
+                s.Insert(tr); t = tr.ID;
+            });
+            var grid = new Query("/Reports/OrderStatisticsAnalyse.aspx").Range("单据日期", "2055-07-07", "2055-07-08").Label("仓库", store.ToString()).Run();
+            var rows = grid.Select(r => string.Join("|", r.Skip(1))).ToList();
+            Assert.Equal("单据类型|单号|配货对象|存货编号|存货名称|存货规格|辅单位|辅单位数量|主单位|主单位数量", rows[0]);
+            Assert.Equal(new[] { "订单|" + o + "|" + mark + "店|" + mark + "|" + mark + "甲||箱|1.50|个|15.00",
+                "调拨出库单|" + t + "|" + mark + "R|" + mark + "|" + mark + "甲||箱|2.00|个|20.00" }.OrderBy(x => x, StringComparer.Ordinal),
+                rows.Skip(1).OrderBy(x => x, StringComparer.Ordinal));
+        }
+}
+}

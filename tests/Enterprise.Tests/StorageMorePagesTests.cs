@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using FendaVan.Sale.BO;
+using FendaVan.WPFFrameworks.NameValueTemplate;
+using Host;
+using Xunit;
+using static Enterprise.Tests.Browser;
+
+namespace Enterprise.Tests
+{
+    /// <summary>More storage &amp; transport report pages of part 005 (储运报表), queried over rows put in by hand.</summary>
+    [Collection("db")]
+    public class StorageMorePagesTests : IDisposable
+    {
+        private readonly WebWorker worker;
+
+        public StorageMorePagesTests(Database db) { worker = Browser.Start(db); }
+
+        public void Dispose() { worker.ReleaseConnections(); }
+
+        private static readonly string Mark = "SM" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>The name of the n-th input after the label (skipping filter boxes of choice lists).</summary>
+        private static string Input(string html, string label, int n = 0)
+        {
+            var m = Regex.Match(html, "<span class=\"label\"[^>]*>" + Regex.Escape(label) + "</span>");
+            Assert.True(m.Success, "no label " + label);
+            return Regex.Matches(html.Substring(m.Index), "name=\"([^\"]+)\"").Cast<Match>().Select(x => x.Groups[1].Value)
+                .Where(x => !x.EndsWith("$arg")).Distinct().ElementAt(n);
+        }
+
+        /// <summary>The name of the check box or radio button with the value.</summary>
+        private static string Box(string html, string value)
+        {
+            var m = Regex.Match(html, "type=\"(checkbox|radio)\" name=\"([^\"]+)\" (checked=\"checked\" )?value=\"" + Regex.Escape(value) + "\"");
+            Assert.True(m.Success, "no box " + value);
+            return m.Groups[2].Value;
+        }
+
+        /// <summary>
+        /// Opens the page, sets the inputs (label, or label#n for the n-th input after it) and ticks the boxes named by
+        /// their values (unticking the other 显示字段), posts the query and returns the response text.
+        /// </summary>
+        private static string Query(string page, IDictionary<string, string> inputs, params string[] boxes)
+        {
+            var get = Get(page);
+            Assert.Equal(200, get.Status);
+            var html = Text(get);
+            var fields = Form(html);
+            foreach (var i in inputs)
+            {
+                var parts = i.Key.Split('#');
+                var name = Input(html, parts[0], parts.Length > 1 ? int.Parse(parts[1]) : 0);
+                fields.RemoveAll(f => f.Key == name);
+                foreach (var v in i.Value.Split(',')) fields.Add(Pair(name, v));
+            }
+            foreach (var b in boxes)
+            {
+                var name = Box(html, b);
+                if (Regex.IsMatch(html, "type=\"radio\" name=\"" + Regex.Escape(name) + "\"")) fields.RemoveAll(f => f.Key == name);
+                fields.Add(Pair(name, b));
+            }
+            var result = Post(page, fields.Concat(new[] { Pair("btnQuery", "查询") }));
+            var text = Text(result);
+            Assert.True(result.Status == 200, page + ": " + Regex.Match(text, "<title>(.*?)</title>", RegexOptions.Singleline).Groups[1].Value
+                + " " + Regex.Match(text, "exceptionMessage\">(.*?)</h2>", RegexOptions.Singleline).Groups[1].Value.Trim()
+                + " " + Regex.Match(text, "Exception stack trace:(.{0,600})", RegexOptions.Singleline).Groups[1].Value);
+            return text;
+        }
+
+        private static Dictionary<string, string> In(params string[] kv)
+        {
+            var d = new Dictionary<string, string>();
+            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+            return d;
+        }
+
+        /// <summary>A tree node (class, brand or product line) that is its own ancestor at every depth, as the views' inner joins need.</summary>
+        private static T Node<T>(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, T node) where T : FendaVan.WPFFrameworks.TreeBaseInfo
+        {
+            s.Insert(node);
+            node.TreeDeep1ID = node.TreeDeep2ID = node.TreeDeep3ID = node.TreeDeep4ID = node.ID;
+            node.TreeDeep5ID = node.TreeDeep6ID = node.TreeDeep7ID = node.TreeDeep8ID = node.ID;
+            s.Update(node);
+            return node;
+        }
+
+        /// <summary>A goods with its class, brand and product line, named Mark + name.</summary>
+        private static Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string name)
+        {
+            var gc = Node(s, new GoodsClass { Name = Mark + "类" + name });
+            var c33 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = Mark + "牌" + name });
+            var c34 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = Mark + "线" + name });
+            var g = new Goods { Code = Mark + "-" + name, Name = Mark + name, DisplayName = Mark + " " + name, GoodsClass_ID = gc.ID, Catalog33_ID = c33.ID, Catalog34_ID = c34.ID, MainUnit = "kg", SecondaryUnit1 = "箱" };
+            s.Insert(g);
+            return g;
+        }
+
+
+        /// <summary>A number as shown, without trailing zeros after the point.</summary>
+        private static string Num(string cell) { return decimal.Parse(cell).ToString("0.########"); }
+
+        private static string Grid(string html) { return string.Join("\n", Table(html).Select(r => string.Join("|", r))); }
+
+        /// <summary>生产完工与成品入库对比分析: 甲 finished 10 + 6 (boxes 5 + 3) in May 2042, received 7 + 2 against the first bill; a June bill lies outside.</summary>
+        [Fact]
+        public void ProduceFinishComparesWithReceipts()
+        {
+            Goods a = null; ProductionUnit pu = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "甲");
+                pu = new ProductionUnit { Name = Mark + "车间" }; s.Insert(pu);
+                var st = new FendaVan.WPFFrameworks.Staff { Name = Mark + "员" }; s.Insert(st);
+                var bn = new BatchNo { Name = Mark + "批" }; s.Insert(bn);
+                foreach (var x in new[] { Tuple.Create(10m, 3, 7m), Tuple.Create(6m, 10, 0m), Tuple.Create(50m, 40, 0m) })
+                {
+                    var f = new ProduceFinish { BillState = 单据状态.已审核, Date = new DateTime(2042, 5, 1).AddDays(x.Item2), ProductionUnit_ID = pu.ID, Staff_ID = st.ID };
+                    s.Insert(f);
+                    s.Insert(new ProduceFinish_Detail { ProduceFinish_ID = f.ID, Goods_ID = a.ID, BatchNo_ID = bn.ID, MainUnitNum = x.Item1, SecondaryUnit1Num = x.Item1 / 2 });
+                    foreach (var q in x.Item3 == 0 ? new[] { x.Item1 } : new[] { x.Item3, 2m })
+                    {
+                        var g = new GoodsInStore { BillState = 单据状态.已审核, GoodInStoreDate = f.Date };
+                        s.Insert(g);
+                        s.Insert(new GoodsInStore_Detail { GoodsInStore_ID = g.ID, Goods_ID = a.ID, ProduceFinish_ID = f.ID, MainUnitNum = q, SecondaryUnit1Num = q / 2 });
+                    }
+                }
+            });
+            var html = Query("/Reports/GoodsInStoreProduceFinish.aspx", In("完工日期#0", "2042-05-01", "完工日期#1", "2042-05-31", "生产单位", pu.ID.ToString()), "Goods_Name", "0");
+            Assert.Equal("存货名称|单位|生成完工数量|成品入库数量|差异数量\n" + Mark + "甲|kg|16.00|15.00|1.00\n合计||16.00|15.00|1.00", Grid(html));
+        }
+        /// <summary>
+        /// Lending of 甲 to one buyer (all on one car, carrier, warehouse, dept, unit and staff): lent 4 at 10 on 2043-04-20,
+        /// lent 10 at 10 (5 boxes) on 2043-05-03, returned 3 at 10 (1.5 boxes) on 2043-05-10; another buyer borrows 8 on 05-04.
+        /// </summary>
+        private static Tuple<Goods, Buyer, Car> Lending()
+        {
+            Goods a = null; Buyer b = null; Car car = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "借");
+                b = new Buyer { Name = Mark + "客", Code = Mark + "K" }; s.Insert(b);
+                var b2 = new Buyer { Name = Mark + "客2", Code = Mark + "K2" }; s.Insert(b2);
+                car = new Car { Name = Mark + "车" }; s.Insert(car);
+                var cr = new Carrying { Name = Mark + "承运" }; s.Insert(cr);
+                var st = new Store { Name = Mark + "库", Code = Mark }; s.Insert(st);
+                var dp = Node(s, new FendaVan.WPFFrameworks.Dept { Name = Mark + "部" });
+                var au = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "单位" }; s.Insert(au);
+                var sf = new FendaVan.WPFFrameworks.Staff { Name = Mark + "员" }; s.Insert(sf);
+                var u = new FendaVan.WebPluginFramework.WpfUser { Name = Mark + "用户" }; s.Insert(u);
+                foreach (var x in new[] { Tuple.Create(b, 4m, new DateTime(2043, 4, 20)), Tuple.Create(b, 10m, new DateTime(2043, 5, 3)), Tuple.Create(b2, 8m, new DateTime(2043, 5, 4)) })
+                {
+                    var l = new LendGoodsOutStore { BillState = 单据状态.已审核, OutStoreDate = x.Item3, Car_ID = car.ID, Carrying_ID = cr.ID, OutStore_ID = st.ID, Dept_ID = dp.ID, AccountingUnit_ID = au.ID, Staff_ID = sf.ID, CreateUser_ID = u.ID, CheckUser_ID = u.ID };
+                    s.Insert(l);
+                    s.Insert(new LendGoodsOutStore_Detail { LendGoodsOutStore_ID = l.ID, Buyer_ID = x.Item1.ID, Goods_ID = a.ID, MainUnitNum = x.Item2, SecondaryUnit1Num = x.Item2 / 2, Price = 10m, Money = x.Item2 * 10 });
+                }
+                var r = new ReturnGoodsInStore { BillState = 单据状态.已审核, InStoreDate = new DateTime(2043, 5, 10), Car_ID = car.ID, Carrying_ID = cr.ID, InStore_ID = st.ID, Dept_ID = dp.ID, AccountingUnit_ID = au.ID, Staff_ID = sf.ID, CreateUser_ID = u.ID, CheckUser_ID = u.ID };
+                s.Insert(r);
+                s.Insert(new ReturnGoodsInStore_Detail { ReturnGoodsInStore_ID = r.ID, Buyer_ID = b.ID, Goods_ID = a.ID, MainUnitNum = 3m, SecondaryUnit1Num = 1.5m, Price = 10m, Money = 30m });
+            });
+            return Tuple.Create(a, b, car);
+        }
+
+        /// <summary>借还货明细帐: the buyer's May book of 甲 opens with the April 4 (40) and runs 14, then 11.</summary>
+        [Fact]
+        public void LendAndReturnLedgerRunsFromOpening()
+        {
+            var x = Lending();
+            var html = Query("/Reports/LendAndReturnGoods/LendAndReturnGoodsReport.aspx", In("日期#0", "2043-05-01", "日期#1", "2043-05-31", "购货客户", x.Item2.ID.ToString(), "存货", x.Item1.ID.ToString()), "Date");
+            var grid = Grid(html).Split('\n');
+            Assert.Matches("^日期\\|借方数量\\|借方单价\\|借方金额\\|贷方数量\\|贷方单价\\|贷方金额\\|余额数量期初:4(\\.0*)?\\|余额金额期初:40\\.00$", grid[0]);
+            Assert.Equal("2043-05-03|10.00|10.00|100.00||||14.00|140.00\n2043-05-10||||3.00|10.00|30.00|11.00|110.00\n合计|10.00||100.00|3.00||30.00|11.00|110.00", string.Join("\n", grid.Skip(1)));
+        }
+
+        /// <summary>借货查询: what the buyer still holds on the car: 4 + 10 − 3 = 11 (boxes 2 + 5 − 1.5 = 5.5).</summary>
+        [Fact]
+        public void LentGoodsSumPerBuyer()
+        {
+            var x = Lending();
+            var html = Query("/Reports/LendAndReturnGoods/LendGoodsDetailAnalyse.aspx", In("购货客户", x.Item2.ID.ToString(), "车辆", x.Item3.ID.ToString()), "Buyer_Name", "Goods_Name", "SecondaryUnit1Num", "MainUnitNum");
+            Assert.Equal("购货客户|存货名称|辅单位数量|数量\n" + Mark + "客|" + Mark + "借|5.50|11.00\n合计||5.50|11.00", Grid(html));
+        }
+        /// <summary>
+        /// 库存申报查询 over one accounting unit and goods: a checked declaration of 甲 (30 in stock + 5 finished) on 2020-09-01,
+        /// an unchecked sale out-store bill of 7 and a checked one of 4 after it: available 35 − 7 − 4 = 24. The declaration
+        /// is not of today, so the page warns about the unit.
+        /// </summary>
+        [Fact]
+        public void StorageDeclareOfOneUnit()
+        {
+            Goods a = null; FendaVan.WPFFrameworks.AccountingUnit u = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "申");
+                u = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "单位" }; s.Insert(u);
+                var st = new Store { Name = Mark + "申库", Code = Mark + "S", AccountingUnit_ID = u.ID }; s.Insert(st);
+                var d = new StorageDeclare { BillState = 单据状态.已审核, AccountingUnit_ID = u.ID, Declare_Time = new DateTime(2020, 9, 1) };
+                s.Insert(d);
+                s.Insert(new StorageDeclare_Detail { StorageDeclare_ID = d.ID, Goods_ID = a.ID, StoreMainUnitNum = 30m, ProduceFinishNum = 5m });
+                foreach (var x in new[] { Tuple.Create(单据状态.未审核, 7m), Tuple.Create(单据状态.已审核, 4m) })
+                {
+                    var b = new SaleOutStore { BillState = x.Item1, Store_ID = st.ID, LoadTime = new DateTime(2020, 9, 2) };
+                    s.Insert(b);
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item2 });
+                }
+            });
+            var html = Query("/Reports/StorageDeclareAnalyse.aspx", In("会计单位", u.ID.ToString(), "存货ID", a.ID.ToString()), "Goods_Name", "AccountingUnit_Name", "StoreMainUnitNum", "WillOutMainUnitNum", "AlreadyOutStore", "CanUsedStoreNum");
+            Assert.Contains("以下查询数据当天没有库存申报单：" + Mark + "单位会计单位;", html);
+            // 可用库存 has no total: the page leaves it out of its summed columns.
+            Assert.Equal("存货名称|会计单位|帐存数量|待出库数量|时点后已出库|可用库存\n" + Mark + "申|" + Mark + "单位|30.00|7.00|4.00|24.00\n合计||30.00|7.00|4.00|", Grid(html));
+        }
+        /// <summary>
+        /// 缺货预期查询: 乙 declared 30 + 5 finished in one unit, 7 waiting to go out and 4 gone out after the declaration
+        /// (available 24); a checked big-buyer forecast of 20 of which 5 became orders (15): shortage column 24 − 15 = 9.
+        /// </summary>
+        [Fact]
+        public void OutOfStockExpectSubtractsForecast()
+        {
+            Goods a = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "缺");
+                var u = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "缺单位" }; s.Insert(u);
+                var st = new Store { Name = Mark + "缺库", Code = Mark + "Q", AccountingUnit_ID = u.ID }; s.Insert(st);
+                var d = new StorageDeclare { BillState = 单据状态.已审核, AccountingUnit_ID = u.ID, Declare_Time = new DateTime(2020, 10, 1) };
+                s.Insert(d);
+                s.Insert(new StorageDeclare_Detail { StorageDeclare_ID = d.ID, Goods_ID = a.ID, StoreMainUnitNum = 30m, ProduceFinishNum = 5m });
+                foreach (var x in new[] { Tuple.Create(单据状态.未审核, 7m), Tuple.Create(单据状态.已审核, 4m) })
+                {
+                    var b = new SaleOutStore { BillState = x.Item1, Store_ID = st.ID, LoadTime = new DateTime(2020, 10, 2) };
+                    s.Insert(b);
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item2 });
+                }
+                var p = new BigBuyerPreOrder { BillState = 单据状态.已审核, BeginDate = new DateTime(2020, 10, 1), EndDate = new DateTime(2020, 10, 31) };
+                s.Insert(p);
+                s.Insert(new BigBuyerPreOrder_Detail { BigBuyerPreOrder_ID = p.ID, Goods_ID = a.ID, MainUnitNum = 20m, AlreadyConvert2OrderNum = 5m });
+            });
+            var html = Query("/Reports/OutOfStockExpectAnalyse.aspx", In("存货", a.ID.ToString(), "存货分类", a.GoodsClass_ID.ToString()), "Goods_Name", "StoreMainUnitNum", "WillOutMainUnitNum", "CanUsedStoreNum", "BigbuyerPreOrderNum", "缺货数量");
+            Assert.Equal("存货名称|时点库存|待出库数量|可用库存|预报数量|缺货数量\n" + Mark + "缺|30.00|7.00|24.00|15.00|9.00\n合计|30.00|7.00|24.00|15.00|9.00", Grid(html));
+        }
+        /// <summary>
+        /// 销售出库单分析: checked out-store bills of 甲 from one warehouse to one buyer in June 2045 (5 for 50, 3 for 36); the
+        /// same buyer from another warehouse (9) and a July bill (11) stay out: 4 boxes for 86.
+        /// </summary>
+        [Fact]
+        public void SaleOutStoreSumsBuyerAndWarehouse()
+        {
+            Goods a = null; Store st = null; Buyer b = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "销");
+                st = new Store { Name = Mark + "销库", Code = Mark + "X" }; s.Insert(st);
+                var other = new Store { Name = Mark + "销库2", Code = Mark + "X2" }; s.Insert(other);
+                b = new Buyer { Name = Mark + "销客", Code = Mark + "XK" }; s.Insert(b);
+                foreach (var x in new[] { Tuple.Create(st, 5m, 50m, 3), Tuple.Create(st, 3m, 36m, 20), Tuple.Create(other, 9m, 90m, 5), Tuple.Create(st, 11m, 110m, 40) })
+                {
+                    var o = new SaleOutStore { BillState = 单据状态.已审核, Store_ID = x.Item1.ID, Buyer_ID = b.ID, LoadTime = new DateTime(2045, 6, 1).AddDays(x.Item4) };
+                    s.Insert(o);
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = o.ID, Goods_ID = a.ID, MainUnitNum = x.Item2, SecondaryUnit1Num = x.Item2 / 2, Money = x.Item3 });
+                }
+            });
+            var html = Query("/Reports/SaleOutStoreAnalyse.aspx", In("发货时间#0", "2045-06-01", "发货时间#1", "2045-06-30", "仓库", st.ID.ToString(), "购货客户", b.ID.ToString()), "Buyer_Name", "Goods_Name", "SecondaryUnit1Num", "Money");
+            // (主数量 is not among the page's summed fields: ticked, it would group the rows instead.)
+            Assert.Equal("购货客户名称|存货名称|辅单位数量|金额\n" + Mark + "销客|" + Mark + "销|4.00|86.00\n合计||4.00|86.00", Grid(html));
+        }
+        /// <summary>
+        /// 调出分析 (内部调拨): two checked transfers of 甲 from one warehouse to another in August 2046: 10 out / 9 in and
+        /// 6 out / 6 in; a transfer to a third warehouse (4) stays out: out 16, in 15, difference 1.
+        /// </summary>
+        [Fact]
+        public void TransferOutComparesWithTransferIn()
+        {
+            Goods a = null; Store from = null, to = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "调");
+                from = new Store { Name = Mark + "出库", Code = Mark + "O" }; s.Insert(from);
+                to = new Store { Name = Mark + "入库", Code = Mark + "I" }; s.Insert(to);
+                var third = new Store { Name = Mark + "入库3", Code = Mark + "I3" }; s.Insert(third);
+                foreach (var x in new[] { Tuple.Create(to, 10m, 9m), Tuple.Create(to, 6m, 6m), Tuple.Create(third, 4m, 4m) })
+                {
+                    var o = new TransferOut { BillState = 单据状态.已审核, OutStore_ID = from.ID, InStore_ID = x.Item1.ID, TransferDate = new DateTime(2046, 8, 3) };
+                    s.Insert(o);
+                    var od = new TransferOut_Detail { TransferOut_ID = o.ID, Goods_ID = a.ID, MainUnitNum = x.Item2, Money = x.Item2 * 2 };
+                    s.Insert(od);
+                    var i = new TransferIn { BillState = 单据状态.已审核, InStore_ID = x.Item1.ID, TransferOut_ID = o.ID, TransferDate = new DateTime(2046, 8, 4) };
+                    s.Insert(i);
+                    s.Insert(new TransferIn_Detail { TransferIn_ID = i.ID, TransferOut_Detail_ID = od.ID, Goods_ID = a.ID, MainUnitNum = x.Item3 });
+                }
+            });
+            var html = Query("/Reports/SaleTransferOutAnalyse.aspx", In("调出时间#0", "2046-08-01", "调出时间#1", "2046-08-31", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "Goods_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
+            Assert.Equal("存货名称|调出数量|调入数量|差异数量\n" + Mark + "调|16.00|15.00|1.00\n合计|16.00|15.00|1.00", Grid(html));
+        }
+        /// <summary>
+        /// 调拨申请单分析: a checked application of 甲 (batch B) from one warehouse to another on 2047-03-05 asks 10 for 100,
+        /// is approved 8 for 80 and shipped 6 for 60 on one transfer-out: approved − shipped = 2. An application to another
+        /// warehouse stays out.
+        /// </summary>
+        [Fact]
+        public void TransferApplyComparesApprovedWithShipped()
+        {
+            Goods a = null; Store from = null, to = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "申调");
+                from = new Store { Name = Mark + "申出", Code = Mark + "AO" }; s.Insert(from);
+                to = new Store { Name = Mark + "申入", Code = Mark + "AI" }; s.Insert(to);
+                var third = new Store { Name = Mark + "申入3", Code = Mark + "AI3" }; s.Insert(third);
+                var dp = Node(s, new FendaVan.WPFFrameworks.Dept { Name = Mark + "申部" });
+                var bn = new BatchNo { Name = Mark + "B" }; s.Insert(bn);
+                foreach (var target in new[] { to, third })
+                {
+                    var ap = new TransferApply { BillState = 单据状态.已审核, Dept_ID = dp.ID, OutStore_ID = from.ID, InStore_ID = target.ID, ApplyDate = new DateTime(2047, 3, 5), TransferDate = new DateTime(2047, 3, 6) };
+                    s.Insert(ap);
+                    s.Insert(new TransferApply_Detail { TransferApply_ID = ap.ID, Goods_ID = a.ID, BatchNo_ID = bn.ID, MainUnitNum = 10m, Money = 100m, ApproveMainUnitNum = 8m, ApproveMoney = 80m });
+                    var o = new TransferOut { BillState = 单据状态.已审核, OutStore_ID = from.ID, InStore_ID = target.ID, TransferApply_ID = ap.ID, TransferDate = new DateTime(2047, 3, 6) };
+                    s.Insert(o);
+                    s.Insert(new TransferOut_Detail { TransferOut_ID = o.ID, Goods_ID = a.ID, BatchNo_ID = bn.ID, MainUnitNum = 6m, Money = 60m });
+                }
+            });
+            var html = Query("/Reports/TransferApplyReport/TransferApplyAnalyse.aspx", In("申请时间#0", "2047-03-01", "申请时间#1", "2047-03-31", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "Goods_Name", "MainUnitNum", "ApproveMainUnitNum", "OutMainUnitNum", "MainDiffer");
+            Assert.Equal("存货名称|数量|审批数量|调出数量|差异数量\n" + Mark + "申调|10.00|8.00|6.00|2.00\n合计|10.00|8.00|6.00|2.00", Grid(html));
+        }
+    }
+}
