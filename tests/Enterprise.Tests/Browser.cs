@@ -6,6 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Host;
 using Xunit;
+using static Enterprise.Tests.Browser;
 
 namespace Enterprise.Tests
 {
@@ -89,5 +90,119 @@ namespace Enterprise.Tests
         }
 
         public static List<string> Sorted(IEnumerable<string[]> rows) { return rows.Select(r => string.Join("|", r)).OrderBy(x => x, StringComparer.Ordinal).ToList(); }
+
+        // Form helpers of the report-page tests.
+
+        /// <summary>The name of the n-th input after the label (skipping filter boxes of choice lists).</summary>
+        public static string Input(string html, string label, int n = 0)
+        {
+            var m = Regex.Match(html, "<span class=\"label\"[^>]*>" + Regex.Escape(label) + "</span>");
+            Assert.True(m.Success, "no label " + label);
+            return Regex.Matches(html.Substring(m.Index), "name=\"([^\"]+)\"").Cast<Match>().Select(x => x.Groups[1].Value)
+                .Where(x => !x.EndsWith("$arg")).Distinct().ElementAt(n);
+        }
+
+        /// <summary>The name of the check box or radio button with the value.</summary>
+        public static string Box(string html, string value)
+        {
+            var m = Regex.Match(html, "type=\"(checkbox|radio)\" name=\"([^\"]+)\" (checked=\"checked\" )?value=\"" + Regex.Escape(value) + "\"");
+            Assert.True(m.Success, "no box " + value);
+            return m.Groups[2].Value;
+        }
+
+        /// <summary>
+        /// Opens the page, sets the inputs (label, or label#n for the n-th input after it) and ticks the boxes named by
+        /// their values (unticking the other 显示字段), posts the query and returns the response text.
+        /// </summary>
+        public static string Query(string page, IDictionary<string, string> inputs, params string[] boxes)
+        {
+            var get = Get(page);
+            Assert.Equal(200, get.Status);
+            var html = Text(get);
+            var fields = Form(html);
+            foreach (var i in inputs)
+            {
+                var parts = i.Key.Split('#');
+                var name = Input(html, parts[0], parts.Length > 1 ? int.Parse(parts[1]) : 0);
+                fields.RemoveAll(f => f.Key == name);
+                foreach (var v in i.Value.Split(',')) fields.Add(Pair(name, v));
+            }
+            foreach (var b in boxes)
+            {
+                var name = Box(html, b);
+                if (Regex.IsMatch(html, "type=\"radio\" name=\"" + Regex.Escape(name) + "\"")) fields.RemoveAll(f => f.Key == name);
+                fields.Add(Pair(name, b));
+            }
+            var result = Post(page, fields.Concat(new[] { Pair("btnQuery", "查询") }));
+            var text = Text(result);
+            Assert.True(result.Status == 200, page + ": " + Regex.Match(text, "<title>(.*?)</title>", RegexOptions.Singleline).Groups[1].Value
+                + " " + Regex.Match(text, "exceptionMessage\">(.*?)</h2>", RegexOptions.Singleline).Groups[1].Value.Trim()
+                + " " + Regex.Match(text, "Exception stack trace:(.{0,600})", RegexOptions.Singleline).Groups[1].Value);
+            return text;
+        }
+
+        public static Dictionary<string, string> In(params string[] kv)
+        {
+            var d = new Dictionary<string, string>();
+            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+            return d;
+        }
+
+        /// <summary>A tree node (class, brand or product line) that is its own ancestor at every depth, as the views' inner joins need.</summary>
+        public static T Node<T>(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, T node) where T : FendaVan.WPFFrameworks.TreeBaseInfo
+        {
+            s.Insert(node);
+            node.TreeDeep1ID = node.TreeDeep2ID = node.TreeDeep3ID = node.TreeDeep4ID = node.ID;
+            node.TreeDeep5ID = node.TreeDeep6ID = node.TreeDeep7ID = node.TreeDeep8ID = node.ID;
+            s.Update(node);
+            return node;
+        }
+
+        /// <summary>A number as shown, without trailing zeros after the point.</summary>
+        public static string Num(string cell) { return decimal.Parse(cell).ToString("0.########"); }
+
+        public static string Grid(string html) { return string.Join("\n", Table(html).Select(r => string.Join("|", r))); }
+    }
+
+    /// <summary>A page's form as GET shows it, with helpers to fill it the way a user does.</summary>
+    public class PageForm
+    {
+        public readonly string Url, Html;
+        public readonly List<KeyValuePair<string, string>> Fields;
+        public PageForm(string url) : this(url, Text(Get(url))) { }
+        public PageForm(string url, string html) { Url = url; Html = html; Fields = Form(html); }
+
+        public List<string> Dates { get { return Regex.Matches(Html, "<input type=\"text\"[^>]*name=\"([^\"]+)\" class=\"date\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList(); } }
+
+        public PageForm Set(string name, string value) { Fields.RemoveAll(f => f.Key == name); Fields.Add(Pair(name, value)); return this; }
+        public PageForm Period(string from, string to) { var d = Dates; Set(d[0], from); return Set(d[1], to); }
+
+        /// <summary>Picks the entry shown as text in the one choice box that lists it.</summary>
+        public PageForm Choose(string text)
+        {
+            var m = Regex.Matches(Html, "<select\\b([^>]*)>(.*?)</select>", RegexOptions.Singleline).Cast<Match>()
+                .Select(s => new { Name = Attr(s.Groups[1].Value, "name"), Opt = Regex.Match(s.Groups[2].Value, "<option value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</option>") })
+                .Single(x => x.Opt.Success);
+            Fields.Add(Pair(m.Name, m.Opt.Groups[1].Value));
+            return this;
+        }
+
+        /// <summary>Ticks (or with on = false, unticks) the check box whose value is given.</summary>
+        public PageForm Tick(string value, bool on = true)
+        {
+            var name = Regex.Match(Html, "name=\"([^\"]+)\"( checked=\"checked\")? value=\"" + Regex.Escape(value) + "\"").Groups[1].Value;
+            Assert.NotEqual("", name);
+            Fields.RemoveAll(f => f.Key == name);
+            if (on) Fields.Add(Pair(name, value));
+            return this;
+        }
+
+        public virtual string Query()
+        {
+            var button = Regex.Match(Html, "<input type=\"submit\" name=\"([^\"]*btnQuery)\"").Groups[1].Value; // ctl00$btnQuery under the master page
+            var r = Post(Url, Fields.Concat(new[] { Pair(button, "查询") }));
+            Assert.Equal(200, r.Status);
+            return Text(r);
+        }
     }
 }

@@ -24,48 +24,6 @@ namespace Enterprise.Tests
 
         private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-        /// <summary>A page's form as GET shows it, with helpers to fill it the way a user does.</summary>
-        private class PageForm
-        {
-            public readonly string Url, Html;
-            public readonly List<KeyValuePair<string, string>> Fields;
-            public PageForm(string url) : this(url, Text(Get(url))) { }
-            public PageForm(string url, string html) { Url = url; Html = html; Fields = Form(html); }
-
-            public List<string> Dates { get { return Regex.Matches(Html, "<input type=\"text\"[^>]*name=\"([^\"]+)\" class=\"date\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList(); } }
-
-            public PageForm Set(string name, string value) { Fields.RemoveAll(f => f.Key == name); Fields.Add(Pair(name, value)); return this; }
-            public PageForm Period(string from, string to) { var d = Dates; Set(d[0], from); return Set(d[1], to); }
-
-            /// <summary>Picks the entry shown as text in the one choice box that lists it.</summary>
-            public PageForm Choose(string text)
-            {
-                var m = Regex.Matches(Html, "<select\\b([^>]*)>(.*?)</select>", RegexOptions.Singleline).Cast<Match>()
-                    .Select(s => new { Name = Attr(s.Groups[1].Value, "name"), Opt = Regex.Match(s.Groups[2].Value, "<option value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</option>") })
-                    .Single(x => x.Opt.Success);
-                Fields.Add(Pair(m.Name, m.Opt.Groups[1].Value));
-                return this;
-            }
-
-            /// <summary>Ticks (or with on = false, unticks) the check box whose value is given.</summary>
-            public PageForm Tick(string value, bool on = true)
-            {
-                var name = Regex.Match(Html, "name=\"([^\"]+)\"( checked=\"checked\")? value=\"" + Regex.Escape(value) + "\"").Groups[1].Value;
-                Assert.NotEqual("", name);
-                Fields.RemoveAll(f => f.Key == name);
-                if (on) Fields.Add(Pair(name, value));
-                return this;
-            }
-
-            public string Query()
-            {
-                var button = Regex.Match(Html, "<input type=\"submit\" name=\"([^\"]*btnQuery)\"").Groups[1].Value; // ctl00$btnQuery under the master page
-                var r = Post(Url, Fields.Concat(new[] { Pair(button, "查询") }));
-                Assert.Equal(200, r.Status);
-                return Text(r);
-            }
-        }
-
         private static List<string[]> Export(string url, string resultHtml)
         {
             var export = Post(url, Form(resultHtml).Concat(new[] { Pair("btnExport", "导出Excel") }));

@@ -24,45 +24,14 @@ namespace Enterprise.Tests
 
         private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-        /// <summary>A page's form as GET shows it, filled the way a user does (copied from FinanceInvoicePagesTests).</summary>
-        private class PageForm
+        /// <summary>The shared page form; a query that shows an exception fails.</summary>
+        private class CheckedForm : PageForm
         {
-            public readonly string Url, Html;
-            public readonly List<KeyValuePair<string, string>> Fields;
-            public PageForm(string url) : this(url, Text(Get(url))) { }
-            public PageForm(string url, string html) { Url = url; Html = html; Fields = Form(html); }
+            public CheckedForm(string url) : base(url) { }
 
-            public List<string> Dates { get { return Regex.Matches(Html, "<input type=\"text\"[^>]*name=\"([^\"]+)\" class=\"date\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList(); } }
-
-            public PageForm Set(string name, string value) { Fields.RemoveAll(f => f.Key == name); Fields.Add(Pair(name, value)); return this; }
-            public PageForm Period(string from, string to) { var d = Dates; Set(d[0], from); return Set(d[1], to); }
-
-            /// <summary>Picks the entry shown as text in the one choice box that lists it.</summary>
-            public PageForm Choose(string text)
+            public override string Query()
             {
-                var m = Regex.Matches(Html, "<select\\b([^>]*)>(.*?)</select>", RegexOptions.Singleline).Cast<Match>()
-                    .Select(s => new { Name = Attr(s.Groups[1].Value, "name"), Opt = Regex.Match(s.Groups[2].Value, "<option value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</option>") })
-                    .Single(x => x.Opt.Success);
-                Fields.Add(Pair(m.Name, m.Opt.Groups[1].Value));
-                return this;
-            }
-
-            /// <summary>Ticks (or with on = false, unticks) the check box whose value is given.</summary>
-            public PageForm Tick(string value, bool on = true)
-            {
-                var name = Regex.Match(Html, "name=\"([^\"]+)\"( checked=\"checked\")? value=\"" + Regex.Escape(value) + "\"").Groups[1].Value;
-                Assert.NotEqual("", name);
-                Fields.RemoveAll(f => f.Key == name);
-                if (on) Fields.Add(Pair(name, value));
-                return this;
-            }
-
-            public string Query()
-            {
-                var button = Regex.Match(Html, "<input type=\"submit\" name=\"([^\"]*btnQuery)\"").Groups[1].Value;
-                var r = Post(Url, Fields.Concat(new[] { Pair(button, "查询") }));
-                Assert.Equal(200, r.Status);
-                var text = Text(r);
+                var text = base.Query();
                 Assert.DoesNotContain("Exception", text);
                 return text;
             }
@@ -112,7 +81,7 @@ namespace Enterprise.Tests
         public void GuaranteeLedgerListsDepositsAndRefund()
         {
             var x = SeedGuarantee();
-            var html = new PageForm("/Reports/GuaranteeMoney/GuaranteeMoneyReport.aspx").Period("2061-03-01", "2061-03-31")
+            var html = new CheckedForm("/Reports/GuaranteeMoney/GuaranteeMoneyReport.aspx").Period("2061-03-01", "2061-03-31")
                 .Choose(x.Unit.Name).Choose(x.Buyer.Name).Tick("BillID").Tick("Date").Query();
             var grid = Table(html);
             Assert.Equal(new[] { "单号|日期|借方|贷方|余额", x.G1.ID + "|2061-03-05||1000.00|-1000.00", x.G2.ID + "|2061-03-20||500.00|-1500.00",
@@ -124,7 +93,7 @@ namespace Enterprise.Tests
         public void GuaranteeSummaryGivesDebitCreditBalance()
         {
             var x = SeedGuarantee();
-            var html = new PageForm("/Reports/GuaranteeMoney/GuaranteeMoneyGatherReport.aspx").Period("2061-03-01", "2061-03-31")
+            var html = new CheckedForm("/Reports/GuaranteeMoney/GuaranteeMoneyGatherReport.aspx").Period("2061-03-01", "2061-03-31")
                 .Choose(x.Unit.Name).Choose(x.Buyer.Name).Tick("Buyer_Name").Query();
             Assert.Equal(new[] { "购货客户|期初余额|借方|贷方|余额", x.Buyer.Name + "||300.00|1500.00|-1200.00", "合计||300.00|1500.00|-1200.00" }, Table(html).Select(r => string.Join("|", r)));
         }
@@ -159,7 +128,7 @@ namespace Enterprise.Tests
                 };
                 invoice(u.ID); invoice(v.ID);
             });
-            var html = new PageForm("/Reports/InvoiceReport.aspx").Period("2062-04-01", "2062-04-30").Choose(u.Name).Choose(h.Name)
+            var html = new CheckedForm("/Reports/InvoiceReport.aspx").Period("2062-04-01", "2062-04-30").Choose(u.Name).Choose(h.Name)
                 .Tick("Goods_Name").Tick("UnitNum").Tick("Money").Query();
             Assert.Equal(new[] { "存货名称|报价数量|金额", mark + "乙|4.00|100.00", mark + "甲|6.00|60.00", "合计|10.00|160.00" }, Table(html).Select(r => string.Join("|", r)));
         }
@@ -190,7 +159,7 @@ namespace Enterprise.Tests
                 bill(h, 4, new DateTime(2063, 6, 2), 300m);
                 bill(o, 1, new DateTime(2063, 5, 4), 999m);
             });
-            var html = new PageForm("/Reports/SaleCollectReport.aspx").Period("2063-05-01", "2063-06-30").Choose(z.Name).Choose(h.Name)
+            var html = new CheckedForm("/Reports/SaleCollectReport.aspx").Period("2063-05-01", "2063-06-30").Choose(z.Name).Choose(h.Name)
                 .Tick("MonthOfBillDate").Query();
             Assert.Equal(new[] { "每月|零售|销售|退货|冲账|净销售|帐扣费用|内部费用", "2063-05||1000.00|-200.00||800.00||", "2063-06|300.00||||300.00||",
                 "合计|300.00|1000.00|-200.00||1100.00||" }, Table(html).Select(r => string.Join("|", r)));

@@ -22,71 +22,6 @@ namespace Enterprise.Tests
 
         private static readonly string Mark = "SP" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        /// <summary>The name of the n-th input after the label (skipping filter boxes of choice lists).</summary>
-        private static string Input(string html, string label, int n = 0)
-        {
-            var m = Regex.Match(html, "<span class=\"label\"[^>]*>" + Regex.Escape(label) + "</span>");
-            Assert.True(m.Success, "no label " + label);
-            return Regex.Matches(html.Substring(m.Index), "name=\"([^\"]+)\"").Cast<Match>().Select(x => x.Groups[1].Value)
-                .Where(x => !x.EndsWith("$arg")).Distinct().ElementAt(n);
-        }
-
-        /// <summary>The name of the check box or radio button with the value.</summary>
-        private static string Box(string html, string value)
-        {
-            var m = Regex.Match(html, "type=\"(checkbox|radio)\" name=\"([^\"]+)\" (checked=\"checked\" )?value=\"" + Regex.Escape(value) + "\"");
-            Assert.True(m.Success, "no box " + value);
-            return m.Groups[2].Value;
-        }
-
-        /// <summary>
-        /// Opens the page, sets the inputs (label, or label#n for the n-th input after it) and ticks the boxes named by
-        /// their values (unticking the other 显示字段), posts the query and returns the response text.
-        /// </summary>
-        private static string Query(string page, IDictionary<string, string> inputs, params string[] boxes)
-        {
-            var get = Get(page);
-            Assert.Equal(200, get.Status);
-            var html = Text(get);
-            var fields = Form(html);
-            foreach (var i in inputs)
-            {
-                var parts = i.Key.Split('#');
-                var name = Input(html, parts[0], parts.Length > 1 ? int.Parse(parts[1]) : 0);
-                fields.RemoveAll(f => f.Key == name);
-                foreach (var v in i.Value.Split(',')) fields.Add(Pair(name, v));
-            }
-            foreach (var b in boxes)
-            {
-                var name = Box(html, b);
-                if (Regex.IsMatch(html, "type=\"radio\" name=\"" + Regex.Escape(name) + "\"")) fields.RemoveAll(f => f.Key == name);
-                fields.Add(Pair(name, b));
-            }
-            var result = Post(page, fields.Concat(new[] { Pair("btnQuery", "查询") }));
-            var text = Text(result);
-            Assert.True(result.Status == 200, page + ": " + Regex.Match(text, "<title>(.*?)</title>", RegexOptions.Singleline).Groups[1].Value
-                + " " + Regex.Match(text, "exceptionMessage\">(.*?)</h2>", RegexOptions.Singleline).Groups[1].Value.Trim()
-                + " " + Regex.Match(text, "Exception stack trace:(.{0,600})", RegexOptions.Singleline).Groups[1].Value);
-            return text;
-        }
-
-        private static Dictionary<string, string> In(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
-
-        /// <summary>A tree node (class, brand or product line) that is its own ancestor at every depth, as the views' inner joins need.</summary>
-        private static T Node<T>(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, T node) where T : FendaVan.WPFFrameworks.TreeBaseInfo
-        {
-            s.Insert(node);
-            node.TreeDeep1ID = node.TreeDeep2ID = node.TreeDeep3ID = node.TreeDeep4ID = node.ID;
-            node.TreeDeep5ID = node.TreeDeep6ID = node.TreeDeep7ID = node.TreeDeep8ID = node.ID;
-            s.Update(node);
-            return node;
-        }
-
         /// <summary>A goods with its class, brand and product line, named Mark + name.</summary>
         private static Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string name)
         {
@@ -98,11 +33,6 @@ namespace Enterprise.Tests
             return g;
         }
 
-
-        /// <summary>A number as shown, without trailing zeros after the point.</summary>
-        private static string Num(string cell) { return decimal.Parse(cell).ToString("0.########"); }
-
-        private static string Grid(string html) { return string.Join("\n", Table(html).Select(r => string.Join("|", r))); }
 
         /// <summary>成品入库单分析: two checked bills of 甲 in February 2041 (3 + 4), one in March (100) outside the range.</summary>
         [Fact]
