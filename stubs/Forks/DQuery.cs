@@ -283,7 +283,8 @@ namespace Forks.EnterpriseServices.DomainObjects2.DQuery
         private static DQCondition Group(string op, IDQExpression[] parts)
         {
             var list = parts.Where(p => p != null).ToArray();
-            if (list.Length == 0) return new DQCondition(c => op == "AND" ? "1 = 1" : "1 = 0");
+            // An empty group restricts nothing, AND or OR alike (运费统计表 adds the OR of the chosen labels even when none is chosen).
+            if (list.Length == 0) return new DQCondition(c => "1 = 1");
             return new DQCondition(c => "(" + string.Join(" " + op + " ", list.Select(c.Render)) + ")");
         }
     }

@@ -180,7 +180,8 @@ namespace FendaVan.WebControls2
             for (int c = 0; c < model.Headers.Count; c++)
             {
                 var cell = new HtmlTableCell("th");
-                var text = HttpUtility.HtmlEncode(model.Headers[c]).Replace("|", "<br/>");
+                // "a|b" is a header over two lines; a "&nbsp;" the page writes in a header stays a space.
+                var text = HttpUtility.HtmlEncode(model.Headers[c]).Replace("|", "<br/>").Replace("&amp;nbsp;", "&nbsp;");
                 if (AllowSorting && Page != null && model.Names[c] != null)
                     cell.InnerHtml = "<a href=\"" + HttpUtility.HtmlAttributeEncode(Page.ClientScript.GetPostBackClientHyperlink(this, "sort:" + model.Names[c])) + "\">" + text
                         + (SortField == model.Names[c] ? (SortDescending ? " ▼" : " ▲") : "") + "</a>";

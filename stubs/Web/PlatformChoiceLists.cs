@@ -44,7 +44,7 @@ namespace FendaVan.WebControls2
             { "信用政策", "CreditPolicy" }, { "价格分类全部", "ClassPriceBill" }, { "价格分类", "ClassPriceBill" },
             { "Sale_收款类型", "GatheringOrRefundMentManner" }, { "Sale_收退款类型", "GatheringOrRefundMentManner" },
             { "UseCar_送货路线", "SendLine" }, { "销售出库单", "SaleOutStore" },
-            { "树形分类", "Catalog" },
+            { "树形分类", "Catalog" }, { "授权成本", "CostBill" }, { "成本全部", "CostBill" },
         };
 
         private static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();

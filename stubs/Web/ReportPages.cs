@@ -318,7 +318,7 @@ namespace FendaVan.Web.Pages
         public IDQExpression KeyExpression { get; private set; }
         /// <summary>The level this column is shown with (an extra column of that level); null for a level of its own.</summary>
         public string OwnerGroupColumnName { get; private set; }
-        /// <summary>1: rows are grouped by it; 2: a column group (shown as rows by the stand-in).</summary>
+        /// <summary>1: rows are grouped by it; 2: a column group (its values head blocks of the result columns naming it).</summary>
         public int ColumnType { get; set; }
         public string NextGroupColumnName { get; set; }
     }
@@ -331,7 +331,7 @@ namespace FendaVan.Web.Pages
         public ResultColumn(string name, IDQExpression expression) { Name = name; Expression = expression; }
         public string Name { get; private set; }
         public IDQExpression Expression { get; private set; }
-        /// <summary>The column group it is split by (kept; the stand-in shows one total).</summary>
+        /// <summary>The column group it is split by: one column per value of that group.</summary>
         public string GroupColummName { get; set; }
     }
 
@@ -340,6 +340,7 @@ namespace FendaVan.Web.Pages
     /// <summary>
     /// A drill-down report over T: the first level groups by the first group column and totals the result columns;
     /// a click on a group value opens its NextGroupColumnName level filtered by that value ("返回上级" goes back).
+    /// A column group (ColumnType 2) splits the result columns that name it into one block per value of the group.
     /// </summary>
     public abstract class MultiLevelReportPage<T> : AppBasePage, IPostBackEventHandler
     {
@@ -375,7 +376,7 @@ namespace FendaVan.Web.Pages
         {
             get
             {
-                var rowGroups = groups.Where(g => g.OwnerGroupColumnName == null).ToList();
+                var rowGroups = groups.Where(g => g.OwnerGroupColumnName == null && g.ColumnType != 2).ToList();
                 if (Path.Count == 0) return rowGroups.FirstOrDefault();
                 var last = groups.FirstOrDefault(g => g.Name == (string)Path[Path.Count - 1][0]);
                 return last == null ? null : rowGroups.FirstOrDefault(g => g.Name == last.NextGroupColumnName);
@@ -399,15 +400,65 @@ namespace FendaVan.Web.Pages
                 dom.Where.Conditions.Add(DQCondition.EQ(g.KeyExpression, DQExpression.Value(p[1])));
             }
             var extras = groups.Where(g => g.OwnerGroupColumnName == level.Name).ToList();
+            var split = groups.FirstOrDefault(g => g.ColumnType == 2 && g.OwnerGroupColumnName == null);
             dom.Columns.Clear();
             dom.Columns.Add(DQSelectColumn.Create(level.DisplayExpression, level.Name));
             dom.Columns.Add(DQSelectColumn.Create(level.KeyExpression, "__key"));
             dom.GroupBy.Expressions.Add(level.DisplayExpression);
             dom.GroupBy.Expressions.Add(level.KeyExpression);
             foreach (var x in extras) { dom.Columns.Add(DQSelectColumn.Create(x.DisplayExpression, x.Name)); dom.GroupBy.Expressions.Add(x.DisplayExpression); }
+            if (split != null)
+            {
+                dom.Columns.Add(DQSelectColumn.Create(split.DisplayExpression, "__col"));
+                dom.Columns.Add(DQSelectColumn.Create(split.KeyExpression, "__colkey"));
+                dom.GroupBy.Expressions.Add(split.DisplayExpression);
+                dom.GroupBy.Expressions.Add(split.KeyExpression);
+            }
             foreach (var r in results) dom.Columns.Add(DQSelectColumn.Create(DQExpression.Sum(r.Expression), r.Name));
             dom.OrderBy.Expressions.Add(DQOrderByExpression.Create(level.KeyExpression));
             var data = new DFDataAdapter(new LoadArguments(dom)).Fill();
+            int colAt = 2 + extras.Count, first = colAt + (split == null ? 0 : 2);
+
+            // Column groups (ColumnType 2): one block of their result columns per value, in key order; other results follow.
+            var colKeys = new List<object>();
+            var colTexts = new List<string>();
+            if (split != null)
+                foreach (var c in Enumerable.Range(0, data.Rows.Count).Select(i => data.Rows[i]).Select(row => new { Key = row[colAt + 1], Text = GridModel.Format(row[colAt]) })
+                    .GroupBy(c => c.Key).Select(c => c.First()).OrderBy(c => c.Key, Comparer<object>.Default))
+                { colKeys.Add(c.Key); colTexts.Add(c.Text); }
+            var cols = new List<int[]>();
+            for (int c = 0; c < colKeys.Count; c++)
+                for (int k = 0; k < results.Count; k++) if (results[k].GroupColummName == split.Name) cols.Add(new[] { c, k });
+            for (int k = 0; k < results.Count; k++) if (split == null || results[k].GroupColummName != split.Name) cols.Add(new[] { -1, k });
+
+            var keys = new List<object>();
+            var texts = new List<string>();
+            var extraTexts = new List<string[]>();
+            var values = new List<decimal?[]>();
+            var money = new bool[cols.Count];
+            for (int i = 0; i < data.Rows.Count; i++)
+            {
+                var row = data.Rows[i];
+                int ri = keys.FindIndex(k => object.Equals(k, row[1]));
+                if (ri < 0)
+                {
+                    ri = keys.Count;
+                    keys.Add(row[1]);
+                    texts.Add(GridModel.Format(row[0]));
+                    extraTexts.Add(Enumerable.Range(0, extras.Count).Select(k => GridModel.Format(row[2 + k])).ToArray());
+                    values.Add(new decimal?[cols.Count]);
+                }
+                int ci = split == null ? -1 : colKeys.FindIndex(k => object.Equals(k, row[colAt + 1]));
+                for (int j = 0; j < cols.Count; j++)
+                {
+                    if (cols[j][0] != -1 && cols[j][0] != ci) continue;
+                    var v = row[first + cols[j][1]];
+                    var db = SqlTypes.ToDb(v);
+                    if (!(db is DBNull)) values[ri][j] = (values[ri][j] ?? 0) + Convert.ToDecimal(db);
+                    if (v != null && SqlTypes.IsMoney(v.GetType())) money[j] = true;
+                }
+            }
+            Func<int, decimal?, string> cell = (j, v) => money[j] && v != null ? v.Value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) : GridModel.Format(v);
 
             var sb = new System.Text.StringBuilder();
             if (Path.Count > 0)
@@ -415,37 +466,36 @@ namespace FendaVan.Web.Pages
                 sb.Append("<div>").Append(HttpUtility.HtmlEncode(string.Join(" / ", Path.Select(p => (string)p[0] + "：" + p[2]))))
                   .Append(" <a href=\"").Append(HttpUtility.HtmlAttributeEncode(ClientScript.GetPostBackClientHyperlink(this, "up"))).Append("\">返回上级</a></div>");
             }
-            sb.Append("<table class=\"datagrid\"><tr class=\"head\"><th>").Append(HttpUtility.HtmlEncode(level.Name)).Append("</th>");
-            foreach (var x in extras) sb.Append("<th>").Append(HttpUtility.HtmlEncode(x.Name)).Append("</th>");
-            foreach (var r in results) sb.Append("<th>").Append(HttpUtility.HtmlEncode(r.Name)).Append("</th>");
+            string span = colKeys.Count > 0 ? " rowspan=\"2\"" : "";
+            sb.Append("<table class=\"datagrid\"><tr class=\"head\"><th").Append(span).Append(">").Append(HttpUtility.HtmlEncode(level.Name)).Append("</th>");
+            foreach (var x in extras) sb.Append("<th").Append(span).Append(">").Append(HttpUtility.HtmlEncode(x.Name)).Append("</th>");
+            for (int c = 0; c < colKeys.Count; c++)
+                sb.Append("<th colspan=\"").Append(cols.Count(x => x[0] == c)).Append("\">").Append(HttpUtility.HtmlEncode(colTexts[c])).Append("</th>");
+            foreach (var x in cols.Where(x => x[0] == -1)) sb.Append("<th").Append(span).Append(">").Append(HttpUtility.HtmlEncode(results[x[1]].Name)).Append("</th>");
             sb.Append("</tr>");
-            var keys = new List<object>();
-            var texts = new List<string>();
-            var money = new bool[results.Count];
-            var totals = new decimal?[results.Count];
-            for (int i = 0; i < data.Rows.Count; i++)
+            if (colKeys.Count > 0)
             {
-                var row = data.Rows[i];
-                keys.Add(row[1]);
-                texts.Add(GridModel.Format(row[0]));
-                var text = HttpUtility.HtmlEncode(GridModel.Format(row[0]));
+                sb.Append("<tr class=\"head\">");
+                foreach (var x in cols.Where(x => x[0] != -1)) sb.Append("<th>").Append(HttpUtility.HtmlEncode(results[x[1]].Name)).Append("</th>");
+                sb.Append("</tr>");
+            }
+            var totals = new decimal?[cols.Count];
+            for (int i = 0; i < keys.Count; i++)
+            {
+                var text = HttpUtility.HtmlEncode(texts[i]);
                 sb.Append("<tr><td>").Append(level.NextGroupColumnName == null ? text
                     : "<a href=\"" + HttpUtility.HtmlAttributeEncode(ClientScript.GetPostBackClientHyperlink(this, "open:" + i)) + "\">" + text + "</a>").Append("</td>");
-                for (int k = 0; k < extras.Count; k++) sb.Append("<td>").Append(HttpUtility.HtmlEncode(GridModel.Format(row[2 + k]))).Append("</td>");
-                for (int k = 0; k < results.Count; k++)
+                foreach (var e in extraTexts[i]) sb.Append("<td>").Append(HttpUtility.HtmlEncode(e)).Append("</td>");
+                for (int j = 0; j < cols.Count; j++)
                 {
-                    var v = row[2 + extras.Count + k];
-                    var db = SqlTypes.ToDb(v);
-                    if (!(db is DBNull)) totals[k] = (totals[k] ?? 0) + Convert.ToDecimal(db);
-                    if (v != null && SqlTypes.IsMoney(v.GetType())) money[k] = true;
-                    sb.Append("<td class=\"num\">").Append(HttpUtility.HtmlEncode(GridModel.Format(v))).Append("</td>");
+                    if (values[i][j] != null) totals[j] = (totals[j] ?? 0) + values[i][j];
+                    sb.Append("<td class=\"num\">").Append(HttpUtility.HtmlEncode(cell(j, values[i][j]))).Append("</td>");
                 }
                 sb.Append("</tr>");
             }
             sb.Append("<tr class=\"sum\"><td>合计</td>");
             foreach (var x in extras) sb.Append("<td></td>");
-            for (int k = 0; k < totals.Length; k++)
-                sb.Append("<td class=\"num\">").Append(money[k] && totals[k] != null ? totals[k].Value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) : GridModel.Format(totals[k])).Append("</td>");
+            for (int j = 0; j < cols.Count; j++) sb.Append("<td class=\"num\">").Append(cell(j, totals[j])).Append("</td>");
             sb.Append("</tr></table>");
             Keys = keys;
             Texts = texts;

@@ -162,6 +162,19 @@ namespace Enterprise.Tests
         public static string Num(string cell) { return decimal.Parse(cell).ToString("0.########"); }
 
         public static string Grid(string html) { return string.Join("\n", Table(html).Select(r => string.Join("|", r))); }
+
+        /// <summary>Follows the post-back link shown as text (a grid's "下一页" …): the page's response, or null when the page shows no such link.</summary>
+        public static string Follow(string url, string html, string text)
+        {
+            var link = Regex.Match(html, "__doPostBack\\((?:'|&#39;)([^'&]+)(?:'|&#39;),(?:'|&#39;)([^'&]*)(?:'|&#39;)\\)[^>]*>" + Regex.Escape(text) + "</a>");
+            if (!link.Success) return null;
+            var fields = Form(html).Where(f => f.Key != "__EVENTTARGET" && f.Key != "__EVENTARGUMENT").ToList();
+            fields.Add(Pair("__EVENTTARGET", link.Groups[1].Value));
+            fields.Add(Pair("__EVENTARGUMENT", link.Groups[2].Value));
+            var r = Post(url, fields);
+            Assert.Equal(200, r.Status);
+            return Text(r);
+        }
     }
 
     /// <summary>A page's form as GET shows it, with helpers to fill it the way a user does.</summary>

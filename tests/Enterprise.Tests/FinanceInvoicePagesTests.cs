@@ -114,6 +114,104 @@ namespace Enterprise.Tests
             Assert.Equal(row, sheet[1]);
         }
 
+        /// <summary>
+        /// B2b-01 发票帐龄分析 at 2043-06-30 for head office H and accounting unit U: A 1000 of 2043-06-20 (10 days, 300
+        /// written off on 06-25), B 500 of 05-01 (60 days, 30 credit days; its write-off of 07-05 is after the cut-off),
+        /// C 400 of 01-01 (180 days), D 50 of 06-30 (0 days: in no band, only in 合计). Left out: an invoice after the
+        /// cut-off, one of another head office, one of another unit, an unchecked one. Counting credit days moves B from
+        /// 31~60 to 1~30.
+        /// </summary>
+        [Fact]
+        public void InvoiceAgeSpreadsOpenMoneyOverAgeBands()
+        {
+            var mark = Mark("IA");
+            HeadOffice head = null;
+            Database.Write(s =>
+            {
+                var tax = new Tax { Name = mark + "税" }; s.Insert(tax);
+                var unit = new AccountingUnit { Name = mark + "单位" }; s.Insert(unit);
+                var unit2 = new AccountingUnit { Name = mark + "他单位" }; s.Insert(unit2);
+                head = new HeadOffice { Code = mark + "H", Name = mark + "总店", Tax_ID = tax.ID }; s.Insert(head);
+                var other = new HeadOffice { Code = mark + "O", Name = mark + "他店" }; s.Insert(other);
+                var policy = new SaleCreditPolicy { InvoiceCreditDays = 30 }; s.Insert(policy);
+                Func<HeadOffice, AccountingUnit, string, decimal, Invoice> inv = (h, u, d, m) =>
+                {
+                    var i = new Invoice { BillState = 单据状态.已审核, HeadOffice_ID = h.ID, HeadOffice_Tax_ID = tax.ID, AccountingUnit_ID = u.ID, Invoice_Date = DateTime.Parse(d), AccountDate = DateTime.Parse(d), InvoiceSumMoney = m };
+                    s.Insert(i); return i;
+                };
+                Action<Invoice, string, decimal> writeOff = (i, d, m) =>
+                {
+                    var c = new CancelAccount { BillState = 单据状态.已审核, CancelAccount_Time = DateTime.Parse(d) }; s.Insert(c);
+                    s.Insert(new CancelAccount_Credit { CancelAccount_ID = c.ID, BillID = i.ID, TypeID = 246, ThisTimeCanceledMoney = m });
+                };
+                writeOff(inv(head, unit, "2043-06-20", 1000m), "2043-06-25", 300m);
+                var b = inv(head, unit, "2043-05-01", 500m);
+                b.SaleCreditPolicy_ID = policy.ID; s.Update(b);
+                writeOff(b, "2043-07-05", 200m);
+                inv(head, unit, "2043-01-01", 400m);
+                inv(head, unit, "2043-06-30", 50m);
+                inv(head, unit, "2043-07-10", 999m);
+                inv(other, unit, "2043-06-01", 70m);
+                inv(head, unit2, "2043-06-01", 80m);
+                var draft = inv(head, unit, "2043-06-01", 60m);
+                draft.BillState = 单据状态.未审核; s.Update(draft);
+            });
+            const string url = "/Reports/InvoiceAgeAnalyse/InvoiceAgeAnalyse.aspx";
+            Func<bool, List<string[]>> run = credit =>
+            {
+                var form = new PageForm(url);
+                form.Set(form.Dates[0], "2043-06-30").Choose(mark + "单位").Choose(head.Name).Tick("HeadOffice_Code").Tick("InvoiceSumMoney");
+                if (credit) form.Set("RB", Regex.Match(form.Html, "value=\"([^\"]+)\" /><label for=\"[^\"]+\">是</label>").Groups[1].Value);
+                var html = form.Query();
+                NoError(html);
+                return Table(html);
+            };
+            var grid = run(false);
+            Assert.Equal(new[] { "往来客户编号", "发票金额", "1~30天", "31~60天", "61~90天", "91~120天", "121~180天", "181~360天", "361天以上(含)", "合计" }, grid[0]);
+            Assert.Equal(new[] { head.Code, "1950.00", "700.00", "500.00", "", "", "400.00", "", "", "1650.00" }, grid[1]);
+            Assert.Equal(new[] { "合计", "", "700.00", "500.00", "", "", "400.00", "", "", "1650.00" }, grid[2]);
+            Assert.Equal(3, grid.Count);
+            Assert.Equal(new[] { head.Code, "1950.00", "1200.00", "", "", "", "400.00", "", "", "1650.00" }, run(true)[1]);
+        }
+
+        /// <summary>
+        /// 分页 on a ReportPage&lt;T&gt; page (发票帐龄分析, 20 rows a page): 21 head offices of unit U with one invoice each
+        /// (10, 20 … 210, 2044-03-01), sorted by code, give page 1 of 2 with 20 rows and page 2 with the last; 合计 (2310)
+        /// totals all rows on both pages. Unticking 分页 shows the 21 rows at once.
+        /// </summary>
+        [Fact]
+        public void InvoiceAgePagesTwentyOneRows()
+        {
+            var mark = Mark("IP");
+            Database.Write(s =>
+            {
+                var unit = new AccountingUnit { Name = mark + "单位" }; s.Insert(unit);
+                for (int k = 1; k <= 21; k++)
+                {
+                    var h = new HeadOffice { Code = mark + k.ToString("00"), Name = mark + k }; s.Insert(h);
+                    s.Insert(new Invoice { BillState = 单据状态.已审核, HeadOffice_ID = h.ID, AccountingUnit_ID = unit.ID, Invoice_Date = new DateTime(2044, 3, 1), AccountDate = new DateTime(2044, 3, 1), InvoiceSumMoney = 10m * k });
+                }
+            });
+            const string url = "/Reports/InvoiceAgeAnalyse/InvoiceAgeAnalyse.aspx";
+            Func<bool, string> run = paged =>
+            {
+                var form = new PageForm(url);
+                return form.Set(form.Dates[0], "2044-03-31").Choose(mark + "单位").Tick("HeadOffice_Code").Tick("分页", paged).Query();
+            };
+            var page1 = Follow(url, run(true), "往来客户编号"); // sorted by code, so the pages split in a known place
+            Assert.Contains("共 21 条，第 1/2 页", page1);
+            var rows = Table(page1).Skip(1).ToList();
+            Assert.Equal(Enumerable.Range(1, 20).Select(k => mark + k.ToString("00") + "|" + (10 * k) + ".00"), rows.Take(20).Select(r => r[0] + "|" + r[1]));
+            Assert.Equal(new[] { "合计", "2310.00", "", "", "", "", "", "", "2310.00" }, rows[20]);
+            var page2 = Follow(url, page1, "下一页");
+            Assert.Contains("共 21 条，第 2/2 页", page2);
+            Assert.Equal(new[] { new[] { mark + "21", "210.00", "", "", "", "", "", "", "210.00" }, rows[20] }, Table(page2).Skip(1));
+            var whole = run(false);
+            Assert.DoesNotContain("下一页", whole);
+            Assert.Equal(23, Table(whole).Count);
+            Assert.Equal(new[] { "往来客户编号", "1~30天", "31~60天", "61~90天", "91~120天", "121~180天", "181~360天", "361天以上(含)", "合计" }, Table(whole)[0]);
+        }
+
         // ---------------------------------------------------------------- business summaries (B2a-28, B2a-29)
 
         /// <summary>B2a-28 经营汇总表 / B2a-29 示例客户回款计划表: a date that is no date gives the page's "请输入正确日期！".</summary>

@@ -164,5 +164,168 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "每月|零售|销售|退货|冲账|净销售|帐扣费用|内部费用", "2063-05||1000.00|-200.00||800.00||", "2063-06|300.00||||300.00||",
                 "合计|300.00|1000.00|-200.00||1100.00||" }, Table(html).Select(r => string.Join("|", r)));
         }
+
+        // ---------------------------------------------------------------- write-offs, collection, receivables, profit (B2a-05, B2a-19, B2a-20, B2a-23)
+
+        /// <summary>One customer's set-up: unit U (and V), dept, staff, zone, class, head office H with buyers B and O, credit policy P, goods 甲/乙.</summary>
+        private class Books
+        {
+            public string Mark; public AccountingUnit U, V; public Dept Dept; public Staff Staff; public HeadOffice H; public Buyer B, O;
+            public SaleCreditPolicy P; public Goods G1, G2;
+
+            /// <summary>A checked account bill of buyer b (unit u) entered on the day, money = the sum of its lines (goods, quantity, price).</summary>
+            public AccountBill Bill(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, Buyer b, AccountingUnit u, DateTime day, params object[] lines)
+            {
+                var bill = new AccountBill { BillState = 单据状态.已审核, Buyer_ID = b.ID, HeadOffice_ID = H.ID, AccountingUnit_ID = u.ID, Dept_ID = Dept.ID, Staff_ID = Staff.ID,
+                    SaleCreditPolicy_ID = P.ID, SystemSign_ID = 1, EntryTime = day, Money = 0m };
+                s.Insert(bill);
+                decimal total = 0;
+                for (int i = 0; i < lines.Length; i += 3)
+                {
+                    decimal num = Convert.ToDecimal(lines[i + 1]), money = num * Convert.ToDecimal(lines[i + 2]);
+                    var d = new AccountBill_Detail { AccountBill_ID = bill.ID, Goods_ID = ((Goods)lines[i]).ID, MainUnitNum = num, UnitNum = num, Price = Convert.ToDecimal(lines[i + 2]), Money = money, RebatedMoney = money };
+                    s.Insert(d); bill.Details.Add(d); total += money;
+                }
+                bill.Money = total; s.Update(bill);
+                return bill;
+            }
+
+            /// <summary>A checked write-off at the time: credit lines (bill, money) and goods lines (detail, quantity, money).</summary>
+            public CancelAccount WriteOff(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, DateTime time, object[] credits, params object[] goods)
+            {
+                var c = new CancelAccount { BillState = 单据状态.已审核, CancelAccount_Time = time, Dept_ID = Dept.ID, Staff_ID = Staff.ID }; s.Insert(c);
+                for (int i = 0; i < credits.Length; i += 2)
+                    s.Insert(new CancelAccount_Credit { CancelAccount_ID = c.ID, BillID = ((AccountBill)credits[i]).ID, TypeID = 196, ThisTimeCanceledMoney = Convert.ToDecimal(credits[i + 1]) });
+                for (int i = 0; i < goods.Length; i += 3)
+                {
+                    var d = (AccountBill_Detail)goods[i];
+                    s.Insert(new CancelAccount_AccountBillGoodsDetail { CancelAccount_ID = c.ID, AccountBill_ID = d.AccountBill_ID.Value, AccountBill_Detail_ID = d.ID,
+                        ThisTimeCanceledNum = Convert.ToDecimal(goods[i + 1]), ThisTimeCanceledMoney = Convert.ToDecimal(goods[i + 2]) });
+                }
+                return c;
+            }
+        }
+
+        private static Books SeedBooks(string prefix, Action<Forks.EnterpriseServices.DomainObjects2.IDmoSession, Books> bills)
+        {
+            var x = new Books { Mark = Mark(prefix) };
+            Database.Write(s =>
+            {
+                x.U = new AccountingUnit { Name = x.Mark + "单位" }; s.Insert(x.U);
+                x.V = new AccountingUnit { Name = x.Mark + "他单位" }; s.Insert(x.V);
+                x.Dept = Node(s, new Dept { Name = x.Mark + "部" });
+                x.Staff = new Staff { Name = x.Mark + "员" }; s.Insert(x.Staff);
+                var zone = Node(s, new Zone { Name = x.Mark + "区" });
+                var cls = Node(s, new BuyerClass { Name = x.Mark + "类" });
+                x.H = new HeadOffice { Code = x.Mark + "H", Name = x.Mark + "总店", Zone_ID = zone.ID, BuyerClass_ID = cls.ID, Dept_ID = x.Dept.ID, Staff_ID = x.Staff.ID }; s.Insert(x.H);
+                x.B = new Buyer { Code = x.Mark + "B", Name = x.Mark + "店", HeadOffice_ID = x.H.ID, Zone_ID = zone.ID, BuyerClass_ID = cls.ID }; s.Insert(x.B);
+                x.O = new Buyer { Code = x.Mark + "O", Name = x.Mark + "他店", HeadOffice_ID = x.H.ID, Zone_ID = zone.ID, BuyerClass_ID = cls.ID }; s.Insert(x.O);
+                x.P = new SaleCreditPolicy { BillState = 单据状态.已审核, CreditDays = 30, CreditMoney = 1000m }; s.Insert(x.P);
+                var gc = Node(s, new GoodsClass { Name = x.Mark + "货类" });
+                var brand = Node(s, new Catalog { Name = x.Mark + "牌" });
+                var line = Node(s, new Catalog { Name = x.Mark + "线" });
+                x.G1 = new Goods { Code = x.Mark + "1", Name = x.Mark + "甲", GoodsClass_ID = gc.ID, Catalog33_ID = brand.ID, Catalog34_ID = line.ID }; s.Insert(x.G1);
+                x.G2 = new Goods { Code = x.Mark + "2", Name = x.Mark + "乙", GoodsClass_ID = gc.ID, Catalog33_ID = brand.ID, Catalog34_ID = line.ID }; s.Insert(x.G2);
+                bills(s, x);
+            });
+            return x;
+        }
+
+        /// <summary>
+        /// B2a-05 已核销完成存货分析, March 2071, buyer B and unit U: bill A (甲 10 × 10, 乙 5 × 20) and bill C (甲 4 × 10) written off by W on
+        /// 2071-04-05 — 甲 of A and of C in full, 乙 of A only 60 of 100 (left out: not fully written off); buyer O's fully written-off bill
+        /// and bill D of unit V are left out by the filters.
+        /// </summary>
+        [Fact]
+        public void StocksCheckedListsFullyWrittenOffLines()
+        {
+            AccountBill a = null, c = null; CancelAccount w = null;
+            var x = SeedBooks("WC", (s, k) =>
+            {
+                a = k.Bill(s, k.B, k.U, new DateTime(2071, 3, 3), k.G1, 10, 10, k.G2, 5, 20);
+                c = k.Bill(s, k.B, k.U, new DateTime(2071, 3, 9), k.G1, 4, 10);
+                var o = k.Bill(s, k.O, k.U, new DateTime(2071, 3, 9), k.G1, 7, 10);
+                var d = k.Bill(s, k.B, k.V, new DateTime(2071, 3, 9), k.G1, 8, 10);
+                w = k.WriteOff(s, new DateTime(2071, 4, 5), new object[0], a.Details[0], 10, 100, a.Details[1], 3, 60, c.Details[0], 4, 40, o.Details[0], 7, 70, d.Details[0], 8, 80);
+            });
+            var html = new CheckedForm("/Reports/AccountBillStocksAnalyseChecked.aspx").Period("2071-03-01", "2071-03-31").Choose(x.B.Name).Choose(x.U.Name)
+                .Tick("AccountBill_ID").Tick("ReckonAccounts_ID").Tick("Goods_Name").Tick("MainUnitNum").Tick("RebatedMoney").Tick("AlreadyCanceledMoney").Query();
+            Assert.Equal(new[] { "帐单号|核销单号|存货名称|数量|折扣后金额|已核销金额", a.ID + "|" + w.ID + "|" + x.Mark + "甲|10.00|100.00|100.00",
+                c.ID + "|" + w.ID + "|" + x.Mark + "甲|4.00|40.00|40.00", "合计|||14.00|140.00|140.00" }, Table(html).Select(r => string.Join("|", r)));
+        }
+
+        /// <summary>
+        /// B2a-19 回款分析, Jan–Apr 2064, unit U and buyer B: bill A 1000 (2064-01-10) written off 600 on 01-20 (10 days: band &lt;30) and 300 on
+        /// 03-01 (51 days: 31~60); bill C 500 (02-01) written off on 2064-06-01, after the period. 本期应收 1500, 本期核销 900, 期末未核销 600;
+        /// nothing before the period (期初 0). Buyer O's bill and bill D of unit V are left out.
+        /// </summary>
+        [Fact]
+        public void MortgageSplitsWriteOffsByCollectionPeriod()
+        {
+            var x = SeedBooks("MA", (s, k) =>
+            {
+                var a = k.Bill(s, k.B, k.U, new DateTime(2064, 1, 10), k.G1, 10, 100);
+                var c = k.Bill(s, k.B, k.U, new DateTime(2064, 2, 1), k.G1, 5, 100);
+                var o = k.Bill(s, k.O, k.U, new DateTime(2064, 1, 10), k.G1, 1, 77);
+                var d = k.Bill(s, k.B, k.V, new DateTime(2064, 1, 10), k.G1, 1, 88);
+                k.WriteOff(s, new DateTime(2064, 1, 20), new object[] { a, 600, o, 77, d, 88 });
+                k.WriteOff(s, new DateTime(2064, 3, 1), new object[] { a, 300 });
+                k.WriteOff(s, new DateTime(2064, 6, 1), new object[] { c, 500 });
+            });
+            var html = new CheckedForm("/Reports/MortgageAnalyse.aspx").Period("2064-01-01", "2064-04-30").Choose(x.U.Name).Choose(x.B.Name).Tick("Buyer_Name").Query();
+            Assert.Equal(new[] { "购货客户|期初未核销金额|本期应收金额|本期核销金额|30天以下|31~60天|61~90天|91~120天|121~180天|181天以上|期末未核销金额",
+                x.B.Name + "|0.00|1500.00|900.00|600.00|300.00|||||600.00", "合计||1500.00|900.00|600.00|300.00|||||" }, Table(html).Select(r => string.Join("|", r)));
+        }
+
+        /// <summary>
+        /// B2a-20 应收款分析, head office H and unit U (policy P: 30 days, credit 1000): bill A 1000 of 2020-01-10 (overdue), written off 200, invoiced
+        /// 500; bill C 600 of today, written off 100, invoiced 300. 未开票应收款 300 + 200, 已开票 500 + 300, 应收款合计 800 + 500 = 1300, overdue
+        /// only A: 未开票 300, 已开票 500; 超信用额 1300 − 1000 = 300. H's bill D of unit V is left out.
+        /// </summary>
+        [Fact]
+        public void OverDateDueSplitsInvoicedAndOverdueReceivables()
+        {
+            var x = SeedBooks("OD", (s, k) =>
+            {
+                Action<AccountingUnit, DateTime, decimal, decimal, decimal> bill = (u, day, money, off, invoiced) =>
+                {
+                    var b = k.Bill(s, k.B, u, day, k.G1, 1, money);
+                    k.WriteOff(s, day, new object[] { b, off });
+                    var i = new Invoice { BillState = 单据状态.已审核, HeadOffice_ID = k.H.ID, AccountingUnit_ID = u.ID, Invoice_Date = day, InvoiceSumMoney = invoiced }; s.Insert(i);
+                    s.Insert(new Invoice_AccountBill_Detail { Invoice_ID = i.ID, AccountBill_ID = b.ID, InvoicedMoney = invoiced });
+                };
+                bill(k.U, new DateTime(2020, 1, 10), 1000m, 200m, 500m);
+                bill(k.U, DateTime.Today, 600m, 100m, 300m);
+                bill(k.V, new DateTime(2020, 1, 10), 999m, 1m, 1m);
+            });
+            var html = new CheckedForm("/Reports/OverDateDueAnalyse.aspx").Choose(x.H.Name).Choose(x.U.Name).Tick("AccountingUnit_Name").Query();
+            Assert.Equal(new[] { "会计单位|往来客户编号|往来客户名称|信用金额|未开票应收款|已开票应收款|应收款合计|未开票超帐期金额|已开票超帐期金额|超信用额",
+                x.U.Name + "|" + x.H.Code + "|" + x.H.Name + "|1000.00|500.00|800.00|1300.00|300.00|500.00|300.00", "合计||||500.00|800.00|1300.00|300.00|500.00|" },
+                Table(html).Select(r => string.Join("|", r)));
+        }
+
+        /// <summary>
+        /// B2a-23 利润分析, May 2072, unit U and buyer B, cost sheet K (甲: 制造 8, 销售 9, 考核 10; 乙: 30, 35, 40), no average price: 甲 10 × 12
+        /// and 5 × 12 = 180, profit 180 − 15 × 8 = 60, − 15 × 9 = 45, − 15 × 10 = 30; 乙 2 × 50 = 100, profit 40, 30, 20. Bill of unit V is left out.
+        /// </summary>
+        [Fact]
+        public void ProfitAnalyseGivesGrossProfitOnTheChosenCostSheet()
+        {
+            CostBill k = null;
+            var x = SeedBooks("PA", (s, b) =>
+            {
+                b.Bill(s, b.B, b.U, new DateTime(2072, 5, 3), b.G1, 10, 12, b.G2, 2, 50);
+                b.Bill(s, b.B, b.U, new DateTime(2072, 5, 9), b.G1, 5, 12);
+                b.Bill(s, b.B, b.V, new DateTime(2072, 5, 9), b.G1, 9, 12);
+                k = new CostBill { BillState = 单据状态.已审核 }; s.Insert(k);
+                s.Insert(new CostBill_Detail { CostBill_ID = k.ID, Goods_ID = b.G1.ID, Factoryprice = 8m, CostOfSales = 9m, CostOfExamine = 10m });
+                s.Insert(new CostBill_Detail { CostBill_ID = k.ID, Goods_ID = b.G2.ID, Factoryprice = 30m, CostOfSales = 35m, CostOfExamine = 40m });
+            });
+            var html = new CheckedForm("/Reports/ProfitAnalyse.aspx").Period("2072-05-01", "2072-05-31").Choose(x.U.Name).Choose(x.B.Name).Choose(k.ID.ToString())
+                .Tick("平均单价", false).Tick("Goods_Name").Tick("MainUnitNum").Tick("Money").Tick("成本单价").Query();
+            Assert.Equal(new[] { "存货名称|数量|金额|基于制造成本\u00a0单价|基于制造成本\u00a0毛利|基于销售成本\u00a0单价|基于销售成本\u00a0毛利|基于考核成本\u00a0单价|基于考核成本\u00a0毛利",
+                x.Mark + "乙|2.00|100.00|30.00|40.00|35.00|30.00|40.00|20.00", x.Mark + "甲|15.00|180.00|8.00|60.00|9.00|45.00|10.00|30.00",
+                "合计|17.00|280.00||100.00||75.00||50.00" }, Table(html).Select(r => string.Join("|", r)));
+        }
     }
 }

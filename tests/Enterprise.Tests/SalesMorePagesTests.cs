@@ -11,8 +11,9 @@ using static Enterprise.Tests.Browser;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// More report pages of part 005 (order, not-booked, expense, written-off stock and demo pages) queried through the
-    /// browser over rows put in by hand and filtered on values unique to the test.
+    /// More report pages of part 005 (order, not-booked, expense, written-off stock, picking-sheet and demo pages) queried
+    /// through the browser over rows put in by hand and filtered on values unique to the test; also the paging and
+    /// merged cells of the service-fed grid (DFGridReportPage).
     /// </summary>
     [Collection("db")]
     public class SalesMorePagesTests : IDisposable
@@ -22,16 +23,6 @@ namespace Enterprise.Tests
         public SalesMorePagesTests(Database db) { worker = Browser.Start(db); }
 
         public void Dispose() { worker.ReleaseConnections(); }
-
-        /// <summary>A tree node that is its own ancestor at every depth, as the views' inner joins need.</summary>
-        private static T Node<T>(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, T node) where T : FendaVan.WPFFrameworks.TreeBaseInfo
-        {
-            s.Insert(node);
-            node.TreeDeep1ID = node.TreeDeep2ID = node.TreeDeep3ID = node.TreeDeep4ID = node.ID;
-            node.TreeDeep5ID = node.TreeDeep6ID = node.TreeDeep7ID = node.TreeDeep8ID = node.ID;
-            s.Update(node);
-            return node;
-        }
 
         /// <summary>A goods item with its own class, brand and product line.</summary>
         private static Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string mark, string name)
@@ -46,18 +37,16 @@ namespace Enterprise.Tests
 
         private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-        /// <summary>A page's query form: filters set by label, "显示字段" ticked by value, run by a button.</summary>
-        private class Query
+        /// <summary>A page's query form: filters set by label, "显示字段" ticked by value, run by the query button.</summary>
+        private class Query : PageForm
         {
-            public string Url, Html;
-            public List<KeyValuePair<string, string>> Fields;
-            public Query(string url) { Url = url; var g = Get(url); Assert.True(g.Status == 200, Text(g)); Html = Text(g); Fields = Form(Html); }
-            public Query Set(string name, params string[] values) { Fields.RemoveAll(f => f.Key == name); foreach (var v in values) Fields.Add(Pair(name, v)); return this; }
+            public Query(string url) : base(url) { }
             public Query Label(string label, params string[] values)
             {
-                var i = Html.IndexOf(">" + label + "<", StringComparison.Ordinal);
-                Assert.True(i >= 0, "no label " + label + ": " + string.Join(",", Regex.Matches(Html, "class=\"label\"[^>]*>([^<]*)<").Cast<Match>().Select(m => m.Groups[1].Value)));
-                return Set(new Regex("<(input|select|textarea)\\b[^>]*name=\"([^\"]+)\"").Match(Html, i).Groups[2].Value, values);
+                var name = Input(Html, label);
+                Fields.RemoveAll(f => f.Key == name);
+                foreach (var v in values) Fields.Add(Pair(name, v));
+                return this;
             }
             public Query Range(string label, string from, string to)
             {
@@ -69,24 +58,17 @@ namespace Enterprise.Tests
             /// <summary>Ticks exactly the given "显示字段" items (all others of the list off).</summary>
             public Query Show(params string[] values)
             {
-                Func<string, string> box = v =>
-                {
-                    var m = Regex.Match(Html, "<input[^>]*name=\"([^\"]+)\" value=\"" + Regex.Escape(v) + "\"");
-                    Assert.True(m.Success, "no box " + v);
-                    return m.Groups[1].Value;
-                };
-                var first = box(values[0]);
+                var first = Box(Html, values[0]);
                 var prefix = first.Substring(0, first.LastIndexOf('$') + 1);
                 Fields.RemoveAll(f => f.Key.StartsWith(prefix) && Regex.IsMatch(f.Key.Substring(prefix.Length), "^\\d+$"));
-                foreach (var v in values) Fields.Add(Pair(box(v), v));
+                foreach (var v in values) Fields.Add(Pair(Box(Html, v), v));
                 return this;
             }
             public List<string[]> Run()
             {
-                var r = Post(Url, Fields.Concat(new[] { Pair("btnQuery", "查询") }));
-                Assert.True(r.Status == 200, Regex.Match(Text(r), "exceptionMessage\">[^<]*").Value);
-                var grid = Table(Text(r));
-                Assert.True(grid.Count > 0, "no grid: " + Regex.Match(Text(r), "alert\\([^)]*\\)|exceptionMessage\">[^<]*").Value);
+                var html = Query();
+                var grid = Table(html);
+                Assert.True(grid.Count > 0, "no grid: " + Regex.Match(html, "alert\\([^)]*\\)|exceptionMessage\">[^<]*").Value);
                 return grid;
             }
         }
@@ -95,6 +77,139 @@ namespace Enterprise.Tests
         {
             Assert.Equal(header, string.Join("|", grid[0]));
             Assert.Equal(rows.OrderBy(x => x, StringComparer.Ordinal), Sorted(grid.Skip(1)));
+        }
+
+        /// <summary>
+        /// B2c-07 备货二维表, not-checked sale-out bills loaded 2057-08-08 from warehouse S; buyers 甲 (send queue 2) and 乙
+        /// (queue 1) on one route; goods marked available (the view counts no others). 甲: goods A 5 + 2 (two bills) and B 3; 乙: B 4. Left out: a bill of warehouse X, one loaded
+        /// the next day, a checked one. Rows follow the send queue: 乙 then 甲; one column per goods, 合计 per buyer and a
+        /// total row. 按辅单位 sums the secondary units instead. 101 goods give the page's "查询的存货列大于100!".
+        /// </summary>
+        [Fact]
+        public void SaleOutGoods2DGivesBuyersByGoods()
+        {
+            var mark = Mark("G2");
+            long buyer = 0;
+            Database.Write(s =>
+            {
+                var zone = Browser.Node(s, new Zone { Name = mark + "区" });
+                var a = new Goods { Code = mark + "-1", Name = mark + "A", Available = true }; s.Insert(a);
+                var b = new Goods { Code = mark + "-2", Name = mark + "B", Available = true }; s.Insert(b);
+                var st = new Store { Name = mark + "S" }; s.Insert(st);
+                var other = new Store { Name = mark + "X" }; s.Insert(other);
+                var first = new Buyer { Code = mark + "1", Name = mark + "甲", Zone_ID = zone.ID }; s.Insert(first); buyer = first.ID;
+                var second = new Buyer { Code = mark + "2", Name = mark + "乙", Zone_ID = zone.ID }; s.Insert(second);
+                var line = new QUASALIA.UseCar.BO.SendLine { Name = mark + "线" };
+                line.Details.Add(new QUASALIA.UseCar.BO.SendLine_Detail { Buyer_ID = first.ID, SendQueue = 2 });
+                line.Details.Add(new QUASALIA.UseCar.BO.SendLine_Detail { Buyer_ID = second.ID, SendQueue = 1 });
+                s.Insert(line);
+                Action<Buyer, Store, DateTime, Forks.Utils.NamedValue<单据状态>, Goods, decimal> bill = (by, store, day, state, g, num) =>
+                {
+                    var so = new SaleOutStore { Buyer_ID = by.ID, Store_ID = store.ID, LoadTime = day, OrderTime = day, BillState = state };
+                    so.Details.Add(new SaleOutStore_Detail { Goods_ID = g.ID, UnitNum = num, MainUnitNum = num, SecondaryUnit1Num = num / 10 });
+                    s.Insert(so);
+                };
+                var day1 = new DateTime(2057, 8, 8, 9, 0, 0);
+                bill(first, st, day1, 单据状态.未审核, a, 5m);
+                bill(first, st, day1, 单据状态.未审核, a, 2m);
+                bill(first, st, day1, 单据状态.未审核, b, 3m);
+                bill(second, st, day1, 单据状态.未审核, b, 4m);
+                bill(second, other, day1, 单据状态.未审核, a, 100m);
+                bill(first, st, day1.AddDays(1), 单据状态.未审核, a, 50m);
+                bill(first, st, day1, 单据状态.已审核, b, 9m);
+            });
+            const string url = "/Reports/SaleOutGoods2DAnalyse_/SaleOutGoods2D_Analyse.aspx";
+            var head = "购货客户|" + mark + "-1" + mark + "A|" + mark + "-2" + mark + "B|合计|摘要";
+            var html = new PageForm(url).Period("2057-08-08", "2057-08-08").Choose(mark + "S").Query();
+            Assert.Equal(new[] { head, mark + "乙||4.00|4.00|", mark + "甲|7.00|3.00|10.00|", "合计|7.00|7.00|14.00|" }, Grid(html).Split('\n'));
+            var form = new PageForm(url).Period("2057-08-08", "2057-08-08").Choose(mark + "S");
+            html = form.Set(Regex.Match(form.Html, "name=\"([^\"]+)\" value=\"0\" /><label for=\"[^\"]+\">按辅单位</label>").Groups[1].Value, "0").Query();
+            Assert.Equal(new[] { head, mark + "乙||0.40|0.40|", mark + "甲|0.70|0.30|1.00|", "合计|0.70|0.70|1.40|" }, Grid(html).Split('\n'));
+
+            // 101 goods on one bill of warehouse T are more columns than the page shows.
+            Database.Write(s =>
+            {
+                var st = new Store { Name = mark + "T" }; s.Insert(st);
+                var so = new SaleOutStore { Buyer_ID = buyer, Store_ID = st.ID, LoadTime = new DateTime(2057, 8, 10), BillState = 单据状态.未审核 };
+                for (int k = 0; k < 101; k++)
+                {
+                    var g = new Goods { Code = mark + "-M" + k, Name = mark + "M" + k, Available = true }; s.Insert(g);
+                    so.Details.Add(new SaleOutStore_Detail { Goods_ID = g.ID, UnitNum = 1m });
+                }
+                s.Insert(so);
+            });
+            html = new PageForm(url).Period("2057-08-10", "2057-08-10").Choose(mark + "T").Query();
+            Assert.Contains("查询的存货列大于100!", html);
+        }
+
+        /// <summary>
+        /// Paging of a DFGridReportPage page (备货二维表, 20 rows a page): 21 buyers on one route, each with a not-checked
+        /// bill of 1 … 21 of goods A loaded 2057-09-09 from warehouse S, give page 1 of 2 with 20 rows in send order and
+        /// page 2 with the 21st; the total row (231) covers all rows on both pages.
+        /// </summary>
+        [Fact]
+        public void SaleOutGoods2DPagesTwentyOneBuyers()
+        {
+            var mark = Mark("GP");
+            Database.Write(s =>
+            {
+                var zone = Browser.Node(s, new Zone { Name = mark + "区" });
+                var a = new Goods { Code = mark + "-1", Name = mark + "A", Available = true }; s.Insert(a);
+                var st = new Store { Name = mark + "S" }; s.Insert(st);
+                var line = new QUASALIA.UseCar.BO.SendLine { Name = mark + "线" };
+                var bills = new List<SaleOutStore>();
+                for (int k = 1; k <= 21; k++)
+                {
+                    var b = new Buyer { Code = mark + k, Name = mark + k.ToString("00"), Zone_ID = zone.ID }; s.Insert(b);
+                    line.Details.Add(new QUASALIA.UseCar.BO.SendLine_Detail { Buyer_ID = b.ID, SendQueue = k });
+                    var so = new SaleOutStore { Buyer_ID = b.ID, Store_ID = st.ID, LoadTime = new DateTime(2057, 9, 9), BillState = 单据状态.未审核 };
+                    so.Details.Add(new SaleOutStore_Detail { Goods_ID = a.ID, UnitNum = k });
+                    bills.Add(so);
+                }
+                s.Insert(line);
+                foreach (var so in bills) s.Insert(so);
+            });
+            const string url = "/Reports/SaleOutGoods2DAnalyse_/SaleOutGoods2D_Analyse.aspx";
+            var page1 = new PageForm(url).Period("2057-09-09", "2057-09-09").Choose(mark + "S").Query();
+            Assert.Contains("共 21 条，第 1/2 页", page1);
+            var rows = Table(page1).Skip(1).ToList();
+            Assert.Equal(Enumerable.Range(1, 20).Select(k => mark + k.ToString("00") + "|" + k + ".00"), rows.Take(20).Select(r => r[0] + "|" + r[1]));
+            Assert.Equal(new[] { "合计", "231.00", "231.00", "" }, rows[20]);
+            var page2 = Follow(url, page1, "下一页");
+            Assert.Contains("共 21 条，第 2/2 页", page2);
+            Assert.Equal(new[] { mark + "21|21.00|21.00|", "合计|231.00|231.00|" }, Table(page2).Skip(1).Select(r => string.Join("|", r)));
+        }
+
+        /// <summary>
+        /// 合并单元格 of a DFGridReportPage page (库存申报查询, the one page family whose DFGrid offers it): goods 甲 declared
+        /// in units U1 (30) and U2 (20); by goods and unit, 甲's cell spans both rows, the unit cells stay apart; 合计 50.
+        /// </summary>
+        [Fact]
+        public void StorageDeclareMergesGoodsCellsOfDFGrid()
+        {
+            var mark = Mark("SM");
+            Goods a = null;
+            var units = new List<FendaVan.WPFFrameworks.AccountingUnit>();
+            Database.Write(s =>
+            {
+                a = NewGoods(s, mark, "甲");
+                foreach (var n in new[] { 30m, 20m })
+                {
+                    var u = new FendaVan.WPFFrameworks.AccountingUnit { Name = mark + "单位" + n }; s.Insert(u); units.Add(u);
+                    var d = new StorageDeclare { BillState = 单据状态.已审核, AccountingUnit_ID = u.ID, Declare_Time = new DateTime(2020, 9, 1) };
+                    d.Details.Add(new StorageDeclare_Detail { Goods_ID = a.ID, StoreMainUnitNum = n });
+                    s.Insert(d);
+                }
+            });
+            var html = Query("/Reports/StorageDeclareAnalyse.aspx", In("会计单位", string.Join(",", units.Select(u => u.ID)), "存货ID", a.ID.ToString()),
+                "Goods_Name", "AccountingUnit_Name", "StoreMainUnitNum", "合并单元格");
+            var grid = Table(html);
+            Assert.Equal(new[] { "存货名称", "会计单位", "帐存数量" }, grid[0]);
+            Assert.Contains("<td rowspan=\"2\">" + mark + "甲</td>", html);
+            Assert.Equal(mark + "甲", grid[1][0]);
+            Assert.Equal(2, grid[2].Length);
+            Assert.Equal(new[] { mark + "单位20|20.00", mark + "单位30|30.00" }, Sorted(new[] { grid[1].Skip(1).ToArray(), grid[2] }));
+            Assert.Equal(new[] { "合计", "", "50.00" }, grid[3]);
         }
 
         /// <summary>

@@ -253,5 +253,115 @@ namespace Enterprise.Tests
             var html = Query("/Reports/TransferApplyReport/TransferApplyAnalyse.aspx", In("申请时间#0", "2047-03-01", "申请时间#1", "2047-03-31", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "Goods_Name", "MainUnitNum", "ApproveMainUnitNum", "OutMainUnitNum", "MainDiffer");
             Assert.Equal("存货名称|数量|审批数量|调出数量|差异数量\n" + Mark + "申调|10.00|8.00|6.00|2.00\n合计|10.00|8.00|6.00|2.00", Grid(html));
         }
+
+        /// <summary>
+        /// 其他入库单分析: checked bills of 入 into one warehouse for reason 样: 4 for 100 and 1 for 50 on one bill (price
+        /// 150 / 5 = 30, not the mean of 25 and 50) in May 2041; reason 赠 (7), another warehouse (9) and June (3) stay out.
+        /// </summary>
+        [Fact]
+        public void OtherInStoreSumsStoreAndReason()
+        {
+            Goods a = null; Store st = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "入");
+                st = new Store { Name = Mark + "入库", Code = Mark + "R" }; s.Insert(st);
+                var other = new Store { Name = Mark + "入库2", Code = Mark + "R2" }; s.Insert(other);
+                foreach (var x in new[] { Tuple.Create(st, "样", new[] { 4m, 100m, 1m, 50m }, 5), Tuple.Create(st, "赠", new[] { 7m, 70m }, 5), Tuple.Create(other, "样", new[] { 9m, 90m }, 5), Tuple.Create(st, "样", new[] { 3m, 30m }, 6) })
+                {
+                    var b = new OtherInStore { BillState = 单据状态.已审核, Store_ID = x.Item1.ID, OtherInStoreReason = Mark + x.Item2, BillTime = new DateTime(2041, x.Item4, 9) };
+                    s.Insert(b);
+                    for (int i = 0; i < x.Item3.Length; i += 2)
+                        s.Insert(new OtherInStore_Detail { OtherInStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item3[i], SecondaryUnit1Num = x.Item3[i] / 2, Money = x.Item3[i + 1] });
+                }
+            });
+            var html = Query("/Reports/OtherInStoreReport.aspx", In("入帐时间#0", "2041-05-01", "入帐时间#1", "2041-05-31", "仓库", st.ID.ToString(), "入库原因", Mark + "样"), "OtherInStoreReason", "Goods_Name", "SecondaryUnit1Num", "MainUnitNum", "Price", "Money");
+            Assert.Equal("入库原因|存货名称|辅单位数量|数量|单价|金额\n" + Mark + "样|" + Mark + "入|2.50|5.00|30.00|150.00\n合计||2.50|5.00||150.00", Grid(html));
+        }
+
+        /// <summary>
+        /// 调拨差异查询 (内部调拨) from one warehouse to another in April 2071: 10 out of which 9 came in, and 6 out not yet
+        /// received; a transfer to a third warehouse (4 / 4) and one of an office (办事处调拨, 5) stay out. All out bills:
+        /// out 16, in 9, difference 7; only the received ones: 10, 9, 1.
+        /// </summary>
+        [Fact]
+        public void TransferDifferComparesOutWithIn()
+        {
+            Goods a = null; Store from = null, to = null;
+            Database.Write(s =>
+            {
+                a = NewGoods(s, "差");
+                from = new Store { Name = Mark + "差出", Code = Mark + "DO" }; s.Insert(from);
+                to = new Store { Name = Mark + "差入", Code = Mark + "DI" }; s.Insert(to);
+                var third = new Store { Name = Mark + "差入3", Code = Mark + "DI3" }; s.Insert(third);
+                foreach (var x in new[] { Tuple.Create(to, 10m, (decimal?)9m, false), Tuple.Create(to, 6m, (decimal?)null, false), Tuple.Create(third, 4m, (decimal?)4m, false), Tuple.Create(to, 5m, (decimal?)5m, true) })
+                {
+                    var property = x.Item4 ? (Forks.Utils.NamedValue<业务属性>?)FendaVan.Sale.NamedValueTemplate.Sale业务属性.办事处调拨 : null;
+                    // The bills point at each other (out → in and in → out); the in bill is saved first, details last.
+                    var i = x.Item3 == null ? null : new TransferIn { BillState = 单据状态.已审核, InStore_ID = x.Item1.ID, BusinessProperty = property, TransferDate = new DateTime(2071, 4, 5) };
+                    if (i != null) s.Insert(i);
+                    var o = new TransferOut { BillState = 单据状态.已审核, OutStore_ID = from.ID, InStore_ID = x.Item1.ID, BusinessProperty = property, ApplyDate = new DateTime(2071, 4, 1), TransferDate = new DateTime(2071, 4, 3), TransferIn_ID = i == null ? (long?)null : i.ID };
+                    s.Insert(o);
+                    var od = new TransferOut_Detail { TransferOut_ID = o.ID, Goods_ID = a.ID, MainUnitNum = x.Item2 };
+                    s.Insert(od);
+                    if (i == null) continue;
+                    i.TransferOut_ID = o.ID;
+                    s.Update(i);
+                    s.Insert(new TransferIn_Detail { TransferIn_ID = i.ID, TransferOut_Detail_ID = od.ID, Goods_ID = a.ID, MainUnitNum = x.Item3 });
+                }
+            });
+            var filters = In("调出时间#0", "2071-04-01", "调出时间#1", "2071-04-30", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString());
+            var all = Query("/Reports/TransferDifferSearch/TransferDifferSearchReport.aspx", filters, "Goods_Name");
+            Assert.Equal("存货名称|主单位|调出数量|调入数量|差异数量\n" + Mark + "差|kg|16.00|9.00|7.00\n合计||16.00|9.00|", Grid(all));
+            var received = Query("/Reports/TransferDifferSearch/TransferDifferSearchReport.aspx", filters, "Goods_Name", RadioValue(all, "已调入调出单"));
+            Assert.Equal("存货名称|主单位|调出数量|调入数量|差异数量\n" + Mark + "差|kg|10.00|9.00|1.00\n合计||10.00|9.00|", Grid(received));
+        }
+
+        /// <summary>The value of the radio button labelled text.</summary>
+        private static string RadioValue(string html, string text)
+        {
+            var m = Regex.Match(html, "<input id=\"([^\"]+)\" type=\"radio\" name=\"[^\"]+\" value=\"([^\"]+)\"[^>]*/><label for=\"\\1\">" + Regex.Escape(text) + "</label>");
+            Assert.True(m.Success, "no radio " + text);
+            return m.Groups[2].Value;
+        }
+
+        /// <summary>
+        /// 运费统计表 at a freight tax of 9 %: a checked settlement of one accounting unit dated 2072-03-05 carries, for the
+        /// buyer, 20000 kg (20000 priced) for 500 and 4000 kg (5000 priced) for 100, for another buyer 1000 for 30, and an
+        /// adjustment of 60 shared by its three lines (20 each). The buyer's row: 25 t, 600 / 24000 × 1000 = 25 per t,
+        /// payable 520 + 120 = 640, tax 54, net 546. Settlements of another unit or of April stay out.
+        /// </summary>
+        [Fact]
+        public void TransferFeeCheckSumsFreightAndTax()
+        {
+            FendaVan.WPFFrameworks.AccountingUnit u = null; Buyer b = null;
+            Database.Write(s =>
+            {
+                u = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "运单位" }; s.Insert(u);
+                var u2 = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "运单位2" }; s.Insert(u2);
+                b = new Buyer { Name = Mark + "运客", Code = Mark + "YK" }; s.Insert(b);
+                var b2 = new Buyer { Name = Mark + "运客2", Code = Mark + "YK2" }; s.Insert(b2);
+                foreach (var x in new[] { Tuple.Create(u, 5, 60m), Tuple.Create(u2, 5, 0m), Tuple.Create(u, 40, 0m) })
+                {
+                    var c = new TransferFeeCheckOut { BillState = 单据状态.已审核, AccountingUnit_ID = x.Item1.ID, BillDate = new DateTime(2072, 3, 1).AddDays(x.Item2 - 1), AdjustmentMoney = x.Item3 };
+                    s.Insert(c);
+                    foreach (var l in new[] { Tuple.Create(b, 1, 20000m, 20000m, 500m), Tuple.Create(b, 2, 4000m, 5000m, 100m), Tuple.Create(b2, 1, 1000m, 1000m, 30m) })
+                    {
+                        var o = new SaleOutStore { BillState = 单据状态.已审核, Buyer_ID = l.Item1.ID, LoadTime = new DateTime(2072, 3, l.Item2) };
+                        s.Insert(o);
+                        s.Insert(new TransferFeeCheckOut_GoodsDetail { TransferFeeCheckOut_ID = c.ID, OutStore_ID = o.ID, OutStoreType = FendaVan.Sale.NamedValueTemplate.出库单类型.销售出库单, MainUnitNum = l.Item3, UnitNum = l.Item4, TransferFeeMoney = l.Item5 });
+                    }
+                }
+            });
+            var saved = new FendaVan.Sale.SaleOnlineConfig().TransferFeeTax.Value;
+            Forks.Utils.Configuration.ConfigurationUtil.Save(new FendaVan.Sale.SaleOnlineConfig { TransferFeeTax = new Forks.Utils.Configuration.DecimalConfigRef(9) });
+            try
+            {
+                var html = Query("/Reports/TransferFeeCheckReport_/TransferFeeCheckReport.aspx", In("单据日期#0", "2072-03-01", "单据日期#1", "2072-03-31", "会计单位", u.ID.ToString(), "购货客户", b.ID.ToString()),
+                    "Buyer_Name", "单位(吨)", "运费(元/吨)", "应付金额", "税金", "实际运费金额");
+                Assert.Equal("购货客户|单位(吨)|运费(元/吨)|应付金额|税金|实际运费金额\n" + Mark + "运客|25.00|25.00|640.00|54.00|546.00\n合计|||640.00|54.00|546.00", Grid(html));
+            }
+            finally { Forks.Utils.Configuration.ConfigurationUtil.Save(new FendaVan.Sale.SaleOnlineConfig { TransferFeeTax = new Forks.Utils.Configuration.DecimalConfigRef(saved) }); }
+        }
     }
 }

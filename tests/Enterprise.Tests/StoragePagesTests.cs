@@ -53,7 +53,7 @@ namespace Enterprise.Tests
             Assert.Equal("存货名称|辅单位数量|数量\n" + Mark + "甲|3.50|7.00\n合计|3.50|7.00", Grid(html));
         }
 
-        /// <summary>其他出库单分析: two lines of 甲 from one warehouse (5 for 50, 7 for 84), one from another warehouse.</summary>
+        /// <summary>其他出库单分析, March 2041: two lines of 甲 from one warehouse (5 for 50, 7 for 84); one from another warehouse and one in April stay out.</summary>
         [Fact]
         public void OtherOutStoreSumsByWarehouseAndGoods()
         {
@@ -64,14 +64,14 @@ namespace Enterprise.Tests
                 st = new Store { Name = Mark + "库", Code = Mark };
                 var other = new Store { Name = Mark + "库2", Code = Mark + "2" };
                 s.Insert(st); s.Insert(other);
-                foreach (var x in new[] { Tuple.Create(st, 5m, 50m), Tuple.Create(st, 7m, 84m), Tuple.Create(other, 11m, 11m) })
+                foreach (var x in new[] { Tuple.Create(st, 5m, 50m, 3), Tuple.Create(st, 7m, 84m, 3), Tuple.Create(other, 11m, 11m, 3), Tuple.Create(st, 3m, 30m, 4) })
                 {
-                    var b = new OtherOutStore { BillState = 单据状态.已审核, Store_ID = x.Item1.ID, OtherOutStoreReason = "样品" };
+                    var b = new OtherOutStore { BillState = 单据状态.已审核, Store_ID = x.Item1.ID, OtherOutStoreReason = "样品", BillTime = new DateTime(2041, x.Item4, 9) };
                     s.Insert(b);
                     s.Insert(new OtherOutStore_Detail { OtherOutStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item2, Money = x.Item3 });
                 }
             });
-            var html = Query("/Reports/OtherOutStoreReport.aspx", In("入帐时间#0", "", "入帐时间#1", "", "仓库", st.ID.ToString(), "存货ID", a.ID.ToString()), "Store_Name", "Goods_Name", "MainUnitNum", "Money");
+            var html = Query("/Reports/OtherOutStoreReport.aspx", In("入帐时间#0", "2041-03-01", "入帐时间#1", "2041-03-31", "仓库", st.ID.ToString(), "存货ID", a.ID.ToString()), "Store_Name", "Goods_Name", "MainUnitNum", "Money");
             Assert.Equal("仓库|存货名称|数量|金额\n" + Mark + "库|" + Mark + "甲|12.00|134.00\n合计||12.00|134.00", Grid(html));
         }
 

@@ -12,7 +12,6 @@ namespace FendaVan.Sale.BO
     public class Buyer : BaseInfo
     {
         [LogicName("送货地址")] public string Address { get; set; }
-        [LogicName("可用")] public bool Available { get; set; }
         [LogicName("客户分类ID")] public long? BuyerClass_ID { get; set; }
         [LogicName("客户分类"), ReferenceTo(typeof(BuyerClass), "Name"), Join("BuyerClass_ID", "ID")]
         public string BuyerClass_Name { get; set; }

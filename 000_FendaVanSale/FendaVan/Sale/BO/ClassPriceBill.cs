@@ -10,7 +10,6 @@ namespace FendaVan.Sale.BO
     [Serializable, DFClass, LogicName("分类价格单")]
     public class ClassPriceBill : BaseInfo
     {
-        [LogicName("可用")] public bool Available { get; set; }
         [LogicName("价格更新时间")] public DateTime? PriceUpdateTime { get; set; }
     }
 

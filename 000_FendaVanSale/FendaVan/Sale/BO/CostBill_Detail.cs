@@ -6,6 +6,12 @@ using FendaVan.WPFFrameworks;
 
 namespace FendaVan.Sale.BO
 {
+    /// <summary>成本单：一套存货成本（制造、销售、考核成本），明细见成本单明细</summary>
+    [Serializable, DFClass, LogicName("成本单")]
+    public class CostBill : Bill
+    {
+    }
+
     /// <summary>成本单明细</summary>
     [Serializable, DFClass, LogicName("成本单明细")]
     public class CostBill_Detail : Base

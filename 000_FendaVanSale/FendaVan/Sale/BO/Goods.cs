@@ -12,7 +12,6 @@ namespace FendaVan.Sale.BO
     [Serializable, DFClass, LogicName("存货"), DmoTypeID(1536, 2)]
     public class Goods : BaseInfo
     {
-        [LogicName("可用")] public bool Available { get; set; }
         [LogicName("条码")] public string BarCode { get; set; }
         [LogicName("存货品牌ID")] public long? Catalog33_ID { get; set; }
         [LogicName("存货品牌名称"), ReferenceTo(typeof(Catalog), "Name"), Join("Catalog33_ID", "ID")]

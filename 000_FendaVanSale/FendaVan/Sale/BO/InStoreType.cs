@@ -9,6 +9,5 @@ namespace FendaVan.Sale.BO
     [Serializable, DFClass, LogicName("入库类型")]
     public class InStoreType : BaseInfo
     {
-        [LogicName("可用")] public bool Available { get; set; }
     }
 }

@@ -16,6 +16,7 @@ namespace FendaVan.Sale.BO
     {
         [LogicName("总数")] public Money<decimal>? AllNum { get; set; }
         [LogicName("辅数量合计")] public Money<decimal>? AllSecondaryUnit1Num { get; set; }
+        [LogicName("入帐时间")] public DateTime? BillTime { get; set; }
         [LogicName("运输车辆")] public string Car_ID { get; set; }
         [LogicName("车牌号")] public string Car_Number { get; set; }
         [LogicName("装车单ID")] public long? CarLoading_ID { get; set; }

@@ -9,6 +9,5 @@ namespace FendaVan.Sale.BO
     [Serializable, DFClass, LogicName("出库类型")]
     public class OutStoreType : BaseInfo
     {
-        [LogicName("可用")] public bool Available { get; set; }
     }
 }

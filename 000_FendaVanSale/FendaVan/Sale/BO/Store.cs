@@ -13,7 +13,6 @@ namespace FendaVan.Sale.BO
         [LogicName("会计单位")] public long? AccountingUnit_ID { get; set; }
         [LogicName("送货地址")] public string Address { get; set; }
         [LogicName("允许负库存")] public bool? AllowNegativeStorage { get; set; }
-        [LogicName("可用")] public bool Available { get; set; }
         [LogicName("权限树ID")] public long? Organization_ID { get; set; }
         [LogicName("会计单位"), ReferenceTo(typeof(AccountingUnit), "Name"), Join("AccountingUnit_ID", "ID")]
         public string AccountingUnit_Name { get; set; }

@@ -107,13 +107,18 @@ namespace FendaVan.Sale.BO.Views
         }
     }
 
-    /// <summary>其他入库单：one row per other in-store bill (the stored bill has no goods lines).</summary>
+    /// <summary>其他入库单：one row per goods line of an other in-store bill.</summary>
     public partial class OtherInStore_View : ICreateView
     {
         public ISqlDom CreateView()
         {
-            return new ViewBuilder("o", typeof(OtherInStore))
+            return new ViewBuilder("d", typeof(OtherInStore_Detail))
+                .Join("o", typeof(OtherInStore), "o.ID = d.OtherInStore_ID", true)
                 .Column("BillID", "o.ID")
+                .Column("DayOfBillTime", ViewSql.Day("o.BillTime"))
+                .Column("MonthOfBillTime", ViewSql.Month("o.BillTime"))
+                .Column("TenDaysOfBillTime", ViewSql.TenDays("o.BillTime"))
+                .Column("Price", "(d.Money::numeric / NULLIF(d.MainUnitNum, 0))")
                 .Build(GetType());
         }
     }
@@ -126,6 +131,9 @@ namespace FendaVan.Sale.BO.Views
             return new ViewBuilder("d", typeof(OtherOutStore_Detail))
                 .Join("o", typeof(OtherOutStore), "o.ID = d.OtherOutStore_ID", true)
                 .Column("BillID", "o.ID")
+                .Column("DayOfBillTime", ViewSql.Day("o.BillTime"))
+                .Column("MonthOfBillTime", ViewSql.Month("o.BillTime"))
+                .Column("TenDaysOfBillTime", ViewSql.TenDays("o.BillTime"))
                 .Column("Remark", "o.Remark")
                 .Column("GoodsRemark", "d.Remark")
                 .Column("Price", "(d.Money::numeric / NULLIF(d.MainUnitNum, 0))")
