@@ -94,6 +94,20 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
+        /// B2b-03 发票往来明细帐汇总: H in unit U over May 2041: 期初 200, 借方 1500, 贷方 300, 余额 1400 (O is not chosen).
+        /// </summary>
+        [Fact]
+        public void InvoiceSummaryGivesOpeningMovementsAndBalance()
+        {
+            var x = SeedInvoices();
+            var html = new PageForm("/Reports/InvoiceCurrentAccountGatherReport.aspx").Period("2041-05-01", "2041-05-31")
+                .Choose(x.Unit.Name).Choose(x.Head.Name).Tick("HeadOffice_Name").Query();
+            NoError(html);
+            Assert.Equal(new[] { "往来客户名称|期初余额|借方|贷方|余额", x.Head.Name + "|200.00|1500.00|300.00|1400.00", "合计|200.00|1500.00|300.00|1400.00" },
+                Table(html).Select(r => string.Join("|", r)));
+        }
+
+        /// <summary>
         /// B2b-02 发票台帐: account date in May 2041 for H: invoice A 1000, 300 written off, 700 open. Invoice B has no
         /// write-off row and the project's view joins write-offs inner, so B is not listed. Excel gives the same rows.
         /// </summary>

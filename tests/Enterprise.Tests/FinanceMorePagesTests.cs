@@ -88,14 +88,14 @@ namespace Enterprise.Tests
                 x.R.ID + "|2061-03-25|300.00||-1200.00", "合计||300.00|1500.00|-1200.00" }, grid.Select(r => string.Join("|", r)));
         }
 
-        /// <summary>B2a-17 保证金明细帐汇总: March 2061 for buyer B gives one row: 借方 300, 贷方 1500, 余额 −1200.</summary>
+        /// <summary>B2a-17 保证金明细帐汇总: 10–31 March 2061 for buyer B gives one row: 期初 −1000, 借方 300, 贷方 500, 余额 −1200.</summary>
         [Fact]
         public void GuaranteeSummaryGivesDebitCreditBalance()
         {
             var x = SeedGuarantee();
-            var html = new CheckedForm("/Reports/GuaranteeMoney/GuaranteeMoneyGatherReport.aspx").Period("2061-03-01", "2061-03-31")
+            var html = new CheckedForm("/Reports/GuaranteeMoney/GuaranteeMoneyGatherReport.aspx").Period("2061-03-10", "2061-03-31")
                 .Choose(x.Unit.Name).Choose(x.Buyer.Name).Tick("Buyer_Name").Query();
-            Assert.Equal(new[] { "购货客户|期初余额|借方|贷方|余额", x.Buyer.Name + "||300.00|1500.00|-1200.00", "合计||300.00|1500.00|-1200.00" }, Table(html).Select(r => string.Join("|", r)));
+            Assert.Equal(new[] { "购货客户|期初余额|借方|贷方|余额", x.Buyer.Name + "|-1000.00|300.00|500.00|-1200.00", "合计|-1000.00|300.00|500.00|-1200.00" }, Table(html).Select(r => string.Join("|", r)));
         }
 
         // ---------------------------------------------------------------- invoices (B2b-05)
@@ -257,7 +257,8 @@ namespace Enterprise.Tests
         /// <summary>
         /// B2a-19 回款分析, Jan–Apr 2064, unit U and buyer B: bill A 1000 (2064-01-10) written off 600 on 01-20 (10 days: band &lt;30) and 300 on
         /// 03-01 (51 days: 31~60); bill C 500 (02-01) written off on 2064-06-01, after the period. 本期应收 1500, 本期核销 900, 期末未核销 600;
-        /// nothing before the period (期初 0). Buyer O's bill and bill D of unit V are left out.
+        /// bill E 1000 (2063-12-10) written off 400 on 2063-12-20, before the period: 期初 600, 期末 2500 − 1300 = 1200.
+        /// Buyer O's bill and bill D of unit V are left out.
         /// </summary>
         [Fact]
         public void MortgageSplitsWriteOffsByCollectionPeriod()
@@ -271,10 +272,12 @@ namespace Enterprise.Tests
                 k.WriteOff(s, new DateTime(2064, 1, 20), new object[] { a, 600, o, 77, d, 88 });
                 k.WriteOff(s, new DateTime(2064, 3, 1), new object[] { a, 300 });
                 k.WriteOff(s, new DateTime(2064, 6, 1), new object[] { c, 500 });
+                var e = k.Bill(s, k.B, k.U, new DateTime(2063, 12, 10), k.G1, 10, 100);
+                k.WriteOff(s, new DateTime(2063, 12, 20), new object[] { e, 400 });
             });
             var html = new CheckedForm("/Reports/MortgageAnalyse.aspx").Period("2064-01-01", "2064-04-30").Choose(x.U.Name).Choose(x.B.Name).Tick("Buyer_Name").Query();
             Assert.Equal(new[] { "购货客户|期初未核销金额|本期应收金额|本期核销金额|30天以下|31~60天|61~90天|91~120天|121~180天|181天以上|期末未核销金额",
-                x.B.Name + "|0.00|1500.00|900.00|600.00|300.00|||||600.00", "合计||1500.00|900.00|600.00|300.00|||||" }, Table(html).Select(r => string.Join("|", r)));
+                x.B.Name + "|600.00|1500.00|900.00|600.00|300.00|||||1200.00", "合计||1500.00|900.00|600.00|300.00|||||" }, Table(html).Select(r => string.Join("|", r)));
         }
 
         /// <summary>

@@ -273,19 +273,18 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-09 应收明细帐汇总, up to the end of February 2046, customers 甲 and 乙: debit 1400 / 50, credit 300 / –,
-        /// balance 1100 / 50. (With a start date the page's own date-range condition also filters out the rows before
-        /// it, so 期初余额 stays empty — see the report.)
+        /// B2a-09 应收明细帐汇总, February 2046, customers 甲 and 乙: opening 1000 / –, debit 400 / 50, credit 300 / –,
+        /// balance 1100 / 50.
         /// </summary>
         [Fact]
         public void CurrentAccountReportGivesOpeningMovementsAndBalance()
         {
             var mark = Mark("CA");
             var ho = SeedCurrentAccount(mark);
-            var q = new Query("/Reports/CurrentAccountReport.aspx").Range("日期", "", "2046-02-28").Label("往来客户", ho[0].ToString(), ho[1].ToString());
+            var q = new Query("/Reports/CurrentAccountReport.aspx").Range("日期", "2046-02-01", "2046-02-28").Label("往来客户", ho[0].ToString(), ho[1].ToString());
             q.Show("HeadOffice_Name");
             Rows(q.Run(), new[] { "往来客户名称", "期初余额", "借方", "贷方", "余额" },
-                new[] { mark + "甲", "", "1400.00", "300.00", "1100.00" }, new[] { mark + "乙", "", "50.00", "", "50.00" }, new[] { "合计", "", "1450.00", "300.00", "1150.00" });
+                new[] { mark + "甲", "1000.00", "400.00", "300.00", "1100.00" }, new[] { mark + "乙", "", "50.00", "", "50.00" }, new[] { "合计", "1000.00", "450.00", "300.00", "1150.00" });
         }
 
         /// <summary>

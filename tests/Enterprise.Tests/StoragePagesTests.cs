@@ -194,17 +194,17 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "合计", "5.00", "3.00", "12" }, new[] { grid[3][0], grid[3][11], grid[3][12], Num(grid[3][13]) });
         }
 
-        /// <summary>进销存汇总: 甲 opens with 10, gains 5 and loses 3 (both booked as 成品入库单), closes with 12.</summary>
+        /// <summary>进销存汇总 from 5 July 2041: 甲 opens with 10 (1 July), gains 5 and loses 3 (both booked as 成品入库单), closes with 12.</summary>
         [Fact]
         public void StoreFlowSumShowsOpeningMovesAndClosing()
         {
             Store st;
             var a = StoreFlowRows(out st);
-            var html = Query("/Reports/StoreFlowSumReport.aspx", In("日期#0", "", "日期#1", "2041-07-31", "仓库", st.ID.ToString(), "存货", a.ID.ToString()), "Goods_Name");
+            var html = Query("/Reports/StoreFlowSumReport.aspx", In("日期#0", "2041-07-05", "日期#1", "2041-07-31", "仓库", st.ID.ToString(), "存货", a.ID.ToString()), "Goods_Name");
             var grid = Table(html);
             Assert.Equal(new[] { "存货名称", "单位", "期初", "本期增加成品入库单" }, grid[0].Take(4).ToArray());
             Assert.Equal(new[] { "本期增加合计", "期末" }, new[] { grid[0][9], grid[0][16] });
-            Assert.Equal(new[] { Mark + "甲", "kg", "", "15.00", "15.00", "3.00", "12.00" }, new[] { grid[1][0], grid[1][1], grid[1][2], grid[1][3], grid[1][9], grid[1][15], grid[1][16] });
+            Assert.Equal(new[] { Mark + "甲", "kg", "10.00", "5.00", "5.00", "3.00", "12.00" }, new[] { grid[1][0], grid[1][1], grid[1][2], grid[1][3], grid[1][9], grid[1][15], grid[1][16] });
             Assert.Equal(3, grid.Count);
         }
 

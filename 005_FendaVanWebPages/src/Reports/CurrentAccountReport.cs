@@ -188,6 +188,8 @@ namespace FendaVan.Web.Pages.Reports
                 value2 = new DateTime(2079, 6, 6, 23, 0, 0);
             }
             DQueryDom dom = base.GetQueryDom();
+            // The start date bounds the period columns, not the rows: the opening balance comes from the rows before it.
+            if (mQueryContainer.GetInput("MinDate") != null) dom.Where.Conditions.RemoveAt(0);
             //授权部门与员工
             dom = AuthorizeUtil.AddOrganizationAuthorising(dom, new string[] { "Dept_Organization_ID", "Staff_Organization_ID" });
             foreach (ListItem item in ShowFieldList.Items)

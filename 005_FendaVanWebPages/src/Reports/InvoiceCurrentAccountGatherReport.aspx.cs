@@ -178,6 +178,8 @@ namespace FendaVan.Web.Pages.Reports
             }
 
             DQueryDom dom = base.GetQueryDom();
+            // The start date bounds the period columns, not the rows: the opening balance comes from the rows before it.
+            if (mQueryContainer.GetInput("minDate") != null) dom.Where.Conditions.RemoveAt(0);
             // Department and staff organization limits are applied to the base query first; once
             // the columns are in place they are applied again, together with customer and
             // accounting unit.

@@ -219,6 +219,8 @@ namespace FendaVan.Web.Pages.Reports
 			Util.SetContainerParameters(mQueryContainer, "BuyerClass", BuyerClassSelect.DisplayValue);
 			Util.SetContainerParameters(mQueryContainer, "Zone", ZoneSelect.DisplayValue);
 			DQueryDom dom = base.GetQueryDom();
+			// The start date bounds the period columns, not the rows: the opening balance comes from the rows before it.
+			if (mQueryContainer.GetInput("minEntryTime") != null) dom.Where.Conditions.RemoveAt(0);
 
 			// Counts result columns in the order they are added. It is assumed that AddTreeColumn
 			// advances columnIndex by ref for all but one of the columns it adds, with the

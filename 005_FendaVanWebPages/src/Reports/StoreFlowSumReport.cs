@@ -215,6 +215,8 @@ namespace FendaVan.Web.Pages.Reports
             _queryRange.QueryBeginDate = (DateTime?)mQueryContainer.GetInput("MinDate");
             _queryRange.QueryEndDate = (DateTime?)mQueryContainer.GetInput("MaxDate");
             var dom = base.GetQueryDom();
+            // The start date bounds the period columns, not the rows: the opening balance comes from the rows before it.
+            if (mQueryContainer.GetInput("MinDate") != null) dom.Where.Conditions.RemoveAt(0);
 
             // The create-date condition is added after base.GetQueryDom so that it goes into the
             // finished query's WHERE clause.

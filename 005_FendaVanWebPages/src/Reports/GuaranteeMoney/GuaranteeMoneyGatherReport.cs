@@ -161,6 +161,8 @@ namespace FendaVan.Web.Pages.Reports.GuaranteeMoney
             }
 
             DQuery.DQueryDom dom = base.GetQueryDom();
+            // The start date bounds the period columns, not the rows: the opening balance comes from the rows before it.
+            if (mQueryContainer.GetInput("MinDate") != null) dom.Where.Conditions.RemoveAt(0);
 
             // The base query's columns are dropped so the result holds only the chosen grouping
             // fields followed by the four sums, in that order.
