@@ -91,6 +91,18 @@ namespace Enterprise.Tests
 
         public static List<string> Sorted(IEnumerable<string[]> rows) { return rows.Select(r => string.Join("|", r)).OrderBy(x => x, StringComparer.Ordinal).ToList(); }
 
+        /// <summary>The first data table has the header and, in any order, the rows.</summary>
+        public static void Rows(string html, string[] header, params string[][] rows)
+        {
+            var grid = Table(html);
+            Assert.True(grid.Count > 0, "no grid: " + Regex.Match(html, "alert\\([^)]*\\)|exceptionMessage\">[^<]*").Value);
+            Assert.Equal(header, grid[0]);
+            Assert.Equal(Sorted(rows), Sorted(grid.Skip(1)));
+        }
+
+        /// <summary>A prefix made unique to the test, for codes and names that filters then find.</summary>
+        public static string Mark(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
         // Form helpers of the report-page tests.
 
         /// <summary>The name of the n-th input after the label (skipping filter boxes of choice lists).</summary>
@@ -207,6 +219,29 @@ namespace Enterprise.Tests
             Assert.NotEqual("", name);
             Fields.RemoveAll(f => f.Key == name);
             if (on) Fields.Add(Pair(name, value));
+            return this;
+        }
+
+        /// <summary>Sets the input after the label (label#n: the n-th) to the values, several for a multiple choice.</summary>
+        public PageForm Fill(string label, params string[] values)
+        {
+            var parts = label.Split('#');
+            var name = Input(Html, parts[0], parts.Length > 1 ? int.Parse(parts[1]) : 0);
+            Fields.RemoveAll(f => f.Key == name);
+            foreach (var v in values) Fields.Add(Pair(name, v));
+            return this;
+        }
+
+        /// <summary>Sets the from and to inputs after the label.</summary>
+        public PageForm Range(string label, string from, string to) { return Fill(label, from).Fill(label + "#1", to); }
+
+        /// <summary>Ticks exactly the check boxes of the values ("显示字段"), unticking the others of the first one's list.</summary>
+        public PageForm Show(params string[] values)
+        {
+            var first = Box(Html, values[0]);
+            var list = first.Substring(0, first.LastIndexOf('$') + 1);
+            Fields.RemoveAll(f => f.Key.StartsWith(list) && Regex.IsMatch(f.Key.Substring(list.Length), "^\\d+$"));
+            foreach (var v in values) Fields.Add(Pair(Box(Html, v), v));
             return this;
         }
 

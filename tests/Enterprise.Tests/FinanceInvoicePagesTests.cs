@@ -22,8 +22,6 @@ namespace Enterprise.Tests
         public FinanceInvoicePagesTests(Database db) { worker = Browser.Start(db); }
         public void Dispose() { worker.ReleaseConnections(); }
 
-        private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         private static List<string[]> Export(string url, string resultHtml)
         {
             var export = Post(url, Form(resultHtml).Concat(new[] { Pair("btnExport", "导出Excel") }));

@@ -22,8 +22,6 @@ namespace Enterprise.Tests
         public FinanceMorePagesTests(Database db) { worker = Browser.Start(db); }
         public void Dispose() { worker.ReleaseConnections(); }
 
-        private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         /// <summary>The shared page form; a query that shows an exception fails.</summary>
         private class CheckedForm : PageForm
         {

@@ -22,33 +22,6 @@ namespace Enterprise.Tests
         public FinancePagesTests(Database db) { worker = Browser.Start(db); }
         public void Dispose() { worker.ReleaseConnections(); }
 
-        private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-        /// <summary>The name of the first input/select after the label text (a query control of the page).</summary>
-        private static string Control(string html, string label)
-        {
-            var i = html.IndexOf(">" + label + "<", StringComparison.Ordinal);
-            Assert.True(i >= 0, "no label " + label);
-            var m = new Regex("<(input|select)\\b[^>]*name=\"([^\"]+)\"").Match(html, i);
-            return m.Groups[2].Value;
-        }
-
-        /// <summary>The date inputs after the label (a time range gives two).</summary>
-        private static List<string> Dates(string html, string label)
-        {
-            var i = html.IndexOf(">" + label + "<", StringComparison.Ordinal);
-            Assert.True(i >= 0, "no label " + label);
-            return new Regex("<input type=\"text\"[^>]*name=\"([^\"]+)\" class=\"date\"").Matches(html, i).Cast<Match>().Take(2).Select(m => m.Groups[1].Value).ToList();
-        }
-
-        /// <summary>The check box of a "显示字段"/"显示格式" item by its value.</summary>
-        private static string Box(string html, string value)
-        {
-            var m = Regex.Match(html, "<input[^>]*name=\"([^\"]+)\" value=\"" + Regex.Escape(value) + "\"");
-            Assert.True(m.Success, "no box " + value);
-            return m.Groups[1].Value;
-        }
-
         /// <summary>Check boxes of a check-box list (ListItem without value) by its text.</summary>
         private static string BoxByText(string html, string text)
         {
@@ -57,45 +30,12 @@ namespace Enterprise.Tests
             return m.Groups[2].Value;
         }
 
-        private class Query
-        {
-            public string Url, Html;
-            public List<KeyValuePair<string, string>> Fields;
-            public Query(string url) { Url = url; var g = Get(url); Assert.Equal(200, g.Status); Html = Text(g); Fields = Form(Html); }
-            public Query Set(string name, params string[] values) { Fields.RemoveAll(f => f.Key == name); foreach (var v in values) Fields.Add(Pair(name, v)); return this; }
-            public Query Label(string label, params string[] values) { return Set(Control(Html, label), values); }
-            public Query Range(string label, string from, string to) { var d = Dates(Html, label); Set(d[0], from); if (d.Count > 1 && to != null) Set(d[1], to); return this; }
-            /// <summary>Ticks exactly the given "显示字段" items (all others of the list off).</summary>
-            public Query Show(params string[] values)
-            {
-                var first = Box(Html, values[0]);
-                var prefix = first.Substring(0, first.LastIndexOf('$') + 1);
-                Fields.RemoveAll(f => f.Key.StartsWith(prefix) && Regex.IsMatch(f.Key.Substring(prefix.Length), "^\\d+$"));
-                foreach (var v in values) Fields.Add(Pair(Box(Html, v), v));
-                return this;
-            }
-            public string Run(string button = "btnQuery", string caption = "查询")
-            {
-                var r = Post(Url, Fields.Concat(new[] { Pair(button, caption) }));
-                Assert.Equal(200, r.Status);
-                return Text(r);
-            }
-        }
-
         /// <summary>The cells of the named column (header row excluded).</summary>
         private static string[] Column(List<string[]> grid, string header)
         {
             var i = Array.IndexOf(grid[0], header);
             Assert.True(i >= 0, "no column " + header + " in " + string.Join(",", grid[0]));
             return grid.Skip(1).Select(r => r.Length > i ? r[i] : null).ToArray();
-        }
-
-        private static void Rows(string html, string[] header, params string[][] rows)
-        {
-            var grid = Table(html);
-            Assert.True(grid.Count > 0, "no grid: " + Regex.Match(html, "alert\\([^)]*\\)").Value);
-            Assert.Equal(header, grid[0]);
-            Assert.Equal(Sorted(rows), Sorted(grid.Skip(1)));
         }
 
         /// <summary>
@@ -122,14 +62,14 @@ namespace Enterprise.Tests
                 s.Insert(new AccountBill_AttachFee { AccountBill_ID = bill2.ID, AttachFee_ID = f1.ID, Money = 20m });
                 s.Insert(new AccountBill_AttachFee { AccountBill_ID = bill3.ID, AttachFee_ID = f1.ID, Money = 99m });
             });
-            var q = new Query("/Reports/AccountBill_AttachFeeAnalyse.aspx").Range("入帐时间", "2051-02-01", "2051-02-28");
-            q.Label("购货客户", buyer.ToString()).Show("AttachFee_Name", "Money");
-            var html = q.Run();
+            var q = new PageForm("/Reports/AccountBill_AttachFeeAnalyse.aspx").Range("入帐时间", "2051-02-01", "2051-02-28");
+            q.Fill("购货客户", buyer.ToString()).Show("AttachFee_Name", "Money");
+            var html = q.Query();
             Rows(html, new[] { "附加项目", "附加项目金额" }, new[] { mark + "运费", "50.00" }, new[] { mark + "装卸费", "15.00" }, new[] { "合计", "65.00" });
 
             // Another choice of columns, cells merged: the bill date joins the grouping, 运费 splits into 30 and 20.
             q.Show("BillTime", "AttachFee_Name", "Money").Set(BoxByText(q.Html, "合并单元格"), "合并单元格");
-            html = q.Run();
+            html = q.Query();
             Assert.Equal(new[] { "入帐时间", "附加项目", "附加项目金额" }, Table(html)[0]);
             Assert.Contains("rowspan=\"2\"", html);
             Assert.Equal(new[] { "15.00", "20.00", "30.00", "65.00" }, Table(html).Skip(1).Select(r => r.Last()).OrderBy(x => decimal.Parse(x)).ToArray());
@@ -164,9 +104,9 @@ namespace Enterprise.Tests
                 s.Insert(new Gathering { HeadOffice_ID = other.ID, GatheringManner_ID = cash.ID, Money = 70m, GatheringDate = new DateTime(2042, 3, 5), BillState = 单据状态.已审核 });
                 s.Insert(new Gathering { HeadOffice_ID = h.ID, GatheringManner_ID = cash.ID, Money = 40m, GatheringDate = new DateTime(2042, 4, 5), BillState = 单据状态.已审核 });
             });
-            var q = new Query("/Reports/GatheringStatistics.aspx").Range("日期", "2042-03-01", "2042-03-31").Label("往来客户", ho.ToString());
+            var q = new PageForm("/Reports/GatheringStatistics.aspx").Range("日期", "2042-03-01", "2042-03-31").Fill("往来客户", ho.ToString());
             q.Show("GatheringOrRefundMentManner_Name", "金额");
-            var html = q.Run();
+            var html = q.Query();
             Rows(html, new[] { "收退款方式", "金额" }, new[] { mark + "现金", "400.00" }, new[] { mark + "转帐", "300.00" }, new[] { "合计", "700.00" });
         }
 
@@ -190,9 +130,9 @@ namespace Enterprise.Tests
                 var g2 = new GiftCertificate { Buyer_ID = o.ID, StartDate = new DateTime(2043, 5, 6), BillState = 单据状态.已审核 }; s.Insert(g2);
                 s.Insert(new GiftCertificate_Detail { GiftCertificate_ID = g2.ID, GiftCertificateCode = mark + "4", GiftCertificateKinds = mark + "A", Money = 100m });
             });
-            var q = new Query("/Reports/GiftCertificateAnalyseReport.aspx").Range("发券时间", "2043-05-01", "2043-05-31").Label("购货客户", buyer.ToString());
+            var q = new PageForm("/Reports/GiftCertificateAnalyseReport.aspx").Range("发券时间", "2043-05-01", "2043-05-31").Fill("购货客户", buyer.ToString());
             q.Show("GiftCertificateKinds", "礼券张数", "礼券合计金额");
-            var html = q.Run();
+            var html = q.Query();
             Rows(html, new[] { "礼券种类", "礼券张数", "礼券合计金额" }, new[] { mark + "A", "2", "200.00" }, new[] { mark + "B", "1", "50.00" });
         }
     
@@ -216,16 +156,16 @@ namespace Enterprise.Tests
                 var inv = new Invoice { HeadOffice_ID = h.ID, Invoice_NO = mark + "-1", Invoice_Date = new DateTime(2044, 1, 11), BillState = 单据状态.已审核 }; s.Insert(inv);
                 s.Insert(new Invoice_AccountBill_Detail { AccountBill_ID = b1.ID, Invoice_ID = inv.ID });
             });
-            var q = new Query("/Reports/AccountBillAnalyse.aspx").Range("入帐时间", "2044-01-01", "2044-01-31").Label("往来客户ID", ho.ToString());
-            var grid = Table(q.Run());
+            var q = new PageForm("/Reports/AccountBillAnalyse.aspx").Range("入帐时间", "2044-01-01", "2044-01-31").Fill("往来客户ID", ho.ToString());
+            var grid = Table(q.Query());
             Assert.DoesNotContain("发票号", grid[0]);
             Assert.Equal(new[] { "1000.00", "500.00", "1500.00" }, Column(grid, "金额"));
             Assert.Equal(new[] { "1000.00", "500.00", "1500.00" }, Column(grid, "剩余"));
             Assert.Equal(new[] { "400.00", "", "400.00" }, Column(grid, "已开发票金额"));
             Assert.Equal(new[] { "600.00", "500.00", "1100.00" }, Column(grid, "未开票金额"));
 
-            q.Set(Box(q.Html, "Invoice_NOs"), "Invoice_NOs");
-            grid = Table(q.Run());
+            q.Tick("Invoice_NOs");
+            grid = Table(q.Query());
             Assert.Equal(new[] { mark + "-1", "", "" }, Column(grid, "发票号"));
         }
 
@@ -249,9 +189,9 @@ namespace Enterprise.Tests
                 s.Insert(new AccountBill { HeadOffice_ID = b.ID, Money = 200m, BillState = 单据状态.已审核, EntryTime = new DateTime(2045, 1, 3) });
                 s.Insert(new AccountBill { HeadOffice_ID = b.ID, Money = 999m, BillState = 单据状态.未审核, EntryTime = new DateTime(2045, 1, 3) });
             });
-            var q = new Query("/Reports/BuyerBalanceReport.aspx").Label("往来客户", h1.ToString(), h2.ToString()).Label("往来客户名称", mark);
+            var q = new PageForm("/Reports/BuyerBalanceReport.aspx").Fill("往来客户", h1.ToString(), h2.ToString()).Fill("往来客户名称", mark);
             q.Show("HeadOffice_Name", "Balance", "未核销帐单金额", "未核销收款单金额");
-            var html = q.Run();
+            var html = q.Query();
             Rows(html, new[] { "往来客户名称", "当前往来余额", "未核销帐单金额", "未核销收款单金额" },
                 new[] { mark + "甲", "1200.00", "1500.00", "300.00" }, new[] { mark + "乙", "200.00", "200.00", "0.00" }, new[] { "合计", "1400.00", "1700.00", "300.00" });
         }
@@ -281,9 +221,9 @@ namespace Enterprise.Tests
         {
             var mark = Mark("CA");
             var ho = SeedCurrentAccount(mark);
-            var q = new Query("/Reports/CurrentAccountReport.aspx").Range("日期", "2046-02-01", "2046-02-28").Label("往来客户", ho[0].ToString(), ho[1].ToString());
+            var q = new PageForm("/Reports/CurrentAccountReport.aspx").Range("日期", "2046-02-01", "2046-02-28").Fill("往来客户", ho[0].ToString(), ho[1].ToString());
             q.Show("HeadOffice_Name");
-            Rows(q.Run(), new[] { "往来客户名称", "期初余额", "借方", "贷方", "余额" },
+            Rows(q.Query(), new[] { "往来客户名称", "期初余额", "借方", "贷方", "余额" },
                 new[] { mark + "甲", "1000.00", "400.00", "300.00", "1100.00" }, new[] { mark + "乙", "", "50.00", "", "50.00" }, new[] { "合计", "1000.00", "450.00", "300.00", "1150.00" });
         }
 
@@ -297,9 +237,9 @@ namespace Enterprise.Tests
         {
             var mark = Mark("CD");
             var ho = SeedCurrentAccount(mark);
-            var q = new Query("/Reports/CurrentAccountDetailReport.aspx").Range("日期", "2046-02-01", "2046-02-28").Label("往来客户", ho[0].ToString());
+            var q = new PageForm("/Reports/CurrentAccountDetailReport.aspx").Range("日期", "2046-02-01", "2046-02-28").Fill("往来客户", ho[0].ToString());
             q.Show("BillType", "DayOfBillDate");
-            var grid = Table(q.Run());
+            var grid = Table(q.Query());
             Assert.Equal(new[] { "每日", "单据类型", "借方", "贷方", "余额期初:1000.00" }, grid[0]);
             Assert.Equal(Sorted(new[] { new[] { "2046-02-03", "帐单", "400.00", "", "1400.00" }, new[] { "2046-02-10", "收款单", "", "300.00", "1100.00" }, new[] { "合计", "", "400.00", "300.00", "1100.00" } }), Sorted(grid.Skip(1)));
         }
@@ -322,14 +262,14 @@ namespace Enterprise.Tests
                 s.Insert(new Gathering { HeadOffice_ID = h.ID, Money = 300m, BillState = 单据状态.已审核, GatheringDate = new DateTime(2047, 4, 1) });
                 s.Insert(new Gathering { HeadOffice_ID = h.ID, Money = 999m, BillState = 单据状态.未审核, GatheringDate = new DateTime(2047, 6, 1) });
             });
-            var q = new Query("/Reports/GatheringAgeAnalyse.aspx").Label("帐龄截止日期", "2047-06-30").Range("日期", "2047-01-01", "2047-06-30").Label("往来客户", ho.ToString());
+            var q = new PageForm("/Reports/GatheringAgeAnalyse.aspx").Fill("帐龄截止日期", "2047-06-30").Range("日期", "2047-01-01", "2047-06-30").Fill("往来客户", ho.ToString());
             q.Show("HeadOffice_Name");
-            var grid = Table(q.Run());
+            var grid = Table(q.Query());
             Assert.Equal(mark + "总店", grid[1][0]);
             Assert.Equal("600.00", grid[1].Last());
             Assert.Equal(new[] { "100.00", "200.00", "", "300.00", "", "", "" }, grid[1].Skip(1).Take(7).ToArray());
 
-            var refused = q.Label("帐龄截止日期", "").Run();
+            var refused = q.Fill("帐龄截止日期", "").Query();
             Assert.Contains("帐龄截止日期不能为空", refused);
         }
 
@@ -355,13 +295,13 @@ namespace Enterprise.Tests
                 var late = new CancelAccount { BillState = 单据状态.已审核, CancelAccount_Time = new DateTime(2013, 7, 5) }; s.Insert(late);
                 s.Insert(new CancelAccount_Credit { CancelAccount_ID = late.ID, BillID = b2.ID, TypeID = 196, ThisTimeCanceledMoney = 30m });
             });
-            var q = new Query("/Reports/AccountBillAgeAnalyse.aspx").Label("帐龄截止日期", "2013-06-30").Label("往来客户", ho.ToString());
+            var q = new PageForm("/Reports/AccountBillAgeAnalyse.aspx").Fill("帐龄截止日期", "2013-06-30").Fill("往来客户", ho.ToString());
             q.Show("HeadOffice_Name", "Money");
-            var grid = Table(q.Run());
+            var grid = Table(q.Query());
             // Customer, its credit days and credit money (none), bill money 300, the seven bands, 合计 60 + 150.
             Assert.Equal(string.Join("|", mark + "总店", "", "", "300.00", "60.00", "150.00", "", "", "", "", "", "210.00"), string.Join("|", grid[1]));
 
-            var html = q.Label("帐龄截止日期", "").Run();
+            var html = q.Fill("帐龄截止日期", "").Query();
             Assert.Contains("帐龄截止日期不能为空", html);
         }
 
@@ -386,9 +326,9 @@ namespace Enterprise.Tests
                 };
                 bill(b.ID, 1, 6m, 600m); bill(b.ID, 1, 4m, 400m); bill(b.ID, 2, 2m, 200m); bill(o.ID, 2, 5m, 500m);
             });
-            var q = new Query("/Reports/AccountBillReturnRate.aspx").Range("订货时间", "", "").Range("入帐时间", "2048-03-01", "2048-03-31").Label("购货客户", buyer.ToString());
+            var q = new PageForm("/Reports/AccountBillReturnRate.aspx").Range("订货时间", "", "").Range("入帐时间", "2048-03-01", "2048-03-31").Fill("购货客户", buyer.ToString());
             q.Show("Goods_Name", "UnitNum", "Money", "SaleNum", "NumRate");
-            var grid = Table(q.Run());
+            var grid = Table(q.Query());
             Assert.Equal(new[] { "存货名称", "报价数量", "金额", "销售报价数量", "退货率/报价数量" }, grid[0]);
             Assert.Equal(new[] { mark + "甲", "2.00", "200.00", "10.00", "0.20" }, grid[1]);
         }
@@ -415,9 +355,9 @@ namespace Enterprise.Tests
                 };
                 bill(b.ID, 3, 10m, 1000m); bill(b.ID, 4, 5m, 500m); bill(o.ID, 4, 7m, 700m);
             });
-            var q = new Query("/Reports/AccountBillStocksAnalyse.aspx").Range("入帐时间", "2012-05-01", "2012-05-31").Label("购货客户", buyer.ToString());
+            var q = new PageForm("/Reports/AccountBillStocksAnalyse.aspx").Range("入帐时间", "2012-05-01", "2012-05-31").Fill("购货客户", buyer.ToString());
             q.Show("Goods_Name", "MainUnitNum", "UnCanceledNum", "UnCanceledMoney", "超期金额");
-            var grid = Table(q.Run());
+            var grid = Table(q.Query());
             Assert.Equal("存货名称|数量|未核销数量|未核销金额|超期金额", string.Join("|", grid[0]));
             Assert.Equal(mark + "甲|15.00|15.00|1500.00|1500.00", string.Join("|", grid[1]));
         }
@@ -460,14 +400,14 @@ namespace Enterprise.Tests
         {
             var mark = Mark("DS");
             var ids = SeedShippedAndBooked(mark);
-            var q = new Query("/Reports/DiffOfSaleAndOut_/DiffOfSaleAndOutReport.aspx").Range("发货时间", "2014-04-02", "2014-04-02").Label("购货客户", ids[0].ToString());
+            var q = new PageForm("/Reports/DiffOfSaleAndOut_/DiffOfSaleAndOutReport.aspx").Range("发货时间", "2014-04-02", "2014-04-02").Fill("购货客户", ids[0].ToString());
             q.Show("SaleOutStore_ID", "UnitNum", "Money");
-            var grid = Table(q.Run());
+            var grid = Table(q.Query());
             Assert.Equal("出库单号|发货报价数量|入帐报价数量|差异报价数量|发货金额|入帐金额|差异金额", string.Join("|", grid[0]));
             Assert.Equal(ids[1] + "|10.00|8.00|2.00|1000.00|800.00|200.00", string.Join("|", grid[1]));
 
-            q.Set(Control(q.Html, "显示数据"), "all");
-            grid = Table(q.Run());
+            q.Fill("显示数据", "all");
+            grid = Table(q.Query());
             Assert.Equal(Sorted(new[] { (ids[1] + "|10.00|8.00|2.00|1000.00|800.00|200.00").Split('|'), (ids[2] + "|5.00|5.00|0.00|500.00|500.00|0.00").Split('|'), "合计|15.00|13.00|2.00|1500.00|1300.00|200.00".Split('|') }), Sorted(grid.Skip(1)));
         }
 
@@ -477,9 +417,9 @@ namespace Enterprise.Tests
         {
             var mark = Mark("SD");
             var ids = SeedShippedAndBooked(mark);
-            var q = new Query("/Reports/SaleAndOutStoreDiff.aspx").Range("发货时间", "2014-04-02", "2014-04-02").Label("购货客户", ids[0].ToString());
+            var q = new PageForm("/Reports/SaleAndOutStoreDiff.aspx").Range("发货时间", "2014-04-02", "2014-04-02").Fill("购货客户", ids[0].ToString());
             q.Show("SaleOutStore_ID", "UnitNum", "Money");
-            var grid = Table(q.Run());
+            var grid = Table(q.Query());
             Assert.Equal("出库单号|发货报价数量|入帐报价数量|差异报价数量|发货金额|入帐金额|差异金额", string.Join("|", grid[0]));
             Assert.Equal(ids[1] + "|10.00|8.00|2.00|1000.00|800.00|200.00", string.Join("|", grid[1]));
         }
@@ -515,9 +455,9 @@ namespace Enterprise.Tests
                 };
                 both(b.ID, 3, 10m, 9m); both(b.ID, 4, 4m, 4m); both(o.ID, 3, 7m, 1m);
             });
-            var q = new Query("/Reports/DeliverGoodsDiff/DeliverGoodsDiffReport.aspx").Range("发货日期", "2015-07-01", "2015-07-31").Label("购货客户", buyer.ToString());
+            var q = new PageForm("/Reports/DeliverGoodsDiff/DeliverGoodsDiffReport.aspx").Range("发货日期", "2015-07-01", "2015-07-31").Fill("购货客户", buyer.ToString());
             q.Show("DayOfBillDate");
-            var grid = Table(q.Run());
+            var grid = Table(q.Query());
             Assert.Equal("每天", grid[0][0]);
             var diff = Column(grid, "差异数量");
             Assert.Equal(Sorted(new[] { new[] { "2015-07-03", "1.00" }, new[] { "2015-07-04", "0.00" }, new[] { "合计", "1.00" } }), Sorted(grid.Skip(1).Select((r, i) => new[] { r[0], diff[i] })));

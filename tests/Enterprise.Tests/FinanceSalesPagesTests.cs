@@ -24,8 +24,6 @@ namespace Enterprise.Tests
         public FinanceSalesPagesTests(Database db) { worker = Browser.Start(db); }
         public void Dispose() { worker.ReleaseConnections(); }
 
-        private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         /// <summary>Sets the n-th date range of the form (from, to).</summary>
         private static PageForm Range(PageForm f, int n, string from, string to) { var d = f.Dates; return f.Set(d[2 * n], from).Set(d[2 * n + 1], to); }
 

@@ -32,8 +32,6 @@ namespace Enterprise.Tests
 
         public void Dispose() { worker.SignInAs("webtester", "*"); worker.ReleaseConnections(); }
 
-        private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         /// <summary>A tree node under parent (or a root): its ancestors and itself at levels 1…depth, itself below.</summary>
         private static T Node<T>(IDmoSession s, string name, T parent = null) where T : TreeBaseInfo, new()
         {

@@ -35,8 +35,6 @@ namespace Enterprise.Tests
             return g;
         }
 
-        private static string Mark(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         /// <summary>A page's query form: filters set by label, "显示字段" ticked by value, run by the query button.</summary>
         private class Query : PageForm
         {

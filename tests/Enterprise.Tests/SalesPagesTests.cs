@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using FendaVan.Sale.BO;
@@ -23,16 +22,6 @@ namespace Enterprise.Tests
 
         public void Dispose() { worker.ReleaseConnections(); }
 
-        /// <summary>A tree node that is its own ancestor at every depth, as the views' inner joins need.</summary>
-        private static T Node<T>(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, T node) where T : FendaVan.WPFFrameworks.TreeBaseInfo
-        {
-            s.Insert(node);
-            node.TreeDeep1ID = node.TreeDeep2ID = node.TreeDeep3ID = node.TreeDeep4ID = node.ID;
-            node.TreeDeep5ID = node.TreeDeep6ID = node.TreeDeep7ID = node.TreeDeep8ID = node.ID;
-            s.Update(node);
-            return node;
-        }
-
         /// <summary>A goods item with class, brand and product line.</summary>
         private static Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string mark, string name)
         {
@@ -53,62 +42,14 @@ namespace Enterprise.Tests
             return b;
         }
 
-        private static string Mark(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-        /// <summary>The names of the inputs (not hidden) that follow the label's caption, up to the next label.</summary>
-        private static List<string> Inputs(string html, string label)
-        {
-            var i = html.IndexOf(">" + label + "</span>", StringComparison.Ordinal);
-            Assert.True(i >= 0, "no label " + label);
-            var j = html.IndexOf("<span class=\"label\"", i + 1, StringComparison.Ordinal);
-            var part = j < 0 ? html.Substring(i) : html.Substring(i, j - i);
-            return Regex.Matches(part, "<(input|select|textarea)\\b[^>]*>").Cast<Match>()
-                .Where(m => Attr(m.Value, "type") != "hidden" && Attr(m.Value, "name") != null)
-                .Select(m => Attr(m.Value, "name")).Distinct().ToList();
-        }
-
-        private static void Set(List<KeyValuePair<string, string>> form, string name, params string[] values)
-        {
-            form.RemoveAll(f => f.Key == name);
-            foreach (var v in values.Length == 0 ? new[] { "" } : values) form.Add(Pair(name, v));
-        }
-
-        /// <summary>Sets the inputs after a label (one value per input: from/to of a range, or the box itself).</summary>
-        private static void Fill(List<KeyValuePair<string, string>> form, string html, string label, params string[] values)
-        {
-            var names = Inputs(html, label);
-            if (names.Count == 1) Set(form, names[0], values);
-            else for (int k = 0; k < values.Length; k++) Set(form, names[k], values[k]);
-        }
-
-        /// <summary>Ticks exactly the check boxes of the given values in the list holding the first of them; others of that list are cleared.</summary>
-        private static void Tick(List<KeyValuePair<string, string>> form, string html, params string[] values)
-        {
-            var boxes = Regex.Matches(html, "<input\\b[^>]*type=\"checkbox\"[^>]*>").Cast<Match>().Select(m => m.Value).ToList();
-            var first = boxes.First(b => Attr(b, "value") == values[0]);
-            var list = Attr(first, "name").Substring(0, Attr(first, "name").LastIndexOf('$') + 1);
-            foreach (var b in boxes.Where(b => Attr(b, "name").StartsWith(list) && Regex.IsMatch(Attr(b, "name").Substring(list.Length), "^\\d+$")))
-            {
-                form.RemoveAll(f => f.Key == Attr(b, "name"));
-                if (values.Contains(Attr(b, "value"))) form.Add(Pair(Attr(b, "name"), Attr(b, "value")));
-            }
-        }
-
-        private static string Query(string page, List<KeyValuePair<string, string>> form, string button = "btnQuery")
-        {
-            var r = Post(page, form.Concat(new[] { Pair(button, button == "btnQuery" ? "查询" : "导出Excel") }));
-            Assert.True(r.Status == 200, Regex.Match(Text(r), "exceptionMessage\">[^<]*").Value);
-            return Text(r);
-        }
-
         private static string Alert(string html) { return Regex.Match(html, "alert\\('([^']*)'\\)").Groups[1].Value; }
 
-        private static void AssertGrid(string html, string[] header, params string[][] rows)
+        /// <summary>The Excel export of the page as shown.</summary>
+        private static string Export(string page, string html)
         {
-            var grid = Table(html);
-            Assert.True(grid.Count > 0, "no grid: " + Regex.Match(html, "exceptionMessage\">[^<]*").Value);
-            Assert.Equal(header, grid[0]);
-            Assert.Equal(Sorted(rows), Sorted(grid.Skip(1)));
+            var r = Post(page, Form(html).Concat(new[] { Pair("btnExport", "导出Excel") }));
+            Assert.True(r.Status == 200, Regex.Match(Text(r), "exceptionMessage\">[^<]*").Value);
+            return Text(r);
         }
 
         /// <summary>
@@ -130,23 +71,14 @@ namespace Enterprise.Tests
                 s.Insert(new DeductFareApply { BillState = 单据状态.已审核, Buyer_ID = a.ID, Summary = mark, ApplyDate = new DateTime(2041, 1, 20), ApplyMoney = 250m });
                 s.Insert(new DeductFareApply { BillState = 单据状态.已审核, Buyer_ID = b.ID, Summary = mark, ApplyDate = new DateTime(2041, 1, 9), ApplyMoney = 150m });
             });
-            var html = Text(Get(page));
-            var form = Form(html);
-            Fill(form, html, "申请时间", "2041-01-01", "2041-01-31");
-            Fill(form, html, "对帐日期", "", "");
-            Fill(form, html, "摘要", mark);
-            Fill(form, html, "购货客户ID", a.ID.ToString());
-            Tick(form, html, "Buyer_Name", "金额");
-            var result = Query(page, form);
-            AssertGrid(result, new[] { "购货客户名称", "申报金额" }, new[] { mark + "甲", "350.00" }, new[] { "合计", "350.00" });
+            var result = new PageForm(page).Range("申请时间", "2041-01-01", "2041-01-31").Range("对帐日期", "", "").Fill("摘要", mark)
+                .Fill("购货客户ID", a.ID.ToString()).Show("Buyer_Name", "金额").Query();
+            Rows(result, new[] { "购货客户名称", "申报金额" }, new[] { mark + "甲", "350.00" }, new[] { "合计", "350.00" });
 
-            form = Form(result);
-            Fill(form, result, "购货客户ID");
-            Tick(form, result, "Summary", "Buyer_Name", "金额");
-            result = Query(page, form);
+            result = new PageForm(page, result).Fill("购货客户ID", "").Show("Summary", "Buyer_Name", "金额").Query();
             var rows = new[] { new[] { mark + "甲", mark, "350.00" }, new[] { mark + "乙", mark, "150.00" }, new[] { "合计", "", "500.00" } };
-            AssertGrid(result, new[] { "购货客户名称", "摘要", "申报金额" }, rows);
-            AssertGrid(Query(page, Form(result), "btnExport"), new[] { "购货客户名称", "摘要", "申报金额" }, rows);
+            Rows(result, new[] { "购货客户名称", "摘要", "申报金额" }, rows);
+            Rows(Export(page, result), new[] { "购货客户名称", "摘要", "申报金额" }, rows);
         }
 
         /// <summary>
@@ -169,17 +101,10 @@ namespace Enterprise.Tests
                 bill.Details.Add(new BigBuyerPreOrder_Detail { Goods_ID = b.ID, UnitNum = 80m, MainUnitNum = 80m, Price = 5m, Money = 400m });
                 s.Insert(bill);
             });
-            var html = Text(Get(page));
-            var form = Form(html);
-            Fill(form, html, "开始日期", "2042-02-01", "2042-02-01");
-            Fill(form, html, "购货客户名称", mark);
-            Tick(form, html, "Buyer_Name", "Money", "UnitNum");
-            var result = Query(page, form);
-            AssertGrid(result, new[] { "购货客户名称", "金额", "预报报价数量" }, new[] { mark, "1600.00", "200.00" }, new[] { "合计", "1600.00", "200.00" });
+            var result = new PageForm(page).Range("开始日期", "2042-02-01", "2042-02-01").Fill("购货客户名称", mark).Show("Buyer_Name", "Money", "UnitNum").Query();
+            Rows(result, new[] { "购货客户名称", "金额", "预报报价数量" }, new[] { mark, "1600.00", "200.00" }, new[] { "合计", "1600.00", "200.00" });
 
-            form = Form(result);
-            Tick(form, result, "Goods_Name", "Money", "UnitNum");
-            AssertGrid(Query(page, form), new[] { "存货名称", "金额", "预报报价数量" }, new[] { mark + "甲", "1200.00", "120.00" }, new[] { mark + "乙", "400.00", "80.00" }, new[] { "合计", "1600.00", "200.00" });
+            Rows(new PageForm(page, result).Show("Goods_Name", "Money", "UnitNum").Query(), new[] { "存货名称", "金额", "预报报价数量" }, new[] { mark + "甲", "1200.00", "120.00" }, new[] { mark + "乙", "400.00", "80.00" }, new[] { "合计", "1600.00", "200.00" });
         }
 
         /// <summary>
@@ -206,12 +131,8 @@ namespace Enterprise.Tests
                 bill.Details.Add(new OrderApply_Detail { Goods_ID = b.ID, UnitNum = 5m, MainUnitNum = 5m, Money = 300m, ApproveUnitNum = 5m, ApproveMainUnitNum = 5m, ApproveMoney = 300m });
                 s.Insert(bill);
             });
-            var html = Text(Get(page));
-            var form = Form(html);
-            Fill(form, html, "订货时间", "2042-03-04", "2042-03-04");
-            Fill(form, html, "购货客户名称", mark);
-            Tick(form, html, "Goods_Name", "UnitNum", "Money", "ApproveUnitNum", "ApproveMoney");
-            AssertGrid(Query(page, form), new[] { "存货名称", "报价数量", "金额", "审批报价数量", "审批金额" }, new[] { mark + "甲", "10.00", "1000.00", "8.00", "800.00" }, new[] { mark + "乙", "5.00", "300.00", "5.00", "300.00" },
+            var form = new PageForm(page).Range("订货时间", "2042-03-04", "2042-03-04").Fill("购货客户名称", mark).Show("Goods_Name", "UnitNum", "Money", "ApproveUnitNum", "ApproveMoney");
+            Rows(form.Query(), new[] { "存货名称", "报价数量", "金额", "审批报价数量", "审批金额" }, new[] { mark + "甲", "10.00", "1000.00", "8.00", "800.00" }, new[] { mark + "乙", "5.00", "300.00", "5.00", "300.00" },
                 new[] { "合计", "15.00", "1300.00", "13.00", "1100.00" });
         }
 
@@ -237,15 +158,10 @@ namespace Enterprise.Tests
                 var cp = new ClassPriceBill { Name = mark, Available = true }; s.Insert(cp);
                 s.Insert(new ClassPriceBill_Goods { ClassPriceBill_ID = cp.ID, Goods_ID = b.ID, ClassPrice = 18m, PriceUpdateTime = new DateTime(2043, 1, 1) });
             });
-            var html = Text(Get(page));
-            var form = Form(html);
-            Fill(form, html, "购货客户", buyer.ID.ToString());
-            Fill(form, html, "存货", a.ID.ToString(), b.ID.ToString());
-            Fill(form, html, "查询时间点", "");
-            Assert.Equal("时间点必须选择，购货客户和存货至少选择一个进行查询", Alert(Query(page, form)));
+            var form = new PageForm(page).Fill("购货客户", buyer.ID.ToString()).Fill("存货", a.ID.ToString(), b.ID.ToString()).Fill("查询时间点", "");
+            Assert.Equal("时间点必须选择，购货客户和存货至少选择一个进行查询", Alert(form.Query()));
 
-            Fill(form, html, "查询时间点", "2043-01-10 00:00");
-            var grid = Table(Query(page, form));
+            var grid = Table(form.Fill("查询时间点", "2043-01-10 00:00").Query());
             Assert.Equal(new[] { "存货名称", "购货客户", "执行价格", "执行价类", "基准价格" }, grid[0].Take(5));
             Assert.Equal(Sorted(new[] { new[] { mark + "甲", mark, "12.00", "基准" }, new[] { mark + "乙", mark, "18.00", "分类" } }),
                 Sorted(grid.Skip(1).Select(r => r.Take(4).ToArray())));
@@ -273,15 +189,10 @@ namespace Enterprise.Tests
                 s.Insert(new Order { BillState = 单据状态.已审核, Buyer_ID = a.ID, OrderTime = new DateTime(2044, 1, 10), Money = 200m });
                 s.Insert(new Order { BillState = 单据状态.已审核, Buyer_ID = b.ID, OrderTime = new DateTime(2044, 2, 15), Money = 50m });
             });
-            var html = Text(Get(page));
-            var form = Form(html);
-            Fill(form, html, "日期", "", "2044-02-28");
-            Fill(form, html, "购货客户", a.ID.ToString(), b.ID.ToString());
-            Tick(form, html, "Name");
-            Assert.Equal("查询起始日期不能为空!", Alert(Query(page, form)));
+            var form = new PageForm(page).Range("日期", "", "2044-02-28").Fill("购货客户", a.ID.ToString(), b.ID.ToString()).Show("Name");
+            Assert.Equal("查询起始日期不能为空!", Alert(form.Query()));
 
-            Fill(form, html, "日期", "2044-02-01", "2044-02-28");
-            var grid = Table(Query(page, form));
+            var grid = Table(form.Range("日期", "2044-02-01", "2044-02-28").Query());
             Assert.Equal(2, grid.Count);
             Assert.Equal(new[] { "购货客户名称", "上次订货日期", "上次订货金额", "订货间隔时间" }, grid[0]);
             Assert.Equal(mark + "甲", grid[1][0]);
@@ -312,15 +223,10 @@ namespace Enterprise.Tests
                 s.Insert(new ProduceFinish_Detail { BillState = 单据状态.已审核, BillDate = day, Buyer_ID = buyer.ID, Goods_ID = b.ID, MainUnitNum = 7m });
                 s.Insert(new ProduceFinish_Detail { BillState = 单据状态.已审核, BillDate = day, Buyer_ID = other.ID, Goods_ID = b.ID, MainUnitNum = 100m });
             });
-            var html = Text(Get(page));
-            var form = Form(html);
-            Fill(form, html, "日期", "2045-03-02", "2045-03-02");
-            Fill(form, html, "购货客户ID", buyer.ID.ToString());
-            Tick(form, html, "Goods_Name", "MainUnitNum");
-            var result = Query(page, form);
+            var result = new PageForm(page).Range("日期", "2045-03-02", "2045-03-02").Fill("购货客户ID", buyer.ID.ToString()).Show("Goods_Name", "MainUnitNum").Query();
             var rows = new[] { new[] { mark + "甲", "15.00" }, new[] { mark + "乙", "7.00" }, new[] { "合计", "22.00" } };
-            AssertGrid(result, new[] { "存货名称", "数量" }, rows);
-            AssertGrid(Query(page, Form(result), "btnExport"), new[] { "存货名称", "数量" }, rows);
+            Rows(result, new[] { "存货名称", "数量" }, rows);
+            Rows(Export(page, result), new[] { "存货名称", "数量" }, rows);
         }
 
         /// <summary>
@@ -344,17 +250,10 @@ namespace Enterprise.Tests
                 s.Insert(new ProduceAssign_Detail { ProduceAssign_ID = p1.ID, BillState = 单据状态.已审核, BillDate = day, Goods_ID = b.ID, MainUnitNum = 3m });
                 s.Insert(new ProduceAssign_Detail { ProduceAssign_ID = p2.ID, BillState = 单据状态.已审核, BillDate = day, Goods_ID = a.ID, MainUnitNum = 4m });
             });
-            var html = Text(Get(page));
-            var form = Form(html);
-            Fill(form, html, "日期", "2045-04-06", "2045-04-06");
-            Fill(form, html, "存货名称", mark);
-            Tick(form, html, "ProduceAssign_ID", "Goods_Name", "MainUnitNum");
-            var result = Query(page, form);
-            AssertGrid(result, new[] { "生产通知单", "存货名称", "数量" }, new[] { bill1.ToString(), mark + "甲", "12.00" }, new[] { bill1.ToString(), mark + "乙", "3.00" },
+            var result = new PageForm(page).Range("日期", "2045-04-06", "2045-04-06").Fill("存货名称", mark).Show("ProduceAssign_ID", "Goods_Name", "MainUnitNum").Query();
+            Rows(result, new[] { "生产通知单", "存货名称", "数量" }, new[] { bill1.ToString(), mark + "甲", "12.00" }, new[] { bill1.ToString(), mark + "乙", "3.00" },
                 new[] { bill2.ToString(), mark + "甲", "4.00" }, new[] { "合计", "", "19.00" });
-            form = Form(result);
-            Tick(form, result, "Goods_Name", "MainUnitNum");
-            AssertGrid(Query(page, form), new[] { "存货名称", "数量" }, new[] { mark + "甲", "16.00" }, new[] { mark + "乙", "3.00" }, new[] { "合计", "19.00" });
+            Rows(new PageForm(page, result).Show("Goods_Name", "MainUnitNum").Query(), new[] { "存货名称", "数量" }, new[] { mark + "甲", "16.00" }, new[] { mark + "乙", "3.00" }, new[] { "合计", "19.00" });
         }
 
         /// <summary>
@@ -379,12 +278,8 @@ namespace Enterprise.Tests
                 s.Insert(new ClassPriceBill_Goods { ClassPriceBill_ID = two.ID, Goods_ID = a.ID, ClassPrice = 9m, PriceUpdateTime = day });
                 s.Insert(new ClassPriceBill_Goods { ClassPriceBill_ID = one.ID, Goods_ID = b.ID, ClassPrice = 20m, PriceUpdateTime = day });
             });
-            var html = Text(Get(page));
-            var form = Form(html);
-            Fill(form, html, "价格分类名称", one.ID.ToString(), two.ID.ToString());
-            Fill(form, html, "存货", a.ID.ToString(), b.ID.ToString());
-            Fill(form, html, "价格更新时间", "2046-05-01", "2046-05-01");
-            var grid = Table(Query(page, form));
+            var grid = Table(new PageForm(page).Fill("价格分类名称", one.ID.ToString(), two.ID.ToString()).Fill("存货", a.ID.ToString(), b.ID.ToString())
+                .Range("价格更新时间", "2046-05-01", "2046-05-01").Query());
             Assert.Equal(new[] { mark + "一", mark + "二" }, grid[0].Skip(5));
             Assert.Equal(Sorted(new[] { new[] { mark + "-甲", mark + "甲", "10.00", "9.00" }, new[] { mark + "-乙", mark + "乙", "20.00", "" } }),
                 Sorted(grid.Skip(1).Select(r => new[] { r[0], r[1], r[5], r[6] })));
