@@ -170,6 +170,17 @@ namespace Enterprise.Tests
             return node;
         }
 
+        /// <summary>A goods with its class, brand and product line, named mark + name.</summary>
+        public static FendaVan.Sale.BO.Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string mark, string name)
+        {
+            var gc = Node(s, new FendaVan.Sale.BO.GoodsClass { Name = mark + "类" + name });
+            var c33 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = mark + "牌" + name });
+            var c34 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = mark + "线" + name });
+            var g = new FendaVan.Sale.BO.Goods { Code = mark + "-" + name, Name = mark + name, DisplayName = mark + " " + name, GoodsClass_ID = gc.ID, Catalog33_ID = c33.ID, Catalog34_ID = c34.ID, MainUnit = "kg", SecondaryUnit1 = "箱" };
+            s.Insert(g);
+            return g;
+        }
+
         /// <summary>A number as shown, without trailing zeros after the point.</summary>
         public static string Num(string cell) { return decimal.Parse(cell).ToString("0.########"); }
 

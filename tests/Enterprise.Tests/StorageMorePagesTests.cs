@@ -22,18 +22,6 @@ namespace Enterprise.Tests
 
         private static readonly string Mark = "SM" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        /// <summary>A goods with its class, brand and product line, named Mark + name.</summary>
-        private static Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string name)
-        {
-            var gc = Node(s, new GoodsClass { Name = Mark + "类" + name });
-            var c33 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = Mark + "牌" + name });
-            var c34 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = Mark + "线" + name });
-            var g = new Goods { Code = Mark + "-" + name, Name = Mark + name, DisplayName = Mark + " " + name, GoodsClass_ID = gc.ID, Catalog33_ID = c33.ID, Catalog34_ID = c34.ID, MainUnit = "kg", SecondaryUnit1 = "箱" };
-            s.Insert(g);
-            return g;
-        }
-
-
         /// <summary>生产完工与成品入库对比分析: 甲 finished 10 + 6 (boxes 5 + 3) in May 2042, received 7 + 2 against the first bill; a June bill lies outside.</summary>
         [Fact]
         public void ProduceFinishComparesWithReceipts()
@@ -41,7 +29,7 @@ namespace Enterprise.Tests
             Goods a = null; ProductionUnit pu = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲");
+                a = NewGoods(s, Mark, "甲");
                 pu = new ProductionUnit { Name = Mark + "车间" }; s.Insert(pu);
                 var st = new FendaVan.WPFFrameworks.Staff { Name = Mark + "员" }; s.Insert(st);
                 var bn = new BatchNo { Name = Mark + "批" }; s.Insert(bn);
@@ -70,7 +58,7 @@ namespace Enterprise.Tests
             Goods a = null; Buyer b = null; Car car = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "借");
+                a = NewGoods(s, Mark, "借");
                 b = new Buyer { Name = Mark + "客", Code = Mark + "K" }; s.Insert(b);
                 var b2 = new Buyer { Name = Mark + "客2", Code = Mark + "K2" }; s.Insert(b2);
                 car = new Car { Name = Mark + "车" }; s.Insert(car);
@@ -123,7 +111,7 @@ namespace Enterprise.Tests
             Goods a = null; FendaVan.WPFFrameworks.AccountingUnit u = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "申");
+                a = NewGoods(s, Mark, "申");
                 u = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "单位" }; s.Insert(u);
                 var st = new Store { Name = Mark + "申库", Code = Mark + "S", AccountingUnit_ID = u.ID }; s.Insert(st);
                 var d = new StorageDeclare { BillState = 单据状态.已审核, AccountingUnit_ID = u.ID, Declare_Time = new DateTime(2020, 9, 1) };
@@ -151,7 +139,7 @@ namespace Enterprise.Tests
             Goods a = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "缺");
+                a = NewGoods(s, Mark, "缺");
                 var u = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "缺单位" }; s.Insert(u);
                 var st = new Store { Name = Mark + "缺库", Code = Mark + "Q", AccountingUnit_ID = u.ID }; s.Insert(st);
                 var d = new StorageDeclare { BillState = 单据状态.已审核, AccountingUnit_ID = u.ID, Declare_Time = new DateTime(2020, 10, 1) };
@@ -180,7 +168,7 @@ namespace Enterprise.Tests
             Goods a = null; Store st = null; Buyer b = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "销");
+                a = NewGoods(s, Mark, "销");
                 st = new Store { Name = Mark + "销库", Code = Mark + "X" }; s.Insert(st);
                 var other = new Store { Name = Mark + "销库2", Code = Mark + "X2" }; s.Insert(other);
                 b = new Buyer { Name = Mark + "销客", Code = Mark + "XK" }; s.Insert(b);
@@ -205,7 +193,7 @@ namespace Enterprise.Tests
             Goods a = null; Store from = null, to = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "调");
+                a = NewGoods(s, Mark, "调");
                 from = new Store { Name = Mark + "出库", Code = Mark + "O" }; s.Insert(from);
                 to = new Store { Name = Mark + "入库", Code = Mark + "I" }; s.Insert(to);
                 var third = new Store { Name = Mark + "入库3", Code = Mark + "I3" }; s.Insert(third);
@@ -234,7 +222,7 @@ namespace Enterprise.Tests
             Goods a = null; Store from = null, to = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "申调");
+                a = NewGoods(s, Mark, "申调");
                 from = new Store { Name = Mark + "申出", Code = Mark + "AO" }; s.Insert(from);
                 to = new Store { Name = Mark + "申入", Code = Mark + "AI" }; s.Insert(to);
                 var third = new Store { Name = Mark + "申入3", Code = Mark + "AI3" }; s.Insert(third);
@@ -264,7 +252,7 @@ namespace Enterprise.Tests
             Goods a = null; Store st = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "入");
+                a = NewGoods(s, Mark, "入");
                 st = new Store { Name = Mark + "入库", Code = Mark + "R" }; s.Insert(st);
                 var other = new Store { Name = Mark + "入库2", Code = Mark + "R2" }; s.Insert(other);
                 foreach (var x in new[] { Tuple.Create(st, "样", new[] { 4m, 100m, 1m, 50m }, 5), Tuple.Create(st, "赠", new[] { 7m, 70m }, 5), Tuple.Create(other, "样", new[] { 9m, 90m }, 5), Tuple.Create(st, "样", new[] { 3m, 30m }, 6) })
@@ -290,7 +278,7 @@ namespace Enterprise.Tests
             Goods a = null; Store from = null, to = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "差");
+                a = NewGoods(s, Mark, "差");
                 from = new Store { Name = Mark + "差出", Code = Mark + "DO" }; s.Insert(from);
                 to = new Store { Name = Mark + "差入", Code = Mark + "DI" }; s.Insert(to);
                 var third = new Store { Name = Mark + "差入3", Code = Mark + "DI3" }; s.Insert(third);

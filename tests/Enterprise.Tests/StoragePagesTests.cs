@@ -22,18 +22,6 @@ namespace Enterprise.Tests
 
         private static readonly string Mark = "SP" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        /// <summary>A goods with its class, brand and product line, named Mark + name.</summary>
-        private static Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string name)
-        {
-            var gc = Node(s, new GoodsClass { Name = Mark + "类" + name });
-            var c33 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = Mark + "牌" + name });
-            var c34 = Node(s, new FendaVan.WPFFrameworks.Catalog { Name = Mark + "线" + name });
-            var g = new Goods { Code = Mark + "-" + name, Name = Mark + name, DisplayName = Mark + " " + name, GoodsClass_ID = gc.ID, Catalog33_ID = c33.ID, Catalog34_ID = c34.ID, MainUnit = "kg", SecondaryUnit1 = "箱" };
-            s.Insert(g);
-            return g;
-        }
-
-
         /// <summary>成品入库单分析: two checked bills of 甲 in February 2041 (3 + 4), one in March (100) outside the range.</summary>
         [Fact]
         public void GoodsInStoreSumsGoodsInRange()
@@ -41,7 +29,7 @@ namespace Enterprise.Tests
             Goods a = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲");
+                a = NewGoods(s, Mark, "甲");
                 foreach (var x in new[] { Tuple.Create(3m, 3), Tuple.Create(4m, 20), Tuple.Create(100m, 40) })
                 {
                     var b = new GoodsInStore { BillState = 单据状态.已审核, GoodInStoreDate = new DateTime(2041, 2, 1).AddDays(x.Item2) };
@@ -60,7 +48,7 @@ namespace Enterprise.Tests
             Goods a = null; Store st = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲");
+                a = NewGoods(s, Mark, "甲");
                 st = new Store { Name = Mark + "库", Code = Mark };
                 var other = new Store { Name = Mark + "库2", Code = Mark + "2" };
                 s.Insert(st); s.Insert(other);
@@ -82,7 +70,7 @@ namespace Enterprise.Tests
             Goods a = null, b = null; Store s1 = null, s2 = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲"); b = NewGoods(s, "乙");
+                a = NewGoods(s, Mark, "甲"); b = NewGoods(s, Mark, "乙");
                 var batch = new BatchNo { Name = Mark + "批" };
                 s.Insert(batch);
                 s1 = new Store { Name = Mark + "库1", Code = Mark + "1" }; s2 = new Store { Name = Mark + "库2", Code = Mark + "2" };
@@ -108,7 +96,7 @@ namespace Enterprise.Tests
             Goods a = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲");
+                a = NewGoods(s, Mark, "甲");
                 foreach (var x in new[] { Tuple.Create(单据状态.未审核, 3m), Tuple.Create(单据状态.未审核, 2m), Tuple.Create(单据状态.已审核, 9m) })
                 {
                     var b = new SaleOutStore { BillState = x.Item1, LoadTime = new DateTime(2041, 5, 6) };
@@ -135,7 +123,7 @@ namespace Enterprise.Tests
             Goods a = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲");
+                a = NewGoods(s, Mark, "甲");
                 var d = new StorageDeclare { BillState = 单据状态.已审核, Declare_Time = new DateTime(2041, 6, 1) };
                 s.Insert(d);
                 s.Insert(new StorageDeclare_Detail { StorageDeclare_ID = d.ID, Goods_ID = a.ID, StoreMainUnitNum = 8m, ProduceFinishNum = 2m });
@@ -153,7 +141,7 @@ namespace Enterprise.Tests
             Goods a = null; Store st = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲");
+                a = NewGoods(s, Mark, "甲");
                 var unit = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "单位" };
                 s.Insert(unit);
                 st = new Store { Name = Mark + "库", Code = Mark, AccountingUnit_ID = unit.ID };
@@ -252,7 +240,7 @@ namespace Enterprise.Tests
             Goods a = null; Store st = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲");
+                a = NewGoods(s, Mark, "甲");
                 st = new Store { Name = Mark + "库", Code = Mark };
                 s.Insert(st);
                 s.Insert(new StoreDetail { Store_ID = st.ID, Goods_ID = a.ID, MainUnitNum = 20m, SecondaryUnit1Num = 2m });
@@ -277,7 +265,7 @@ namespace Enterprise.Tests
             Goods a = null; Store from = null, to = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲");
+                a = NewGoods(s, Mark, "甲");
                 from = new Store { Name = Mark + "出库", Code = Mark + "o" }; to = new Store { Name = Mark + "入库", Code = Mark + "i" };
                 s.Insert(from); s.Insert(to);
                 var t = new TransferOut { BillState = 单据状态.已审核, OutStore_ID = from.ID, InStore_ID = to.ID, TransferDate = new DateTime(2041, 8, 1) };
@@ -305,7 +293,7 @@ namespace Enterprise.Tests
             Goods a = null; FendaVan.WPFFrameworks.AccountingUnit u = null;
             Database.Write(s =>
             {
-                a = NewGoods(s, "甲");
+                a = NewGoods(s, Mark, "甲");
                 u = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "单位" };
                 s.Insert(u);
                 var st = new Store { Name = Mark + "库", Code = Mark, AccountingUnit_ID = u.ID };
