@@ -106,8 +106,8 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2b-02 发票台帐: account date in May 2041 for H: invoice A 1000, 300 written off, 700 open. Invoice B has no
-        /// write-off row and the project's view joins write-offs inner, so B is not listed. Excel gives the same rows.
+        /// B2b-02 发票台帐: account date in May 2041 for H: invoice A 1000, 300 written off, 700 open; invoice B 500, no
+        /// write-off, 500 open; total 1500 / 300 / 1200. 核销状态 "未核销" gives B alone. Excel gives the same rows.
         /// </summary>
         [Fact]
         public void InvoiceRegisterListsWrittenOffAndOpenMoney()
@@ -118,12 +118,16 @@ namespace Enterprise.Tests
             NoError(html);
             var grid = Table(html);
             var row = new[] { x.Mark + "-1", x.Mark + "税", x.Mark + "总店", "2041-05-03", "2041-05-03", "1000.00", "300.00", "700.00" };
-            Assert.Equal(row, grid[1]);
-            Assert.Equal("合计", grid[2][0]);
-            Assert.Equal(new[] { "1000.00", "300.00", "700.00" }, grid[2].Skip(5));
+            var open = new[] { x.Mark + "-2", x.Mark + "税", x.Mark + "总店", "2041-05-20", "2041-05-20", "500.00", "", "500.00" };
+            Assert.Equal(Sorted(new[] { row, open }), Sorted(grid.Skip(1).Take(2)));
+            Assert.Equal("合计", grid[3][0]);
+            Assert.Equal(new[] { "1500.00", "300.00", "1200.00" }, grid[3].Skip(5));
             var sheet = Export(url, html);
             Assert.Equal(grid[0], sheet[0]);
-            Assert.Equal(row, sheet[1]);
+            Assert.Equal(Sorted(new[] { row, open }), Sorted(sheet.Skip(1).Take(2)));
+            var unwritten = Table(new PageForm(url).Period("2041-05-01", "2041-05-31").Choose(x.Head.Name).Choose("未核销").Query());
+            Assert.Equal(open, unwritten[1]);
+            Assert.Equal("合计", unwritten[2][0]);
         }
 
         /// <summary>
@@ -238,9 +242,9 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// Head office W (dept D): a checked sales bill of 2042-03-05, 1000 over two goods lines (tax rate 0 and 25), a
-        /// checked receipt of 400 on 2042-03-10.
+        /// checked receipt of 400 on 2042-03-10; more rows by the caller, given the bill and its first goods.
         /// </summary>
-        private static HeadOffice SeedBusiness(string mark)
+        private static HeadOffice SeedBusiness(string mark, Action<Forks.EnterpriseServices.DomainObjects2.IDmoSession, AccountBill, Goods> more = null)
         {
             HeadOffice h = null;
             Database.Write(s =>
@@ -255,14 +259,15 @@ namespace Enterprise.Tests
                 s.Insert(new AccountBill_Detail { AccountBill_ID = bill.ID, Goods_ID = g1.ID, Money = 600m, UnitNum = 6m, MainUnitNum = 6m });
                 s.Insert(new AccountBill_Detail { AccountBill_ID = bill.ID, Goods_ID = g2.ID, Money = 400m, UnitNum = 4m, MainUnitNum = 4m });
                 s.Insert(new Gathering { BillState = 单据状态.已审核, HeadOffice_ID = h.ID, AccountingUnit_ID = unit.ID, GatheringDate = new DateTime(2042, 3, 10), Money = 400m });
+                more?.Invoke(s, bill, g1);
             });
             return h;
         }
 
         /// <summary>
         /// B2a-28 经营汇总表 for W in March 2042: the view spreads the bill's 1000 evenly over its two lines (500 each), so
-        /// 不含税额 = 500 + 500 / 1.25 = 900 and 税额 100. The receipt carries no buyer and the view joins buyers inner,
-        /// so 本期收款 is 0 and 期末往来余额 1000. Unticking "往来客户名称" drops the column.
+        /// 不含税额 = 500 + 500 / 1.25 = 900 and 税额 100. The receipt, which carries no buyer, gives 本期收款 400 and
+        /// 期末往来余额 600. Unticking "往来客户名称" drops the column.
         /// </summary>
         [Fact]
         public void BusinessSummaryGivesSalesTaxAndBalance()
@@ -272,26 +277,37 @@ namespace Enterprise.Tests
             const string url = "/Reports/WorkAnalyse.aspx";
             var grid = Table(new PageForm(url).Period("2042-03-01", "2042-03-31").Choose(h.Name).Tick("HeadOffice_Name").Query());
             Assert.Equal(new[] { "往来客户名称", "销售销售发货", "销售销售退货", "销售冲帐", "销售净销售额", "销售不含税额", "销售税额", "本期收款", "期末往来余额", "费用合计", "经营指标回款费用率" }, grid[0]);
-            Assert.Equal(new[] { h.Name, "1000.00", "", "", "1000.00", "900.00", "100.00", "0.00", "1000.00", "", "" }, grid[1]);
+            Assert.Equal(new[] { h.Name, "1000.00", "", "", "1000.00", "900.00", "100.00", "400.00", "600.00", "", "" }, grid[1]);
             var plain = Table(new PageForm(url).Period("2042-03-01", "2042-03-31").Choose(h.Name).Query());
             Assert.Equal(grid[0].Skip(1), plain[0]);
             Assert.Equal(grid[1].Skip(1), plain[1]);
         }
 
         /// <summary>
-        /// B2a-29 示例客户回款计划表 (a copy of 经营汇总表, now over WorkAnalyse_View): same columns; it joins the cost
-        /// view inner on the chosen cost bill, so without a cost bill no row is listed.
+        /// B2a-29 示例客户回款计划表 (a copy of 经营汇总表, now over WorkAnalyse_View), with also an expense of 20 (subject
+        /// 广告) for W's buyer on 2042-03-12 and cost sheet K (甲: 销售成本 5 a unit), 销售成本 and 含税 chosen, 费用明细 ticked:
+        /// 销售成本 6 × 5 = 30 (乙 has no cost), 费用|广告 20, 成本及费用合计 50, 毛利润 1000 − 30 = 970, 销售费用率
+        /// 20 / 1000, 回款费用率 20 / 400, 净利润 970 − 20 = 950.
         /// </summary>
         [Fact]
         public void SampleCollectionPlanRunsLikeBusinessSummary()
         {
             var mark = Mark("CP");
-            var h = SeedBusiness(mark);
-            var html = new PageForm("/Reports/Galbetor_InvoicePredict_Report.aspx").Period("2042-03-01", "2042-03-31").Choose(h.Name).Tick("HeadOffice_Name").Query();
+            CostBill k = null;
+            var h = SeedBusiness(mark, (s, bill, g1) =>
+            {
+                var subject = new Subject { Code = mark, Name = mark + "广告" }; s.Insert(subject);
+                var e = new ExpenseAccount { BillState = 单据状态.已审核, AccountingUnit_ID = bill.AccountingUnit_ID }; s.Insert(e);
+                s.Insert(new ExpenseAccount_Detail { ExpenseAccount_ID = e.ID, Subject_ID = subject.ID, Buyer_ID = bill.Buyer_ID, EntryDate = new DateTime(2042, 3, 12), AllocateMoney = 20m });
+                k = new CostBill { BillState = 单据状态.已审核 }; s.Insert(k);
+                s.Insert(new CostBill_Detail { CostBill_ID = k.ID, Goods_ID = g1.ID, CostOfSales = 5m });
+            });
+            var html = new PageForm("/Reports/Galbetor_InvoicePredict_Report.aspx").Period("2042-03-01", "2042-03-31").Choose(h.Name).Choose(k.ID.ToString())
+                .Choose("销售成本").Choose("含税").Tick("HeadOffice_Name").Tick("CostDetail").Query();
             NoError(html);
-            var grid = Table(html);
-            Assert.Equal(new[] { "往来客户名称", "销售销售发货", "销售销售退货", "销售冲帐", "销售净销售额", "销售不含税额", "销售税额", "本期收款", "期末往来余额", "费用合计", "经营指标回款费用率" }, grid[0]);
-            Assert.Equal("合计", grid[1][0]);
+            Assert.Equal(new[] { "往来客户名称|销售销售发货|销售销售退货|销售冲帐|销售净销售额|销售不含税额|销售税额|本期收款|期末往来余额|销售成本|费用" + mark + "广告|费用合计|成本及费用合计|经营指标毛利率|经营指标毛利润|经营指标销售费用率|经营指标回款费用率|经营指标净利润率|经营指标净利润",
+                h.Name + "|1000.00|||1000.00|900.00|100.00|400.00|600.00|30.00|20.00|20.00|50.00|0.97|970.00|0.02|0.05|0.95|950.00",
+                "合计|1000.00|||1000.00|900.00|100.00|400.00|600.00|30.00|20.00|20.00|50.00||970.00||||950.00" }, Table(html).Select(r => string.Join("|", r)));
         }
     }
 }

@@ -275,8 +275,8 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// B2a-01 帐龄分析, cut-off 2013-06-30: checked bills of one customer of 100 (10 days old, 40 written off by the
-        /// cut-off) and 200 (60 days, 50 written off by the cut-off, 30 more after it): open 60 in band 1-30 and 150 in
-        /// band 31-60. Without a cut-off date the page says "帐龄截止日期不能为空".
+        /// cut-off) and 200 (60 days, 50 written off by the cut-off, 30 more after it), and 50 (5 days, nothing written
+        /// off): open 60 + 50 in band 1-30 and 150 in band 31-60. Without a cut-off date the page says "帐龄截止日期不能为空".
         /// </summary>
         [Fact]
         public void AccountBillAgeAnalyseBucketsOpenBills()
@@ -289,6 +289,7 @@ namespace Enterprise.Tests
                 var b = new Buyer { Code = mark, Name = mark + "店", HeadOffice_ID = h.ID }; s.Insert(b);
                 var b1 = new AccountBill { HeadOffice_ID = h.ID, Buyer_ID = b.ID, Money = 100m, BillState = 单据状态.已审核, EntryTime = new DateTime(2013, 6, 20) }; s.Insert(b1);
                 var b2 = new AccountBill { HeadOffice_ID = h.ID, Buyer_ID = b.ID, Money = 200m, BillState = 单据状态.已审核, EntryTime = new DateTime(2013, 5, 1) }; s.Insert(b2);
+                s.Insert(new AccountBill { HeadOffice_ID = h.ID, Buyer_ID = b.ID, Money = 50m, BillState = 单据状态.已审核, EntryTime = new DateTime(2013, 6, 25) });
                 var c = new CancelAccount { BillState = 单据状态.已审核, CancelAccount_Time = new DateTime(2013, 6, 25) }; s.Insert(c);
                 s.Insert(new CancelAccount_Credit { CancelAccount_ID = c.ID, BillID = b1.ID, TypeID = 196, ThisTimeCanceledMoney = 40m });
                 s.Insert(new CancelAccount_Credit { CancelAccount_ID = c.ID, BillID = b2.ID, TypeID = 196, ThisTimeCanceledMoney = 50m });
@@ -298,8 +299,8 @@ namespace Enterprise.Tests
             var q = new PageForm("/Reports/AccountBillAgeAnalyse.aspx").Fill("帐龄截止日期", "2013-06-30").Fill("往来客户", ho.ToString());
             q.Show("HeadOffice_Name", "Money");
             var grid = Table(q.Query());
-            // Customer, its credit days and credit money (none), bill money 300, the seven bands, 合计 60 + 150.
-            Assert.Equal(string.Join("|", mark + "总店", "", "", "300.00", "60.00", "150.00", "", "", "", "", "", "210.00"), string.Join("|", grid[1]));
+            // Customer, its credit days and credit money (none), bill money 350, the seven bands, 合计 110 + 150.
+            Assert.Equal(string.Join("|", mark + "总店", "", "", "350.00", "110.00", "150.00", "", "", "", "", "", "260.00"), string.Join("|", grid[1]));
 
             var html = q.Fill("帐龄截止日期", "").Query();
             Assert.Contains("帐龄截止日期不能为空", html);
@@ -392,23 +393,33 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-11 新销售与出库差异查询 for the buyer on 2014-04-02: with "显示有差异的" only S1 — shipped 10 / 1000, booked
-        /// 8 / 800, difference 2 / 200; with "显示所有" also S2 with difference 0.
+        /// B2a-11 新销售与出库差异查询 for the buyer on 2014-04-02, with also S4 shipping 3 for 150, never booked: with
+        /// "显示有差异的" S1 — shipped 10 / 1000, booked 8 / 800, difference 2 / 200 — and S4, difference 3 / 150; with
+        /// "显示所有" also S2 with difference 0.
         /// </summary>
         [Fact]
         public void DiffOfSaleAndOutShowsShippedBookedAndDifference()
         {
             var mark = Mark("DS");
             var ids = SeedShippedAndBooked(mark);
+            long s4 = 0;
+            Database.Write(s =>
+            {
+                var g = new Goods { Code = mark + "乙", Name = mark + "乙" }; s.Insert(g);
+                var so = new SaleOutStore { Buyer_ID = ids[0], LoadTime = new DateTime(2014, 4, 2, 9, 0, 0), BillState = 单据状态.已审核 }; s.Insert(so); s4 = so.ID;
+                s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = so.ID, Goods_ID = g.ID, UnitNum = 3m, MainUnitNum = 3m, Money = 150m, RebatedMoney = 150m });
+            });
             var q = new PageForm("/Reports/DiffOfSaleAndOut_/DiffOfSaleAndOutReport.aspx").Range("发货时间", "2014-04-02", "2014-04-02").Fill("购货客户", ids[0].ToString());
             q.Show("SaleOutStore_ID", "UnitNum", "Money");
             var grid = Table(q.Query());
             Assert.Equal("出库单号|发货报价数量|入帐报价数量|差异报价数量|发货金额|入帐金额|差异金额", string.Join("|", grid[0]));
-            Assert.Equal(ids[1] + "|10.00|8.00|2.00|1000.00|800.00|200.00", string.Join("|", grid[1]));
+            var s1 = (ids[1] + "|10.00|8.00|2.00|1000.00|800.00|200.00").Split('|');
+            var unbooked = (s4 + "|3.00||3.00|150.00||150.00").Split('|');
+            Assert.Equal(Sorted(new[] { s1, unbooked, "合计|13.00|8.00|5.00|1150.00|800.00|350.00".Split('|') }), Sorted(grid.Skip(1)));
 
             q.Fill("显示数据", "all");
             grid = Table(q.Query());
-            Assert.Equal(Sorted(new[] { (ids[1] + "|10.00|8.00|2.00|1000.00|800.00|200.00").Split('|'), (ids[2] + "|5.00|5.00|0.00|500.00|500.00|0.00").Split('|'), "合计|15.00|13.00|2.00|1500.00|1300.00|200.00".Split('|') }), Sorted(grid.Skip(1)));
+            Assert.Equal(Sorted(new[] { s1, unbooked, (ids[2] + "|5.00|5.00|0.00|500.00|500.00|0.00").Split('|'), "合计|18.00|13.00|5.00|1650.00|1300.00|350.00".Split('|') }), Sorted(grid.Skip(1)));
         }
 
         /// <summary>B2a-12 销售与出库差异查询 (older version), same rows: S1 shipped 10 / 1000, booked 8 / 800, difference 2 / 200.</summary>

@@ -79,9 +79,9 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// B2c-07 备货二维表, not-checked sale-out bills loaded 2057-08-08 from warehouse S; buyers 甲 (send queue 2) and 乙
-        /// (queue 1) on one route; goods marked available (the view counts no others). 甲: goods A 5 + 2 (two bills) and B 3; 乙: B 4. Left out: a bill of warehouse X, one loaded
-        /// the next day, a checked one. Rows follow the send queue: 乙 then 甲; one column per goods, 合计 per buyer and a
-        /// total row. 按辅单位 sums the secondary units instead. 101 goods give the page's "查询的存货列大于100!".
+        /// (queue 1) on one route, 丙 on none; goods marked available (the view counts no others). 甲: goods A 5 + 2 (two bills) and B 3; 乙: B 4;
+        /// 丙: A 2. Left out: a bill of warehouse X, one loaded the next day, a checked one. Rows follow the route and send
+        /// queue: 乙, 甲, then 丙 (no route); one column per goods, 合计 per buyer and a total row. 按辅单位 sums the secondary units instead. 101 goods give the page's "查询的存货列大于100!".
         /// </summary>
         [Fact]
         public void SaleOutGoods2DGivesBuyersByGoods()
@@ -97,6 +97,7 @@ namespace Enterprise.Tests
                 var other = new Store { Name = mark + "X" }; s.Insert(other);
                 var first = new Buyer { Code = mark + "1", Name = mark + "甲", Zone_ID = zone.ID }; s.Insert(first); buyer = first.ID;
                 var second = new Buyer { Code = mark + "2", Name = mark + "乙", Zone_ID = zone.ID }; s.Insert(second);
+                var third = new Buyer { Code = mark + "3", Name = mark + "丙", Zone_ID = zone.ID }; s.Insert(third);
                 var line = new QUASALIA.UseCar.BO.SendLine { Name = mark + "线" };
                 line.Details.Add(new QUASALIA.UseCar.BO.SendLine_Detail { Buyer_ID = first.ID, SendQueue = 2 });
                 line.Details.Add(new QUASALIA.UseCar.BO.SendLine_Detail { Buyer_ID = second.ID, SendQueue = 1 });
@@ -112,6 +113,7 @@ namespace Enterprise.Tests
                 bill(first, st, day1, 单据状态.未审核, a, 2m);
                 bill(first, st, day1, 单据状态.未审核, b, 3m);
                 bill(second, st, day1, 单据状态.未审核, b, 4m);
+                bill(third, st, day1, 单据状态.未审核, a, 2m);
                 bill(second, other, day1, 单据状态.未审核, a, 100m);
                 bill(first, st, day1.AddDays(1), 单据状态.未审核, a, 50m);
                 bill(first, st, day1, 单据状态.已审核, b, 9m);
@@ -119,10 +121,10 @@ namespace Enterprise.Tests
             const string url = "/Reports/SaleOutGoods2DAnalyse_/SaleOutGoods2D_Analyse.aspx";
             var head = "购货客户|" + mark + "-1" + mark + "A|" + mark + "-2" + mark + "B|合计|摘要";
             var html = new PageForm(url).Period("2057-08-08", "2057-08-08").Choose(mark + "S").Query();
-            Assert.Equal(new[] { head, mark + "乙||4.00|4.00|", mark + "甲|7.00|3.00|10.00|", "合计|7.00|7.00|14.00|" }, Grid(html).Split('\n'));
+            Assert.Equal(new[] { head, mark + "乙||4.00|4.00|", mark + "甲|7.00|3.00|10.00|", mark + "丙|2.00||2.00|", "合计|9.00|7.00|16.00|" }, Grid(html).Split('\n'));
             var form = new PageForm(url).Period("2057-08-08", "2057-08-08").Choose(mark + "S");
             html = form.Set(Regex.Match(form.Html, "name=\"([^\"]+)\" value=\"0\" /><label for=\"[^\"]+\">按辅单位</label>").Groups[1].Value, "0").Query();
-            Assert.Equal(new[] { head, mark + "乙||0.40|0.40|", mark + "甲|0.70|0.30|1.00|", "合计|0.70|0.70|1.40|" }, Grid(html).Split('\n'));
+            Assert.Equal(new[] { head, mark + "乙||0.40|0.40|", mark + "甲|0.70|0.30|1.00|", mark + "丙|0.20||0.20|", "合计|0.90|0.70|1.60|" }, Grid(html).Split('\n'));
 
             // 101 goods on one bill of warehouse T are more columns than the page shows.
             Database.Write(s =>
@@ -251,14 +253,14 @@ namespace Enterprise.Tests
     
         /// <summary>
         /// B2c-04 销售订单分析: the buyer's orders of 2052-04-06: O1 甲 20 units / 300 (rebated 300), O2 甲 5 / 100 (rebated
-        /// 100) and 乙 4 / 40 (rebated 36); another buyer's order stays out. By goods: 甲 25 / 400 at 400 / 25 = 16, 乙 4 /
-        /// 40 at 36 / 4 = 9, total 29 / 440. By order: O1 300, O2 140.
+        /// 100) and 乙 4 / 40 (rebated 36), O3 甲 8 / 160 (rebated 160) not shipped yet; another buyer's order stays out.
+        /// By goods: 甲 33 / 560 at 560 / 33 = 16.97, 乙 4 / 40 at 36 / 4 = 9, total 37 / 600. By order: O1 300, O2 140, O3 160.
         /// </summary>
         [Fact]
         public void OrderAnalyseSumsOrderLinesPerChosenFields()
         {
             var mark = Mark("OR");
-            long buyer = 0, o1 = 0, o2 = 0;
+            long buyer = 0, o1 = 0, o2 = 0, o3 = 0;
             Database.Write(s =>
             {
                 var a = NewGoods(s, mark, "甲");
@@ -270,32 +272,34 @@ namespace Enterprise.Tests
                 var staff = new FendaVan.WPFFrameworks.Staff { Name = mark + "员" }; s.Insert(staff);
                 var unit = new ProductionUnit { Name = mark + "厂" }; s.Insert(unit);
                 var au = new FendaVan.WPFFrameworks.AccountingUnit { Name = mark + "会计" }; s.Insert(au);
-                // Every order line needs an application line and a shipped line (the view joins both).
+                // Every order line needs an application line (the view joins it).
                 var apply = new OrderApply { BillState = 单据状态.已审核, Buyer_ID = by.ID, Dept_ID = dept.ID, Staff_ID = staff.ID, OrderTime = new DateTime(2052, 4, 5) };
                 apply.Details.Add(new OrderApply_Detail { Goods_ID = a.ID, MainUnitNum = 50m, UnitNum = 50m });
                 s.Insert(apply);
-                Func<long, Order_Detail[], long> order = (id, lines) =>
+                Func<long, bool, Order_Detail[], long> order = (id, shipped, lines) =>
                 {
                     var o = new Order { Buyer_ID = id, BillState = 单据状态.已审核, OrderTime = new DateTime(2052, 4, 6, 10, 0, 0),
                         Dept_ID = dept.ID, Staff_ID = staff.ID, ProductionUnit_ID = unit.ID, AccountingUnit_ID = au.ID };
                     foreach (var l in lines) l.OrderApply_Detail_ID = apply.Details[0].ID;
                     o.Details.AddRange(lines);
                     s.Insert(o);
+                    if (!shipped) return o.ID;
                     var so = new SaleOutStore { BillState = 单据状态.已审核, Buyer_ID = id };
                     foreach (var l in lines) so.Details.Add(new SaleOutStore_Detail { Order_DetailID = l.ID, Goods_ID = l.Goods_ID, MainUnitNum = l.MainUnitNum, UnitNum = l.UnitNum });
                     s.Insert(so);
                     return o.ID;
                 };
-                o1 = order(by.ID, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 20m, MainUnitNum = 20m, Money = 300m, RebatedMoney = 300m } });
-                o2 = order(by.ID, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 5m, MainUnitNum = 5m, Money = 100m, RebatedMoney = 100m },
+                o1 = order(by.ID, true, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 20m, MainUnitNum = 20m, Money = 300m, RebatedMoney = 300m } });
+                o2 = order(by.ID, true, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 5m, MainUnitNum = 5m, Money = 100m, RebatedMoney = 100m },
                     new Order_Detail { Goods_ID = b.ID, UnitNum = 4m, MainUnitNum = 4m, Money = 40m, RebatedMoney = 36m } });
-                order(x.ID, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 7m, MainUnitNum = 7m, Money = 70m, RebatedMoney = 70m } });
+                o3 = order(by.ID, false, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 8m, MainUnitNum = 8m, Money = 160m, RebatedMoney = 160m } });
+                order(x.ID, true, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 7m, MainUnitNum = 7m, Money = 70m, RebatedMoney = 70m } });
             });
             var q = new Query("/Reports/OrderAnalyse.aspx").Range("订货时间", "2052-04-01", "2052-04-30").Label("购货客户", buyer.ToString());
             var grid = q.Show("Goods_Name", "Order_Detail_UnitNum", "Order_Detail_Money", "折扣后单价").Run();
-            Rows(grid, "存货名称|订单报价数量|订单金额|折扣后单价", mark + "甲|25.00|400.00|16.00", mark + "乙|4.00|40.00|9.00", "合计|29.00|440.00|");
+            Rows(grid, "存货名称|订单报价数量|订单金额|折扣后单价", mark + "甲|33.00|560.00|16.97", mark + "乙|4.00|40.00|9.00", "合计|37.00|600.00|");
             grid = q.Show("BillID", "Order_Detail_Money").Run();
-            Rows(grid, "订单号|订单金额", o1 + "|300.00", o2 + "|140.00", "合计|440.00");
+            Rows(grid, "订单号|订单金额", o1 + "|300.00", o2 + "|140.00", o3 + "|160.00", "合计|600.00");
         }
 
         /// <summary>

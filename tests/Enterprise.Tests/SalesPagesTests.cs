@@ -171,34 +171,37 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// 未订货客户统计: no start date gives the page's message. Buyer 甲 last ordered 2044-01-10 (100 + 200 that day,
-        /// 500 before), buyer 乙 ordered 2044-02-15. Over February 2044 for both buyers only 甲 is listed, with
-        /// 上次订货日期 2044-01-10, that day's money 300 and 22 days to the start date (the page counts from there).
+        /// 500 before), buyer 乙 ordered 2044-02-15, buyer 丙 never ordered. Over February 2044 for the three buyers 甲 is
+        /// listed, with 上次订货日期 2044-01-10, that day's money 300 and 22 days to the start date (the page counts from
+        /// there), and 丙 with empty cells.
         /// </summary>
         [Fact]
         public void UnReserveStatisticListsBuyersWithoutOrders()
         {
             const string page = "/Reports/Sale_UnReserveStatistic.aspx";
             var mark = Mark("UR");
-            Buyer a = null, b = null;
+            Buyer a = null, b = null, c = null;
             Database.Write(s =>
             {
                 a = NewBuyer(s, mark + "甲");
                 b = NewBuyer(s, mark + "乙");
+                c = NewBuyer(s, mark + "丙");
                 s.Insert(new Order { BillState = 单据状态.已审核, Buyer_ID = a.ID, OrderTime = new DateTime(2043, 12, 1), Money = 500m });
                 s.Insert(new Order { BillState = 单据状态.已审核, Buyer_ID = a.ID, OrderTime = new DateTime(2044, 1, 10), Money = 100m });
                 s.Insert(new Order { BillState = 单据状态.已审核, Buyer_ID = a.ID, OrderTime = new DateTime(2044, 1, 10), Money = 200m });
                 s.Insert(new Order { BillState = 单据状态.已审核, Buyer_ID = b.ID, OrderTime = new DateTime(2044, 2, 15), Money = 50m });
             });
-            var form = new PageForm(page).Range("日期", "", "2044-02-28").Fill("购货客户", a.ID.ToString(), b.ID.ToString()).Show("Name");
+            var form = new PageForm(page).Range("日期", "", "2044-02-28").Fill("购货客户", a.ID.ToString(), b.ID.ToString(), c.ID.ToString()).Show("Name");
             Assert.Equal("查询起始日期不能为空!", Alert(form.Query()));
 
             var grid = Table(form.Range("日期", "2044-02-01", "2044-02-28").Query());
-            Assert.Equal(2, grid.Count);
+            Assert.Equal(3, grid.Count);
             Assert.Equal(new[] { "购货客户名称", "上次订货日期", "上次订货金额", "订货间隔时间" }, grid[0]);
-            Assert.Equal(mark + "甲", grid[1][0]);
-            Assert.StartsWith("2044-01-10", grid[1][1]);
-            Assert.Equal("300.00", grid[1][2]);
-            Assert.Equal("22", grid[1][3]);
+            var last = Assert.Single(grid, r => r[0] == mark + "甲");
+            Assert.StartsWith("2044-01-10", last[1]);
+            Assert.Equal("300.00", last[2]);
+            Assert.Equal("22", last[3]);
+            Assert.Equal(new[] { mark + "丙", "", "", "" }, Assert.Single(grid, r => r[0] == mark + "丙"));
         }
 
         /// <summary>

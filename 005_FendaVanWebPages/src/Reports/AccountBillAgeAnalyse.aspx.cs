@@ -312,9 +312,8 @@ namespace FendaVan.Web.Pages.Reports
             // order GetCanceleDetail selects them: bill id, then summed money.
             dQueryDom.RegisterQueryTable(typeof(CanceleDetail),
                 new List<string> { "AccountBill_ID", "Money" }, GetCanceleDetail(dateTime));
-            // An inner join keeps only bills that appear in the settlement subquery, so this join
-            // decides which bills reach the report.
-            dQueryDom.From.AddJoin(JoinType.Inner, new DQDmoSource(detail),
+            // A left join keeps bills with nothing settled by the cut-off; their settled money is null.
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(detail),
                                    DQCondition.EQ(fAlias, "AccountBill_ID", detail, "AccountBill_ID"));
 
             // Age in days from the bill's entry time to the cut-off; every day-range column

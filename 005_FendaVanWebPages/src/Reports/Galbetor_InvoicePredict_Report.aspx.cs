@@ -25,7 +25,7 @@ namespace FendaVan.Web.Pages.Reports
     using QUASALIA.Report.BO;
 
     /// <summary>
-    /// Sales report page built on InvoiceAnalyse_View. GetQueryDom builds one grouped query:
+    /// Sales report page built on WorkAnalyse_View. GetQueryDom builds one grouped query:
     /// dimension columns from the "显示字段" ticks, then sales, receipts, balance, cost, expense and
     /// ratio columns. Column captions of the form "group|name" are matched by exact text in
     /// CreateQueryResult.
@@ -274,10 +274,9 @@ namespace FendaVan.Web.Pages.Reports
             List<IDQExpression> dqeCostConditions = new List<IDQExpression>();
             string costBill_ID = chbCost.Value;
             costView = new JoinAlias(typeof(Sale.BO.Views.WorkAnalyse_CostBillDetailSum_View));
-            // Inner join: a row only survives if its Goods_ID has a row in the cost view for the
-            // chosen cost bill. Rows with no such match drop out of every column, not only the
-            // cost columns.
-            dom.From.AddJoin(JoinType.Inner, new DQDmoSource(costView), DQCondition.And(
+            // Left join: a row with no match in the cost view for the chosen cost bill (an expense
+            // row has no goods) keeps its other columns and has no cost.
+            dom.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(costView), DQCondition.And(
                 DQCondition.EQ(alias, "Goods_ID", costView, "Goods_ID"),
                 DQCondition.EQ(costView, "CostBill_ID", costBill_ID)));
 

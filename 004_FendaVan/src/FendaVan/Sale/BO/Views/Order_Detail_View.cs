@@ -163,9 +163,9 @@ namespace FendaVan.Sale.BO.Views
             // The request-line join is inner, so lines without a request line are not listed.
             dom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new Forks.EnterpriseServices.DomainObjects2.DQuery.DQDmoSource(alias61), Forks.EnterpriseServices.DomainObjects2.DQuery.DQCondition.EQ(alias, "OrderApply_Detail_ID", alias61, "ID"));
             // The join is keyed on Order_DetailID of the out-store view. A line with no out-store
-            // row is dropped. A line with several out-store rows appears once per out-store row,
-            // repeating the order quantities and amounts.
-            dom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new Forks.EnterpriseServices.DomainObjects2.DQuery.DQDmoSource(alias62), Forks.EnterpriseServices.DomainObjects2.DQuery.DQCondition.EQ(alias, "ID", alias62, "Order_DetailID"));
+            // row is kept with empty shipped fields. A line with several out-store rows appears
+            // once per out-store row, repeating the order quantities and amounts.
+            dom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.LeftJoin, new Forks.EnterpriseServices.DomainObjects2.DQuery.DQDmoSource(alias62), Forks.EnterpriseServices.DomainObjects2.DQuery.DQCondition.EQ(alias, "ID", alias62, "Order_DetailID"));
             // Built for SQL Server 2005 syntax, so the raw expressions added afterwards may use
             // T-SQL functions such as Convert and Left.
             Forks.EnterpriseServices.SqlDoms.SelectDom dom2 = (Forks.EnterpriseServices.SqlDoms.SelectDom)dom.Build(Forks.Utils.Data.DbProviderType.SqlServer, Forks.Utils.Data.DbmsType.MSSQL2005);

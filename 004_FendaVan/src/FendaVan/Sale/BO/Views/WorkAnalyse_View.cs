@@ -54,11 +54,11 @@ namespace FendaVan.Sale.BO.Views
             JoinAlias accountingUnit = new JoinAlias("accountingUnit", typeof(FendaVan.WPFFrameworks.AccountingUnit));
 
             var Dqo = new DQueryDom(workAnalyse_Union_View);
-            // All three joins are inner joins, so a transaction row whose head office, buyer or
-            // accounting unit ID finds no match is dropped from the view rather than shown with
-            // empty fields.
+            // The head office and accounting unit joins are inner joins, so a transaction row whose
+            // head office or accounting unit ID finds no match is dropped from the view. The buyer
+            // is left-joined, since receipts carry no buyer.
             Dqo.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(headOffice_View), DQCondition.EQ(headOffice_View, "HeadOffice_ID", workAnalyse_Union_View, "HeadOffice_ID"));
-            Dqo.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(buyer), DQCondition.EQ(workAnalyse_Union_View, "Buyer_ID", buyer, "ID"));
+            Dqo.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(buyer), DQCondition.EQ(workAnalyse_Union_View, "Buyer_ID", buyer, "ID"));
             Dqo.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(accountingUnit), DQCondition.EQ(workAnalyse_Union_View, "AccountingUnit_ID", accountingUnit, "ID"));
             // The query is built for SQL Server only; the isnull calls in the column list below
             // are SQL Server syntax, so changing the target DBMS needs those expressions changed

@@ -118,10 +118,10 @@ namespace FendaVan.Sale.BO.Views
             JoinAlias buyer_alias = new JoinAlias("Buyer", typeof(FendaVan.Sale.BO.Buyer));
             // The root is the buyer table, so columns below qualify their alias explicitly.
             DQueryDom view_dom = new DQueryDom(buyer_alias);
-            // This is an inner join, so a buyer with no row in the joined view, such as one with
-            // no matching order, is absent from this view. A buyer with several rows in the joined
-            // view appears once per row.
-            view_dom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(view_alias), DQCondition.EQ(view_alias, "Buyer_ID", buyer_alias, "ID"));
+            // This is a left join, so a buyer with no row in the joined view, such as one with
+            // no matching order, is kept with empty order columns. A buyer with several rows in
+            // the joined view appears once per row.
+            view_dom.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(view_alias), DQCondition.EQ(view_alias, "Buyer_ID", buyer_alias, "ID"));
             view_dom.Columns.Add(DQSelectColumn.Field("ID", buyer_alias));
             view_dom.Columns.Add(DQSelectColumn.Field("Name", buyer_alias));
             view_dom.Columns.Add(DQSelectColumn.Field("Code", buyer_alias));

@@ -152,7 +152,7 @@ namespace QUASALIA.Report.BO.Views
 
             var query = new DQueryDom(outStoreDetail2);
             query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(outStore2), DQCondition.EQ(outStore2, "ID", outStoreDetail2, "SaleOutStore_ID"));
-            query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(_link2), DQCondition.EQ(outStore2, "ID", _link2, "UniqueID"));
+            query.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(_link2), DQCondition.EQ(outStore2, "ID", _link2, "UniqueID"));
             ((DQGroupCondition)query.Where).Conditions.Add(DQCondition.Or(DQCondition.EQ(outStore2, "BillState", FendaVan.WPFFrameworks.NameValueTemplate.单据状态.已审核), DQCondition.EQ(outStore2, "BillState", FendaVan.WPFFrameworks.NameValueTemplate.单据状态.已完毕)));
             ((DQGroupCondition)query.Where).Conditions.Add(DQCondition.IsNull(DQExpression.Field(_link2, "ID")));
             query.GroupBy.Expressions.Add(DQExpression.Field(outStoreDetail2, "SaleOutStore_ID"));

@@ -26,9 +26,9 @@ namespace QUASALIA.Report.BO.Views
         #region ICreateView 成员
 
         /// <summary>
-        /// Builds the SELECT behind this view. Every join is an inner join, so an invoice with no
-        /// write-off row of type 246, or with no accounting unit, customer or tax record, is left
-        /// out of the view entirely.
+        /// Builds the SELECT behind this view. The write-off total is left-joined, so an invoice
+        /// with no write-off row of type 246 is listed as not written off; one with no accounting
+        /// unit, customer or tax record is left out of the view entirely.
         /// </summary>
         public ISqlDom CreateView()
         {
@@ -41,7 +41,7 @@ namespace QUASALIA.Report.BO.Views
             DQueryDom query = new DQueryDom(invoice);
             // Only write-off totals with TypeID 246 are matched. Each invoice is expected to have
             // at most one such row, because a second row would list the invoice twice.
-            query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(alreadyCanceledMoney), DQCondition.And(DQCondition.EQ(alreadyCanceledMoney, "BillID", invoice, "ID"),DQCondition.EQ(alreadyCanceledMoney,"TypeID",246)));
+            query.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(alreadyCanceledMoney), DQCondition.And(DQCondition.EQ(alreadyCanceledMoney, "BillID", invoice, "ID"),DQCondition.EQ(alreadyCanceledMoney,"TypeID",246)));
             query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(accountingUnit), DQCondition.EQ(invoice, "AccountingUnit_ID", accountingUnit, "ID"));
             query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(headOffice), DQCondition.EQ(invoice, "HeadOffice_ID", headOffice, "ID"));
             query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(tax), DQCondition.EQ(invoice, "HeadOffice_Tax_ID", tax, "ID"));

@@ -82,12 +82,12 @@ namespace QUASALIA.Report.BO.Views
                 // changes, Type.GetType returns null and the join fails when the view is created.
                 JoinAlias buyerSend_LineAlias = new JoinAlias("buyerSendLine", Type.GetType("QUASALIA.UseCar.BO.Views.Buyer_SendLine_View, QUASALIA.UseCar"));
                 JoinAlias send_LineAlias = new JoinAlias("sendLine", Type.GetType("QUASALIA.UseCar.BO.SendLine, QUASALIA.UseCar"));
-                // Inner joins drop every bill whose buyer has no route entry. A buyer on several
-                // routes produces one row per route, and each route's row repeats that buyer's
-                // full quantities.
-                query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(buyerSend_LineAlias),
+                // Left joins keep a bill whose buyer has no route entry, with empty route columns.
+                // A buyer on several routes produces one row per route, and each route's row
+                // repeats that buyer's full quantities.
+                query.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(buyerSend_LineAlias),
                     DQCondition.EQ(buyerAlias, "ID", buyerSend_LineAlias, "Buyer_ID"));
-                query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(send_LineAlias),
+                query.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(send_LineAlias),
                     DQCondition.EQ(send_LineAlias, "ID", buyerSend_LineAlias, "SendLine_ID"));
                 // These route columns are added on the query before Build, so they are also placed
                 // in GROUP BY below. Without that, SQL Server would reject the columns next to the
