@@ -22,7 +22,7 @@ namespace Enterprise.Tests
 
         private static readonly string Mark = "SM" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        /// <summary>生产完工与成品入库对比分析: 甲 finished 10 + 6 (boxes 5 + 3) in May 2042, received 7 + 2 against the first bill; a June bill lies outside.</summary>
+        /// <summary>生产完工与成品入库对比分析: 甲 finished 10 + 6 (boxes 5 + 3) in May 2042, received 7 + 2 (a day apart) against the first bill; a June bill lies outside.</summary>
         [Fact]
         public void ProduceFinishComparesWithReceipts()
         {
@@ -40,7 +40,7 @@ namespace Enterprise.Tests
                     s.Insert(new ProduceFinish_Detail { ProduceFinish_ID = f.ID, Goods_ID = a.ID, BatchNo_ID = bn.ID, MainUnitNum = x.Item1, SecondaryUnit1Num = x.Item1 / 2 });
                     foreach (var q in x.Item3 == 0 ? new[] { x.Item1 } : new[] { x.Item3, 2m })
                     {
-                        var g = new GoodsInStore { BillState = 单据状态.已审核, GoodInStoreDate = f.Date };
+                        var g = new GoodsInStore { BillState = 单据状态.已审核, GoodInStoreDate = f.Date.Value.AddDays(q == 2m ? 1 : 0) };
                         s.Insert(g);
                         s.Insert(new GoodsInStore_Detail { GoodsInStore_ID = g.ID, Goods_ID = a.ID, ProduceFinish_ID = f.ID, MainUnitNum = q, SecondaryUnit1Num = q / 2 });
                     }
@@ -160,7 +160,7 @@ namespace Enterprise.Tests
         }
         /// <summary>
         /// 销售出库单分析: checked out-store bills of 甲 from one warehouse to one buyer in June 2045 (5 for 50, 3 for 36); the
-        /// same buyer from another warehouse (9) and a July bill (11) stay out: 4 boxes for 86.
+        /// same buyer from another warehouse (9) and a July bill (11) stay out: 8 (4 boxes) for 86.
         /// </summary>
         [Fact]
         public void SaleOutStoreSumsBuyerAndWarehouse()
@@ -179,13 +179,13 @@ namespace Enterprise.Tests
                     s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = o.ID, Goods_ID = a.ID, MainUnitNum = x.Item2, SecondaryUnit1Num = x.Item2 / 2, Money = x.Item3 });
                 }
             });
-            var html = Query("/Reports/SaleOutStoreAnalyse.aspx", In("发货时间#0", "2045-06-01", "发货时间#1", "2045-06-30", "仓库", st.ID.ToString(), "购货客户", b.ID.ToString()), "Buyer_Name", "Goods_Name", "SecondaryUnit1Num", "Money");
-            // (主数量 is not among the page's summed fields: ticked, it would group the rows instead.)
-            Assert.Equal("购货客户名称|存货名称|辅单位数量|金额\n" + Mark + "销客|" + Mark + "销|4.00|86.00\n合计||4.00|86.00", Grid(html));
+            var html = Query("/Reports/SaleOutStoreAnalyse.aspx", In("发货时间#0", "2045-06-01", "发货时间#1", "2045-06-30", "仓库", st.ID.ToString(), "购货客户", b.ID.ToString()), "Buyer_Name", "Goods_Name", "MainUnitNum", "SecondaryUnit1Num", "Money");
+            Assert.Equal("购货客户名称|存货名称|主数量|辅单位数量|金额\n" + Mark + "销客|" + Mark + "销|8.00|4.00|86.00\n合计||8.00|4.00|86.00", Grid(html));
         }
         /// <summary>
         /// 调出分析 (内部调拨): two checked transfers of 甲 from one warehouse to another in August 2046: 10 out / 9 in and
-        /// 6 out / 6 in; a transfer to a third warehouse (4) stays out: out 16, in 15, difference 1.
+        /// 6 out / 6 in, all sent on the 3rd and received on the 4th; a transfer to a third warehouse (4) stays out: on the 3rd
+        /// out 16, in 15, difference 1.
         /// </summary>
         [Fact]
         public void TransferOutComparesWithTransferIn()
@@ -208,8 +208,8 @@ namespace Enterprise.Tests
                     s.Insert(new TransferIn_Detail { TransferIn_ID = i.ID, TransferOut_Detail_ID = od.ID, Goods_ID = a.ID, MainUnitNum = x.Item3 });
                 }
             });
-            var html = Query("/Reports/SaleTransferOutAnalyse.aspx", In("调出时间#0", "2046-08-01", "调出时间#1", "2046-08-31", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "Goods_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
-            Assert.Equal("存货名称|调出数量|调入数量|差异数量\n" + Mark + "调|16.00|15.00|1.00\n合计|16.00|15.00|1.00", Grid(html));
+            var html = Query("/Reports/SaleTransferOutAnalyse.aspx", In("调出时间#0", "2046-08-01", "调出时间#1", "2046-08-31", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "DayOfTransferDate", "Goods_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
+            Assert.Equal("每日|存货名称|调出数量|调入数量|差异数量\n2046-08-03|" + Mark + "调|16.00|15.00|1.00\n合计||16.00|15.00|1.00", Grid(html));
         }
         /// <summary>
         /// 调拨申请单分析: a checked application of 甲 (batch B) from one warehouse to another on 2047-03-05 asks 10 for 100,
@@ -316,8 +316,8 @@ namespace Enterprise.Tests
         /// <summary>
         /// 运费统计表 at a freight tax of 9 %: a checked settlement of one accounting unit dated 2072-03-05 carries, for the
         /// buyer, 20000 kg (20000 priced) for 500 and 4000 kg (5000 priced) for 100, for another buyer 1000 for 30, and an
-        /// adjustment of 60 shared by its three lines (20 each). The buyer's row: 25 t, 600 / 24000 × 1000 = 25 per t,
-        /// payable 520 + 120 = 640, tax 54, net 546. Settlements of another unit or of April stay out.
+        /// adjustment of 60 and a payment of 90 shared by its three lines (20 and 30 each). The buyer's row: 25 t, 600 / 24000
+        /// × 1000 = 25 per t, payable 520 + 120 = 640, paid 60, tax 54, net 546. Settlements of another unit or of April stay out.
         /// </summary>
         [Fact]
         public void TransferFeeCheckSumsFreightAndTax()
@@ -331,7 +331,7 @@ namespace Enterprise.Tests
                 var b2 = new Buyer { Name = Mark + "运客2", Code = Mark + "YK2" }; s.Insert(b2);
                 foreach (var x in new[] { Tuple.Create(u, 5, 60m), Tuple.Create(u2, 5, 0m), Tuple.Create(u, 40, 0m) })
                 {
-                    var c = new TransferFeeCheckOut { BillState = 单据状态.已审核, AccountingUnit_ID = x.Item1.ID, BillDate = new DateTime(2072, 3, 1).AddDays(x.Item2 - 1), AdjustmentMoney = x.Item3 };
+                    var c = new TransferFeeCheckOut { BillState = 单据状态.已审核, AccountingUnit_ID = x.Item1.ID, BillDate = new DateTime(2072, 3, 1).AddDays(x.Item2 - 1), AdjustmentMoney = x.Item3, AlreadyPayMoney = 90m };
                     s.Insert(c);
                     foreach (var l in new[] { Tuple.Create(b, 1, 20000m, 20000m, 500m), Tuple.Create(b, 2, 4000m, 5000m, 100m), Tuple.Create(b2, 1, 1000m, 1000m, 30m) })
                     {
@@ -346,8 +346,8 @@ namespace Enterprise.Tests
             try
             {
                 var html = Query("/Reports/TransferFeeCheckReport_/TransferFeeCheckReport.aspx", In("单据日期#0", "2072-03-01", "单据日期#1", "2072-03-31", "会计单位", u.ID.ToString(), "购货客户", b.ID.ToString()),
-                    "Buyer_Name", "单位(吨)", "运费(元/吨)", "应付金额", "税金", "实际运费金额");
-                Assert.Equal("购货客户|单位(吨)|运费(元/吨)|应付金额|税金|实际运费金额\n" + Mark + "运客|25.00|25.00|640.00|54.00|546.00\n合计|||640.00|54.00|546.00", Grid(html));
+                    "Buyer_Name", "单位(吨)", "运费(元/吨)", "应付金额", "已付金额", "税金", "实际运费金额");
+                Assert.Equal("购货客户|单位(吨)|运费(元/吨)|应付金额|已付金额|税金|实际运费金额\n" + Mark + "运客|25.00|25.00|640.00|60.00|54.00|546.00\n合计|||640.00|60.00|54.00|546.00", Grid(html));
             }
             finally { Forks.Utils.Configuration.ConfigurationUtil.Save(new FendaVan.Sale.SaleOnlineConfig { TransferFeeTax = new Forks.Utils.Configuration.DecimalConfigRef(saved) }); }
         }

@@ -134,9 +134,9 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// Stock movements of 甲 in one warehouse, booked as 成品入库单 lines: +10 on 2041-07-01 (before the range), +5 on
-        /// 07-10 and −3 on 07-20. Opening 10, closing 12.
+        /// 07-10 and −3 on 07-20. Opening 10, closing 12. Another goods given gets +4 on 07-01.
         /// </summary>
-        private static Goods StoreFlowRows(out Store store)
+        private static Goods StoreFlowRows(out Store store, Goods other = null)
         {
             Goods a = null; Store st = null;
             Database.Write(s =>
@@ -150,14 +150,14 @@ namespace Enterprise.Tests
                 s.Insert(batch);
                 var type = Forks.EnterpriseServices.DomainObjects2.DmoTypeIDAttribute.GetID(typeof(GoodsInStore));
                 var sort = 0;
-                foreach (var x in new[] { Tuple.Create(1, 10m), Tuple.Create(10, 5m), Tuple.Create(20, -3m) })
+                foreach (var x in new[] { Tuple.Create(1, 10m, a), Tuple.Create(10, 5m, a), Tuple.Create(20, -3m, a), Tuple.Create(1, 4m, other) }.Where(x => x.Item3 != null))
                 {
                     var bill = new GoodsInStore { BillState = 单据状态.已审核 };
                     s.Insert(bill);
                     s.Insert(new CatalogTreeAppCache { DmoTypeID = type, EntityID = bill.ID });
                     s.Insert(new OutInStoreDetail
                     {
-                        DmoTypeID = type, BillID = bill.ID, Store_ID = st.ID, Goods_ID = a.ID, BatchNo_ID = batch.ID, Sort = sort++,
+                        DmoTypeID = type, BillID = bill.ID, Store_ID = st.ID, Goods_ID = x.Item3.ID, BatchNo_ID = batch.ID, Sort = sort++,
                         BillTime = new DateTime(2041, 7, x.Item1), CreateDate = new DateTime(2041, 7, x.Item1), MainUnitNum = x.Item2,
                         MainUnitIncrease = x.Item2 > 0 ? x.Item2 : 0m, MainUnitReduce = x.Item2 < 0 ? -x.Item2 : 0m,
                         SecondaryUnit1Num = 0m, SecondaryUnit1Increase = 0m, SecondaryUnit1Reduce = 0m,
@@ -196,18 +196,19 @@ namespace Enterprise.Tests
             Assert.Equal(3, grid.Count);
         }
 
-        /// <summary>库存台帐: the book of 甲 for July.</summary>
+        /// <summary>库存台帐: the book of 甲 for July, chosen with 乙 (opening 4) of the same warehouse, opens with 甲's own 10.</summary>
         [Fact]
         public void StoreAccountShowsBookOfGoods()
         {
-            Store st;
-            var a = StoreFlowRows(out st);
+            Store st; Goods b = null;
+            Database.Write(s => b = NewGoods(s, Mark, "乙"));
+            var a = StoreFlowRows(out st, b);
             var get = Get("/Reports/StoreAccountReport.aspx");
             var html0 = Text(get);
             var fields = Form(html0);
             fields.RemoveAll(f => f.Key == Input(html0, "日期", 0) || f.Key == Input(html0, "日期", 1));
             fields.Add(Pair(Input(html0, "日期", 0), "2041-07-05")); fields.Add(Pair(Input(html0, "日期", 1), "2041-07-31"));
-            fields.Add(Pair(Input(html0, "仓库"), st.ID.ToString())); fields.Add(Pair(Input(html0, "存货"), a.ID.ToString()));
+            fields.Add(Pair(Input(html0, "仓库"), st.ID.ToString())); fields.Add(Pair(Input(html0, "存货"), a.ID.ToString())); fields.Add(Pair(Input(html0, "存货"), b.ID.ToString()));
             var r = Post("/Reports/StoreAccountReport.aspx", fields.Concat(new[] { Pair("btnQuery", "查询") }));
             Assert.Equal(200, r.Status);
             var grid = Table(Text(r));

@@ -566,18 +566,19 @@ namespace Enterprise.Tests
         {
             var a = NewBuyer("数甲"); var b = NewBuyer("数乙");
             var slip = Saved(NewOut(a, 1, 单据状态.未审核), NewOut(b, 1, 单据状态.未审核), NewOut(b, 1, 单据状态.未审核));
-            // G3 matches a detail's SaleOutStore_ID with an out-store's TransferBillID (as written; see jobs.md G3).
+            // G3 looks at a detail's own sales out-store: shipped's is approved later and carries another slip's ID; waiting's
+            // detail is a transfer-out whose ID an approved sales out-store also has and another one carries as its slip ID.
             var key = slip.ID * 7 + 3;
-            var shipped = Saved(NewOut(a, 1, 单据状态.未审核));
-            var waiting = Saved(NewOut(a, 1, 单据状态.未审核));
+            var o1 = NewOut(a, 1, 单据状态.未审核); var o2 = NewOut(a, 1, 单据状态.未审核);
+            var shipped = Saved(o1);
+            var waiting = Saved(o2);
             Database.Write(s =>
             {
                 s.ExecuteSqlNonQuery("UPDATE UseCar_CarLoading SET BuyerCount = 0 WHERE ID = @p0", slip.ID);
-                s.ExecuteSqlNonQuery("UPDATE UseCar_CarLoading_BillDetail SET SaleOutStore_ID = @p0 WHERE CarLoading_ID = @p1", key, shipped.ID);
-                s.ExecuteSqlNonQuery("UPDATE UseCar_CarLoading_BillDetail SET SaleOutStore_ID = @p0 WHERE CarLoading_ID = @p1", key + 1, waiting.ID);
+                s.ExecuteSqlNonQuery("UPDATE Sale_SaleOutStore SET BillState = @p0, TransferBillID = @p1 WHERE ID IN (@p2, @p3)", 单据状态.已审核.Value, key, o1.ID, o2.ID);
+                s.ExecuteSqlNonQuery("UPDATE UseCar_CarLoading_BillDetail SET BillType = @p0 WHERE CarLoading_ID = @p1", 单据类型.调出单.Value, waiting.ID);
             });
-            Add(new SaleOutStore { TransferBillID = key, BillState = 单据状态.已完毕 });
-            Add(new SaleOutStore { TransferBillID = key + 1, BillState = 单据状态.未审核 });
+            Add(new SaleOutStore { TransferBillID = o2.ID, BillState = 单据状态.已完毕 });
 
             using (var tc = new TransactionContext()) { new Update_CarLoading_BuyerCount().Execute(tc); new Update_CarLoading_Delivered().Execute(tc); tc.Commit(); }
 

@@ -386,6 +386,7 @@ namespace FendaVan.Web.Pages.Reports {
                         // to the helper for the average-price case.
                         case "Price": FendaVan.Web.Pages.Utils.SaleUtil.CreateAvgPriceColumn_WhenNeed(dom, this.ShowTypeList, "平均单价", "Money", "UnitNum", "价格", item); break;
                         case "NotInclude_TaxPrice": FendaVan.Web.Pages.Utils.SaleUtil.CreateAvgPriceColumn_WhenNeed(dom, this.ShowTypeList, "平均单价", "NotInclude_TaxMoney", "UnitNum", "不含税单价", item); break;
+                        case "MainUnitNum":
                         case "SecondaryUnit1Num":
                         case "UnitNum":
                         case "Order_DetailUnitNum":

@@ -268,17 +268,6 @@ namespace FendaVan.Web.Pages.Reports
 			dom.Columns.Add(c);
 			SumColumnsIndex.Add(dom.Columns.IndexOf(c));
 
-			//期初
-			InitialBalanceSecondaryUnit1 = GetInitialBalance(dom, "SecondaryUnit1Balance");
-			c = DQSelectColumn.SumUp("SecondaryUnit1Balance", "余额|辅单位期初:" + InitialBalanceSecondaryUnit1);
-			dom.Columns.Add(c);
-			SumColumnsIndex.Add(dom.Columns.IndexOf(c));
-
-			InitialBalanceMainUnit = GetInitialBalance(dom, "MainUnitBalance");
-			c = DQSelectColumn.SumUp("MainUnitBalance", "余额|主单位期初:" + InitialBalanceMainUnit);
-			dom.Columns.Add(c);
-			SumColumnsIndex.Add(dom.Columns.IndexOf(c));
-
 			// The selected goods value is a '|'-separated list of IDs. Empty pieces are skipped.
 			// The list is only rebuilt when it is empty, and it is cleared at the start of this
 			// method.
@@ -321,6 +310,16 @@ namespace FendaVan.Web.Pages.Reports
 
 				GetGoodsNameAndType(goods_ID);
 			}
+			//期初
+			InitialBalanceSecondaryUnit1 = GetInitialBalance(dom, "SecondaryUnit1Balance");
+			c = DQSelectColumn.SumUp("SecondaryUnit1Balance", "余额|辅单位期初:" + InitialBalanceSecondaryUnit1);
+			dom.Columns.Add(c);
+			SumColumnsIndex.Add(dom.Columns.IndexOf(c));
+
+			InitialBalanceMainUnit = GetInitialBalance(dom, "MainUnitBalance");
+			c = DQSelectColumn.SumUp("MainUnitBalance", "余额|主单位期初:" + InitialBalanceMainUnit);
+			dom.Columns.Add(c);
+			SumColumnsIndex.Add(dom.Columns.IndexOf(c));
 			// The auto column is recreated so the grid picks up the new column set and captions of
 			// this query.
 			mResultGrid.Columns.Clear();

@@ -37,10 +37,6 @@ namespace FendaVan.Sale.BO.Views {
             qDom.Where.Conditions.Add(DQCondition.IsNotNull(DQExpression.Field("ProduceFinish_ID")));
             qDom.GroupBy.Expressions.Add(DQExpression.Field("Goods_ID"));
             qDom.GroupBy.Expressions.Add(DQExpression.Field("ProduceFinish_ID"));
-            // Style 23 formats the date as yyyy-mm-dd, so the time of day is dropped from the
-            // grouping. Receipts for the same bill and item on one calendar day collapse into one
-            // row, but a second day gives a second row. The date itself is not selected.
-            qDom.GroupBy.Expressions.Add(DQExpression.Snippet<String>("convert(nvarchar(10),GoodsInStore.GoodInStoreDate,23)"));
             SelectDom sdom = (SelectDom)qDom.Build(DbProviderType.SqlClient, DbmsType.SQLServer2005);
             sdom.Columns.AddExpression("GoodsInStore_Detail.Goods_ID", "Goods_ID");
             sdom.Columns.AddExpression("GoodsInStore_Detail.ProduceFinish_ID", "ProduceFinish_ID");

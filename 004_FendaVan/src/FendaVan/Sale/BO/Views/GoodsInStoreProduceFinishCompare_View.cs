@@ -49,8 +49,7 @@ namespace FendaVan.Sale.BO.Views {
             qDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(_staff), DQCondition.EQ(_produceFinish, "Staff_ID", _staff, "ID"));
             // The match uses only the bill and the item, not the batch or the receipt date. If one
             // bill has two detail lines for the same item, both lines receive the same receipt
-            // total. If receipts for one bill and item fall on two days, each completion line
-            // appears twice, once per day, with its finish quantities repeated.
+            // total.
             qDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(_goodsInStore), DQCondition.And(DQCondition.EQ(_produceFinish, "ProduceFinish_ID", _goodsInStore, "ProduceFinish_ID"), DQCondition.EQ(_produceFinish, "Goods_ID", _goodsInStore, "Goods_ID")));
             // The SELECT list is built by hand after Build. The aliases below have to match the
             // property names, because the view maps columns to properties by name.

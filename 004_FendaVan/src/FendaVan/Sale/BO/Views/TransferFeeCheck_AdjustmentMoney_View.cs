@@ -37,10 +37,12 @@ namespace FendaVan.Sale.BO.Views
             // NullIfZero turns a zero count into null, so the division gives null instead of
             // failing. For example, an adjustment of 90 over 3 lines gives 30.
             query.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Field(table, "AdjustmentMoney"), DQExpression.NullIfZero(DQExpression.Count())), "AdjustmentMoney"));
+            query.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Field(table, "AlreadyPayMoney"), DQExpression.NullIfZero(DQExpression.Count())), "AlreadyPayMoney"));
             query.GroupBy.Expressions.Add(DQExpression.Field(table, "ID"));
             // AdjustmentMoney is selected without being aggregated, so it has to appear in the
             // grouping as well.
             query.GroupBy.Expressions.Add(DQExpression.Field(table, "AdjustmentMoney"));
+            query.GroupBy.Expressions.Add(DQExpression.Field(table, "AlreadyPayMoney"));
             return query.Build(DbProviderType.SqlClient, DbmsType.SqlServer);
         }
         #endregion
@@ -54,6 +56,7 @@ namespace FendaVan.Sale.BO.Views
         /// 调整金额
         /// </summary>
         public Money<金额>? AdjustmentMoney { get; set; }
+        public Money<金额>? AlreadyPayMoney { get; set; }
         #endregion
     }
 }

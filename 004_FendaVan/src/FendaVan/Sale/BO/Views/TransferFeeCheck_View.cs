@@ -57,7 +57,7 @@ namespace FendaVan.Sale.BO.Views
             query.From.AddJoin(JoinType.Left, new DQDmoSource(depttr7), DQCondition.EQ(dept, "TreeDeep7ID", depttr7, "ID"));
             query.From.AddJoin(JoinType.Left, new DQDmoSource(depttr8), DQCondition.EQ(dept, "TreeDeep8ID", depttr8, "ID"));
             // These columns are copied unchanged from the settlement header.
-            foreach (string columnName in new string[] { "AccountingUnit_ID", "CarMaster", "Car_ID", "Car_Number", "Labels", "BillState", "DriverTel", "AlreadyPayMoney" })
+            foreach (string columnName in new string[] { "AccountingUnit_ID", "CarMaster", "Car_ID", "Car_Number", "Labels", "BillState", "DriverTel" })
             {
                 query.Columns.Add(DQSelectColumn.Field(columnName, table));
             }
@@ -68,6 +68,7 @@ namespace FendaVan.Sale.BO.Views
             query.Columns.Add(DQSelectColumn.Field("Buyer_Name", feeDetail));
             query.Columns.Add(DQSelectColumn.Field("UnitNum", feeDetail));
             query.Columns.Add(DQSelectColumn.Field("TransferFeeMoney", feeDetail));
+            query.Columns.Add(DQSelectColumn.Field("AlreadyPayMoney", adMoney));
             // The expressions below are raw SQL and cannot be built through DQuery, so they are
             // appended to the built statement.
             SelectDom selectDom =query.Build(DbProviderType.SqlClient, DbmsType.SqlServer);

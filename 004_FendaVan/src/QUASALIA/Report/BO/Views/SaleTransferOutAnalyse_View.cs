@@ -163,15 +163,11 @@ namespace QUASALIA.Report.BO.Views
             selectDom.Columns.AddExpression("TransferIn.BillState", "TransferInBillState");
             selectDom.Columns.AddExpression("TransferIn.TransferDate", "TransferInDate");
             selectDom.Columns.AddExpression("TransferOut.BusinessProperty", "BusinessProperty");
-            // Style 23 gives yyyy-mm-dd, so the text sorts and groups by day. The value is taken
-            // from TransferIn.TransferDate, so it is NULL for lines that have no receipt yet. This
-            // holds even though the labels on the DayOfTransferDate and MonthOfTransferDate
-            // properties name the outbound date.
-            selectDom.Columns.AddExpression("(Convert(nvarchar(10),TransferIn.TransferDate,23))", "DayOfTransferDate");
+            // Style 23 gives yyyy-mm-dd, so the text sorts and groups by day.
+            selectDom.Columns.AddExpression("(Convert(nvarchar(10),TransferOut.TransferDate,23))", "DayOfTransferDate");
             // The first 7 characters of the style-23 text give yyyy-mm; for example, a date
-            // rendered as 2015-03-08 becomes 2015-03. It carries the same NULL rule as the day
-            // column.
-            selectDom.Columns.AddExpression("Left(Convert(nvarchar(10),TransferIn.TransferDate,23),7)", "MonthOfTransferDate");
+            // rendered as 2015-03-08 becomes 2015-03.
+            selectDom.Columns.AddExpression("Left(Convert(nvarchar(10),TransferOut.TransferDate,23),7)", "MonthOfTransferDate");
             selectDom.Columns.AddExpression("TransferOut_Detail.Remark", "Remark");
             selectDom.Columns.AddExpression("TransferOut.Remark", "RemarkOut");
             selectDom.Columns.AddExpression("TransferIn.Remark", "RemarkIn");
@@ -659,7 +655,7 @@ namespace QUASALIA.Report.BO.Views
         }
 
         /// <summary>
-        /// This is built from the inbound date as yyyy-mm-dd text.
+        /// This is built from the outbound date as yyyy-mm-dd text.
         /// </summary>
         [DFPrompt("每日"), LogicName("调出日期的日期")]
         public string DayOfTransferDate
@@ -669,7 +665,7 @@ namespace QUASALIA.Report.BO.Views
         }
 
         /// <summary>
-        /// This is built from the inbound date as yyyy-mm text.
+        /// This is built from the outbound date as yyyy-mm text.
         /// </summary>
         [DataForm.DFPrompt("每月"), LogicName("调出日期的月份")]
         public string MonthOfTransferDate
