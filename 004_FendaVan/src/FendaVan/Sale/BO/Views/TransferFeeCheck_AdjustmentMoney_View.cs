@@ -56,6 +56,9 @@ namespace FendaVan.Sale.BO.Views
         /// 调整金额
         /// </summary>
         public Money<金额>? AdjustmentMoney { get; set; }
+        /// <summary>
+        /// 已付金额
+        /// </summary>
         public Money<金额>? AlreadyPayMoney { get; set; }
         #endregion
     }
