@@ -40,7 +40,7 @@ namespace UseCarExample
             var bl = BIFactory.Create<ICarLoadingBL>();
             var outBL = BIFactory.Create<ISaleOutStoreBL>();
             var id = bl.InsertFromSaleOutStore(outIds, carId);
-            var slip = bl.Load(id);
+            var slip = bl.LoadWithExtraInfo(id);
             Console.WriteLine("装车单 {0}: car {1}, driver phone {2}, stores {3}, buyers {4}, {5}", slip.ID, slip.Car_Name, slip.DriverTel, slip.Store_Names, slip.BuyerCount, slip.BillState);
             foreach (var d in slip.BillDetails) Console.WriteLine("  detail: out-store {0}, send queue {1}", d.SaleOutStore_ID, d.SendQueue);
 

@@ -17,8 +17,8 @@ namespace Forks.Utils
         public static implicit operator Money<T>(decimal d) { return new Money<T>(d); }
         public int CompareTo(object obj) { return obj is Money<T> m ? v.CompareTo(m.v) : v.CompareTo(Convert.ToDecimal(obj)); }
         public string ToString(string format, IFormatProvider provider) { return v.ToString(format, provider); }
-        /// <summary>Amounts (Money&lt;金额&gt;) read as the server's money columns give them: at least two decimals.</summary>
-        public override string ToString() { return v.ToString(typeof(T).Name == "金额" ? "0.00##" : null, CultureInfo.InvariantCulture); }
+        /// <summary>Amounts (Money&lt;金额&gt;) and quantities (Money&lt;decimal&gt;) read as the server's money columns give them: at least two decimals.</summary>
+        public override string ToString() { return v.ToString(typeof(T).Name == "金额" || typeof(T) == typeof(decimal) ? "0.00##" : null, CultureInfo.InvariantCulture); }
 
         // Convert.ToDecimal(cell) and the like take an amount as its decimal (project code sums grid cells so).
         TypeCode IConvertible.GetTypeCode() { return TypeCode.Decimal; }

@@ -74,23 +74,32 @@ namespace Host
             return worker;
         }
 
-        /// <summary>The web site folder dir/site: bin/ with this program and the plug-ins beside it, and the files of dir/web (web.config, markup).</summary>
+        /// <summary>
+        /// The web site folder dir/site: bin/ with this program and the plug-ins beside it, and the files of dir/web (web.config,
+        /// markup); only files that differ are copied, so another host's site from the same build stays loaded.
+        /// </summary>
         public static string PrepareSite(string dir)
         {
             var site = Path.Combine(dir, "site");
             var bin = Path.Combine(site, "bin");
             Directory.CreateDirectory(bin);
             foreach (var f in Directory.GetFiles(dir).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe")))
-                File.Copy(f, Path.Combine(bin, Path.GetFileName(f)), true);
+                CopyChanged(f, Path.Combine(bin, Path.GetFileName(f)));
             var web = Path.Combine(dir, "web");
             if (Directory.Exists(web))
                 foreach (var f in Directory.GetFiles(web, "*", SearchOption.AllDirectories))
                 {
                     var target = Path.Combine(site, f.Substring(web.Length + 1));
                     Directory.CreateDirectory(Path.GetDirectoryName(target));
-                    File.Copy(f, target, true);
+                    CopyChanged(f, target);
                 }
             return site;
+        }
+
+        /// <summary>Copies the file unless the target holds the same bytes: ASP.NET unloads a running site whose files are rewritten.</summary>
+        private static void CopyChanged(string from, string to)
+        {
+            if (!File.Exists(to) || !File.ReadAllBytes(from).SequenceEqual(File.ReadAllBytes(to))) File.Copy(from, to, true);
         }
     }
 

@@ -317,7 +317,7 @@ namespace FendaVan.WebControls2
             }
             foreach (var row in data.Rows)
             {
-                m.Rows.Add(shown.Select(s => Format(row[s.Key], data.Columns[s.Key].Type)).ToArray());
+                m.Rows.Add(shown.Select(s => Format(row[s.Key], data.Columns[s.Key].Type, IsTypeID(info, data.Columns[s.Key]))).ToArray());
                 m.DataRows.Add(row);
             }
             // Leading columns that are not totalled are the group columns.
@@ -402,9 +402,22 @@ namespace FendaVan.WebControls2
             return t == typeof(decimal) || t == typeof(double) || t == typeof(float) || t == typeof(int) || t == typeof(long) || t == typeof(short) || SqlTypes.IsMoney(t);
         }
 
-        /// <summary>A cell of a money column that a page's filter set to a plain decimal still shows as money.</summary>
-        public static string Format(object v, Type column)
+        /// <summary>Whether the column shows a field of the data form marked [DmoTypeIDFormat] (by its source field or its name).</summary>
+        private static bool IsTypeID(DFInfo info, IDFDataColumn column)
         {
+            var name = (column as DFDataColumnBase)?.SourceField ?? column.Name;
+            var field = info != null && info.Fields.Contains(name) ? info.Fields[name] as DFField : null;
+            return field != null && field.Property.IsDefined(typeof(DmoTypeIDFormatAttribute), true);
+        }
+
+        /// <summary>
+        /// A cell of a money column that a page's filter set to a plain decimal still shows as money; a DMO type id
+        /// ([DmoTypeIDFormat]) shows as the LogicName of the class with that id.
+        /// </summary>
+        public static string Format(object v, Type column, bool typeID = false)
+        {
+            var type = typeID && (v is short || v is int || v is long) ? DmoTypeIDAttribute.ResolveID(Convert.ToInt16(v)) : null;
+            if (type != null) return DFInfo.Get(type).LogicName;
             return v is decimal && SqlTypes.IsMoney(column) ? ((decimal)v).ToString("0.00", CultureInfo.InvariantCulture) : Format(v);
         }
 
@@ -419,6 +432,7 @@ namespace FendaVan.WebControls2
                 return d.ToString(d.TimeOfDay == TimeSpan.Zero ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             }
             var t = v.GetType();
+            if (v is Money<FendaVan.WPFFrameworks.百分数>) return (((Money<FendaVan.WPFFrameworks.百分数>)v).Value * 100).ToString("0.00", CultureInfo.InvariantCulture) + "%";
             if (SqlTypes.IsMoney(t)) return ((decimal)SqlTypes.ToDb(v)).ToString("0.00", CultureInfo.InvariantCulture);
             if (v is decimal) return ((decimal)v).ToString("0.####", CultureInfo.InvariantCulture);
             if (v is double || v is float) return Convert.ToDouble(v).ToString("0.####", CultureInfo.InvariantCulture);

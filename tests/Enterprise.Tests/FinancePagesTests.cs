@@ -138,7 +138,7 @@ namespace Enterprise.Tests
     
         /// <summary>
         /// B2a-02 销售台帐: two bills of one account customer in the period (1000 with 400 invoiced under invoice
-        /// number mark-1, and 500), one of another customer. Money 1000 / 500, left 1000 / 500, invoiced 400 / –,
+        /// number mark-1, and 500 已完毕), one of another customer; an unchecked bill of 999 stays out. Money 1000 / 500, left 1000 / 500, invoiced 400 / –,
         /// uninvoiced 600 / 500; totals 1500, 1500, 400, 1100. Ticking 发票号 adds the invoice-number column.
         /// </summary>
         [Fact]
@@ -151,8 +151,9 @@ namespace Enterprise.Tests
                 var h = new HeadOffice { Code = mark, Name = mark + "总店" }; s.Insert(h); ho = h.ID;
                 var other = new HeadOffice { Code = mark + "X", Name = mark + "他店" }; s.Insert(other);
                 var b1 = new AccountBill { HeadOffice_ID = h.ID, Money = 1000m, InvoicedMoney = 400m, BillState = 单据状态.已审核, EntryTime = new DateTime(2044, 1, 10) }; s.Insert(b1);
-                var b2 = new AccountBill { HeadOffice_ID = h.ID, Money = 500m, BillState = 单据状态.已审核, EntryTime = new DateTime(2044, 1, 12) }; s.Insert(b2);
+                var b2 = new AccountBill { HeadOffice_ID = h.ID, Money = 500m, BillState = 单据状态.已完毕, EntryTime = new DateTime(2044, 1, 12) }; s.Insert(b2);
                 s.Insert(new AccountBill { HeadOffice_ID = other.ID, Money = 70m, BillState = 单据状态.已审核, EntryTime = new DateTime(2044, 1, 12) });
+                s.Insert(new AccountBill { HeadOffice_ID = h.ID, Money = 999m, BillState = 单据状态.未审核, EntryTime = new DateTime(2044, 1, 12) });
                 var inv = new Invoice { HeadOffice_ID = h.ID, Invoice_NO = mark + "-1", Invoice_Date = new DateTime(2044, 1, 11), BillState = 单据状态.已审核 }; s.Insert(inv);
                 s.Insert(new Invoice_AccountBill_Detail { AccountBill_ID = b1.ID, Invoice_ID = inv.ID });
             });
@@ -307,7 +308,7 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// B2a-03 退货率分析: for goods 甲 of one buyer, sale bills (system sign 1) of 6 + 4 units / 600 + 400 and a return
-        /// bill (sign 2) of 2 units / 200; another buyer's return stays out. Returns 2 / 200, sales 10, rate 2 / 10 = 0.20 (shown as a Money&lt;百分数&gt; ratio).
+        /// bill (sign 2) of 2 units / 200; another buyer's return stays out. Returns 2 / 200, sales 10 / 1000, money rate 200 / 1000 = 20.00% (a Money&lt;百分数&gt; ratio, shown as a percentage).
         /// </summary>
         [Fact]
         public void AccountBillReturnRateDividesReturnsBySales()
@@ -327,10 +328,10 @@ namespace Enterprise.Tests
                 bill(b.ID, 1, 6m, 600m); bill(b.ID, 1, 4m, 400m); bill(b.ID, 2, 2m, 200m); bill(o.ID, 2, 5m, 500m);
             });
             var q = new PageForm("/Reports/AccountBillReturnRate.aspx").Range("订货时间", "", "").Range("入帐时间", "2048-03-01", "2048-03-31").Fill("购货客户", buyer.ToString());
-            q.Show("Goods_Name", "UnitNum", "Money", "SaleNum", "NumRate");
+            q.Show("Goods_Name", "UnitNum", "Money", "SaleNum", "MoneyRate");
             var grid = Table(q.Query());
-            Assert.Equal(new[] { "存货名称", "报价数量", "金额", "销售报价数量", "退货率/报价数量" }, grid[0]);
-            Assert.Equal(new[] { mark + "甲", "2.00", "200.00", "10.00", "0.20" }, grid[1]);
+            Assert.Equal(new[] { "存货名称", "报价数量", "金额", "销售报价数量", "退货率/折扣后金额" }, grid[0]);
+            Assert.Equal(new[] { mark + "甲", "2.00", "200.00", "10.00", "20.00%" }, grid[1]);
         }
 
         /// <summary>

@@ -88,7 +88,7 @@ namespace Enterprise.Tests
             var x = Lending();
             var html = Query("/Reports/LendAndReturnGoods/LendAndReturnGoodsReport.aspx", In("日期#0", "2043-05-01", "日期#1", "2043-05-31", "购货客户", x.Item2.ID.ToString(), "存货", x.Item1.ID.ToString()), "Date");
             var grid = Grid(html).Split('\n');
-            Assert.Matches("^日期\\|借方数量\\|借方单价\\|借方金额\\|贷方数量\\|贷方单价\\|贷方金额\\|余额数量期初:4(\\.0*)?\\|余额金额期初:40\\.00$", grid[0]);
+            Assert.Matches("^日期\\|借方数量\\|借方单价\\|借方金额\\|贷方数量\\|贷方单价\\|贷方金额\\|余额数量期初:4\\.00\\|余额金额期初:40\\.00$", grid[0]);
             Assert.Equal("2043-05-03|10.00|10.00|100.00||||14.00|140.00\n2043-05-10||||3.00|10.00|30.00|11.00|110.00\n合计|10.00||100.00|3.00||30.00|11.00|110.00", string.Join("\n", grid.Skip(1)));
         }
 

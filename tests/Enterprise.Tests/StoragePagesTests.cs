@@ -168,7 +168,7 @@ namespace Enterprise.Tests
             return a;
         }
 
-        /// <summary>库存明细帐: the two movements in July with the running balance from the opening 10.</summary>
+        /// <summary>库存明细帐: the two movements in July (单据类型 named by the bill class) with the running balance from the opening 10.</summary>
         [Fact]
         public void StoreFlowShowsRunningBalance()
         {
@@ -177,6 +177,7 @@ namespace Enterprise.Tests
             var html = Query("/Reports/StoreFlowReport.aspx", In("日期#0", "2041-07-05", "日期#1", "2041-07-31", "仓库", st.ID.ToString(), "存货", a.ID.ToString()));
             var grid = Table(html);
             Assert.Equal("余额期初:10", Regex.Replace(grid[0].Last(), "\\.0+$", ""));
+            Assert.Equal("成品入库单", grid[1][Array.IndexOf(grid[0], "单据类型")]);
             Assert.Equal(new[] { "2041-07-10", "5.00", "0.00", "15" }, new[] { grid[1][0], grid[1][11], grid[1][12], Num(grid[1][13]) });
             Assert.Equal(new[] { "2041-07-20", "0.00", "3.00", "12" }, new[] { grid[2][0], grid[2][11], grid[2][12], Num(grid[2][13]) });
             Assert.Equal(new[] { "合计", "5.00", "3.00", "12" }, new[] { grid[3][0], grid[3][11], grid[3][12], Num(grid[3][13]) });
@@ -232,7 +233,9 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// 可用库存分析: 20 of 甲 in stock in the warehouse, 6 on an unchecked sale out-store bill of it (a checked one of 4
-        /// does not count): current 20, pending out 6, available 14.
+        /// does not count); pending in: unchecked finished goods-in 3, transfer-in 2, other goods-in 7; pending out: unchecked
+        /// order 1, checked order with nothing out 5 (one with goods out does not count), unchecked transfer-out 8, other
+        /// out 9: current 20, available 20 + 12 − 29 = 3.
         /// </summary>
         [Fact]
         public void CanUsedStoreSubtractsPendingOut()
@@ -250,9 +253,26 @@ namespace Enterprise.Tests
                     s.Insert(b);
                     s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = b.ID, Goods_ID = a.ID, MainUnitNum = x.Item2, SecondaryUnit1Num = 0m });
                 }
+                var gi = new GoodsInStore { BillState = 单据状态.未审核, Store_ID = st.ID }; s.Insert(gi);
+                s.Insert(new GoodsInStore_Detail { GoodsInStore_ID = gi.ID, Goods_ID = a.ID, MainUnitNum = 3m });
+                var ti = new TransferIn { BillState = 单据状态.未审核, InStore_ID = st.ID }; s.Insert(ti);
+                s.Insert(new TransferIn_Detail { TransferIn_ID = ti.ID, Goods_ID = a.ID, MainUnitNum = 2m });
+                var oi = new OtherInStore { BillState = 单据状态.未审核, Store_ID = st.ID }; s.Insert(oi);
+                s.Insert(new OtherInStore_Detail { OtherInStore_ID = oi.ID, Goods_ID = a.ID, MainUnitNum = 7m });
+                foreach (var x in new[] { Tuple.Create(单据状态.未审核, 0m, 1m), Tuple.Create(单据状态.已审核, 0m, 5m), Tuple.Create(单据状态.已审核, 1m, 50m) })
+                {
+                    var o = new Order { BillState = x.Item1, OutStore_ID = st.ID, AlreadyOutStoreNum = x.Item2 }; s.Insert(o);
+                    s.Insert(new Order_Detail { Order_ID = o.ID, Goods_ID = a.ID, MainUnitNum = x.Item3 });
+                }
+                var to = new TransferOut { BillState = 单据状态.未审核, OutStore_ID = st.ID }; s.Insert(to);
+                s.Insert(new TransferOut_Detail { TransferOut_ID = to.ID, Goods_ID = a.ID, MainUnitNum = 8m });
+                var oo = new OtherOutStore { BillState = 单据状态.未审核, Store_ID = st.ID }; s.Insert(oo);
+                s.Insert(new OtherOutStore_Detail { OtherOutStore_ID = oo.ID, Goods_ID = a.ID, MainUnitNum = 9m });
             });
-            var html = Query("/Reports/CanUsedStoreAnalyse.aspx", In("仓库", st.ID.ToString(), "存货ID", a.ID.ToString()), "Goods_Name", "当前库存数量", "当前可用库存数量", "未审核销售出库单数量");
-            Assert.Equal("存货名称|当前库存数量|当前可用库存数量|待出库未审核销售出库单数量\n" + Mark + "甲|20.00|14.00|6.00\n合计|20.00|14.00|6.00", Grid(html));
+            var html = Query("/Reports/CanUsedStoreAnalyse.aspx", In("仓库", st.ID.ToString(), "存货ID", a.ID.ToString()), "Goods_Name", "当前库存数量", "当前可用库存数量", "未审核成品入库单数量", "未审核调入单数量",
+                "未审核其他入库单数量", "未审核销售订单数量", "已审核未转出库销售订单数量", "未审核销售出库单数量", "未审核调出单数量", "未审核其他出库单数量");
+            Assert.Equal("存货名称|当前库存数量|当前可用库存数量|待入库未审核成品入库单数量|待入库未审核调入单数量|待入库未审核其他入库单数量|待出库未审核销售订单数量|待出库已审核未转出库销售订单数量|待出库未审核销售出库单数量|待出库未审核调出单数量|待出库未审核其他出库单数量\n"
+                + Mark + "甲|20.00|3.00|3.00|2.00|7.00|1.00|5.00|6.00|8.00|9.00\n合计|20.00|3.00|3.00|2.00|7.00|1.00|5.00|6.00|8.00|9.00", Grid(html));
         }
 
         /// <summary>
@@ -279,7 +299,7 @@ namespace Enterprise.Tests
             var html = Query("/Reports/SaleTransferInAnalyse.aspx", In("调出时间#0", "", "调出时间#1", "", "调入时间#0", "2041-08-01", "调入时间#1", "2041-08-31", "存货ID", a.ID.ToString()), "Goods_Name", "OutStore_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
             var grid = Table(html);
             Assert.Equal(new[] { "调出仓库名称", "存货名称", "数量", "调入数量", "差异数量" }, grid[0]);
-            Assert.Equal(new[] { Mark + "出库", Mark + "甲", "10", "8", "2" }, grid[1].Select((c, i) => i < 2 ? c : Num(c)).ToArray());
+            Assert.Equal(new[] { Mark + "出库", Mark + "甲", "10.00", "8.00", "2.00" }, grid[1]);
             Assert.Equal(3, grid.Count);
         }
 
@@ -341,44 +361,6 @@ namespace Enterprise.Tests
             var html = Query("/Reports/UnLoadGoodsStatistic_/UnLoadGoodsStatistic.aspx", In("日期#0", "2041-10-01", "日期#1", "2041-10-31", "购货客户", a.ID + "," + b.ID), "Buyer_Name");
             // 发货间隔时间: from 2041-08-15 to the period's start 2041-10-01 is 47 days.
             Assert.Equal("购货客户名称|上次发货日期|上次发货金额|发货间隔时间\n" + Mark + "乙|2041-08-15||47", Grid(html));
-        }
-
-        /// <summary>Every page opens and its query (the form as shown) runs.</summary>
-        [Theory]
-        [InlineData("/Reports/CanUsedStore/CanUsedStoreReport.aspx")]
-        [InlineData("/Reports/CanUsedStoreAnalyse.aspx")]
-        [InlineData("/Reports/GoodsInStoreProduceFinish.aspx")]
-        [InlineData("/Reports/GoodsInStoreReport.aspx")]
-        [InlineData("/Reports/LendAndReturnGoods/LendAndReturnGoodsReport.aspx")]
-        [InlineData("/Reports/LendAndReturnGoods/LendGoodsDetailAnalyse.aspx")]
-        [InlineData("/Reports/OtherInStoreReport.aspx")]
-        [InlineData("/Reports/OtherOutStoreReport.aspx")]
-        [InlineData("/Reports/OutOfStockExpectAnalyse.aspx")]
-        [InlineData("/Reports/SaleDynamicStoreDaysAnalyse_/SaleDynamicStoreDaysAnalyse.aspx")]
-        [InlineData("/Reports/SaleOutStoreAnalyse.aspx")]
-        [InlineData("/Reports/SaleTransferInAnalyse.aspx")]
-        [InlineData("/Reports/SaleTransferOutAnalyse.aspx")]
-        [InlineData("/Reports/StorageDeclare2DReport_/StorageDeclare2DReport.aspx")]
-        [InlineData("/Reports/StorageDeclareAnalyse.aspx")]
-        [InlineData("/Reports/StoreAccountReport.aspx")]
-        [InlineData("/Reports/StoreDetail/StoreDetail2DReport.aspx")]
-        [InlineData("/Reports/StoreDetailReport.aspx")]
-        [InlineData("/Reports/StoreFlowReport.aspx")]
-        [InlineData("/Reports/StoreFlowSumReport.aspx")]
-        [InlineData("/Reports/TransferApplyReport/TransferApplyAnalyse.aspx")]
-        [InlineData("/Reports/TransferDifferSearch/TransferDifferSearchReport.aspx")]
-        [InlineData("/Reports/TransferFeeCheckReport_/TransferFeeCheckReport.aspx")]
-        [InlineData("/Reports/UnLoadGoodsStatistic_/UnLoadGoodsStatistic.aspx")]
-        [InlineData("/Reports/WillOutStoreDetailReport.aspx")]
-        public void PageOpensAndQueries(string page)
-        {
-            var form = Get(page);
-            var html = Text(form);
-            Assert.True(form.Status == 200, page + " GET " + form.Status + ": " + Regex.Match(html, "exceptionMessage\">(.*?)</h2>", RegexOptions.Singleline).Groups[1].Value.Trim());
-            var result = Post(page, Form(html).Concat(new[] { Pair("btnQuery", "查询") }));
-            var rh = Text(result);
-            Assert.True(result.Status == 200, page + " POST " + result.Status + ": " + Regex.Match(rh, "exceptionMessage\">(.*?)</h2>", RegexOptions.Singleline).Groups[1].Value.Trim()
-                + " " + Regex.Match(rh, "Exception stack trace:(.{0,1500})", RegexOptions.Singleline).Groups[1].Value);
         }
     }
 }

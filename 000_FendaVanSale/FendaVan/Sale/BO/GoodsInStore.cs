@@ -13,6 +13,7 @@ namespace FendaVan.Sale.BO
     public class GoodsInStore : Bill
     {
         [LogicName("入库日期")] public DateTime? GoodInStoreDate { get; set; }
+        [LogicName("仓库")] public long? Store_ID { get; set; }
 
         [LogicName("明细"), OneToMany(typeof(GoodsInStore_Detail)), Join("ID", "GoodsInStore_ID")]
         public List<GoodsInStore_Detail> Details { get; set; } = new List<GoodsInStore_Detail>();

@@ -5,6 +5,7 @@ using Forks.EnterpriseServices.SqlDoms;
 using FendaVan.WebPluginFramework;
 using Forks.Utils;
 using FendaVan.WPFFrameworks;
+using FendaVan.WPFFrameworks.NameValueTemplate;
 
 // The database views of the report views: each SELECT reads the stored bills and their details; the fields of a view
 // that no stored class holds are NULL (ViewBuilder).
@@ -29,7 +30,7 @@ namespace FendaVan.Sale.BO.Views
         public const string Checked = "1", Unchecked = "0";
     }
 
-    /// <summary>帐单：one row per account bill, with its invoices, warehouses and invoiced / uninvoiced money.</summary>
+    /// <summary>帐单：one row per checked (已审核/已完毕) account bill, with its invoices, warehouses and invoiced / uninvoiced money.</summary>
     public partial class AccountBill_View : ICreateView
     {
         [LogicName("系统标识")] public string SystemSign_Name { get; set; }
@@ -64,6 +65,7 @@ namespace FendaVan.Sale.BO.Views
                 .Column("LeftMoney", "(COALESCE(a.Money, 0) - COALESCE(cc.Money, 0))")
                 .Column("State", "(CASE WHEN COALESCE(cc.Money, 0) = 0 THEN 0 WHEN cc.Money < a.Money THEN 1 ELSE 2 END)")
                 .Column("InvoiceState", "(CASE WHEN COALESCE(a.InvoicedMoney, 0) = 0 THEN 0 WHEN a.InvoicedMoney < a.Money THEN 1 ELSE 2 END)")
+                .Where("a.BillState IN (" + 单据状态.已审核.Value + ", " + 单据状态.已完毕.Value + ")")
                 .Build(GetType());
         }
     }
@@ -182,8 +184,9 @@ namespace FendaVan.Sale.BO.Views
     }
 
     /// <summary>
-    /// 可用库存：the stock on hand (Direction 1, BillType 6 当前库存) less the goods of unchecked sale out-store bills
-    /// (Direction -1, BillType 0 未审核销售出库单); the *4Sum columns carry the sign.
+    /// 可用库存：the stock on hand (Direction 1, BillType 6 当前库存), the goods of unchecked bills to come in (Direction 1:
+    /// 3 成品入库单, 4 调入单, 5 其他入库单) and to go out (Direction -1: 8 销售订单, 0 销售出库单, 1 调出单, 2 其他出库单),
+    /// and of checked sale orders with nothing out yet (Direction -1, BillType 7); the *4Sum columns carry the sign.
     /// </summary>
     public partial class CanUsedStore_AllPlus_View : ICreateView
     {
@@ -194,14 +197,35 @@ namespace FendaVan.Sale.BO.Views
                 .Column("BeginProduceTime", "sd.ProductionDate")
                 .Column("MainUnitNum4Sum", "sd.MainUnitNum").Column("SecondaryUnit1Num4Sum", "sd.SecondaryUnit1Num")
                 .Build(GetType());
-            var outgoing = new ViewBuilder("d", typeof(SaleOutStore_Detail))
-                .Join("s", typeof(SaleOutStore), "s.ID = d.SaleOutStore_ID", true)
-                .Column("BillType", "0").Column("Direction", "-1")
-                .Column("MainUnitNum4Sum", "(0 - d.MainUnitNum)").Column("SecondaryUnit1Num4Sum", "(0 - d.SecondaryUnit1Num)")
-                .Where("s.BillState = " + ViewSql.Unchecked)
-                .Build(GetType());
-            stock.Unions.Add(new System.Collections.Generic.KeyValuePair<SelectDom, bool>(outgoing, true));
+            var pending = "b.BillState = " + ViewSql.Unchecked;
+            foreach (var part in new[]
+            {
+                Part(typeof(SaleOutStore_Detail), typeof(SaleOutStore), "SaleOutStore_ID", 0, -1, "b.Store_ID", pending),
+                Part(typeof(TransferOut_Detail), typeof(TransferOut), "TransferOut_ID", 1, -1, "b.OutStore_ID", pending),
+                Part(typeof(OtherOutStore_Detail), typeof(OtherOutStore), "OtherOutStore_ID", 2, -1, "b.Store_ID", pending),
+                Part(typeof(GoodsInStore_Detail), typeof(GoodsInStore), "GoodsInStore_ID", 3, 1, "b.Store_ID", pending),
+                Part(typeof(TransferIn_Detail), typeof(TransferIn), "TransferIn_ID", 4, 1, "b.InStore_ID", pending),
+                Part(typeof(OtherInStore_Detail), typeof(OtherInStore), "OtherInStore_ID", 5, 1, "b.Store_ID", pending),
+                Part(typeof(Order_Detail), typeof(Order), "Order_ID", 7, -1, "b.OutStore_ID", "b.BillState = " + ViewSql.Checked + " AND COALESCE(b.AlreadyOutStoreNum, 0) = 0"),
+                Part(typeof(Order_Detail), typeof(Order), "Order_ID", 8, -1, "b.OutStore_ID", pending),
+            })
+                stock.Unions.Add(new System.Collections.Generic.KeyValuePair<SelectDom, bool>(part, true));
             return stock;
+        }
+
+        /// <summary>
+        /// The goods lines of the bills that pass the condition, under the bill type and direction, in the warehouse given
+        /// (and its accounting unit, unless the bill names its own).
+        /// </summary>
+        private SelectDom Part(Type detail, Type bill, string billID, int billType, int direction, string store, string where)
+        {
+            return new ViewBuilder("d", detail)
+                .Join("b", bill, "b.ID = d." + billID, true)
+                .Join("st", typeof(Store), "st.ID = " + store)
+                .Column("BillType", billType.ToString()).Column("Direction", direction.ToString()).Column("Store_ID", store)
+                .Column("MainUnitNum4Sum", "(" + direction + " * d.MainUnitNum)").Column("SecondaryUnit1Num4Sum", "(" + direction + " * d.SecondaryUnit1Num)")
+                .Where(where)
+                .Build(GetType());
         }
     }
 

@@ -32,7 +32,7 @@ namespace FendaVan.Sale.BO.Views
         public string Dept_Name { get; set; }
         [LogicName("部门组织"), ReferenceTo(typeof(Dept), "Organization_ID"), Join("Dept_ID", "ID")]
         public long? Dept_Organization_ID { get; set; }
-        [LogicName("差异数量")] public string Differ { get; set; }
+        [LogicName("差异数量")] public Money<decimal>? Differ { get; set; }
         [LogicName("存货编号"), ReferenceTo(typeof(Goods), "Code"), Join("Goods_ID", "ID")]
         public string Goods_Code { get; set; }
         [LogicName("存货显示名称"), ReferenceTo(typeof(Goods), "DisplayName"), Join("Goods_ID", "ID")]
