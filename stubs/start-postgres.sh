@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Stand-in for the SQL Server the plug-ins were written for: starts the local PostgreSQL 15
-# cluster and creates the role and database named by the default ERP_DB connection string.
+# Stand-in for the SQL Server the plug-ins were written for: starts the local PostgreSQL cluster of the
+# newest version installed and creates the role and database named by the default ERP_DB connection string.
 set -e
 ver=$(ls /usr/lib/postgresql | sort -n | tail -1)
 if ! pg_lsclusters -h | grep -q "^$ver main"; then pg_createcluster "$ver" main; fi
