@@ -315,9 +315,10 @@ namespace FendaVan.WebControls2
                 m.Names.Add(data.Columns[s.Key].Name);
                 m.Numeric.Add(IsNumeric(data.Columns[s.Key].Type));
             }
+            var typeIDs = shown.Select(s => IsTypeID(info, data.Columns[s.Key])).ToArray();
             foreach (var row in data.Rows)
             {
-                m.Rows.Add(shown.Select(s => Format(row[s.Key], data.Columns[s.Key].Type, IsTypeID(info, data.Columns[s.Key]))).ToArray());
+                m.Rows.Add(shown.Select((s, k) => Format(row[s.Key], data.Columns[s.Key].Type, typeIDs[k])).ToArray());
                 m.DataRows.Add(row);
             }
             // Leading columns that are not totalled are the group columns.
