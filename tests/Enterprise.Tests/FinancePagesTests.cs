@@ -309,7 +309,7 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// B2a-03 退货率分析: for goods 甲 of one buyer, sale bills (system sign 1) of 6 + 4 units / 600 + 400 and a return
-        /// bill (sign 2) of 2 units / 200; another buyer's return stays out. Returns 2 / 200, sales 10 / 1000, money rate 200 / 1000 = 20.00% (a Money&lt;百分数&gt; ratio, shown as a percentage).
+        /// bill (sign 2) of 2 units / 200; another buyer's return stays out. Returns 2 / 200, sales 10 / 1000, quantity rate 2 / 10 and money rate 200 / 1000 both 20.00% (Money&lt;百分数&gt; ratios, shown as percentages).
         /// </summary>
         [Fact]
         public void AccountBillReturnRateDividesReturnsBySales()
@@ -329,10 +329,10 @@ namespace Enterprise.Tests
                 bill(b.ID, 1, 6m, 600m); bill(b.ID, 1, 4m, 400m); bill(b.ID, 2, 2m, 200m); bill(o.ID, 2, 5m, 500m);
             });
             var q = new PageForm("/Reports/AccountBillReturnRate.aspx").Range("订货时间", "", "").Range("入帐时间", "2048-03-01", "2048-03-31").Fill("购货客户", buyer.ToString());
-            q.Show("Goods_Name", "UnitNum", "Money", "SaleNum", "MoneyRate");
+            q.Show("Goods_Name", "UnitNum", "Money", "SaleNum", "NumRate", "MoneyRate");
             var grid = Table(q.Query());
-            Assert.Equal(new[] { "存货名称", "报价数量", "金额", "销售报价数量", "退货率/折扣后金额" }, grid[0]);
-            Assert.Equal(new[] { mark + "甲", "2.00", "200.00", "10.00", "20.00%" }, grid[1]);
+            Assert.Equal(new[] { "存货名称", "报价数量", "金额", "销售报价数量", "退货率/报价数量", "退货率/折扣后金额" }, grid[0]);
+            Assert.Equal(new[] { mark + "甲", "2.00", "200.00", "10.00", "20.00%", "20.00%" }, grid[1]);
         }
 
         /// <summary>

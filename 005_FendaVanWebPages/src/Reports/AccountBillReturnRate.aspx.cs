@@ -440,13 +440,13 @@ namespace FendaVan.Web.Pages.Reports {
                     // user's column choice puts them. Only a column whose name matches exactly is
                     // converted; any other column passes through as the query returned it.
                     for (int k = 0; k < tbl.Columns.Count; k++) {
-                        if ("退货率/数量" == tbl.Columns[k].Name) {
-                            number = (Money<decimal>?)row["退货率/数量"];
+                        if ("退货率/报价数量" == tbl.Columns[k].Name) {
+                            number = (Money<decimal>?)row["退货率/报价数量"];
                             // A null rate comes from NullIfZero when nothing was sold for the row.
                             // It stays null rather than being converted, so those rows show an
                             // empty cell instead of failing the cast.
                             if (number != null) {
-                                row["退货率/数量"] = (Money<百分数>)number.Value.Value;
+                                row["退货率/报价数量"] = (Money<百分数>)number.Value.Value;
                             }
                         }
                         if ("退货率/折扣后金额" == tbl.Columns[k].Name) {
