@@ -166,7 +166,8 @@ JoinAlias Car = new JoinAlias("Car", typeof(FendaVan.Sale.BO.Car));
             // route. A route with five stops gives five rows, and each carries the same route ID,
             // name and remark.
             var qDom = new DQueryDom(SendLine_Detail);
-            // Every join in this view is inner, so a stop shows only when each joined row exists.
+            // Every join in this view is inner except the ancestor joins, so a stop shows only
+            // when each other joined row exists.
             // A stop drops out of the view when its route has no matching driver or vehicle. It
             // also drops out when its customer has no salesperson, head office, region, class or
             // department row.
@@ -179,36 +180,36 @@ JoinAlias Car = new JoinAlias("Car", typeof(FendaVan.Sale.BO.Car));
             qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Staff2), DQCondition.EQ(Buyer, "Staff_ID", Staff2, "ID"));
             qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(HeadOffice), DQCondition.EQ(Buyer, "HeadOffice_ID", HeadOffice, "ID"));
             qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Zone), DQCondition.EQ(Buyer, "Zone_ID", Zone, "ID"));
-            // An inner join on a null key matches nothing. Any region whose TreeDeep1ID to
-            // TreeDeep8ID is null at some depth therefore removes the stop from the view. The same
-            // rule holds for the class and department chains below.
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Zone1), DQCondition.EQ(Zone, "TreeDeep1ID", Zone1, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Zone2), DQCondition.EQ(Zone, "TreeDeep2ID", Zone2, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Zone3), DQCondition.EQ(Zone, "TreeDeep3ID", Zone3, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Zone4), DQCondition.EQ(Zone, "TreeDeep4ID", Zone4, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Zone5), DQCondition.EQ(Zone, "TreeDeep5ID", Zone5, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Zone6), DQCondition.EQ(Zone, "TreeDeep6ID", Zone6, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Zone7), DQCondition.EQ(Zone, "TreeDeep7ID", Zone7, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Zone8), DQCondition.EQ(Zone, "TreeDeep8ID", Zone8, "ID"));
+            // The ancestor joins are left joins, so a region whose TreeDeep1ID to TreeDeep8ID is
+            // null at some depth keeps the stop, with null names at those depths. The same rule
+            // holds for the class and department chains below.
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Zone1), DQCondition.EQ(Zone, "TreeDeep1ID", Zone1, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Zone2), DQCondition.EQ(Zone, "TreeDeep2ID", Zone2, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Zone3), DQCondition.EQ(Zone, "TreeDeep3ID", Zone3, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Zone4), DQCondition.EQ(Zone, "TreeDeep4ID", Zone4, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Zone5), DQCondition.EQ(Zone, "TreeDeep5ID", Zone5, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Zone6), DQCondition.EQ(Zone, "TreeDeep6ID", Zone6, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Zone7), DQCondition.EQ(Zone, "TreeDeep7ID", Zone7, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Zone8), DQCondition.EQ(Zone, "TreeDeep8ID", Zone8, "ID"));
             qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(BuyerClass), DQCondition.EQ(Buyer, "BuyerClass_ID", BuyerClass, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(BuyerClass1), DQCondition.EQ(BuyerClass, "TreeDeep1ID", BuyerClass1, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(BuyerClass2), DQCondition.EQ(BuyerClass, "TreeDeep2ID", BuyerClass2, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(BuyerClass3), DQCondition.EQ(BuyerClass, "TreeDeep3ID", BuyerClass3, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(BuyerClass4), DQCondition.EQ(BuyerClass, "TreeDeep4ID", BuyerClass4, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(BuyerClass5), DQCondition.EQ(BuyerClass, "TreeDeep5ID", BuyerClass5, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(BuyerClass6), DQCondition.EQ(BuyerClass, "TreeDeep6ID", BuyerClass6, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(BuyerClass7), DQCondition.EQ(BuyerClass, "TreeDeep7ID", BuyerClass7, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(BuyerClass8), DQCondition.EQ(BuyerClass, "TreeDeep8ID", BuyerClass8, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(BuyerClass1), DQCondition.EQ(BuyerClass, "TreeDeep1ID", BuyerClass1, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(BuyerClass2), DQCondition.EQ(BuyerClass, "TreeDeep2ID", BuyerClass2, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(BuyerClass3), DQCondition.EQ(BuyerClass, "TreeDeep3ID", BuyerClass3, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(BuyerClass4), DQCondition.EQ(BuyerClass, "TreeDeep4ID", BuyerClass4, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(BuyerClass5), DQCondition.EQ(BuyerClass, "TreeDeep5ID", BuyerClass5, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(BuyerClass6), DQCondition.EQ(BuyerClass, "TreeDeep6ID", BuyerClass6, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(BuyerClass7), DQCondition.EQ(BuyerClass, "TreeDeep7ID", BuyerClass7, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(BuyerClass8), DQCondition.EQ(BuyerClass, "TreeDeep8ID", BuyerClass8, "ID"));
             // The department comes from the customer's Dept_ID, not from the route or its driver.
             qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Dept), DQCondition.EQ(Buyer, "Dept_ID", Dept, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Dept1), DQCondition.EQ(Dept, "TreeDeep1ID", Dept1, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Dept2), DQCondition.EQ(Dept, "TreeDeep2ID", Dept2, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Dept3), DQCondition.EQ(Dept, "TreeDeep3ID", Dept3, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Dept4), DQCondition.EQ(Dept, "TreeDeep4ID", Dept4, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Dept5), DQCondition.EQ(Dept, "TreeDeep5ID", Dept5, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Dept6), DQCondition.EQ(Dept, "TreeDeep6ID", Dept6, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Dept7), DQCondition.EQ(Dept, "TreeDeep7ID", Dept7, "ID"));
-            qDom.From.AddJoin(JoinType.Inner, new DQDmoSource(Dept8), DQCondition.EQ(Dept, "TreeDeep8ID", Dept8, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Dept1), DQCondition.EQ(Dept, "TreeDeep1ID", Dept1, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Dept2), DQCondition.EQ(Dept, "TreeDeep2ID", Dept2, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Dept3), DQCondition.EQ(Dept, "TreeDeep3ID", Dept3, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Dept4), DQCondition.EQ(Dept, "TreeDeep4ID", Dept4, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Dept5), DQCondition.EQ(Dept, "TreeDeep5ID", Dept5, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Dept6), DQCondition.EQ(Dept, "TreeDeep6ID", Dept6, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Dept7), DQCondition.EQ(Dept, "TreeDeep7ID", Dept7, "ID"));
+            qDom.From.AddJoin(JoinType.Left, new DQDmoSource(Dept8), DQCondition.EQ(Dept, "TreeDeep8ID", Dept8, "ID"));
             // The query is built as SQL Server SQL first, and the columns are added afterwards as
             // raw expressions. Each expression must use a table alias exactly as named in its
             // JoinAlias, such as "Zone3" or "Staff2". The text is not checked against the aliases
@@ -241,7 +242,7 @@ dom.Columns.AddExpression("Dept6.Name","Dept_TreeDeep6Name");
 dom.Columns.AddExpression("Dept7.Name","Dept_TreeDeep7Name");
 dom.Columns.AddExpression("Dept8.Name","Dept_TreeDeep8Name");
 // The ancestor IDs are read from the department's own columns, and the ancestor names come from
-// the joined Dept1 to Dept8 rows. Under the inner joins, each ID here matches the name at the same
+// the joined Dept1 to Dept8 rows. Through these joins, each ID here matches the name at the same
 // depth.
 dom.Columns.AddExpression("Dept.TreeDeep1ID","Dept_TreeDeep1ID");
 dom.Columns.AddExpression("Dept.TreeDeep2ID","Dept_TreeDeep2ID");
