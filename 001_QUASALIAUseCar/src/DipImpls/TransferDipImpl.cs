@@ -43,12 +43,12 @@ namespace QUASALIA.UseCar.DipImpls
 
 		public void UpdateCarInfo(SaleOutStore dmo, IDmoContext context)
 		{
-			// Unlike UpdateTransferInfo, this does not check for a missing loading bill, so a null
-			// load fails on the next property read.
+			// As in UpdateTransferInfo, a missing loading bill leaves the car fields as they were.
 			if (!NeedUpdate(dmo)) return;
 
 			var bl = BIFactory.Create<ICarLoadingBL>(context);
 			CarLoading carLoading = bl.Load(dmo.TransferBillID.Value);
+			if (carLoading == null) return;
 			dmo.Car_ID = carLoading.Car_ID;
 			dmo.DriverTel = carLoading.DriverTel;
 			dmo.Staff_ID2 = carLoading.Staff_ID2;
