@@ -257,7 +257,7 @@ namespace FendaVan.Sale.BO.Views
             SelectDom dom = (SelectDom)queryDom.Build(DbProviderType.Default, DbmsType.MSSQL);
             dom.Columns.AddExpression("accountBill.ID", "AccountBill_ID");
             // The cast gives a character value for the string property SaleOutStore_IDs.
-            dom.Columns.AddExpression("cast(accountBill.SaleOutStore_IDs  as nvarchar)", "SaleOutStore_IDs");
+            dom.Columns.AddExpression("cast(accountBill.SaleOutStore_IDs  as nvarchar(max))", "SaleOutStore_IDs");
             dom.Columns.AddExpression("accountBill.Order_ID", "Order_ID");
             dom.Columns.AddExpression("accountBill.BuyerOrder_ID", "BuyerOrder_ID");
             dom.Columns.AddExpression("accountBill.BuyerReceiptBillNo", "BuyerReceiptBillNo");
@@ -285,7 +285,7 @@ namespace FendaVan.Sale.BO.Views
             dom.Columns.AddExpression("accountBill_Detail.Remark", "Remark");
             dom.Columns.AddExpression("cancelAccount_goodsDetail.AlreadyCanceledNum", "AlreadyCanceledNum");
             dom.Columns.AddExpression("cancelAccount_goodsDetail.AlreadyCanceledMoney", "AlreadyCanceledMoney");
-            dom.Columns.AddExpression("accountBill_Detail.SecondaryUnit1Num", "SecondaryUnit1Num");
+            dom.Columns.AddExpression("isnull(accountBill_Detail.SecondaryUnit1Num,0)", "SecondaryUnit1Num");
             // Unsettled quantity is MainUnitNum minus AlreadyCanceledNum, with nulls taken as 0.
             // For example, 100 shipped with 40 settled gives 60. Only money decides whether a row
             // is kept, so a row can show 0 here and still appear.
