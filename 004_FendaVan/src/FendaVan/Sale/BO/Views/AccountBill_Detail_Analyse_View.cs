@@ -124,8 +124,8 @@ namespace FendaVan.Sale.BO.Views
 
 
             // The detail line is the root of the query, so each view row is one bill detail line.
-            // All joins are inner, so a line appears only when every referenced record below
-            // exists.
+            // All joins but the base price one are inner, so a line appears only when every other
+            // referenced record below exists.
             DQueryDom dQuery = new DQueryDom(accountBill_Detail);
             // Joins that need both the detail and its bill are added after the bill join; the bill
             // is joined a little further down.
@@ -356,10 +356,10 @@ namespace FendaVan.Sale.BO.Views
                      DQCondition.EQ(accountBill_Detail, "Staff_ID3", staff1, "ID"));
 
             // The base price row is matched on both price list and goods, so each detail line
-            // meets at most one row per price list and goods pair. Because this is an inner join,
-            // a detail line whose goods has no row in its BasePrice list is left out of the view
-            // entirely.
-            dQuery.From.AddJoin(JoinType.Inner,
+            // meets at most one row per price list and goods pair. Because this is a left join,
+            // a detail line whose goods has no row in its BasePrice list stays in the view with
+            // null base price columns.
+            dQuery.From.AddJoin(JoinType.Left,
                new DQDmoSource(basePrice),
                Forks.EnterpriseServices.DomainObjects2.DQuery.DQCondition.And(
 
@@ -415,13 +415,13 @@ namespace FendaVan.Sale.BO.Views
             selectDom.Columns.AddExpression("Left(Convert(nvarchar(10),AccountBill.EntryTime, 23),7)", "MonthOfEntryTime");
             selectDom.Columns.AddExpression("Left(Convert(nvarchar(10),AccountBill.EntryTime, 23),4)", "YearOfEntryTime");
             // Week range of EntryTime as "Monday～Sunday", both dates in yyyy-mm-dd. The term
-            // (datepart(weekday,entrytime)+@@datefirst-1)%7 gives the same number whatever the
-            // session's DATEFIRST setting is: Monday 1 through Saturday 6, Sunday 0. For a
-            // Wednesday, n = 3, so the start is the date minus 2 days and the end is the date plus
-            // 4 days. A Sunday gives n = 0, so its range runs from the next day to seven days
-            // later. The column is written unqualified as entrytime, so it binds only while no
+            // (datepart(weekday,entrytime)+@@datefirst-2)%7 gives the same number whatever the
+            // session's DATEFIRST setting is: Monday 0 through Sunday 6. For a Wednesday, n = 2,
+            // so the start is the date minus 2 days and the end is the date plus 4 days. A Sunday
+            // gives n = 6, so its range runs from six days earlier to the day itself.
+            // The column is written unqualified as entrytime, so it binds only while no
             // other joined table has a column of that name. A null EntryTime yields null.
-            selectDom.Columns.AddExpression("convert(nvarchar(10), dateadd(day,1-(datepart(weekday,entrytime)+@@datefirst-1)%7,entrytime),23)+'～'+convert(nvarchar(10),dateadd(day,7-(datepart(weekday,entrytime)+@@datefirst-1)%7,entrytime),23)", "WeekOfEntryTime");
+            selectDom.Columns.AddExpression("convert(nvarchar(10), dateadd(day,0-(datepart(weekday,entrytime)+@@datefirst-2)%7,entrytime),23)+'～'+convert(nvarchar(10),dateadd(day,6-(datepart(weekday,entrytime)+@@datefirst-2)%7,entrytime),23)", "WeekOfEntryTime");
             // Ten-day period of EntryTime, labelled by year and month. Days 1–10 fall in the first
             // third, 11–20 in the second, and 21 onward in the last, so months of 28 to 31 days
             // all fit. A null EntryTime matches no branch and yields null.
@@ -641,8 +641,7 @@ namespace FendaVan.Sale.BO.Views
             selectDom.Columns.AddExpression("Catalog34.TreeDeep7ID", "Catalog34_TreeDeep7ID");
             selectDom.Columns.AddExpression("Catalog34.TreeDeep8ID", "Catalog34_TreeDeep8ID");
 
-            // Null only if the matched base price row has no price, since lines without a row are
-            // excluded by the join.
+            // Null when the line has no matching base price row or that row has no price.
             selectDom.Columns.AddExpression("basePrice.Price", "BasePrice_Price");
             // Base price times quoted quantity, unrounded.
             selectDom.Columns.AddExpression("basePrice.Price*AccountBill_Detail.UnitNum", "BasePrice_Money");
