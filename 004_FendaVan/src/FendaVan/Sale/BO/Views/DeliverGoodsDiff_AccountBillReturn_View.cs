@@ -39,23 +39,23 @@ namespace FendaVan.Sale.BO.Views {
             JoinAlias zone7 = new JoinAlias("Zone7", typeof(Zone));
             JoinAlias zone8 = new JoinAlias("Zone8", typeof(Zone));
             DQueryDom query = new DQueryDom(accountBillDetail);
-            // Every join here is an inner join. A line drops out if its bill, goods or buyer row
-            // is missing, or if the buyer has no region.
+            // The bill, goods, buyer and region joins are inner joins. A line drops out if its bill,
+            // goods or buyer row is missing, or if the buyer has no region.
             query.From.AddJoin(JoinType.Join, new DQDmoSource(accountBill), DQCondition.EQ(accountBillDetail, "AccountBill_ID", accountBill, "ID"));
             query.From.AddJoin(JoinType.Join, new DQDmoSource(goods), DQCondition.EQ(accountBillDetail, "Goods_ID", goods, "ID"));
             query.From.AddJoin(JoinType.Join, new DQDmoSource(buyer), DQCondition.EQ(accountBill, "Buyer_ID", buyer, "ID"));
             // The region comes from the buyer, not from the bill.
             query.From.AddJoin(JoinType.Join, new DQDmoSource(zone), DQCondition.EQ(buyer, "Zone_ID", zone, "ID"));
-            // Also inner joins. A region whose TreeDeepN ID does not match a Zone row removes the
-            // whole line, so it only appears if all eight level IDs resolve.
-            query.From.AddJoin(JoinType.Join, new DQDmoSource(zone1), DQCondition.EQ(zone, "TreeDeep1ID", zone1, "ID"));
-            query.From.AddJoin(JoinType.Join, new DQDmoSource(zone2), DQCondition.EQ(zone, "TreeDeep2ID", zone2, "ID"));
-            query.From.AddJoin(JoinType.Join, new DQDmoSource(zone3), DQCondition.EQ(zone, "TreeDeep3ID", zone3, "ID"));
-            query.From.AddJoin(JoinType.Join, new DQDmoSource(zone4), DQCondition.EQ(zone, "TreeDeep4ID", zone4, "ID"));
-            query.From.AddJoin(JoinType.Join, new DQDmoSource(zone5), DQCondition.EQ(zone, "TreeDeep5ID", zone5, "ID"));
-            query.From.AddJoin(JoinType.Join, new DQDmoSource(zone6), DQCondition.EQ(zone, "TreeDeep6ID", zone6, "ID"));
-            query.From.AddJoin(JoinType.Join, new DQDmoSource(zone7), DQCondition.EQ(zone, "TreeDeep7ID", zone7, "ID"));
-            query.From.AddJoin(JoinType.Join, new DQDmoSource(zone8), DQCondition.EQ(zone, "TreeDeep8ID", zone8, "ID"));
+            // Left joins. A region whose TreeDeepN ID does not match a Zone row keeps the
+            // line, with a null name for that level.
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(zone1), DQCondition.EQ(zone, "TreeDeep1ID", zone1, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(zone2), DQCondition.EQ(zone, "TreeDeep2ID", zone2, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(zone3), DQCondition.EQ(zone, "TreeDeep3ID", zone3, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(zone4), DQCondition.EQ(zone, "TreeDeep4ID", zone4, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(zone5), DQCondition.EQ(zone, "TreeDeep5ID", zone5, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(zone6), DQCondition.EQ(zone, "TreeDeep6ID", zone6, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(zone7), DQCondition.EQ(zone, "TreeDeep7ID", zone7, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(zone8), DQCondition.EQ(zone, "TreeDeep8ID", zone8, "ID"));
             ((DQGroupCondition) query.Where).Conditions.Add(DQCondition.Or(new IDQExpression[] { DQCondition.EQ(accountBill, "BillState", 单据状态.已审核), DQCondition.EQ(accountBill, "BillState", 单据状态.已完毕) }));
             ((DQGroupCondition) query.Where).Conditions.Add(DQCondition.EQ(accountBill, "SystemSign_ID", "2"));
             // Built for SQL Server 2005. The columns below are raw T-SQL text added to the built
