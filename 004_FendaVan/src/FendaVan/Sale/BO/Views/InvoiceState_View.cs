@@ -45,8 +45,8 @@ namespace FendaVan.Sale.BO.Views
             sqlDom.Columns.AddExpression("AccountBill_Detail.AccountBill_ID", "AccountBill_ID");
             sqlDom.Columns.AddExpression("sum(AccountBill_Detail.Money)", "GoodsMoney");
             // A detail line with no invoice row gives null and adds nothing; if no line on a bill
-            // is invoiced the sum is null, not 0.
-            sqlDom.Columns.AddExpression("sum(case when InvoiceView.IsInvoiced is null then null else AccountBill_Detail.Money end)", "InvoicedMoney");
+            // is invoiced the money sum is reported as 0.
+            sqlDom.Columns.AddExpression("isnull(sum(case when InvoiceView.IsInvoiced is null then null else AccountBill_Detail.Money end), 0)", "InvoicedMoney");
             sqlDom.Columns.AddExpression("sum(case when InvoiceView.IsInvoiced is null then null else AccountBill_Detail.MainUnitNum end)", "InvoicedMainUnitNum");
 
             return sqlDom;
