@@ -33,11 +33,11 @@ namespace FendaVan.Sale.BO.Views
             JoinAlias alreadyCancelMoney = new JoinAlias("alreadyCanceledMoney", typeof(CancelAccount_AlreadyCanceledMoneyNotWithCancelTypeID_View));
 
             DQueryDom query = new DQueryDom(accountBill);
-            // Inner join, so a bill with no cancellation row of type 196 is left out of the view.
-            query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(alreadyCancelMoney), DQCondition.And(DQCondition.EQ(alreadyCancelMoney, "BillID", accountBill, "ID"), DQCondition.EQ(alreadyCancelMoney, "TypeID", 196)));
-            // Inner join, so only bills that have at least one invoice row in
-            // OverDateDue_InvoiceDate_View are listed.
-            query.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(invoiceDate), DQCondition.EQ(accountBill, "ID", invoiceDate, "AccountBill_ID"));
+            // Left outer join, so a bill with no cancellation row of type 196 stays with no cancelled amount.
+            query.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(alreadyCancelMoney), DQCondition.And(DQCondition.EQ(alreadyCancelMoney, "BillID", accountBill, "ID"), DQCondition.EQ(alreadyCancelMoney, "TypeID", 196)));
+            // Left outer join, so a bill with no row in OverDateDue_InvoiceDate_View stays with no
+            // invoiced amount.
+            query.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(invoiceDate), DQCondition.EQ(accountBill, "ID", invoiceDate, "AccountBill_ID"));
 
             query.Where.Conditions.Add(DQCondition.Or(DQCondition.EQ(accountBill, "BillState", 单据状态.已审核), DQCondition.EQ(accountBill, "BillState", 单据状态.已完毕)));
             // Bills whose amount equals the cancelled amount are dropped. Nulls count as zero, so
