@@ -127,6 +127,7 @@ namespace FendaVan.Sale.BO.Views
             //dept
             selectDom.Columns.AddExpression("dept.ID", "Dept_ID");
             selectDom.Columns.AddExpression("dept.Name", "Dept_Name");
+            selectDom.Columns.AddExpression("dept.Organization_ID", "Dept_Organization_ID");
             //dept2
             selectDom.Columns.AddExpression("Dept1.Name", "Dept_TreeDeep1Name");
             selectDom.Columns.AddExpression("Dept2.Name", "Dept_TreeDeep2Name");
