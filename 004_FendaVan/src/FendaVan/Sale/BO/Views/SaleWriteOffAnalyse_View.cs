@@ -627,10 +627,10 @@ namespace FendaVan.Sale.BO.Views
 
             // Week range text "start～end" for the entry time. Adding @@DATEFIRST makes the day
             // number the same under any DATEFIRST setting: Monday is 1 through Saturday 6, and
-            // Sunday is 0. Example: a Wednesday (3) gives start -2 days (Monday) and end +4 days
+            // Sunday is 7. Example: a Wednesday (3) gives start -2 days (Monday) and end +4 days
             // (Sunday). The column name is unqualified here, unlike the other expressions, so it
             // depends on only one joined table having an EntryTime column.
-            selectDom.Columns.AddExpression("convert(nvarchar(10), dateadd(day,1-(datepart(weekday,entrytime)+@@datefirst-1)%7,entrytime),23)+'～'+convert(nvarchar(10),dateadd(day,7-(datepart(weekday,entrytime)+@@datefirst-1)%7,entrytime),23)", "WeekOfEntryTime");
+            selectDom.Columns.AddExpression("convert(nvarchar(10), dateadd(day,1-((datepart(weekday,entrytime)+@@datefirst-2)%7+1),entrytime),23)+'～'+convert(nvarchar(10),dateadd(day,7-((datepart(weekday,entrytime)+@@datefirst-2)%7+1),entrytime),23)", "WeekOfEntryTime");
 
             selectDom.Columns.AddExpression("(Convert(nvarchar(10),AccountBill.LoadTime, 23))", "DayOfLoadTime");
 
