@@ -271,7 +271,7 @@ namespace FendaVan.Sale.BO.Views
             SelectDom dom = (SelectDom)query.Build(DbProviderType.DataAccess, DbmsType.SqlServer);
             // Cast to nvarchar so this column has a string type that lines up with the other
             // branches of the union view built from CurrentAccount_Union_View's child views.
-            dom.Columns.AddExpression("cast(AccountBill.SaleOutStore_IDs  as nvarchar)", "SaleOutStoreIDs");
+            dom.Columns.AddExpression("cast(AccountBill.SaleOutStore_IDs  as nvarchar(max))", "SaleOutStoreIDs");
 
             dom.Columns.AddExpression("AccountBill.HeadOffice_ID", "HeadOffice_ID");
             dom.Columns.AddExpression("Buyer.ID", "Buyer_ID");
