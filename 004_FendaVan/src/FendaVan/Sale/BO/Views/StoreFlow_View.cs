@@ -81,12 +81,12 @@ namespace FendaVan.Sale.BO.Views
             var e8 = new JoinAlias("Catalog348", typeof(Catalog));
             //查询动态表达式
             var query = new DQueryDom(viRecordItemForm);
-            // Every join below is an inner join, so a detail row appears in the view only when its
-            // goods, batch, class, both catalogs, tree cache entry, store, accounting unit and all
-            // 24 tree-level rows exist. A row whose batch ID has no match in BatchNo is dropped
-            // here, not kept with an empty batch name.
+            // Every join below except the one to BatchNo is an inner join, so a detail row appears
+            // in the view only when its goods, class, both catalogs, tree cache entry, store,
+            // accounting unit and all 24 tree-level rows exist. A row whose batch ID has no match
+            // in BatchNo is kept here with an empty batch name.
             query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(viGoodsDoc), DQCondition.EQ(viRecordItemForm, "Goods_ID", viGoodsDoc, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(viGoodsBatch), DQCondition.EQ(viRecordItemForm, "BatchNo_ID", viGoodsBatch, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(viGoodsBatch), DQCondition.EQ(viRecordItemForm, "BatchNo_ID", viGoodsBatch, "ID"));
             query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(viGoodsClass), DQCondition.EQ(viGoodsDoc, "GoodsClass_ID", viGoodsClass, "ID"));
             query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(viGoodsCatalogOne), DQCondition.EQ(viGoodsDoc, "Catalog33_ID", viGoodsCatalogOne, "ID"));
             query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(viGoodsCatalogTwo), DQCondition.EQ(viGoodsDoc, "Catalog34_ID", viGoodsCatalogTwo, "ID"));
@@ -149,8 +149,8 @@ namespace FendaVan.Sale.BO.Views
             select.Columns.AddExpression("StoreDetail.BatchNo_ID", "BatchNo_ID");
             select.Columns.AddExpression("StoreDetail.CargoSpace", "CargoSpace");
             select.Columns.AddExpression("StoreDetail.ProductionDate", "BeginProduceTime");
-            // This is the only ISNULL on a looked-up column. Because of the inner join on BatchNo,
-            // it turns a NULL Name into an empty string rather than covering a missing batch row.
+            // This is the only ISNULL on a looked-up column. Because the join on BatchNo is a left
+            // join, it gives an empty string both for a NULL Name and for a missing batch row.
             select.Columns.AddExpression("isnull(BatchNo.Name,'')", "BatchNo_Name");
             select.Columns.AddExpression("Store.Name", "Store_Name");
             select.Columns.AddExpression("Store.AccountingUnit_ID", "AccountingUnit_ID");
