@@ -48,19 +48,19 @@ namespace FendaVan.Sale.BO.Views {
             JoinAlias catalog33Obj = new JoinAlias("Catalog33", typeof(Catalog));
             JoinAlias catalog34Obj = new JoinAlias("Catalog34", typeof(Catalog));
 
-            // The query is rooted at the request-detail view and every join below is an inner
-            // join. A row survives only if every referenced record exists: warehouses, goods,
+            // The query is rooted at the request-detail view and every join below except the
+            // transfer-out join is an inner join. A row survives only if every other referenced record exists: warehouses, goods,
             // batch, category, both catalogs, the department and all eight department tree levels.
             DQueryDom dQueryDom = new DQueryDom(transferApplyDetailObj);
             // This joins the header to the detail view by ID. BillID and the header fields below
             // are read from this alias.
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(transferApplyObj), DQCondition
                 .EQ(transferApplyDetailObj, "ID", transferApplyObj, "ID"));
-            // This is an inner join that matches on both the request line and the product. A
-            // request line only appears in the view once a transfer-out line exists for it with
-            // the same goods. A line matched by several transfer-out lines appears once per match,
-            // which repeats its approved quantities in each row.
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(transferOutDetailObj), DQCondition
+            // This is a left outer join that matches on both the request line and the product. A
+            // request line with no transfer-out line for the same goods still appears, with empty
+            // shipped columns. The transfer-out view has one row per request and goods, so two request
+            // lines of the same goods (another batch or remark) each show the whole shipped total.
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(transferOutDetailObj), DQCondition
                 .And(
                     DQCondition.EQ(transferApplyDetailObj, "ID", transferOutDetailObj, "TransferApply_ID"), 
                     DQCondition.EQ(transferApplyDetailObj, "Goods_ID", transferOutDetailObj, "Goods_ID")));
