@@ -162,7 +162,7 @@ namespace FendaVan.Sale.BO.Views
             dqDom.From.AddJoin(JoinType.Left, new DQDmoSource(tabCatalog348), DQCondition.EQ(tabCatalog34, "TreeDeep8ID", tabCatalog348, "ID"));
 
             //部门
-            dqDom.From.AddJoin(JoinType.Left, new DQDmoSource(tabDept), DQCondition.EQ(tabTransferIn, "Dept_ID", tabDept, "ID"));
+            dqDom.From.AddJoin(JoinType.Left, new DQDmoSource(tabDept), DQCondition.EQ(tabTransferOut, "Dept_ID", tabDept, "ID"));
             dqDom.From.AddJoin(JoinType.Left, new DQDmoSource(tabDept1), DQCondition.EQ(tabDept, "TreeDeep1ID", tabDept1, "ID"));
 
             dqDom.From.AddJoin(JoinType.Left, new DQDmoSource(tabDept2), DQCondition.EQ(tabDept, "TreeDeep2ID", tabDept2, "ID"));
