@@ -41,9 +41,9 @@ namespace FendaVan.Sale.BO.Views
             sql.Columns.AddExpression("sum(Transferout_Detail.MainUnitNum)", "OutMainUnitNum");
             sql.Columns.AddExpression("sum(Transferout_Detail.Money)", "OutMoney");
             // Weighted average price per request and item, not a mean of line prices. For example,
-            // lines of 100 over 10 units and 50 over 5 units give 150 / 15 = 10. When every
-            // MainUnitNum in the group is null, the sum is null and the price falls back to 0.
-            sql.Columns.AddExpression("isNull((sum(Transferout_Detail.Money)/sum(Transferout_Detail.MainUnitNum)),0)", "OutPrice");//出库单价
+            // lines of 100 over 10 units and 50 over 5 units give 150 / 15 = 10. When the group's
+            // MainUnitNum is all null or sums to 0, NULLIF makes the divisor null and the price is 0.
+            sql.Columns.AddExpression("isNull((sum(Transferout_Detail.Money)/nullif(sum(Transferout_Detail.MainUnitNum),0)),0)", "OutPrice");//出库单价
             return sql;
        }
         [Forks.EnterpriseServices.DataForm.DFPrompt("调拨申请单")]
