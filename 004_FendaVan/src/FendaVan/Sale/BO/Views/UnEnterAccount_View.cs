@@ -293,7 +293,7 @@ namespace FendaVan.Sale.BO.Views
                 DQCondition.EQ(join_SaleOutStore, "Store_ID", join_Store, "ID"));
 
             //帐单出库明细 和 销售出库单
-            query.From.AddJoin(JoinType.Join,
+            query.From.AddJoin(JoinType.Left,
                 new DQDmoSource(join_AccountBillSaleOutStoreLinker),
                 DQCondition.EQ(join_SaleOutStore, "ID", join_AccountBillSaleOutStoreLinker, "UniqueID"));
 
