@@ -31,7 +31,7 @@ namespace QUASALIA.Report.BO.Views
             var dq = new DQueryDom(accUnitDetail);
 
             // One bill line joins every outbound line with the same bill and item, so a bill line
-            // matched by 3 outbound lines is counted 3 times in the sums below.
+            // matched by 3 outbound lines appears 3 times; the sums below divide that count back out.
             dq.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(outStoreDetail), DQCondition.And(DQCondition.EQ(accUnitDetail, "SaleOutStore_ID", outStoreDetail, "SaleOutStore_ID"), DQCondition.EQ(accUnitDetail, "Goods_ID", outStoreDetail, "Goods_ID")));
             dq.GroupBy.Expressions.Add(DQExpression.Field(accUnitDetail, "Goods_ID"));
             dq.GroupBy.Expressions.Add(DQExpression.Field(accUnitDetail, "AccountBill_ID"));
@@ -43,8 +43,8 @@ namespace QUASALIA.Report.BO.Views
             dom.Columns.AddExpression("AccountBill_Detail.AccountBill_ID", "AccountBill_ID");
             dom.Columns.AddExpression("AccountBill_Detail.Goods_ID", "Goods_ID");
             dom.Columns.AddExpression("SaleOutStore_Detail.SaleOutStore_ID", "SaleOutStore_ID");
-            dom.Columns.AddExpression("sum(AccountBill_Detail.SecondaryUnit1Num)", "SecondaryUnit1Num");
-            dom.Columns.AddExpression("sum(AccountBill_Detail.MainUnitNum)", "MainUnitNum");
+            dom.Columns.AddExpression("sum(AccountBill_Detail.SecondaryUnit1Num)/count(distinct SaleOutStore_Detail.ID)", "SecondaryUnit1Num");
+            dom.Columns.AddExpression("sum(AccountBill_Detail.MainUnitNum)/count(distinct SaleOutStore_Detail.ID)", "MainUnitNum");
             dom.Columns.AddExpression("avg(AccountBill_Detail.Price)", "AccountBill_Price");
             dom.Columns.AddExpression("avg(SaleOutStore_Detail.Price)", "SaleOutStore_Price");
             // PriceDiff is shipped price minus billed price; a positive value means billed below
@@ -52,8 +52,8 @@ namespace QUASALIA.Report.BO.Views
             dom.Columns.AddExpression("avg(SaleOutStore_Detail.Price)-avg(AccountBill_Detail.price)", "PriceDiff");
             // Example: shipped average 12, billed average 10, billed main quantity 5 gives
             // MoneyDiff 10. If either average is null the result is null.
-            dom.Columns.AddExpression("(avg(SaleOutStore_Detail.Price)-avg(AccountBill_Detail.price))*sum(AccountBill_Detail.MainUnitNum)", "MoneyDiff");
-            dom.Columns.AddExpression("sum(AccountBill_Detail.UnitNum)", "UnitNum");
+            dom.Columns.AddExpression("(avg(SaleOutStore_Detail.Price)-avg(AccountBill_Detail.price))*sum(AccountBill_Detail.MainUnitNum)/count(distinct SaleOutStore_Detail.ID)", "MoneyDiff");
+            dom.Columns.AddExpression("sum(AccountBill_Detail.UnitNum)/count(distinct SaleOutStore_Detail.ID)", "UnitNum");
             dom.Columns.AddExpression("AccountBill_Detail.Unit", "Unit");
 
             return dom;
