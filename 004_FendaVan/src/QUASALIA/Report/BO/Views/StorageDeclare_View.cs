@@ -126,10 +126,10 @@ namespace QUASALIA.Report.BO.Views
             
             sqlDom.Columns.AddExpression("StorageDeclare_Detail.StoreMainUnitNum", "StoreMainUnitNum");
             // TotalNum is the sum of the two detail columns in SQL; if either StoreMainUnitNum or
-            // ProduceFinishNum is NULL in a row, SQL Server makes the whole sum NULL, e.g. 12 +
-            // NULL gives NULL, while 12 + 3 gives 15. The mapped property is a non-nullable
+            // ProduceFinishNum is NULL in a row, it is counted as 0, e.g. 12 +
+            // NULL gives 12, while 12 + 3 gives 15. The mapped property is a non-nullable
             // Money<decimal>.
-            sqlDom.Columns.AddExpression("StorageDeclare_Detail.StoreMainUnitNum+StorageDeclare_Detail.ProduceFinishNum", "TotalNum");//合计数量
+            sqlDom.Columns.AddExpression("ISNULL(StorageDeclare_Detail.StoreMainUnitNum,0)+ISNULL(StorageDeclare_Detail.ProduceFinishNum,0)", "TotalNum");//合计数量
 
             // The class's own ID and Name come from the item's direct class, while the TreeDeepN
             // names below come from its ancestors at each depth.
