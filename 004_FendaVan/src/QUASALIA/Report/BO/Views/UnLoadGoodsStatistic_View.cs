@@ -223,9 +223,9 @@ namespace QUASALIA.Report.BO.Views
         public  System.Nullable<System.Int64> Zone_TreeDeep1ID  { get; set; }
 
         /// <summary>
-        /// Joined to Zone "Name", the same source as Zone_Name.
+        /// Joined through Zone_TreeDeep1ID to Zone "Name".
         /// </summary>
-        [DomainObjects2.Join("Zone_ID", "ID")] 
+        [DomainObjects2.Join("Zone_TreeDeep1ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "Name")]
         public  System.String Zone_TreeDeep1Name  { get; set; }
 
@@ -233,7 +233,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "TreeDeep2ID")]
         public  System.Nullable<System.Int64> Zone_TreeDeep2ID  { get; set; }
 
-        [DomainObjects2.Join("Zone_ID", "ID")] 
+        [DomainObjects2.Join("Zone_TreeDeep2ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "Name")]
         public  System.String Zone_TreeDeep2Name  { get; set; }
 
@@ -241,7 +241,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "TreeDeep3ID")]
         public  System.Nullable<System.Int64> Zone_TreeDeep3ID  { get; set; }
 
-        [DomainObjects2.Join("Zone_ID", "ID")] 
+        [DomainObjects2.Join("Zone_TreeDeep3ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "Name")]
         public  System.String Zone_TreeDeep3Name  { get; set; }
 
@@ -249,7 +249,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "TreeDeep4ID")]
         public  System.Nullable<System.Int64> Zone_TreeDeep4ID  { get; set; }
 
-        [DomainObjects2.Join("Zone_ID", "ID")] 
+        [DomainObjects2.Join("Zone_TreeDeep4ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "Name")]
         public  System.String Zone_TreeDeep4Name  { get; set; }
 
@@ -257,7 +257,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "TreeDeep5ID")]
         public  System.Nullable<System.Int64> Zone_TreeDeep5ID  { get; set; }
 
-        [DomainObjects2.Join("Zone_ID", "ID")] 
+        [DomainObjects2.Join("Zone_TreeDeep5ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "Name")]
         public  System.String Zone_TreeDeep5Name  { get; set; }
 
@@ -265,7 +265,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "TreeDeep6ID")]
         public  System.Nullable<System.Int64> Zone_TreeDeep6ID  { get; set; }
 
-        [DomainObjects2.Join("Zone_ID", "ID")] 
+        [DomainObjects2.Join("Zone_TreeDeep6ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "Name")]
         public  System.String Zone_TreeDeep6Name  { get; set; }
 
@@ -273,7 +273,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "TreeDeep7ID")]
         public  System.Nullable<System.Int64> Zone_TreeDeep7ID  { get; set; }
 
-        [DomainObjects2.Join("Zone_ID", "ID")] 
+        [DomainObjects2.Join("Zone_TreeDeep7ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "Name")]
         public  System.String Zone_TreeDeep7Name  { get; set; }
 
@@ -281,7 +281,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "TreeDeep8ID")]
         public  System.Nullable<System.Int64> Zone_TreeDeep8ID  { get; set; }
 
-        [DomainObjects2.Join("Zone_ID", "ID")] 
+        [DomainObjects2.Join("Zone_TreeDeep8ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.Zone), "Name")]
         public  System.String Zone_TreeDeep8Name  { get; set; }
 
@@ -293,7 +293,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "TreeDeep1ID")]
         public  System.Nullable<System.Int64> BuyerClass_TreeDeep1ID  { get; set; }
 
-        [DomainObjects2.Join("BuyerClass_ID", "ID")] 
+        [DomainObjects2.Join("BuyerClass_TreeDeep1ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "Name")]
         public  System.String BuyerClass_TreeDeep1Name  { get; set; }
 
@@ -301,7 +301,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "TreeDeep2ID")]
         public  System.Nullable<System.Int64> BuyerClass_TreeDeep2ID  { get; set; }
 
-        [DomainObjects2.Join("BuyerClass_ID", "ID")] 
+        [DomainObjects2.Join("BuyerClass_TreeDeep2ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "Name")]
         public  System.String BuyerClass_TreeDeep2Name  { get; set; }
 
@@ -309,7 +309,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "TreeDeep3ID")]
         public  System.Nullable<System.Int64> BuyerClass_TreeDeep3ID  { get; set; }
 
-        [DomainObjects2.Join("BuyerClass_ID", "ID")] 
+        [DomainObjects2.Join("BuyerClass_TreeDeep3ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "Name")]
         public  System.String BuyerClass_TreeDeep3Name  { get; set; }
 
@@ -317,7 +317,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "TreeDeep4ID")]
         public  System.Nullable<System.Int64> BuyerClass_TreeDeep4ID  { get; set; }
 
-        [DomainObjects2.Join("BuyerClass_ID", "ID")] 
+        [DomainObjects2.Join("BuyerClass_TreeDeep4ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "Name")]
         public  System.String BuyerClass_TreeDeep4Name  { get; set; }
 
@@ -325,7 +325,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "TreeDeep5ID")]
         public  System.Nullable<System.Int64> BuyerClass_TreeDeep5ID  { get; set; }
 
-        [DomainObjects2.Join("BuyerClass_ID", "ID")] 
+        [DomainObjects2.Join("BuyerClass_TreeDeep5ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "Name")]
         public  System.String BuyerClass_TreeDeep5Name  { get; set; }
 
@@ -333,7 +333,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "TreeDeep6ID")]
         public  System.Nullable<System.Int64> BuyerClass_TreeDeep6ID  { get; set; }
 
-        [DomainObjects2.Join("BuyerClass_ID", "ID")] 
+        [DomainObjects2.Join("BuyerClass_TreeDeep6ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "Name")]
         public  System.String BuyerClass_TreeDeep6Name  { get; set; }
 
@@ -341,7 +341,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "TreeDeep7ID")]
         public  System.Nullable<System.Int64> BuyerClass_TreeDeep7ID  { get; set; }
 
-        [DomainObjects2.Join("BuyerClass_ID", "ID")] 
+        [DomainObjects2.Join("BuyerClass_TreeDeep7ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "Name")]
         public  System.String BuyerClass_TreeDeep7Name  { get; set; }
 
@@ -349,7 +349,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "TreeDeep8ID")]
         public  System.Nullable<System.Int64> BuyerClass_TreeDeep8ID  { get; set; }
 
-        [DomainObjects2.Join("BuyerClass_ID", "ID")] 
+        [DomainObjects2.Join("BuyerClass_TreeDeep8ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.Sale.BO.BuyerClass), "Name")]
         public  System.String BuyerClass_TreeDeep8Name  { get; set; }
 
@@ -360,7 +360,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "TreeDeep1ID")]
         public  System.Nullable<System.Int64> Dept_TreeDeep1ID  { get; set; }
 
-        [DomainObjects2.Join("Dept_ID", "ID")] 
+        [DomainObjects2.Join("Dept_TreeDeep1ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "Name")]
         public  System.String Dept_TreeDeep1Name  { get; set; }
 
@@ -368,7 +368,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "TreeDeep2ID")]
         public  System.Nullable<System.Int64> Dept_TreeDeep2ID  { get; set; }
 
-        [DomainObjects2.Join("Dept_ID", "ID")] 
+        [DomainObjects2.Join("Dept_TreeDeep2ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "Name")]
         public  System.String Dept_TreeDeep2Name  { get; set; }
 
@@ -376,7 +376,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "TreeDeep3ID")]
         public  System.Nullable<System.Int64> Dept_TreeDeep3ID  { get; set; }
 
-        [DomainObjects2.Join("Dept_ID", "ID")] 
+        [DomainObjects2.Join("Dept_TreeDeep3ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "Name")]
         public  System.String Dept_TreeDeep3Name  { get; set; }
 
@@ -384,7 +384,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "TreeDeep4ID")]
         public  System.Nullable<System.Int64> Dept_TreeDeep4ID  { get; set; }
 
-        [DomainObjects2.Join("Dept_ID", "ID")] 
+        [DomainObjects2.Join("Dept_TreeDeep4ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "Name")]
         public  System.String Dept_TreeDeep4Name  { get; set; }
 
@@ -392,7 +392,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "TreeDeep5ID")]
         public  System.Nullable<System.Int64> Dept_TreeDeep5ID  { get; set; }
 
-        [DomainObjects2.Join("Dept_ID", "ID")] 
+        [DomainObjects2.Join("Dept_TreeDeep5ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "Name")]
         public  System.String Dept_TreeDeep5Name  { get; set; }
 
@@ -400,7 +400,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "TreeDeep6ID")]
         public  System.Nullable<System.Int64> Dept_TreeDeep6ID  { get; set; }
 
-        [DomainObjects2.Join("Dept_ID", "ID")] 
+        [DomainObjects2.Join("Dept_TreeDeep6ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "Name")]
         public  System.String Dept_TreeDeep6Name  { get; set; }
 
@@ -408,7 +408,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "TreeDeep7ID")]
         public  System.Nullable<System.Int64> Dept_TreeDeep7ID  { get; set; }
 
-        [DomainObjects2.Join("Dept_ID", "ID")] 
+        [DomainObjects2.Join("Dept_TreeDeep7ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "Name")]
         public  System.String Dept_TreeDeep7Name  { get; set; }
 
@@ -416,7 +416,7 @@ namespace QUASALIA.Report.BO.Views
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "TreeDeep8ID")]
         public  System.Nullable<System.Int64> Dept_TreeDeep8ID  { get; set; }
 
-        [DomainObjects2.Join("Dept_ID", "ID")] 
+        [DomainObjects2.Join("Dept_TreeDeep8ID", "ID")] 
         [DomainObjects2.ReferenceTo(typeof(FendaVan.WPFFrameworks.Dept), "Name")]
         public  System.String Dept_TreeDeep8Name  { get; set; }
          
