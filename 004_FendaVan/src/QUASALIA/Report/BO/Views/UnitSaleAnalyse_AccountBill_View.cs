@@ -500,14 +500,14 @@ namespace QUASALIA.Report.BO.Views
             // (datepart(weekday, x) + @@datefirst - 1) % 7 gives 0 for Sunday, 1 for Monday and so
             // on up to 6 for Saturday, whatever DATEFIRST the session uses. That keeps the label
             // stable across connections with different language or DATEFIRST settings. The start
-            // is x + 1 - n and the end is x + 7 - n. For a Wednesday (n = 3) that is the Monday
+            // is x - (n + 6) % 7 and the end is six days after it. For a Wednesday (n = 3) that is the Monday
             // two days before through the Sunday four days after. For a Sunday (n = 0) it is the
-            // next day through seven days on. Style 23 drops the time part, so only the calendar
+            // Monday six days before through that Sunday. Style 23 drops the time part, so only the calendar
             // day shows. The column reference entrytime is unqualified, so it relies on only one
             // joined source having a column of that name. The separator between the two dates is a
             // full-width tilde, and filters or reports that split this label must use the same
             // character.
-            selectView.Columns.AddExpression("convert(nvarchar(10), dateadd(day,1-(datepart(weekday,entrytime)+@@datefirst-1)%7,entrytime),23)+'～'+convert(nvarchar(10),dateadd(day,7-(datepart(weekday,entrytime)+@@datefirst-1)%7,entrytime),23)", "WeekOfEntryTime");
+            selectView.Columns.AddExpression("convert(nvarchar(10), dateadd(day,0-(datepart(weekday,entrytime)+@@datefirst+5)%7,entrytime),23)+'～'+convert(nvarchar(10),dateadd(day,6-(datepart(weekday,entrytime)+@@datefirst+5)%7,entrytime),23)", "WeekOfEntryTime");
             selectView.Columns.AddExpression("AccountBill.Order_ID", "Order_ID");
             selectView.Columns.AddExpression("AccountBill.OrderType", "OrderType");
             selectView.Columns.AddExpression("AccountBill.DeliverAddress", "DeliverAddress");
