@@ -129,8 +129,8 @@ namespace FendaVan.Web.Pages.ChartReport {
         }
 
         public virtual string DomXAxis {
-            get => mDomXAxis;
-            set => mDomXAxis = value;
+            get => (string)ViewState["DomXAxis"] ?? mDomXAxis;
+            set => ViewState["DomXAxis"] = value;
         }
 
         //手动更新数据缓存的功能
@@ -452,11 +452,11 @@ namespace FendaVan.Web.Pages.ChartReport {
         private static readonly Random random = new Random(DateTime.Now.Millisecond);
 
         public string GetRandomColor() {
-            return "#" + System.Drawing.Color.FromArgb(random.Next(255), random.Next(255), random.Next(255)).ToArgb().ToString("x6");
+            return "#" + (System.Drawing.Color.FromArgb(random.Next(255), random.Next(255), random.Next(255)).ToArgb() & 0xFFFFFF).ToString("x6");
         }
 
         public string GetRandomColor(int red, int green, int blue) {
-            return "#" + System.Drawing.Color.FromArgb(red, green, blue).ToArgb().ToString("x6");
+            return "#" + (System.Drawing.Color.FromArgb(red, green, blue).ToArgb() & 0xFFFFFF).ToString("x6");
         }
 
         /// <summary>
