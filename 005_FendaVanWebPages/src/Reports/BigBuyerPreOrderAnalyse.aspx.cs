@@ -321,26 +321,26 @@ namespace FendaVan.Web.Pages.Reports
                             break;
                         // The ratio is taken over group sums, not averaged per row. Example:
                         // forecasts of 120 and 80 with orders of 90 and 60 give 150/200*100 = 75.
-                        // A group whose forecast sum is zero or null has no NullIfZero guard here,
-                        // unlike the main-unit price.
+                        // A group whose forecast sum is zero or null gets an empty cell through
+                        // NullIfZero, like the main-unit price.
                         case "预报转订单(%)":  //预报转订单(%) =订单已转数量/预报数量*100
-                            var alreadyconvertorder = DQSelectColumn.Create((DQExpression.Divide(DQExpression.Sum(DQExpression.Field("Order_Detail_UnitNum")), DQExpression.Sum(DQExpression.Field("UnitNum"))) * DQExpression.Value(100)), "预报转订单(%)");
+                            var alreadyconvertorder = DQSelectColumn.Create((DQExpression.Divide(DQExpression.Sum(DQExpression.Field("Order_Detail_UnitNum")), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("UnitNum")))) * DQExpression.Value(100)), "预报转订单(%)");
                             dom.Columns.Add(alreadyconvertorder);
                             break;
                         // Same sum-over-sum shape as the order ratio, with outbound quantity over
                         // ordered quantity. Example: 150 ordered and 120 shipped gives 80.
                         case "发货(%)":  //发货(%) =出库单已转数量/订单已转数量*100
-                            var alreadyconvertstore = DQSelectColumn.Create((DQExpression.Divide(DQExpression.Sum(DQExpression.Field("SaleOutStore_Detail_UnitNum")), DQExpression.Sum(DQExpression.Field("Order_Detail_UnitNum"))) * DQExpression.Value(100)), "发货(%)");
+                            var alreadyconvertstore = DQSelectColumn.Create((DQExpression.Divide(DQExpression.Sum(DQExpression.Field("SaleOutStore_Detail_UnitNum")), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("Order_Detail_UnitNum")))) * DQExpression.Value(100)), "发货(%)");
                             dom.Columns.Add(alreadyconvertstore);
                             break;
                         // Secondary-unit version of the order ratio. It uses the SecondaryUnit1
                         // columns in both numerator and denominator, so the units cancel.
                         case "预报转订单(%)(辅)":  //预报转订单(辅)(%) =订单已转数量辅/预报数量辅*100
-                            var alreadyconvertorder1 = DQSelectColumn.Create((DQExpression.Divide(DQExpression.Sum(DQExpression.Field("Order_Detail_SecondaryUnit1Num")), DQExpression.Sum(DQExpression.Field("SecondaryUnit1Num"))) * DQExpression.Value(100)), "预报转订单(%)(辅)");
+                            var alreadyconvertorder1 = DQSelectColumn.Create((DQExpression.Divide(DQExpression.Sum(DQExpression.Field("Order_Detail_SecondaryUnit1Num")), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("SecondaryUnit1Num")))) * DQExpression.Value(100)), "预报转订单(%)(辅)");
                             dom.Columns.Add(alreadyconvertorder1);
                             break;
                         case "发货(%)(辅)":  //发货(辅)(%) =出库单已转数量辅/订单已转数量辅*100
-                            var alreadyconvertstore1 = DQSelectColumn.Create((DQExpression.Divide(DQExpression.Sum(DQExpression.Field("SaleOutStore_Detail_SecondaryUnit1Num")), DQExpression.Sum(DQExpression.Field("Order_Detail_SecondaryUnit1Num"))) * DQExpression.Value(100)), "发货(%)(辅)");
+                            var alreadyconvertstore1 = DQSelectColumn.Create((DQExpression.Divide(DQExpression.Sum(DQExpression.Field("SaleOutStore_Detail_SecondaryUnit1Num")), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("Order_Detail_SecondaryUnit1Num")))) * DQExpression.Value(100)), "发货(%)(辅)");
                             dom.Columns.Add(alreadyconvertstore1);
                             break;
                         case "主单位单价":
