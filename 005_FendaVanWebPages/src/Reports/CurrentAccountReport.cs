@@ -294,17 +294,17 @@ namespace FendaVan.Web.Pages.Reports
             IDQSelectColumn balance;
             if (AccountingUnit == null)
             {
-                // The closing balance sums Balance for bills strictly before value2, while debit
-                // and credit include bills dated exactly value2. Keep these boundaries in mind
+                // The closing balance sums Balance for bills on or before value2, matching debit
+                // and credit, which include bills dated exactly value2. Keep these boundaries in mind
                 // when changing either side.
                 balance = DQSelectColumn.Create(DQExpression.Sum(DQExpression.LogicCase(
-                    DQExpression.LessThan(DQExpression.Field("BillDate"), DQExpression.Value(value2)),
+                    DQExpression.LessThanOrEqual(DQExpression.Field("BillDate"), DQExpression.Value(value2)),
                     DQExpression.Field("Balance"), DQExpression.Value(null))), "余额");
             }
             else
             {
                 balance = DQSelectColumn.Create(DQExpression.Sum(DQExpression.LogicCase(
-                    DQCondition.And(DQExpression.LessThan(DQExpression.Field("BillDate"), DQExpression.Value(value2)), 
+                    DQCondition.And(DQExpression.LessThanOrEqual(DQExpression.Field("BillDate"), DQExpression.Value(value2)), 
                         DQExpression.EQ(DQExpression.Field("AccountingUnit_ID"),
                         DQExpression.Value(AccountingUnit))),
                     DQExpression.Field("Balance"), DQExpression.Value(null))), "余额");
