@@ -373,12 +373,12 @@ namespace FendaVan.Web.Pages.Reports.DeliverGoodsDiff
                 // A fresh alias keeps the price bill lines separate from the root source when they
                 // are joined on Goods_ID.
                 JoinAlias priceAlias = new JoinAlias(typeof(ClassPriceBill_Goods));
+                // The price bill condition sits in the join rather than in WHERE, so a goods row
+                // with no line in the chosen price bill stays in the report with a null price.
                 dom.From.AddJoin(JoinType.Left, new DQDmoSource(priceAlias),
-                    DQCondition.EQ(priceAlias, "Goods_ID", alias, "Goods_ID"));
-                // This condition sits in WHERE rather than in the join, so a goods row with no
-                // line in the chosen price bill fails the filter and drops out of the report.
-                // Moving it into the join condition would keep such rows with a null price.
-                dom.Where.Conditions.Add(DQCondition.EQ(priceAlias, "ClassPriceBill_ID", chbClassPrice.Value));
+                    DQCondition.And(
+                        DQCondition.EQ(priceAlias, "Goods_ID", alias, "Goods_ID"),
+                        DQCondition.EQ(priceAlias, "ClassPriceBill_ID", chbClassPrice.Value)));
 
                 dom.Columns.Add(DQSelectColumn.Field("ClassPrice", priceAlias));
                 // ClassPrice is grouped, so it has to be a single value per goods item within the
