@@ -61,7 +61,7 @@ namespace FendaVan.Web.Pages.Reports
             tablePanel.Add<DFLabel>(0, 1, i, i + 1, new DFLabel(this.mDFInfo.Fields["Buyer_ID"], labelSpan));
             tablePanel.Add<DFChoiceBox>(1, 2, i, ++i, mQueryContainer.Add<DFChoiceBox>(QueryCreator.DFChoiceBox(this.mDFInfo.Fields["Buyer_ID"], "授权购货客户"), "Buyer_ID"));
             tablePanel.Add<DFLabel>(0, 1, i, i + 1, new DFLabel(this.mDFInfo.Fields["Dept_ID"], labelSpan));
-            DeptSelect = tablePanel.Add<DFChoiceBox>(1, 2, i, ++i, mQueryContainer.Add<DFChoiceBox>(QueryCreator.DFChoiceBox(this.mDFInfo.Fields["Dept_ID"], "授权授权"), "Dept_ID"));
+            DeptSelect = tablePanel.Add<DFChoiceBox>(1, 2, i, ++i, mQueryContainer.Add<DFChoiceBox>(QueryCreator.DFChoiceBox(this.mDFInfo.Fields["Dept_ID"], "授权部门"), "Dept_ID"));
             tablePanel.Add<DFLabel>(0, 1, i, i + 1, new DFLabel(this.mDFInfo.Fields["Staff_ID"], labelSpan));
             tablePanel.Add<DFChoiceBox>(1, 2, i, ++i, mQueryContainer.Add<DFChoiceBox>(QueryCreator.DFChoiceBox(this.mDFInfo.Fields["Staff_ID"], "授权员工"), "Staff_ID"));
             tablePanel.Add<DFLabel>(0, 1, i, i + 1, new DFLabel(this.mDFInfo.Fields["SaleManner"], labelSpan));
