@@ -368,6 +368,7 @@ namespace FendaVan.Web.Pages.Reports
             dqDom.Columns.Add(DQSelectColumn.Create(DQExpression.Sum(DQExpression.Field(cost + "Cost")), "成本"));
             dqDom.Columns.Add(DQSelectColumn.Create(DQExpression.Sum(DQExpression.Field("LeftMoney")), "去税销售额"));
             dqDom.Columns.Add(DQSelectColumn.Create(DQExpression.Sum(DQExpression.Field(cost + "Profit")), "毛利润"));
+            SaleAuthorizeUtil.AddBillDateAuthorising(dqDom, "EntryTime");
 
             return dqDom;
         }
