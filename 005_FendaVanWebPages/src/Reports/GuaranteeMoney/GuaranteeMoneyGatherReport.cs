@@ -279,12 +279,12 @@ namespace FendaVan.Web.Pages.Reports.GuaranteeMoney
             //添加余额
             if (AccountingUnit == null)
             {
-                // The closing figure sums Balance over rows dated strictly before MaxDate. It is
+                // The closing figure sums Balance over rows dated on or before MaxDate. It is
                 // computed separately from the other columns, not derived as opening plus debit
                 // minus credit.
                 sumcolumn = DQSelectColumn.Create(DQExpression.Sum(
                                 DQExpression.LogicCase(
-                                    DQExpression.LessThan(DQExpression.Field(MetaData.Request_TableFields.Date), DQExpression.Value(MaxDate)),
+                                    DQExpression.LessThanOrEqual(DQExpression.Field(MetaData.Request_TableFields.Date), DQExpression.Value(MaxDate)),
                                     DQExpression.Field(MetaData.GuaranteeMoney.Balance),
                                     DQExpression.Value(null))), "余额");
             }
@@ -292,7 +292,7 @@ namespace FendaVan.Web.Pages.Reports.GuaranteeMoney
                 sumcolumn = DQSelectColumn.Create(DQExpression.Sum(
                                 DQExpression.LogicCase(
                                     DQCondition.And(
-                                    DQExpression.LessThan(DQExpression.Field(MetaData.Request_TableFields.Date), DQExpression.Value(MaxDate)),
+                                    DQExpression.LessThanOrEqual(DQExpression.Field(MetaData.Request_TableFields.Date), DQExpression.Value(MaxDate)),
                                     DQExpression.EQ(DQExpression.Field(MetaData.Request_TableFields.AccountingUnit_ID), DQExpression.Value(AccountingUnit))),
                                     DQExpression.Field(MetaData.GuaranteeMoney.Balance),
                                     DQExpression.Value(null))), "余额");
