@@ -295,21 +295,21 @@ namespace FendaVan.Web.Pages.Reports
             SumColumnsIndex.Add(dom.Columns.IndexOf(column));
 
 
-            // The closing balance takes rows strictly before EndDate. Period columns use <=
-            // EndDate, so a row dated exactly at EndDate is in the debit and credit but not in the
-            // closing balance.
+            // The closing balance takes rows up to and including EndDate, as the period columns
+            // do, so a row dated exactly at EndDate counts in the debit, credit and closing
+            // balance.
             if (AccountingUnit == null)
             {                 
                 //余额
                 column = DQSelectColumn.Create(DQExpression.Sum(DQExpression.LogicCase(
-                           DQExpression.LessThan(DQExpression.Field(InvoiceCurrentAccount_Union_View.Date_FIELD), DQExpression.Value(EndDate)),
+                           DQExpression.LessThanOrEqual(DQExpression.Field(InvoiceCurrentAccount_Union_View.Date_FIELD), DQExpression.Value(EndDate)),
                            DQExpression.Field(InvoiceCurrentAccount_Union_View.Balance_FIELD),
                            DQExpression.Value(null))), "余额");
              }
              else
              {
                column = DQSelectColumn.Create(DQExpression.Sum(DQExpression.LogicCase(
-                           DQCondition.And(DQExpression.LessThan(DQExpression.Field(InvoiceCurrentAccount_Union_View.Date_FIELD), DQExpression.Value(EndDate)),
+                           DQCondition.And(DQExpression.LessThanOrEqual(DQExpression.Field(InvoiceCurrentAccount_Union_View.Date_FIELD), DQExpression.Value(EndDate)),
                            DQExpression.EQ(DQExpression.Field(InvoiceCurrentAccount_Union_View.AccountingUnit_ID_FIELD), DQExpression.Value(AccountingUnit))),
                            DQExpression.Field(InvoiceCurrentAccount_Union_View.Balance_FIELD),
                            DQExpression.Value(null))), "余额");
