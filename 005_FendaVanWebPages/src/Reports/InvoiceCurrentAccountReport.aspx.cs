@@ -151,7 +151,7 @@ namespace FendaVan.Web.Pages.Reports
                             dom.GroupBy.Expressions.Add(DQExpression.Field(item.Value));
                             dom.GroupBy.Expressions.Add(DQExpression.Field("BillType"));
                             break;
-                        case "BillDate":
+                        case "Date":
                             dom.Columns.Add(DQSelectColumn.Field(item.Value));
                             dom.GroupBy.Expressions.Add(DQExpression.Field(item.Value));
                             dom.OrderBy.Expressions.Add(DQOrderByExpression.Create(item.Value));
@@ -182,9 +182,11 @@ namespace FendaVan.Web.Pages.Reports
                 dom.Columns.Add(creditColumn);
                 SumColumnsIndex.Add(dom.Columns.IndexOf(creditColumn));
 
+                dom = AuthorizeUtil.AddOrganizationAuthorising(dom, "HeadOffice_Organization_ID", "AccountingUnit_Organization_ID", "Staff_Organization_ID", "Dept_Organization_ID");
+                SaleAuthorizeUtil.AddBillDateAuthorising(dom, "Date");
                 // This must run before the balance column is added, because its caption embeds the
                 // value. It copies the conditions dom has at this point, so it includes the
-                // authorising added just above but not the authorising added below.
+                // authorising added above.
                 InitialBalance = GetInitialBalance(dom);
 
                 // This column is a running sum of Balance. Its caption carries the opening
@@ -192,8 +194,6 @@ namespace FendaVan.Web.Pages.Reports
                 var balanceColumn = DQSelectColumn.SumUp(DQExpression.Sum(DQExpression.Field("Balance")), "余额|期初:" + InitialBalance);
                 dom.Columns.Add(balanceColumn);
                 SumColumnsIndex.Add(dom.Columns.IndexOf(balanceColumn));
-                dom = AuthorizeUtil.AddOrganizationAuthorising(dom, "HeadOffice_Organization_ID", "AccountingUnit_Organization_ID", "Staff_Organization_ID", "Dept_Organization_ID");
-                SaleAuthorizeUtil.AddBillDateAuthorising(dom, "Date");
                 // The grid columns are rebuilt on each query because the selected columns can
                 // change between queries.
                 mResultGrid.Columns.Clear();
