@@ -206,11 +206,11 @@ namespace FendaVan.Web.Pages.Reports
 			{
 				minEntryTime = new DateTime(1900, 1, 1, 12, 0, 0);
 			}
-			// With no end date, the period ends at midnight today. Because the checks are
-			// inclusive of that instant, rows with a time later today fall outside the period.
+			// With no end date, the period ends at the current time. Because the checks are
+			// inclusive of that instant, rows entered so far today fall inside the period.
 			if(maxEntryTime == null)
 			{
-				maxEntryTime = DateTime.Today;
+				maxEntryTime = DateTime.Now;
 			}
 
 			// The selected tree nodes are pushed into the container before base.GetQueryDom builds
