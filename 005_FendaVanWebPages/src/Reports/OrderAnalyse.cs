@@ -489,15 +489,17 @@ namespace FendaVan.Web.Pages.Reports
                 var innerdetail = new JoinAlias(TypeOfSendLineDetail);
                 var innersend = new JoinAlias(TypeOfSendLine);
                 // The route is linked through the buyer: an order line is kept only when its
-                // Buyer_ID appears on a send-line detail. A buyer on several of the chosen routes
-                // would repeat the same order line once per match, and the summed columns would
-                // count it again.
-                dom.From.AddJoin(JoinType.Inner, innerdetail, DQCondition.EQ(orderlike, "Buyer_ID", innerdetail, "Buyer_ID"));
-                dom.From.AddJoin(JoinType.Inner, innersend, DQCondition.EQ(innerdetail, "SendLine_ID", innersend, "ID"));
+                // Buyer_ID appears on a send-line detail. The match is counted in a sub-query, so each
+                // order line is counted once however many chosen route details hold the buyer.
+                var subdom = new DQueryDom(innerdetail);
+                subdom.From.AddJoin(JoinType.Inner, innersend, DQCondition.EQ(innerdetail, "SendLine_ID", innersend, "ID"));
+                subdom.Columns.Add(DQSelectColumn.Create(DQExpression.Count(), "Num"));
+                subdom.Where.Conditions.Add(DQCondition.EQ(orderlike, "Buyer_ID", innerdetail, "Buyer_ID"));
 
-                dom.Where.Conditions.Add(DQCondition.InList(DQExpression.Field(innersend, "ID"), sels.ToArray()));
+                subdom.Where.Conditions.Add(DQCondition.InList(DQExpression.Field(innersend, "ID"), sels.ToArray()));
                 // Only routes with Available set to true are matched.
-                dom.Where.Conditions.Add(DQCondition.EQ(innersend, "Available", true));
+                subdom.Where.Conditions.Add(DQCondition.EQ(innersend, "Available", true));
+                dom.Where.Conditions.Add(DQExpression.GreaterThan(DQExpression.SubQuery(subdom), DQExpression.Value(0)));
             }
             // Columns are rebuilt on every query, so the grid matches the newly chosen fields and
             // never keeps columns from the previous run.
