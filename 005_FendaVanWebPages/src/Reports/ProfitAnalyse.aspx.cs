@@ -312,10 +312,10 @@ namespace FendaVan.Web.Pages.Reports
         {
             if (ShowTypeList.Items.FindByText("平均单价").Selected)
             {
-                // Average unit cost is the summed cost field over the summed quantity. For
+                // Average unit cost is the summed quantity times cost over the summed quantity. For
                 // example, 30 / 6 gives 5. NullIfZero turns a zero total quantity into null, so
                 // the cell is empty instead of a divide-by-zero error.
-                Dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Sum(DQExpression.Field(alias, filed)), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("MainUnitNum")))), "基于" + mDFInfo.Fields[filed].Prompt + "|&nbsp;单价&nbsp;"));
+                Dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Sum(DQExpression.Multiply(DQExpression.Field("MainUnitNum"), DQExpression.Field(alias, filed))), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("MainUnitNum")))), "基于" + mDFInfo.Fields[filed].Prompt + "|&nbsp;单价&nbsp;"));
             }
             else
             {
