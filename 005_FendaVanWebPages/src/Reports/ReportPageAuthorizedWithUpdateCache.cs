@@ -43,7 +43,7 @@ namespace FendaVan.Web.Pages.Reports
         {
             var updatePanel = vPanel.Add(new HLayoutPanel());
           
-            if (this.ManualUpdateCacheEnabled)
+            if (this.ManualUpdateCacheEnabled && this.UpdateCacheTask != null)
             {
                 updatePanel.Add(new TSButton("更新缓存", delegate 
                 {
