@@ -101,9 +101,8 @@ namespace FendaVan.Web.Pages.Reports.SaleAnalyseSimpleReport_
 			}
 			else if (sortField == "销售均价")
 			{
-				// Sorting by this column orders by the plain average of Price, which can rank rows
-				// differently from the Money/Num figure shown.
-				return DQExpression.Avg(DQExpression.Field("Price"));
+				// Sorting by this column orders by the same Money/Num figure shown.
+				return UnitSaleReport.ReturnOrderByOfAvgPrice();
 			}
 			else if (sortField == "SUM(Money)")
 			{
