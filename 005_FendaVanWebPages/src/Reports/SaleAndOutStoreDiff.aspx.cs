@@ -278,20 +278,17 @@ namespace FendaVan.Web.Pages.Reports
 
                             break;
                         case "StatisticPrice":
-                            query.Columns.Add(DQSelectColumn.Sum("OutStatisticPrice","发货统计单位价格"));
-                            SumColumnsIndex.Add(c);
+                            query.Columns.Add(DQSelectColumn.Avg("OutStatisticPrice","发货统计单位价格"));
                             c++;
-                            query.Columns.Add(DQSelectColumn.Sum(i.Value,"入帐统计单位价格"));
-                            SumColumnsIndex.Add(c);
+                            query.Columns.Add(DQSelectColumn.Avg(i.Value,"入帐统计单位价格"));
                             c++;
 
                             query.Columns.Add(
                                 DQSelectColumn.Create(
-                                DQExpression.Sum(
+                                DQExpression.Avg(
                                     DQExpression.Subtract(
                                         DQExpression.IfNull(DQExpression.Field("OutStatisticPrice"), DQExpression.Value(0)),
                                         DQExpression.IfNull(DQExpression.Field("StatisticPrice"), DQExpression.Value(0)))), "差异统计单位价格"));
-                            SumColumnsIndex.Add(c);
 
                             break;
 
