@@ -527,8 +527,8 @@ namespace FendaVan.Web.Pages.Reports
                 dataRows = dataRows2;
             }
 
-            // The count returned is the size of this slice, not totalCount.
-            return new QueryResult(dataRows.Count, dataRows, data.Columns, data.SumRow);
+            // The count returned is totalCount, not the size of this slice.
+            return new QueryResult(totalCount, dataRows, data.Columns, data.SumRow);
         }
 
         public QueryResult GetData(QuerySettings settings)
