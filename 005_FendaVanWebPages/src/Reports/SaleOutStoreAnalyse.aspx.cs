@@ -408,9 +408,9 @@ namespace FendaVan.Web.Pages.Reports {
                         // result is (10-8)/10 = 0.2. NullIfZero stops a division by zero when the
                         // average is 0.
                         case "价格差率":
-                            // PolicyPrice is used outside an aggregate but is not added to GROUP
-                            // BY here. The query is valid only if PolicyPrice is also chosen as a
-                            // grouping column.
+                            // PolicyPrice is used outside an aggregate, so it is added to GROUP
+                            // BY here.
+                            dom.GroupBy.Expressions.Add(DQExpression.Field("PolicyPrice"));
                             dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Subtract(DQExpression.Divide(DQExpression.Sum(DQExpression.Field("RebatedMoney")), DQExpression.Sum(DQExpression.Field("UnitNum"))), DQExpression.Field("PolicyPrice")), DQExpression.NullIfZero(DQExpression.Divide(DQExpression.Sum(DQExpression.Field("RebatedMoney")), DQExpression.Sum(DQExpression.Field("UnitNum"))))), "价格差率"));
                             break;
                         // Tree columns can add more than one column, one for each depth level. So
