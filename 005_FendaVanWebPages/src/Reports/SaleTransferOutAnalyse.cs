@@ -278,7 +278,7 @@ namespace FendaVan.Web.Pages.Reports
                                 , this.GetDepth(this.Dept_TreeDepth, this.DeptSelect.DisplayValue)
                                 , ref z);
                             break;
-                        case "GoodsCalss_Name":
+                        case "GoodsClass_Name":
                             Sale.BL.Util.AddTreeColumn(dom
                             , "GoodsClass"
                             , this.GetDepth(this.GoodsClass_TreeDepth, this.GoodsClassSelect.DisplayValue)
