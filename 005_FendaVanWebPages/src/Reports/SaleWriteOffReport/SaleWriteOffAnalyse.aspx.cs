@@ -312,10 +312,10 @@ namespace FendaVan.Web.Pages.Reports.SaleWriteOffReport
                             AddAvgPriceColumn(dom, "NotInclude_TaxMoney", "UnitNum", "不含税单价");
                             break;
                         case "SaleOfferPrice":
-                            AddAvgPriceColumn(dom, "SaleOfferPrice", "UnitNum", "销售净价");
+                            dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Sum(DQExpression.Multiply(DQExpression.IfNull(DQExpression.Field("SaleOfferPrice"), DQExpression.Value(0)), DQExpression.IfNull(DQExpression.Field("UnitNum"), DQExpression.Value(0)))), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("UnitNum")))), "销售净价"));
                             break;
                         case "ShareExpense":
-                            AddAvgPriceColumn(dom, "ShareExpense", "UnitNum", "价内费用");
+                            dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Sum(DQExpression.Multiply(DQExpression.IfNull(DQExpression.Field("ShareExpense"), DQExpression.Value(0)), DQExpression.IfNull(DQExpression.Field("UnitNum"), DQExpression.Value(0)))), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("UnitNum")))), "价内费用"));
                             break;
                         case "净销售金额":
                             // Net sales amount is the sum of SaleOfferPrice times UnitNum per row,
