@@ -71,6 +71,9 @@ namespace FendaVan.Web.Pages.Reports
             vPanel.Add(hBtnLayout);
             
 
+            // The bill-time range is registered before any other filter so that its lower bound is
+            // the first query condition, which GetInitialBalance relies on.
+            var billTimeRange = QueryCreator.TimeRange(mDFInfo.Fields["BillTime"], mQueryContainer, "MinDate", "MaxDate", DateTime.Now.Date, null);
             layout.Add(0, 1, row, row + 1, new FendaVan.WebControls2.DFLabel(mDFInfo.Fields["AccountingUnit_ID"]));
             // Each `row = row + 1` in the end-row argument moves the cursor down one row after the
             // label was placed on the same row.
@@ -82,7 +85,7 @@ namespace FendaVan.Web.Pages.Reports
             //time
             layout.Add(0, 1, row, row + 1, new FendaVan.WebControls2.DFLabel(mDFInfo.Fields["BillTime"], 3));
             layout.Add(1, 2, row, row = row + 1,                
-                QueryCreator.TimeRange(mDFInfo.Fields["BillTime"], mQueryContainer, "MinDate", "MaxDate", DateTime.Now.Date, null)
+                billTimeRange
                 );
 
             layout.Add(0, 1, row, row + 1, new FendaVan.WebControls2.DFLabel(mDFInfo.Fields["Store_ID"]));
