@@ -49,9 +49,9 @@ namespace FendaVan.Web.Pages.Reports
             var grid = new DFBrowseGrid(this, query);
             form.Controls.Add(grid);
 
-            AddColmnToGrid(query, grid, "仓库");
-            AddColmnToGrid(query, grid, "存货名称");
-            AddColmnToGrid(query, grid, "单位");
+            AddColmnToGrid(query, grid, "日期");
+            AddColmnToGrid(query, grid, "存货ID");
+            AddColmnToGrid(query, grid, "仓库ID");
             AddColmnToGrid(query, grid, "本期增加|合计");
             AddColmnToGrid(query, grid, "本期减少|合计");
         }
@@ -94,8 +94,8 @@ namespace FendaVan.Web.Pages.Reports
                 // Ids were stored as 32-bit ints by the watcher, so AsInt32 matches that format.
                 row[1] = id["goods_id"].AsInt32;
                 row[2] = id["store_id"].AsInt32;
-                row[3] = doc["increase"];
-                row[4] = doc["decrease"];
+                row[3] = GetDoubleValue(doc["increase"]);
+                row[4] = GetDoubleValue(doc["decrease"]);
             }
             // Count ignores Skip and Limit, so it gives the total for the pager, not the size of
             // this page.
