@@ -223,12 +223,12 @@ namespace FendaVan.Sale.BO.Views
             selectDom.Columns.AddExpression("(Convert(nvarchar(10),SaleOutStore.LoadTime, 23))", "DayOfLoadTime");
             selectDom.Columns.AddExpression("Left(Convert(nvarchar(10),SaleOutStore.LoadTime, 23),7)", "MonthOfLoadTime");
             selectDom.Columns.AddExpression("Left(Convert(nvarchar(10),SaleOutStore.LoadTime, 23),4)", "YearOfLoadTime");
-            // Adding @@datefirst cancels the server's DATEFIRST setting, so the offset is Monday=1
-            // … Saturday=6 whatever the session's first day is. The range runs from the Monday to
-            // the Sunday of that week. For example, a Wednesday gives offset 3, so the range
+            // Adding @@datefirst cancels the server's DATEFIRST setting, so the offset is Monday=0
+            // … Sunday=6 whatever the session's first day is. The range runs from the Monday to
+            // the Sunday of that week. For example, a Wednesday gives offset 2, so the range
             // starts 2 days earlier and ends 4 days later. The two dates are joined with a
             // full-width tilde.
-            selectDom.Columns.AddExpression("convert(nvarchar(10), dateadd(day,1-(datepart(weekday,LoadTime)+@@datefirst-1)%7,LoadTime),23)+'～'+convert(nvarchar(10),dateadd(day,7-(datepart(weekday,LoadTime)+@@datefirst-1)%7,LoadTime),23)", "WeekOfLoadTime");
+            selectDom.Columns.AddExpression("convert(nvarchar(10), dateadd(day,0-(datepart(weekday,LoadTime)+@@datefirst-2)%7,LoadTime),23)+'～'+convert(nvarchar(10),dateadd(day,6-(datepart(weekday,LoadTime)+@@datefirst-2)%7,LoadTime),23)", "WeekOfLoadTime");
             // Splits the month into ten-day periods: days 1–10 are 上旬, 11–20 are 中旬, and 21 to
             // month end are 下旬. For example, the 15th of month 3 gives year+"年3月中旬". The month
             // number is not zero-padded, and a null LoadTime yields null.
