@@ -406,12 +406,12 @@ namespace FendaVan.Web.Pages.Reports {
                         // price, divided by that same average. For example, 1000 rebated money
                         // over 100 units gives an average of 10; with a policy price of 8 the
                         // result is (10-8)/10 = 0.2. NullIfZero stops a division by zero when the
-                        // average is 0.
+                        // summed units or the average are 0.
                         case "价格差率":
                             // PolicyPrice is used outside an aggregate, so it is added to GROUP
                             // BY here.
                             dom.GroupBy.Expressions.Add(DQExpression.Field("PolicyPrice"));
-                            dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Subtract(DQExpression.Divide(DQExpression.Sum(DQExpression.Field("RebatedMoney")), DQExpression.Sum(DQExpression.Field("UnitNum"))), DQExpression.Field("PolicyPrice")), DQExpression.NullIfZero(DQExpression.Divide(DQExpression.Sum(DQExpression.Field("RebatedMoney")), DQExpression.Sum(DQExpression.Field("UnitNum"))))), "价格差率"));
+                            dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Subtract(DQExpression.Divide(DQExpression.Sum(DQExpression.Field("RebatedMoney")), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("UnitNum")))), DQExpression.Field("PolicyPrice")), DQExpression.NullIfZero(DQExpression.Divide(DQExpression.Sum(DQExpression.Field("RebatedMoney")), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("UnitNum")))))), "价格差率"));
                             break;
                         // Tree columns can add more than one column, one for each depth level. So
                         // colIndex is passed by ref and the helper moves it forward itself. The
