@@ -226,7 +226,7 @@ namespace FendaVan.Sale.BO.Views
             // Settled quantity and money come from the settlement view, not from the bill detail.
             dom.Columns.AddExpression("cancelAccount_goodsDetail.AlreadyCanceledNum", "AlreadyCanceledNum");
             dom.Columns.AddExpression("cancelAccount_goodsDetail.AlreadyCanceledMoney", "AlreadyCanceledMoney");
-            dom.Columns.AddExpression("accountBill_Detail.SecondaryUnit1Num", "SecondaryUnit1Num");
+            dom.Columns.AddExpression("isnull(accountBill_Detail.SecondaryUnit1Num,0)", "SecondaryUnit1Num");
             dom.Columns.AddExpression("accountUnit.ID", "AccountUnit_ID");
             dom.Columns.AddExpression("accountUnit.Name", "AccountUnit_Name");
             dom.Columns.AddExpression("dept.ID", "Dept_ID");
