@@ -73,30 +73,30 @@ namespace FendaVan.Sale.BO.Views
             dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(buyer), DQCondition.EQ(accountBill, "Buyer_ID", buyer, "ID"));
             // The region comes from the buyer's zone, not from the bill itself.
             dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone), DQCondition.EQ(buyer, "Zone_ID", zone, "ID"));
-            // Every level join is an inner join on the zone's TreeDeepNID. A bill whose zone has
-            // no matching row at any of the eight levels drops out of the view entirely, because a
-            // NULL or dangling level ID removes the row instead of leaving a blank name.
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone1), DQCondition.EQ(zone, "TreeDeep1ID", zone1, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone2), DQCondition.EQ(zone, "TreeDeep2ID", zone2, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone3), DQCondition.EQ(zone, "TreeDeep3ID", zone3, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone4), DQCondition.EQ(zone, "TreeDeep4ID", zone4, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone5), DQCondition.EQ(zone, "TreeDeep5ID", zone5, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone6), DQCondition.EQ(zone, "TreeDeep6ID", zone6, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone7), DQCondition.EQ(zone, "TreeDeep7ID", zone7, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone8), DQCondition.EQ(zone, "TreeDeep8ID", zone8, "ID"));
+            // Every level join is a left join on the zone's TreeDeepNID. A bill whose zone has
+            // no matching row at some of the eight levels stays in the view, because a NULL or
+            // dangling level ID leaves a null name instead of removing the row.
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone1), DQCondition.EQ(zone, "TreeDeep1ID", zone1, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone2), DQCondition.EQ(zone, "TreeDeep2ID", zone2, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone3), DQCondition.EQ(zone, "TreeDeep3ID", zone3, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone4), DQCondition.EQ(zone, "TreeDeep4ID", zone4, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone5), DQCondition.EQ(zone, "TreeDeep5ID", zone5, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone6), DQCondition.EQ(zone, "TreeDeep6ID", zone6, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone7), DQCondition.EQ(zone, "TreeDeep7ID", zone7, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone8), DQCondition.EQ(zone, "TreeDeep8ID", zone8, "ID"));
         
             // The department hierarchy is taken from the bill's Dept_ID, not from the buyer.
             dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(dept), DQCondition.EQ(accountBill, "Dept_ID", dept, "ID"));
-            // The department levels are inner-joined as well. A bill is listed only when its
-            // department resolves at all eight TreeDeep levels, in addition to the zone levels.
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(dept1), DQCondition.EQ(dept, "TreeDeep1ID", dept1, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(dept2), DQCondition.EQ(dept, "TreeDeep2ID", dept2, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(dept3), DQCondition.EQ(dept, "TreeDeep3ID", dept3, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(dept4), DQCondition.EQ(dept, "TreeDeep4ID", dept4, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(dept5), DQCondition.EQ(dept, "TreeDeep5ID", dept5, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(dept6), DQCondition.EQ(dept, "TreeDeep6ID", dept6, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(dept7), DQCondition.EQ(dept, "TreeDeep7ID", dept7, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(dept8), DQCondition.EQ(dept, "TreeDeep8ID", dept8, "ID"));
+            // The department levels are left-joined as well. A department that does not resolve
+            // at some TreeDeep level gets a null name there, as with the zone levels.
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(dept1), DQCondition.EQ(dept, "TreeDeep1ID", dept1, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(dept2), DQCondition.EQ(dept, "TreeDeep2ID", dept2, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(dept3), DQCondition.EQ(dept, "TreeDeep3ID", dept3, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(dept4), DQCondition.EQ(dept, "TreeDeep4ID", dept4, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(dept5), DQCondition.EQ(dept, "TreeDeep5ID", dept5, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(dept6), DQCondition.EQ(dept, "TreeDeep6ID", dept6, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(dept7), DQCondition.EQ(dept, "TreeDeep7ID", dept7, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(dept8), DQCondition.EQ(dept, "TreeDeep8ID", dept8, "ID"));
 
             // Only bills in the approved or completed state are listed. Drafts and any other
             // states never appear.
@@ -228,16 +228,16 @@ namespace FendaVan.Sale.BO.Views
             dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(goods), DQCondition.EQ(saleOutStoreDetail, "Goods_ID", goods, "ID"));
             dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(buyer), DQCondition.EQ(saleOutStore, "Buyer_ID", buyer, "ID"));
             dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone), DQCondition.EQ(buyer, "Zone_ID", zone, "ID"));
-            // Same inner-join rule as the bill view. A return whose buyer zone lacks any of the
-            // eight level rows is excluded from the view.
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone1), DQCondition.EQ(zone, "TreeDeep1ID", zone1, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone2), DQCondition.EQ(zone, "TreeDeep2ID", zone2, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone3), DQCondition.EQ(zone, "TreeDeep3ID", zone3, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone4), DQCondition.EQ(zone, "TreeDeep4ID", zone4, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone5), DQCondition.EQ(zone, "TreeDeep5ID", zone5, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone6), DQCondition.EQ(zone, "TreeDeep6ID", zone6, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone7), DQCondition.EQ(zone, "TreeDeep7ID", zone7, "ID"));
-            dqd.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(zone8), DQCondition.EQ(zone, "TreeDeep8ID", zone8, "ID"));
+            // Same left-join rule as the bill view. A return whose buyer zone lacks any of the
+            // eight level rows keeps a null name at that level.
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone1), DQCondition.EQ(zone, "TreeDeep1ID", zone1, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone2), DQCondition.EQ(zone, "TreeDeep2ID", zone2, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone3), DQCondition.EQ(zone, "TreeDeep3ID", zone3, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone4), DQCondition.EQ(zone, "TreeDeep4ID", zone4, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone5), DQCondition.EQ(zone, "TreeDeep5ID", zone5, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone6), DQCondition.EQ(zone, "TreeDeep6ID", zone6, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone7), DQCondition.EQ(zone, "TreeDeep7ID", zone7, "ID"));
+            dqd.From.AddJoin(JoinType.Left, new DQDmoSource(zone8), DQCondition.EQ(zone, "TreeDeep8ID", zone8, "ID"));
        
             // Only returns that are approved or completed are listed.
             dqd.Where.Conditions.Add(DQCondition.Or(
