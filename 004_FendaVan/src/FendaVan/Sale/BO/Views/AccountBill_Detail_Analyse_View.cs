@@ -124,8 +124,8 @@ namespace FendaVan.Sale.BO.Views
 
 
             // The detail line is the root of the query, so each view row is one bill detail line.
-            // All joins but the base price one are inner, so a line appears only when every other
-            // referenced record below exists.
+            // The joins are inner except the TreeDeepN level and base price joins, so a line
+            // appears only when every other referenced record below exists.
             DQueryDom dQuery = new DQueryDom(accountBill_Detail);
             // Joins that need both the detail and its bill are added after the bill join; the bill
             // is joined a little further down.
@@ -137,31 +137,31 @@ namespace FendaVan.Sale.BO.Views
                       new DQDmoSource(goodsClass),
                       DQCondition.EQ(goods, "GoodsClass_ID", goodsClass, "ID"));
 
-            // Every TreeDeepN join below is an inner join. A row survives only when all eight
-            // ancestor ids of its goods class, catalog, zone, buyer class and dept resolve to
-            // existing rows. A null or dangling TreeDeepNID removes the row from the view.
-            dQuery.From.AddJoin(JoinType.Inner,
+            // Every TreeDeepN join below is a left join. A row survives even when some of the
+            // ancestor ids of its goods class, catalog, zone, buyer class and dept do not resolve
+            // to existing rows. A null or dangling TreeDeepNID leaves a null name for that level.
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(goodsClass1),
                       DQCondition.EQ(goodsClass, "TreeDeep1ID", goodsClass1, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(goodsClass2),
                       DQCondition.EQ(goodsClass, "TreeDeep2ID", goodsClass2, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(goodsClass3),
                       DQCondition.EQ(goodsClass, "TreeDeep3ID", goodsClass3, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(goodsClass4),
                       DQCondition.EQ(goodsClass, "TreeDeep4ID", goodsClass4, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(goodsClass5),
                       DQCondition.EQ(goodsClass, "TreeDeep5ID", goodsClass5, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(goodsClass6),
                       DQCondition.EQ(goodsClass, "TreeDeep6ID", goodsClass6, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(goodsClass7),
                       DQCondition.EQ(goodsClass, "TreeDeep7ID", goodsClass7, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(goodsClass8),
                       DQCondition.EQ(goodsClass, "TreeDeep8ID", goodsClass8, "ID"));
 
@@ -170,28 +170,28 @@ namespace FendaVan.Sale.BO.Views
                       new DQDmoSource(catalog3),
                       DQCondition.EQ(goods, "Catalog33_ID", catalog3, "ID"));
 
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog3_1),
                       DQCondition.EQ(catalog3, "TreeDeep1ID", catalog3_1, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog3_2),
                       DQCondition.EQ(catalog3, "TreeDeep2ID", catalog3_2, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog3_3),
                       DQCondition.EQ(catalog3, "TreeDeep3ID", catalog3_3, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog3_4),
                       DQCondition.EQ(catalog3, "TreeDeep4ID", catalog3_4, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog3_5),
                       DQCondition.EQ(catalog3, "TreeDeep5ID", catalog3_5, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog3_6),
                       DQCondition.EQ(catalog3, "TreeDeep6ID", catalog3_6, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog3_7),
                       DQCondition.EQ(catalog3, "TreeDeep7ID", catalog3_7, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog3_8),
                       DQCondition.EQ(catalog3, "TreeDeep8ID", catalog3_8, "ID"));
 
@@ -200,28 +200,28 @@ namespace FendaVan.Sale.BO.Views
                       new DQDmoSource(catalog4),
                       DQCondition.EQ(goods, "Catalog34_ID", catalog4, "ID"));
 
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog4_1),
                       DQCondition.EQ(catalog4, "TreeDeep1ID", catalog4_1, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog4_2),
                       DQCondition.EQ(catalog4, "TreeDeep2ID", catalog4_2, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog4_3),
                       DQCondition.EQ(catalog4, "TreeDeep3ID", catalog4_3, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog4_4),
                       DQCondition.EQ(catalog4, "TreeDeep4ID", catalog4_4, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog4_5),
                       DQCondition.EQ(catalog4, "TreeDeep5ID", catalog4_5, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog4_6),
                       DQCondition.EQ(catalog4, "TreeDeep6ID", catalog4_6, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog4_7),
                       DQCondition.EQ(catalog4, "TreeDeep7ID", catalog4_7, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(catalog4_8),
                       DQCondition.EQ(catalog4, "TreeDeep8ID", catalog4_8, "ID"));
 
@@ -249,28 +249,28 @@ namespace FendaVan.Sale.BO.Views
                       new DQDmoSource(zone),
                       DQCondition.EQ(buyer, "Zone_ID", zone, "ID"));
 
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(zone1),
                       DQCondition.EQ(zone, "TreeDeep1ID", zone1, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(zone2),
                       DQCondition.EQ(zone, "TreeDeep2ID", zone2, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(zone3),
                       DQCondition.EQ(zone, "TreeDeep3ID", zone3, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(zone4),
                       DQCondition.EQ(zone, "TreeDeep4ID", zone4, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(zone5),
                       DQCondition.EQ(zone, "TreeDeep5ID", zone5, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(zone6),
                       DQCondition.EQ(zone, "TreeDeep6ID", zone6, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(zone7),
                       DQCondition.EQ(zone, "TreeDeep7ID", zone7, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(zone8),
                       DQCondition.EQ(zone, "TreeDeep8ID", zone8, "ID"));
 
@@ -278,28 +278,28 @@ namespace FendaVan.Sale.BO.Views
                       new DQDmoSource(buyerClass),
                       DQCondition.EQ(buyer, "BuyerClass_ID", buyerClass, "ID"));
 
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(buyerClass1),
                       DQCondition.EQ(buyerClass, "TreeDeep1ID", buyerClass1, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(buyerClass2),
                       DQCondition.EQ(buyerClass, "TreeDeep2ID", buyerClass2, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(buyerClass3),
                       DQCondition.EQ(buyerClass, "TreeDeep3ID", buyerClass3, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(buyerClass4),
                       DQCondition.EQ(buyerClass, "TreeDeep4ID", buyerClass4, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(buyerClass5),
                       DQCondition.EQ(buyerClass, "TreeDeep5ID", buyerClass5, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(buyerClass6),
                       DQCondition.EQ(buyerClass, "TreeDeep6ID", buyerClass6, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(buyerClass7),
                       DQCondition.EQ(buyerClass, "TreeDeep7ID", buyerClass7, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(buyerClass8),
                       DQCondition.EQ(buyerClass, "TreeDeep8ID", buyerClass8, "ID"));
 
@@ -308,28 +308,28 @@ namespace FendaVan.Sale.BO.Views
                       new DQDmoSource(dept),
                       DQCondition.EQ(accountBill, "Dept_ID", dept, "ID"));
 
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(dept1),
                       DQCondition.EQ(dept, "TreeDeep1ID", dept1, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(dept2),
                       DQCondition.EQ(dept, "TreeDeep2ID", dept2, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(dept3),
                       DQCondition.EQ(dept, "TreeDeep3ID", dept3, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(dept4),
                       DQCondition.EQ(dept, "TreeDeep4ID", dept4, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(dept5),
                       DQCondition.EQ(dept, "TreeDeep5ID", dept5, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(dept6),
                       DQCondition.EQ(dept, "TreeDeep6ID", dept6, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(dept7),
                       DQCondition.EQ(dept, "TreeDeep7ID", dept7, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner,
+            dQuery.From.AddJoin(JoinType.Left,
                       new DQDmoSource(dept8),
                       DQCondition.EQ(dept, "TreeDeep8ID", dept8, "ID"));
 
