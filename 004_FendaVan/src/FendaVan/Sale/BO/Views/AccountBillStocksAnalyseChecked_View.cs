@@ -23,9 +23,10 @@ namespace FendaVan.Sale.BO.Views
     public class AccountBillStocksAnalyseChecked_View : ICreateView
     {
         /// <summary>
-        /// Builds the view's SELECT. Every join below is an inner join, so a line appears only when
-        /// every referenced row exists. That includes the bill's credit policy, salesperson and
-        /// accounting unit, the buyer's zone and class, and the goods' class and both catalogs.
+        /// Builds the view's SELECT. Every join below but the TreeDeepN level joins is an inner
+        /// join, so a line appears only when every other referenced row exists. That includes the
+        /// bill's credit policy, salesperson and accounting unit, the buyer's zone and class, and
+        /// the goods' class and both catalogs.
         /// </summary>
         public ISqlDom CreateView()
         {
@@ -125,73 +126,73 @@ namespace FendaVan.Sale.BO.Views
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(creditPolicy), DQCondition.EQ(accountBill, "SaleCreditPolicy_ID", creditPolicy, "ID"));
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyer), DQCondition.EQ(accountBill, "Buyer_ID", buyer, "ID"));
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(dept), DQCondition.EQ(accountBill, "Dept_ID", dept, "ID"));
-            // Each level join uses equality on the node's TreeDeepN ID. A null ID never equals
-            // anything, so the row is dropped unless every one of the eight level IDs resolves to
-            // an existing Dept row. The same holds for the zone, buyer class, goods class and
+            // Each level join is a left join on the node's TreeDeepN ID. A null ID never equals
+            // anything, so a level ID that does not resolve to an existing Dept row leaves a null
+            // name for that level. The same holds for the zone, buyer class, goods class and
             // catalog chains below.
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(dept1), DQCondition.EQ(dept, "TreeDeep1ID", dept1, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(dept2), DQCondition.EQ(dept, "TreeDeep2ID", dept2, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(dept3), DQCondition.EQ(dept, "TreeDeep3ID", dept3, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(dept4), DQCondition.EQ(dept, "TreeDeep4ID", dept4, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(dept5), DQCondition.EQ(dept, "TreeDeep5ID", dept5, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(dept6), DQCondition.EQ(dept, "TreeDeep6ID", dept6, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(dept7), DQCondition.EQ(dept, "TreeDeep7ID", dept7, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(dept8), DQCondition.EQ(dept, "TreeDeep8ID", dept8, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(dept1), DQCondition.EQ(dept, "TreeDeep1ID", dept1, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(dept2), DQCondition.EQ(dept, "TreeDeep2ID", dept2, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(dept3), DQCondition.EQ(dept, "TreeDeep3ID", dept3, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(dept4), DQCondition.EQ(dept, "TreeDeep4ID", dept4, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(dept5), DQCondition.EQ(dept, "TreeDeep5ID", dept5, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(dept6), DQCondition.EQ(dept, "TreeDeep6ID", dept6, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(dept7), DQCondition.EQ(dept, "TreeDeep7ID", dept7, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(dept8), DQCondition.EQ(dept, "TreeDeep8ID", dept8, "ID"));
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(staff), DQCondition.EQ(accountBill, "Staff_ID", staff, "ID"));
             // Zone comes from the buyer, not the bill, so the region reflects the buyer's current
             // zone.
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(zone), DQCondition.EQ(buyer, "Zone_ID", zone, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(zone1), DQCondition.EQ(zone, "TreeDeep1ID", zone1, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(zone2), DQCondition.EQ(zone, "TreeDeep2ID", zone2, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(zone3), DQCondition.EQ(zone, "TreeDeep3ID", zone3, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(zone4), DQCondition.EQ(zone, "TreeDeep4ID", zone4, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(zone5), DQCondition.EQ(zone, "TreeDeep5ID", zone5, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(zone6), DQCondition.EQ(zone, "TreeDeep6ID", zone6, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(zone7), DQCondition.EQ(zone, "TreeDeep7ID", zone7, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(zone8), DQCondition.EQ(zone, "TreeDeep8ID", zone8, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(zone1), DQCondition.EQ(zone, "TreeDeep1ID", zone1, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(zone2), DQCondition.EQ(zone, "TreeDeep2ID", zone2, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(zone3), DQCondition.EQ(zone, "TreeDeep3ID", zone3, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(zone4), DQCondition.EQ(zone, "TreeDeep4ID", zone4, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(zone5), DQCondition.EQ(zone, "TreeDeep5ID", zone5, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(zone6), DQCondition.EQ(zone, "TreeDeep6ID", zone6, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(zone7), DQCondition.EQ(zone, "TreeDeep7ID", zone7, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(zone8), DQCondition.EQ(zone, "TreeDeep8ID", zone8, "ID"));
             // Buyer class also comes through the buyer.
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyerClass), DQCondition.EQ(buyer, "BuyerClass_ID", buyerClass, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyerClass1), DQCondition.EQ(buyerClass, "TreeDeep1ID", buyerClass1, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyerClass2), DQCondition.EQ(buyerClass, "TreeDeep2ID", buyerClass2, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyerClass3), DQCondition.EQ(buyerClass, "TreeDeep3ID", buyerClass3, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyerClass4), DQCondition.EQ(buyerClass, "TreeDeep4ID", buyerClass4, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyerClass5), DQCondition.EQ(buyerClass, "TreeDeep5ID", buyerClass5, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyerClass6), DQCondition.EQ(buyerClass, "TreeDeep6ID", buyerClass6, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyerClass7), DQCondition.EQ(buyerClass, "TreeDeep7ID", buyerClass7, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(buyerClass8), DQCondition.EQ(buyerClass, "TreeDeep8ID", buyerClass8, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(buyerClass1), DQCondition.EQ(buyerClass, "TreeDeep1ID", buyerClass1, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(buyerClass2), DQCondition.EQ(buyerClass, "TreeDeep2ID", buyerClass2, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(buyerClass3), DQCondition.EQ(buyerClass, "TreeDeep3ID", buyerClass3, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(buyerClass4), DQCondition.EQ(buyerClass, "TreeDeep4ID", buyerClass4, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(buyerClass5), DQCondition.EQ(buyerClass, "TreeDeep5ID", buyerClass5, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(buyerClass6), DQCondition.EQ(buyerClass, "TreeDeep6ID", buyerClass6, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(buyerClass7), DQCondition.EQ(buyerClass, "TreeDeep7ID", buyerClass7, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(buyerClass8), DQCondition.EQ(buyerClass, "TreeDeep8ID", buyerClass8, "ID"));
             // Goods is joined from the detail line, since each line carries its own item.
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goods), DQCondition.EQ(accountBillDetail, "Goods_ID", goods, "ID"));
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goodsClass), DQCondition.EQ(goods, "GoodsClass_ID", goodsClass, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goodsClass1), DQCondition.EQ(goodsClass, "TreeDeep1ID", goodsClass1, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goodsClass2), DQCondition.EQ(goodsClass, "TreeDeep2ID", goodsClass2, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goodsClass3), DQCondition.EQ(goodsClass, "TreeDeep3ID", goodsClass3, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goodsClass4), DQCondition.EQ(goodsClass, "TreeDeep4ID", goodsClass4, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goodsClass5), DQCondition.EQ(goodsClass, "TreeDeep5ID", goodsClass5, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goodsClass6), DQCondition.EQ(goodsClass, "TreeDeep6ID", goodsClass6, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goodsClass7), DQCondition.EQ(goodsClass, "TreeDeep7ID", goodsClass7, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(goodsClass8), DQCondition.EQ(goodsClass, "TreeDeep8ID", goodsClass8, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(goodsClass1), DQCondition.EQ(goodsClass, "TreeDeep1ID", goodsClass1, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(goodsClass2), DQCondition.EQ(goodsClass, "TreeDeep2ID", goodsClass2, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(goodsClass3), DQCondition.EQ(goodsClass, "TreeDeep3ID", goodsClass3, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(goodsClass4), DQCondition.EQ(goodsClass, "TreeDeep4ID", goodsClass4, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(goodsClass5), DQCondition.EQ(goodsClass, "TreeDeep5ID", goodsClass5, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(goodsClass6), DQCondition.EQ(goodsClass, "TreeDeep6ID", goodsClass6, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(goodsClass7), DQCondition.EQ(goodsClass, "TreeDeep7ID", goodsClass7, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(goodsClass8), DQCondition.EQ(goodsClass, "TreeDeep8ID", goodsClass8, "ID"));
             // The accounting unit is taken from the bill header.
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(accountUnit), DQCondition.EQ(accountBill, "AccountingUnit_ID", accountUnit, "ID"));
             // The brand catalog is reached through the goods row.
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog33), DQCondition.EQ(goods, "Catalog33_ID", catalog33, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog331), DQCondition.EQ(catalog33, "TreeDeep1ID", catalog331, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog332), DQCondition.EQ(catalog33, "TreeDeep2ID", catalog332, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog333), DQCondition.EQ(catalog33, "TreeDeep3ID", catalog333, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog334), DQCondition.EQ(catalog33, "TreeDeep4ID", catalog334, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog335), DQCondition.EQ(catalog33, "TreeDeep5ID", catalog335, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog336), DQCondition.EQ(catalog33, "TreeDeep6ID", catalog336, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog337), DQCondition.EQ(catalog33, "TreeDeep7ID", catalog337, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog338), DQCondition.EQ(catalog33, "TreeDeep8ID", catalog338, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog331), DQCondition.EQ(catalog33, "TreeDeep1ID", catalog331, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog332), DQCondition.EQ(catalog33, "TreeDeep2ID", catalog332, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog333), DQCondition.EQ(catalog33, "TreeDeep3ID", catalog333, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog334), DQCondition.EQ(catalog33, "TreeDeep4ID", catalog334, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog335), DQCondition.EQ(catalog33, "TreeDeep5ID", catalog335, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog336), DQCondition.EQ(catalog33, "TreeDeep6ID", catalog336, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog337), DQCondition.EQ(catalog33, "TreeDeep7ID", catalog337, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog338), DQCondition.EQ(catalog33, "TreeDeep8ID", catalog338, "ID"));
             // The product line catalog is also reached through the goods row.
             dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog34), DQCondition.EQ(goods, "Catalog34_ID", catalog34, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog341), DQCondition.EQ(catalog34, "TreeDeep1ID", catalog341, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog342), DQCondition.EQ(catalog34, "TreeDeep2ID", catalog342, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog343), DQCondition.EQ(catalog34, "TreeDeep3ID", catalog343, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog344), DQCondition.EQ(catalog34, "TreeDeep4ID", catalog344, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog345), DQCondition.EQ(catalog34, "TreeDeep5ID", catalog345, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog346), DQCondition.EQ(catalog34, "TreeDeep6ID", catalog346, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog347), DQCondition.EQ(catalog34, "TreeDeep7ID", catalog347, "ID"));
-            dQueryObj.From.AddJoin(JoinType.Join, new DQDmoSource(catalog348), DQCondition.EQ(catalog34, "TreeDeep8ID", catalog348, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog341), DQCondition.EQ(catalog34, "TreeDeep1ID", catalog341, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog342), DQCondition.EQ(catalog34, "TreeDeep2ID", catalog342, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog343), DQCondition.EQ(catalog34, "TreeDeep3ID", catalog343, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog344), DQCondition.EQ(catalog34, "TreeDeep4ID", catalog344, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog345), DQCondition.EQ(catalog34, "TreeDeep5ID", catalog345, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog346), DQCondition.EQ(catalog34, "TreeDeep6ID", catalog346, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog347), DQCondition.EQ(catalog34, "TreeDeep7ID", catalog347, "ID"));
+            dQueryObj.From.AddJoin(JoinType.Left, new DQDmoSource(catalog348), DQCondition.EQ(catalog34, "TreeDeep8ID", catalog348, "ID"));
             // This assumes the builder's Where is a condition group. Conditions added to it are
             // combined with AND.
             var collection = ((DQGroupCondition)dQueryObj.Where).Conditions;
