@@ -106,11 +106,12 @@ namespace QUASALIA.Report.BO.Views
             // counts must take this into account.
             DQueryDom myDomain = new DQueryDom(daDetail);
 
-            // Every join below uses JoinType.Join, an inner join. A detail row reaches the view
-            // only when each join condition finds a match: its goods, the goods class and all
-            // eight of its level rows, both catalogs and their eight levels each, the order,
-            // buyer, production unit, accounting unit, zone, buyer class, dept and staff. If any
-            // referenced ID matches no row, or is null, the whole line drops out of the result.
+            // Every join below but the level joins uses JoinType.Join, an inner join. A detail row
+            // reaches the view only when each such join condition finds a match: its goods, the
+            // goods class, both catalogs, the order, buyer, production unit, accounting unit, zone,
+            // buyer class, dept and staff. If any such referenced ID matches no row, or is null,
+            // the whole line drops out of the result. The level joins are left joins, so a missing
+            // level leaves a null name.
             myDomain.From.AddJoin(JoinType.Join,
                 new DQDmoSource(daGoods),
                 DQCondition.EQ(daDetail, "Goods_ID", daGoods, "ID"));
@@ -118,31 +119,31 @@ namespace QUASALIA.Report.BO.Views
                 new DQDmoSource(daGoodsClass),
                 DQCondition.EQ(daGoods, "GoodsClass_ID", daGoodsClass, "ID"));
             // The level joins compare the base row's TreeDeepNID with the level row's ID. Under
-            // the inner join, a class whose TreeDeepNID is null matches nothing at that level. For
+            // the left join, a class whose TreeDeepNID is null matches nothing at that level. For
             // example, if TreeDeep5ID through TreeDeep8ID are empty for a class, that class finds
-            // no GoodsClass5 row.
-            myDomain.From.AddJoin(JoinType.Join,
+            // no GoodsClass5 row and gets a null name there.
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daGoodsClass1),
                 DQCondition.EQ(daGoodsClass, "TreeDeep1ID", daGoodsClass1, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daGoodsClass2),
                 DQCondition.EQ(daGoodsClass, "TreeDeep2ID", daGoodsClass2, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daGoodsClass3),
                 DQCondition.EQ(daGoodsClass, "TreeDeep3ID", daGoodsClass3, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daGoodsClass4),
                 DQCondition.EQ(daGoodsClass, "TreeDeep4ID", daGoodsClass4, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daGoodsClass5),
                 DQCondition.EQ(daGoodsClass, "TreeDeep5ID", daGoodsClass5, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daGoodsClass6),
                 DQCondition.EQ(daGoodsClass, "TreeDeep6ID", daGoodsClass6, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daGoodsClass7),
                 DQCondition.EQ(daGoodsClass, "TreeDeep7ID", daGoodsClass7, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daGoodsClass8),
                 DQCondition.EQ(daGoodsClass, "TreeDeep8ID", daGoodsClass8, "ID"));
             // Catalog33 is shown to users as the goods brand (存货品牌), judging by the DFPrompt on
@@ -150,28 +151,28 @@ namespace QUASALIA.Report.BO.Views
             myDomain.From.AddJoin(JoinType.Join,
                 new DQDmoSource(daCatalog33),
                 DQCondition.EQ(daGoods, "Catalog33_ID", daCatalog33, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog331),
                 DQCondition.EQ(daCatalog33, "TreeDeep1ID", daCatalog331, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog332),
                 DQCondition.EQ(daCatalog33, "TreeDeep2ID", daCatalog332, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog333),
                 DQCondition.EQ(daCatalog33, "TreeDeep3ID", daCatalog333, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog334),
                 DQCondition.EQ(daCatalog33, "TreeDeep4ID", daCatalog334, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog335),
                 DQCondition.EQ(daCatalog33, "TreeDeep5ID", daCatalog335, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog336),
                 DQCondition.EQ(daCatalog33, "TreeDeep6ID", daCatalog336, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog337),
                 DQCondition.EQ(daCatalog33, "TreeDeep7ID", daCatalog337, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog338),
                 DQCondition.EQ(daCatalog33, "TreeDeep8ID", daCatalog338, "ID"));
             // Catalog34 is shown as the product line (产品线) according to its DFPrompt. It has its
@@ -179,28 +180,28 @@ namespace QUASALIA.Report.BO.Views
             myDomain.From.AddJoin(JoinType.Join,
                 new DQDmoSource(daCatalog34),
                 DQCondition.EQ(daGoods, "Catalog34_ID", daCatalog34, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog341),
                 DQCondition.EQ(daCatalog34, "TreeDeep1ID", daCatalog341, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog342),
                 DQCondition.EQ(daCatalog34, "TreeDeep2ID", daCatalog342, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog343),
                 DQCondition.EQ(daCatalog34, "TreeDeep3ID", daCatalog343, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog344),
                 DQCondition.EQ(daCatalog34, "TreeDeep4ID", daCatalog344, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog345),
                 DQCondition.EQ(daCatalog34, "TreeDeep5ID", daCatalog345, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog346),
                 DQCondition.EQ(daCatalog34, "TreeDeep6ID", daCatalog346, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog347),
                 DQCondition.EQ(daCatalog34, "TreeDeep7ID", daCatalog347, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daCatalog348),
                 DQCondition.EQ(daCatalog34, "TreeDeep8ID", daCatalog348, "ID"));
             // The order header is joined after the goods chains. Buyer, ProductionUnit,
@@ -223,55 +224,55 @@ namespace QUASALIA.Report.BO.Views
             myDomain.From.AddJoin(JoinType.Join,
                 new DQDmoSource(daZone),
                 DQCondition.EQ(daBuyer, "Zone_ID", daZone, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daZone1),
                 DQCondition.EQ(daZone, "TreeDeep1ID", daZone1, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daZone2),
                 DQCondition.EQ(daZone, "TreeDeep2ID", daZone2, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daZone3),
                 DQCondition.EQ(daZone, "TreeDeep3ID", daZone3, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daZone4),
                 DQCondition.EQ(daZone, "TreeDeep4ID", daZone4, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daZone5),
                 DQCondition.EQ(daZone, "TreeDeep5ID", daZone5, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daZone6),
                 DQCondition.EQ(daZone, "TreeDeep6ID", daZone6, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daZone7),
                 DQCondition.EQ(daZone, "TreeDeep7ID", daZone7, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daZone8),
                 DQCondition.EQ(daZone, "TreeDeep8ID", daZone8, "ID"));
             myDomain.From.AddJoin(JoinType.Join,
                 new DQDmoSource(daBuyerClass),
                 DQCondition.EQ(daBuyer, "BuyerClass_ID", daBuyerClass, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daBuyerClass1),
                 DQCondition.EQ(daBuyerClass, "TreeDeep1ID", daBuyerClass1, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daBuyerClass2),
                 DQCondition.EQ(daBuyerClass, "TreeDeep2ID", daBuyerClass2, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daBuyerClass3),
                 DQCondition.EQ(daBuyerClass, "TreeDeep3ID", daBuyerClass3, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daBuyerClass4),
                 DQCondition.EQ(daBuyerClass, "TreeDeep4ID", daBuyerClass4, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daBuyerClass5),
                 DQCondition.EQ(daBuyerClass, "TreeDeep5ID", daBuyerClass5, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daBuyerClass6),
                 DQCondition.EQ(daBuyerClass, "TreeDeep6ID", daBuyerClass6, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daBuyerClass7),
                 DQCondition.EQ(daBuyerClass, "TreeDeep7ID", daBuyerClass7, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daBuyerClass8),
                 DQCondition.EQ(daBuyerClass, "TreeDeep8ID", daBuyerClass8, "ID"));
             // Dept and Staff are taken from the order header, unlike Zone and BuyerClass, which
@@ -279,28 +280,28 @@ namespace QUASALIA.Report.BO.Views
             myDomain.From.AddJoin(JoinType.Join,
                 new DQDmoSource(daDept),
                 DQCondition.EQ(daOrderApply, "Dept_ID", daDept, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daDept1),
                 DQCondition.EQ(daDept, "TreeDeep1ID", daDept1, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daDept2),
                 DQCondition.EQ(daDept, "TreeDeep2ID", daDept2, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daDept3),
                 DQCondition.EQ(daDept, "TreeDeep3ID", daDept3, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daDept4),
                 DQCondition.EQ(daDept, "TreeDeep4ID", daDept4, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daDept5),
                 DQCondition.EQ(daDept, "TreeDeep5ID", daDept5, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daDept6),
                 DQCondition.EQ(daDept, "TreeDeep6ID", daDept6, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daDept7),
                 DQCondition.EQ(daDept, "TreeDeep7ID", daDept7, "ID"));
-            myDomain.From.AddJoin(JoinType.Join,
+            myDomain.From.AddJoin(JoinType.Left,
                 new DQDmoSource(daDept8),
                 DQCondition.EQ(daDept, "TreeDeep8ID", daDept8, "ID"));
             myDomain.From.AddJoin(JoinType.Join,
