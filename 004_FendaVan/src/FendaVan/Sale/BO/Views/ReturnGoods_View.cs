@@ -110,17 +110,18 @@ namespace FendaVan.Sale.BO.Views
             // The store column in the output comes from the header's InStore_ID, aliased as Store.
             dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aInStore), DQCondition.EQ(aReturnGood, "InStore_ID", aInStore, "ID"));
             dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aDept), DQCondition.EQ(aReturnGood, "Dept_ID", aDept, "ID"));
-            // Every join in this method is inner. A department whose TreeDeep1ID..TreeDeep8ID do
-            // not all point at existing Dept rows drops the whole detail line. The same holds for
+            // Every join in this method is inner except the level joins, which are left joins. A
+            // department whose TreeDeep1ID..TreeDeep8ID do not all point at existing Dept rows
+            // keeps the detail line, with a null name at each missing level. The same holds for
             // the GoodsClass and both catalog chains below.
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aDept1), DQCondition.EQ(aDept, "TreeDeep1ID", aDept1, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aDept2), DQCondition.EQ(aDept, "TreeDeep2ID", aDept2, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aDept3), DQCondition.EQ(aDept, "TreeDeep3ID", aDept3, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aDept4), DQCondition.EQ(aDept, "TreeDeep4ID", aDept4, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aDept5), DQCondition.EQ(aDept, "TreeDeep5ID", aDept5, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aDept6), DQCondition.EQ(aDept, "TreeDeep6ID", aDept6, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aDept7), DQCondition.EQ(aDept, "TreeDeep7ID", aDept7, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aDept8), DQCondition.EQ(aDept, "TreeDeep8ID", aDept8, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aDept1), DQCondition.EQ(aDept, "TreeDeep1ID", aDept1, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aDept2), DQCondition.EQ(aDept, "TreeDeep2ID", aDept2, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aDept3), DQCondition.EQ(aDept, "TreeDeep3ID", aDept3, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aDept4), DQCondition.EQ(aDept, "TreeDeep4ID", aDept4, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aDept5), DQCondition.EQ(aDept, "TreeDeep5ID", aDept5, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aDept6), DQCondition.EQ(aDept, "TreeDeep6ID", aDept6, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aDept7), DQCondition.EQ(aDept, "TreeDeep7ID", aDept7, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aDept8), DQCondition.EQ(aDept, "TreeDeep8ID", aDept8, "ID"));
 
             dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aAccountingUnit), DQCondition.EQ(aReturnGood, "AccountingUnit_ID", aAccountingUnit, "ID"));
             dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aStaff), DQCondition.EQ(aReturnGood, "Staff_ID", aStaff, "ID"));
@@ -132,36 +133,36 @@ namespace FendaVan.Sale.BO.Views
             // The goods class comes from the goods record. Its eight ancestor levels are then
             // resolved by separate aliases, one per TreeDeepNID.
             dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aGoodsClass), DQCondition.EQ(aGoods, "GoodsClass_ID", aGoodsClass, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aGoodsClass1), DQCondition.EQ(aGoodsClass, "TreeDeep1ID", aGoodsClass1, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aGoodsClass2), DQCondition.EQ(aGoodsClass, "TreeDeep2ID", aGoodsClass2, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aGoodsClass3), DQCondition.EQ(aGoodsClass, "TreeDeep3ID", aGoodsClass3, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aGoodsClass4), DQCondition.EQ(aGoodsClass, "TreeDeep4ID", aGoodsClass4, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aGoodsClass5), DQCondition.EQ(aGoodsClass, "TreeDeep5ID", aGoodsClass5, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aGoodsClass6), DQCondition.EQ(aGoodsClass, "TreeDeep6ID", aGoodsClass6, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aGoodsClass7), DQCondition.EQ(aGoodsClass, "TreeDeep7ID", aGoodsClass7, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aGoodsClass8), DQCondition.EQ(aGoodsClass, "TreeDeep8ID", aGoodsClass8, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aGoodsClass1), DQCondition.EQ(aGoodsClass, "TreeDeep1ID", aGoodsClass1, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aGoodsClass2), DQCondition.EQ(aGoodsClass, "TreeDeep2ID", aGoodsClass2, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aGoodsClass3), DQCondition.EQ(aGoodsClass, "TreeDeep3ID", aGoodsClass3, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aGoodsClass4), DQCondition.EQ(aGoodsClass, "TreeDeep4ID", aGoodsClass4, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aGoodsClass5), DQCondition.EQ(aGoodsClass, "TreeDeep5ID", aGoodsClass5, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aGoodsClass6), DQCondition.EQ(aGoodsClass, "TreeDeep6ID", aGoodsClass6, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aGoodsClass7), DQCondition.EQ(aGoodsClass, "TreeDeep7ID", aGoodsClass7, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aGoodsClass8), DQCondition.EQ(aGoodsClass, "TreeDeep8ID", aGoodsClass8, "ID"));
 
             // Catalog33 and Catalog34 are two independent catalog hierarchies on Goods. Each gets
             // its own set of eight level aliases, so the two chains never share a join.
             dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog33), DQCondition.EQ(aGoods, "Catalog33_ID", aCatalog33, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog331), DQCondition.EQ(aCatalog33, "TreeDeep1ID", aCatalog331, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog332), DQCondition.EQ(aCatalog33, "TreeDeep2ID", aCatalog332, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog333), DQCondition.EQ(aCatalog33, "TreeDeep3ID", aCatalog333, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog334), DQCondition.EQ(aCatalog33, "TreeDeep4ID", aCatalog334, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog335), DQCondition.EQ(aCatalog33, "TreeDeep5ID", aCatalog335, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog336), DQCondition.EQ(aCatalog33, "TreeDeep6ID", aCatalog336, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog337), DQCondition.EQ(aCatalog33, "TreeDeep7ID", aCatalog337, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog338), DQCondition.EQ(aCatalog33, "TreeDeep8ID", aCatalog338, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog331), DQCondition.EQ(aCatalog33, "TreeDeep1ID", aCatalog331, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog332), DQCondition.EQ(aCatalog33, "TreeDeep2ID", aCatalog332, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog333), DQCondition.EQ(aCatalog33, "TreeDeep3ID", aCatalog333, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog334), DQCondition.EQ(aCatalog33, "TreeDeep4ID", aCatalog334, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog335), DQCondition.EQ(aCatalog33, "TreeDeep5ID", aCatalog335, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog336), DQCondition.EQ(aCatalog33, "TreeDeep6ID", aCatalog336, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog337), DQCondition.EQ(aCatalog33, "TreeDeep7ID", aCatalog337, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog338), DQCondition.EQ(aCatalog33, "TreeDeep8ID", aCatalog338, "ID"));
 
             dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog34), DQCondition.EQ(aGoods, "Catalog34_ID", aCatalog34, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog341), DQCondition.EQ(aCatalog34, "TreeDeep1ID", aCatalog341, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog342), DQCondition.EQ(aCatalog34, "TreeDeep2ID", aCatalog342, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog343), DQCondition.EQ(aCatalog34, "TreeDeep3ID", aCatalog343, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog344), DQCondition.EQ(aCatalog34, "TreeDeep4ID", aCatalog344, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog345), DQCondition.EQ(aCatalog34, "TreeDeep5ID", aCatalog345, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog346), DQCondition.EQ(aCatalog34, "TreeDeep6ID", aCatalog346, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog347), DQCondition.EQ(aCatalog34, "TreeDeep7ID", aCatalog347, "ID"));
-            dQuery.From.AddJoin(JoinType.Inner, new DQDmoSource(aCatalog348), DQCondition.EQ(aCatalog34, "TreeDeep8ID", aCatalog348, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog341), DQCondition.EQ(aCatalog34, "TreeDeep1ID", aCatalog341, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog342), DQCondition.EQ(aCatalog34, "TreeDeep2ID", aCatalog342, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog343), DQCondition.EQ(aCatalog34, "TreeDeep3ID", aCatalog343, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog344), DQCondition.EQ(aCatalog34, "TreeDeep4ID", aCatalog344, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog345), DQCondition.EQ(aCatalog34, "TreeDeep5ID", aCatalog345, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog346), DQCondition.EQ(aCatalog34, "TreeDeep6ID", aCatalog346, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog347), DQCondition.EQ(aCatalog34, "TreeDeep7ID", aCatalog347, "ID"));
+            dQuery.From.AddJoin(JoinType.Left, new DQDmoSource(aCatalog348), DQCondition.EQ(aCatalog34, "TreeDeep8ID", aCatalog348, "ID"));
 
             // Only bills whose state equals 已审核 appear in the view. Any other state filters out
             // all of the bill's lines.
