@@ -161,10 +161,10 @@ namespace FendaVan.Sale.BO.Views
 
 
 
-            // Every join here is an inner join. A detail line appears only if its goods, bill,
-            // vehicle, carrier, buyer, store, department, accounting unit, staff, creator and
-            // checker rows all exist. A null or dangling key on any of these removes the line from
-            // the view.
+            // Every join here but the tree-level joins is an inner join. A detail line appears only
+            // if its goods, bill, vehicle, carrier, buyer, store, department, accounting unit,
+            // staff, creator and checker rows all exist. A null or dangling key on any of these
+            // removes the line from the view.
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j5), DQuery.DQCondition.EQ(j3, "Goods_ID", j5, "ID"));
 
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j1), DQuery.DQCondition.EQ(j3, "LendGoodsOutStore_ID", j1, "ID"));
@@ -182,23 +182,23 @@ namespace FendaVan.Sale.BO.Views
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j11), DQuery.DQCondition.EQ(j1, "Dept_ID", j11, "ID"));
 
             // Each of the eight department levels is joined separately from the bill's department.
-            // Because these are inner joins, a department appears only when all eight of its
-            // TreeDeep IDs point at existing Dept rows.
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j12), DQuery.DQCondition.EQ(j11, "TreeDeep1ID", j12, "ID"));
+            // Because these are left joins, a level whose TreeDeep ID points at no existing Dept
+            // row leaves a null name.
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j12), DQuery.DQCondition.EQ(j11, "TreeDeep1ID", j12, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j13), DQuery.DQCondition.EQ(j11, "TreeDeep2ID", j13, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j13), DQuery.DQCondition.EQ(j11, "TreeDeep2ID", j13, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j14), DQuery.DQCondition.EQ(j11, "TreeDeep3ID", j14, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j14), DQuery.DQCondition.EQ(j11, "TreeDeep3ID", j14, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j15), DQuery.DQCondition.EQ(j11, "TreeDeep4ID", j15, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j15), DQuery.DQCondition.EQ(j11, "TreeDeep4ID", j15, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j16), DQuery.DQCondition.EQ(j11, "TreeDeep5ID", j16, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j16), DQuery.DQCondition.EQ(j11, "TreeDeep5ID", j16, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j17), DQuery.DQCondition.EQ(j11, "TreeDeep6ID", j17, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j17), DQuery.DQCondition.EQ(j11, "TreeDeep6ID", j17, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j18), DQuery.DQCondition.EQ(j11, "TreeDeep7ID", j18, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j18), DQuery.DQCondition.EQ(j11, "TreeDeep7ID", j18, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j19), DQuery.DQCondition.EQ(j11, "TreeDeep8ID", j19, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j19), DQuery.DQCondition.EQ(j11, "TreeDeep8ID", j19, "ID"));
 
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j7), DQuery.DQCondition.EQ(j1, "AccountingUnit_ID", j7, "ID"));
 
@@ -213,61 +213,61 @@ namespace FendaVan.Sale.BO.Views
 
 
             // The goods class and the two catalogs are each resolved through eight tree levels, in
-            // the same way as the department. Each level is an inner join, so every level must
-            // resolve for a line to stay in the view.
+            // the same way as the department. Each level is a left join, so a level that does not
+            // resolve leaves a null name and the line stays in the view.
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j22), DQuery.DQCondition.EQ(j5, "GoodsClass_ID", j22, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j23), DQuery.DQCondition.EQ(j22, "TreeDeep1ID", j23, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j23), DQuery.DQCondition.EQ(j22, "TreeDeep1ID", j23, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j24), DQuery.DQCondition.EQ(j22, "TreeDeep2ID", j24, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j24), DQuery.DQCondition.EQ(j22, "TreeDeep2ID", j24, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j25), DQuery.DQCondition.EQ(j22, "TreeDeep3ID", j25, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j25), DQuery.DQCondition.EQ(j22, "TreeDeep3ID", j25, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j26), DQuery.DQCondition.EQ(j22, "TreeDeep4ID", j26, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j26), DQuery.DQCondition.EQ(j22, "TreeDeep4ID", j26, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j27), DQuery.DQCondition.EQ(j22, "TreeDeep5ID", j27, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j27), DQuery.DQCondition.EQ(j22, "TreeDeep5ID", j27, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j28), DQuery.DQCondition.EQ(j22, "TreeDeep6ID", j28, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j28), DQuery.DQCondition.EQ(j22, "TreeDeep6ID", j28, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j29), DQuery.DQCondition.EQ(j22, "TreeDeep7ID", j29, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j29), DQuery.DQCondition.EQ(j22, "TreeDeep7ID", j29, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j30), DQuery.DQCondition.EQ(j22, "TreeDeep8ID", j30, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j30), DQuery.DQCondition.EQ(j22, "TreeDeep8ID", j30, "ID"));
 
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j31), DQuery.DQCondition.EQ(j5, "Catalog33_ID", j31, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j32), DQuery.DQCondition.EQ(j31, "TreeDeep1ID", j32, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j32), DQuery.DQCondition.EQ(j31, "TreeDeep1ID", j32, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j33), DQuery.DQCondition.EQ(j31, "TreeDeep2ID", j33, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j33), DQuery.DQCondition.EQ(j31, "TreeDeep2ID", j33, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j34), DQuery.DQCondition.EQ(j31, "TreeDeep3ID", j34, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j34), DQuery.DQCondition.EQ(j31, "TreeDeep3ID", j34, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j35), DQuery.DQCondition.EQ(j31, "TreeDeep4ID", j35, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j35), DQuery.DQCondition.EQ(j31, "TreeDeep4ID", j35, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j36), DQuery.DQCondition.EQ(j31, "TreeDeep5ID", j36, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j36), DQuery.DQCondition.EQ(j31, "TreeDeep5ID", j36, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j37), DQuery.DQCondition.EQ(j31, "TreeDeep6ID", j37, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j37), DQuery.DQCondition.EQ(j31, "TreeDeep6ID", j37, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j38), DQuery.DQCondition.EQ(j31, "TreeDeep7ID", j38, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j38), DQuery.DQCondition.EQ(j31, "TreeDeep7ID", j38, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j39), DQuery.DQCondition.EQ(j31, "TreeDeep8ID", j39, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j39), DQuery.DQCondition.EQ(j31, "TreeDeep8ID", j39, "ID"));
 
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j40), DQuery.DQCondition.EQ(j5, "Catalog34_ID", j40, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j41), DQuery.DQCondition.EQ(j40, "TreeDeep1ID", j41, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j41), DQuery.DQCondition.EQ(j40, "TreeDeep1ID", j41, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j42), DQuery.DQCondition.EQ(j40, "TreeDeep2ID", j42, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j42), DQuery.DQCondition.EQ(j40, "TreeDeep2ID", j42, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j43), DQuery.DQCondition.EQ(j40, "TreeDeep3ID", j43, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j43), DQuery.DQCondition.EQ(j40, "TreeDeep3ID", j43, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j44), DQuery.DQCondition.EQ(j40, "TreeDeep4ID", j44, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j44), DQuery.DQCondition.EQ(j40, "TreeDeep4ID", j44, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j45), DQuery.DQCondition.EQ(j40, "TreeDeep5ID", j45, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j45), DQuery.DQCondition.EQ(j40, "TreeDeep5ID", j45, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j46), DQuery.DQCondition.EQ(j40, "TreeDeep6ID", j46, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j46), DQuery.DQCondition.EQ(j40, "TreeDeep6ID", j46, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j47), DQuery.DQCondition.EQ(j40, "TreeDeep7ID", j47, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j47), DQuery.DQCondition.EQ(j40, "TreeDeep7ID", j47, "ID"));
 
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQuery.DQDmoSource(j48), DQuery.DQCondition.EQ(j40, "TreeDeep8ID", j48, "ID"));
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQuery.DQDmoSource(j48), DQuery.DQCondition.EQ(j40, "TreeDeep8ID", j48, "ID"));
 
             // Only bills whose BillState equals the approved state are listed. Bills in any other
             // state never appear, whatever their details hold.
