@@ -302,8 +302,9 @@ namespace FendaVan.Sale.BO.Views
         #region 视图设置
         /// <summary>
         /// Builds the SQL for this view. The root is StoreDetail, and every other table is
-        /// inner-joined onto it. Column aliases are then added on the built SelectDom. Each alias
-        /// must match a property name on this class exactly, or that property stays unfilled.
+        /// inner-joined onto it, except the tree levels, which are left-joined. Column aliases are
+        /// then added on the built SelectDom. Each alias must match a property name on this class
+        /// exactly, or that property stays unfilled.
         /// </summary>
         public ISqlDom CreateView()
         {
@@ -353,10 +354,10 @@ namespace FendaVan.Sale.BO.Views
             // StoreDetail is the root table, so each output row is one stock row that survives
             // every join and the quantity filter.
             DQueryDom queryDom = new DQueryDom(alias);
-            // Every join is an inner join. A stock row only appears if all of these resolve: its
-            // goods item, batch, class, both catalogs, the store, and all eight TreeDeep IDs of
-            // the class and of both catalogs. A row whose goods item has no batch, or whose tree
-            // level is null, drops out of the view.
+            // Every join but the tree-level joins is an inner join. A stock row only appears if all
+            // of these resolve: its goods item, batch, class, both catalogs and the store. A row
+            // whose goods item has no batch drops out of the view. The TreeDeep level joins are
+            // left joins, so a null tree level leaves a null name.
             queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias2), DQCondition.EQ(alias, "Goods_ID", alias2, "ID"));
             queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias3), DQCondition.EQ(alias, "BatchNo_ID", alias3, "ID"));
             // The class joins from Goods, not from StoreDetail. The category therefore always
@@ -365,35 +366,35 @@ namespace FendaVan.Sale.BO.Views
             // Levels 1 to 8 all join from alias4, the item's own class. They do not chain from one
             // level to the next. Each TreeDeepNID on the class row points straight at the ancestor
             // at that depth.
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias5), DQCondition.EQ(alias4, "TreeDeep1ID", alias5, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias6), DQCondition.EQ(alias4, "TreeDeep2ID", alias6, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias7), DQCondition.EQ(alias4, "TreeDeep3ID", alias7, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias8), DQCondition.EQ(alias4, "TreeDeep4ID", alias8, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias9), DQCondition.EQ(alias4, "TreeDeep5ID", alias9, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias10), DQCondition.EQ(alias4, "TreeDeep6ID", alias10, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias11), DQCondition.EQ(alias4, "TreeDeep7ID", alias11, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias12), DQCondition.EQ(alias4, "TreeDeep8ID", alias12, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias5), DQCondition.EQ(alias4, "TreeDeep1ID", alias5, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias6), DQCondition.EQ(alias4, "TreeDeep2ID", alias6, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias7), DQCondition.EQ(alias4, "TreeDeep3ID", alias7, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias8), DQCondition.EQ(alias4, "TreeDeep4ID", alias8, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias9), DQCondition.EQ(alias4, "TreeDeep5ID", alias9, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias10), DQCondition.EQ(alias4, "TreeDeep6ID", alias10, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias11), DQCondition.EQ(alias4, "TreeDeep7ID", alias11, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias12), DQCondition.EQ(alias4, "TreeDeep8ID", alias12, "ID"));
             // The brand tree is reached through Goods.Catalog33_ID and the product-line tree
             // through Goods.Catalog34_ID. The only difference between the two blocks is which
             // Goods column starts them.
             queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias13), DQCondition.EQ(alias2, "Catalog33_ID", alias13, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias14), DQCondition.EQ(alias13, "TreeDeep1ID", alias14, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias15), DQCondition.EQ(alias13, "TreeDeep2ID", alias15, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias16), DQCondition.EQ(alias13, "TreeDeep3ID", alias16, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias17), DQCondition.EQ(alias13, "TreeDeep4ID", alias17, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias18), DQCondition.EQ(alias13, "TreeDeep5ID", alias18, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias19), DQCondition.EQ(alias13, "TreeDeep6ID", alias19, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias20), DQCondition.EQ(alias13, "TreeDeep7ID", alias20, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias21), DQCondition.EQ(alias13, "TreeDeep8ID", alias21, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias14), DQCondition.EQ(alias13, "TreeDeep1ID", alias14, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias15), DQCondition.EQ(alias13, "TreeDeep2ID", alias15, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias16), DQCondition.EQ(alias13, "TreeDeep3ID", alias16, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias17), DQCondition.EQ(alias13, "TreeDeep4ID", alias17, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias18), DQCondition.EQ(alias13, "TreeDeep5ID", alias18, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias19), DQCondition.EQ(alias13, "TreeDeep6ID", alias19, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias20), DQCondition.EQ(alias13, "TreeDeep7ID", alias20, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias21), DQCondition.EQ(alias13, "TreeDeep8ID", alias21, "ID"));
             queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias22), DQCondition.EQ(alias2, "Catalog34_ID", alias22, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias23), DQCondition.EQ(alias22, "TreeDeep1ID", alias23, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias24), DQCondition.EQ(alias22, "TreeDeep2ID", alias24, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias25), DQCondition.EQ(alias22, "TreeDeep3ID", alias25, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias26), DQCondition.EQ(alias22, "TreeDeep4ID", alias26, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias27), DQCondition.EQ(alias22, "TreeDeep5ID", alias27, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias28), DQCondition.EQ(alias22, "TreeDeep6ID", alias28, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias29), DQCondition.EQ(alias22, "TreeDeep7ID", alias29, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias30), DQCondition.EQ(alias22, "TreeDeep8ID", alias30, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias23), DQCondition.EQ(alias22, "TreeDeep1ID", alias23, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias24), DQCondition.EQ(alias22, "TreeDeep2ID", alias24, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias25), DQCondition.EQ(alias22, "TreeDeep3ID", alias25, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias26), DQCondition.EQ(alias22, "TreeDeep4ID", alias26, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias27), DQCondition.EQ(alias22, "TreeDeep5ID", alias27, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias28), DQCondition.EQ(alias22, "TreeDeep6ID", alias28, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias29), DQCondition.EQ(alias22, "TreeDeep7ID", alias29, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias30), DQCondition.EQ(alias22, "TreeDeep8ID", alias30, "ID"));
             // The store join comes last but is still an inner join. A stock row pointing at a
             // missing store is left out.
             queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias31), DQCondition.EQ(alias, "Store_ID", alias31, "ID"));
