@@ -81,10 +81,11 @@ namespace FendaVan.Sale.BO.Views
             var e8 = new JoinAlias("Catalog348", typeof(Catalog));
             //查询动态表达式
             var query = new DQueryDom(viRecordItemForm);
-            // Every join below except the one to BatchNo is an inner join, so a detail row appears
-            // in the view only when its goods, class, both catalogs, tree cache entry, store,
-            // accounting unit and all 24 tree-level rows exist. A row whose batch ID has no match
-            // in BatchNo is kept here with an empty batch name.
+            // Every join below except the one to BatchNo and the 24 tree-level joins is an inner
+            // join, so a detail row appears in the view only when its goods, class, both catalogs,
+            // tree cache entry, store and accounting unit exist. A row whose batch ID has no match
+            // in BatchNo is kept here with an empty batch name, and a missing tree level leaves a
+            // null name.
             query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(viGoodsDoc), DQCondition.EQ(viRecordItemForm, "Goods_ID", viGoodsDoc, "ID"));
             query.From.AddJoin(JoinType.Left, new DQDmoSource(viGoodsBatch), DQCondition.EQ(viRecordItemForm, "BatchNo_ID", viGoodsBatch, "ID"));
             query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(viGoodsClass), DQCondition.EQ(viGoodsDoc, "GoodsClass_ID", viGoodsClass, "ID"));
@@ -98,43 +99,43 @@ namespace FendaVan.Sale.BO.Views
             // a matching accounting unit removes all of its movements from the view.
             query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(viAccountingUnit), DQCondition.EQ(viScmFormRecord, "AccountingUnit_ID", viAccountingUnit, "ID"));
             
-            // Each of the eight ancestor levels is joined on its own. Because these are inner
-            // joins, a class whose TreeDeepNID has no matching GoodsClass row drops the detail
-            // row. A class with fewer than eight real levels therefore needs every TreeDeepNID to
-            // point at an existing row.
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(gc1), DQCondition.EQ(viGoodsClass, "TreeDeep1ID", gc1, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(gc2), DQCondition.EQ(viGoodsClass, "TreeDeep2ID", gc2, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(gc3), DQCondition.EQ(viGoodsClass, "TreeDeep3ID", gc3, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(gc4), DQCondition.EQ(viGoodsClass, "TreeDeep4ID", gc4, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(gc5), DQCondition.EQ(viGoodsClass, "TreeDeep5ID", gc5, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(gc6), DQCondition.EQ(viGoodsClass, "TreeDeep6ID", gc6, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(gc7), DQCondition.EQ(viGoodsClass, "TreeDeep7ID", gc7, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(gc8), DQCondition.EQ(viGoodsClass, "TreeDeep8ID", gc8, "ID"));
+            // Each of the eight ancestor levels is joined on its own. Because these are left
+            // joins, a class whose TreeDeepNID has no matching GoodsClass row keeps the detail
+            // row with a null name at that level. A class with fewer than eight real levels
+            // therefore gets null names at the deeper levels.
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(gc1), DQCondition.EQ(viGoodsClass, "TreeDeep1ID", gc1, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(gc2), DQCondition.EQ(viGoodsClass, "TreeDeep2ID", gc2, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(gc3), DQCondition.EQ(viGoodsClass, "TreeDeep3ID", gc3, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(gc4), DQCondition.EQ(viGoodsClass, "TreeDeep4ID", gc4, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(gc5), DQCondition.EQ(viGoodsClass, "TreeDeep5ID", gc5, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(gc6), DQCondition.EQ(viGoodsClass, "TreeDeep6ID", gc6, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(gc7), DQCondition.EQ(viGoodsClass, "TreeDeep7ID", gc7, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(gc8), DQCondition.EQ(viGoodsClass, "TreeDeep8ID", gc8, "ID"));
 
             // This is the same eight-level ancestor expansion, applied to the Catalog33 hierarchy
             // through aliases c1 to c8. The alias names Catalog331 to Catalog338 are the table
             // prefixes used in the Name columns selected below.
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(c1), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep1ID", c1, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(c2), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep2ID", c2, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(c3), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep3ID", c3, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(c4), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep4ID", c4, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(c5), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep5ID", c5, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(c6), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep6ID", c6, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(c7), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep7ID", c7, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(c8), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep8ID", c8, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(c1), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep1ID", c1, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(c2), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep2ID", c2, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(c3), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep3ID", c3, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(c4), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep4ID", c4, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(c5), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep5ID", c5, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(c6), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep6ID", c6, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(c7), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep7ID", c7, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(c8), DQCondition.EQ(viGoodsCatalogOne, "TreeDeep8ID", c8, "ID"));
 
 
             // This is the same eight-level expansion for the Catalog34 hierarchy through aliases
             // e1 to e8, named Catalog341 to Catalog348. Keep each alias name in step with the
             // matching select expression.
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(e1), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep1ID", e1, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(e2), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep2ID", e2, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(e3), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep3ID", e3, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(e4), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep4ID", e4, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(e5), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep5ID", e5, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(e6), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep6ID", e6, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(e7), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep7ID", e7, "ID"));
-            query.From.AddJoin(JoinType.INNEREQUIJOIN, new DQDmoSource(e8), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep8ID", e8, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(e1), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep1ID", e1, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(e2), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep2ID", e2, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(e3), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep3ID", e3, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(e4), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep4ID", e4, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(e5), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep5ID", e5, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(e6), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep6ID", e6, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(e7), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep7ID", e7, "ID"));
+            query.From.AddJoin(JoinType.Left, new DQDmoSource(e8), DQCondition.EQ(viGoodsCatalogTwo, "TreeDeep8ID", e8, "ID"));
             
             // After Build the query is a plain SelectDom for SQL Server. The columns below are raw
             // T-SQL text that refers to the JoinAlias names, such as StoreDetail and Goods, so
