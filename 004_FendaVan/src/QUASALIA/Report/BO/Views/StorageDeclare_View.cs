@@ -75,42 +75,42 @@ namespace QUASALIA.Report.BO.Views
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias), DQCondition.EQ(joinAlias2, "StorageDeclare_ID", joinAlias, "ID"));
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias3), DQCondition.EQ(joinAlias2, "Goods_ID", joinAlias3, "ID"));
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias4), DQCondition.EQ(joinAlias3, "GoodsClass_ID", joinAlias4, "ID"));
-            // Every join here is an inner join, so a detail row is dropped from the view unless
-            // all eight TreeDeep ancestor IDs of its class resolve to existing GoodsClass rows. A
-            // class whose TreeDeepNID is NULL for any depth N makes that goods vanish from the
-            // report.
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias5), DQCondition.EQ(joinAlias4, "TreeDeep1ID", joinAlias5, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias6), DQCondition.EQ(joinAlias4, "TreeDeep2ID", joinAlias6, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias7), DQCondition.EQ(joinAlias4, "TreeDeep3ID", joinAlias7, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias8), DQCondition.EQ(joinAlias4, "TreeDeep4ID", joinAlias8, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias9), DQCondition.EQ(joinAlias4, "TreeDeep5ID", joinAlias9, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias10), DQCondition.EQ(joinAlias4, "TreeDeep6ID", joinAlias10, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias11), DQCondition.EQ(joinAlias4, "TreeDeep7ID", joinAlias11, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias12), DQCondition.EQ(joinAlias4, "TreeDeep8ID", joinAlias12, "ID"));
+            // Every join here is an inner join except the TreeDeep level joins, which are left
+            // joins, so a detail row stays in the view even if some TreeDeep ancestor IDs of its
+            // class do not resolve to existing GoodsClass rows. A class whose TreeDeepNID is NULL
+            // for a depth N gets a null name at that depth.
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias5), DQCondition.EQ(joinAlias4, "TreeDeep1ID", joinAlias5, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias6), DQCondition.EQ(joinAlias4, "TreeDeep2ID", joinAlias6, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias7), DQCondition.EQ(joinAlias4, "TreeDeep3ID", joinAlias7, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias8), DQCondition.EQ(joinAlias4, "TreeDeep4ID", joinAlias8, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias9), DQCondition.EQ(joinAlias4, "TreeDeep5ID", joinAlias9, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias10), DQCondition.EQ(joinAlias4, "TreeDeep6ID", joinAlias10, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias11), DQCondition.EQ(joinAlias4, "TreeDeep7ID", joinAlias11, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias12), DQCondition.EQ(joinAlias4, "TreeDeep8ID", joinAlias12, "ID"));
 
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias13), DQCondition.EQ(joinAlias3, "Catalog33_ID", joinAlias13, "ID"));
-            // Same inner-join rule for the brand hierarchy: a row survives only if the goods has a
-            // Catalog33 entry and all eight of its TreeDeep ancestors exist.
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias14), DQCondition.EQ(joinAlias13, "TreeDeep1ID", joinAlias14, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias15), DQCondition.EQ(joinAlias13, "TreeDeep2ID", joinAlias15, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias16), DQCondition.EQ(joinAlias13, "TreeDeep3ID", joinAlias16, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias17), DQCondition.EQ(joinAlias13, "TreeDeep4ID", joinAlias17, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias18), DQCondition.EQ(joinAlias13, "TreeDeep5ID", joinAlias18, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias19), DQCondition.EQ(joinAlias13, "TreeDeep6ID", joinAlias19, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias20), DQCondition.EQ(joinAlias13, "TreeDeep7ID", joinAlias20, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias21), DQCondition.EQ(joinAlias13, "TreeDeep8ID", joinAlias21, "ID"));
+            // Same rule for the brand hierarchy: a row survives only if the goods has a Catalog33
+            // entry, and a missing TreeDeep ancestor leaves a null name.
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias14), DQCondition.EQ(joinAlias13, "TreeDeep1ID", joinAlias14, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias15), DQCondition.EQ(joinAlias13, "TreeDeep2ID", joinAlias15, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias16), DQCondition.EQ(joinAlias13, "TreeDeep3ID", joinAlias16, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias17), DQCondition.EQ(joinAlias13, "TreeDeep4ID", joinAlias17, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias18), DQCondition.EQ(joinAlias13, "TreeDeep5ID", joinAlias18, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias19), DQCondition.EQ(joinAlias13, "TreeDeep6ID", joinAlias19, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias20), DQCondition.EQ(joinAlias13, "TreeDeep7ID", joinAlias20, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias21), DQCondition.EQ(joinAlias13, "TreeDeep8ID", joinAlias21, "ID"));
 
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias22), DQCondition.EQ(joinAlias3, "Catalog34_ID", joinAlias22, "ID"));
-            // Same inner-join rule for the product-line hierarchy through Catalog34; goods without
-            // a product line, or with any unresolved ancestor level, are excluded.
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias23), DQCondition.EQ(joinAlias22, "TreeDeep1ID", joinAlias23, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias24), DQCondition.EQ(joinAlias22, "TreeDeep2ID", joinAlias24, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias25), DQCondition.EQ(joinAlias22, "TreeDeep3ID", joinAlias25, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias26), DQCondition.EQ(joinAlias22, "TreeDeep4ID", joinAlias26, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias27), DQCondition.EQ(joinAlias22, "TreeDeep5ID", joinAlias27, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias28), DQCondition.EQ(joinAlias22, "TreeDeep6ID", joinAlias28, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias29), DQCondition.EQ(joinAlias22, "TreeDeep7ID", joinAlias29, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(joinAlias30), DQCondition.EQ(joinAlias22, "TreeDeep8ID", joinAlias30, "ID"));
+            // Same rule for the product-line hierarchy through Catalog34; goods without a product
+            // line are excluded, and an unresolved ancestor level leaves a null name.
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias23), DQCondition.EQ(joinAlias22, "TreeDeep1ID", joinAlias23, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias24), DQCondition.EQ(joinAlias22, "TreeDeep2ID", joinAlias24, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias25), DQCondition.EQ(joinAlias22, "TreeDeep3ID", joinAlias25, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias26), DQCondition.EQ(joinAlias22, "TreeDeep4ID", joinAlias26, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias27), DQCondition.EQ(joinAlias22, "TreeDeep5ID", joinAlias27, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias28), DQCondition.EQ(joinAlias22, "TreeDeep6ID", joinAlias28, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias29), DQCondition.EQ(joinAlias22, "TreeDeep7ID", joinAlias29, "ID"));
+            dQueryDom.From.AddJoin(JoinType.Left, new DQDmoSource(joinAlias30), DQCondition.EQ(joinAlias22, "TreeDeep8ID", joinAlias30, "ID"));
 
             // Only declarations whose BillState is approved or completed are included; drafts and
             // other states never appear in the view.
