@@ -41,8 +41,8 @@ namespace FendaVan.Sale.BO.Views
             JoinAlias ja16 = new JoinAlias("Dept7", typeof(Dept));
             JoinAlias ja17 = new JoinAlias("Dept8", typeof(Dept));
 
-            // Every join below is an inner join, so a receipt missing its buyer, head office,
-            // department, any of the eight department levels, accounting unit, handler, creator or
+            // Every join below but the eight department level joins is an inner join, so a receipt
+            // missing its buyer, head office, department, accounting unit, handler, creator or
             // approver drops out of the view entirely.
             DQueryDom trekDom = new DQueryDom(ja1);
             trekDom.From
@@ -54,31 +54,31 @@ namespace FendaVan.Sale.BO.Views
             trekDom.From
                 .AddJoin(JoinType.InnerJoin, new DQDmoSource(ja9), DQCondition.EQ(ja1, "Dept_ID", ja9, "ID"));
 
-            // Each TreeDeepNID must point to an existing department; a department with fewer
-            // levels drops out unless these columns reference a valid row.
+            // These are left joins; a department with fewer levels keeps its row, with a null
+            // name where a TreeDeepNID references no valid row.
             trekDom.From
-                .AddJoin(JoinType.InnerJoin, new DQDmoSource(ja10), DQCondition.EQ(ja9, "TreeDeep1ID", ja10, "ID"));
+                .AddJoin(JoinType.Left, new DQDmoSource(ja10), DQCondition.EQ(ja9, "TreeDeep1ID", ja10, "ID"));
 
             trekDom.From
-                .AddJoin(JoinType.InnerJoin, new DQDmoSource(ja11), DQCondition.EQ(ja9, "TreeDeep2ID", ja11, "ID"));
+                .AddJoin(JoinType.Left, new DQDmoSource(ja11), DQCondition.EQ(ja9, "TreeDeep2ID", ja11, "ID"));
 
             trekDom.From
-                .AddJoin(JoinType.InnerJoin, new DQDmoSource(ja12), DQCondition.EQ(ja9, "TreeDeep3ID", ja12, "ID"));
+                .AddJoin(JoinType.Left, new DQDmoSource(ja12), DQCondition.EQ(ja9, "TreeDeep3ID", ja12, "ID"));
 
             trekDom.From
-                .AddJoin(JoinType.InnerJoin, new DQDmoSource(ja13), DQCondition.EQ(ja9, "TreeDeep4ID", ja13, "ID"));
+                .AddJoin(JoinType.Left, new DQDmoSource(ja13), DQCondition.EQ(ja9, "TreeDeep4ID", ja13, "ID"));
 
             trekDom.From
-                .AddJoin(JoinType.InnerJoin, new DQDmoSource(ja14), DQCondition.EQ(ja9, "TreeDeep5ID", ja14, "ID"));
+                .AddJoin(JoinType.Left, new DQDmoSource(ja14), DQCondition.EQ(ja9, "TreeDeep5ID", ja14, "ID"));
 
             trekDom.From
-                .AddJoin(JoinType.InnerJoin, new DQDmoSource(ja15), DQCondition.EQ(ja9, "TreeDeep6ID", ja15, "ID"));
+                .AddJoin(JoinType.Left, new DQDmoSource(ja15), DQCondition.EQ(ja9, "TreeDeep6ID", ja15, "ID"));
 
             trekDom.From
-                .AddJoin(JoinType.InnerJoin, new DQDmoSource(ja16), DQCondition.EQ(ja9, "TreeDeep7ID", ja16, "ID"));
+                .AddJoin(JoinType.Left, new DQDmoSource(ja16), DQCondition.EQ(ja9, "TreeDeep7ID", ja16, "ID"));
 
             trekDom.From
-                .AddJoin(JoinType.InnerJoin, new DQDmoSource(ja17), DQCondition.EQ(ja9, "TreeDeep8ID", ja17, "ID"));
+                .AddJoin(JoinType.Left, new DQDmoSource(ja17), DQCondition.EQ(ja9, "TreeDeep8ID", ja17, "ID"));
 
             // ja5作为收款单的会计单位
             trekDom.From
