@@ -49,8 +49,9 @@ namespace FendaVan.Sale.BO.Views {
             JoinAlias catalog34Obj = new JoinAlias("Catalog34", typeof(Catalog));
 
             // The query is rooted at the request-detail view and every join below except the
-            // transfer-out join is an inner join. A row survives only if every other referenced record exists: warehouses, goods,
-            // batch, category, both catalogs, the department and all eight department tree levels.
+            // transfer-out join and the department level joins is an inner join. A row survives
+            // only if every other referenced record exists: warehouses, goods, batch, category,
+            // both catalogs and the department.
             DQueryDom dQueryDom = new DQueryDom(transferApplyDetailObj);
             // This joins the header to the detail view by ID. BillID and the header fields below
             // are read from this alias.
@@ -90,23 +91,23 @@ namespace FendaVan.Sale.BO.Views {
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj), DQCondition
                 .EQ(transferApplyObj, "Dept_ID", deptObj, "ID"));
             // Each of the eight Dept aliases resolves one TreeDeepNID of the request's department
-            // to a name. These are inner joins, so a department whose tree path leaves any of the
-            // eight level IDs without a matching Dept row drops out of the view entirely.
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj1), DQCondition
+            // to a name. These are left joins, so a department whose tree path leaves any of the
+            // eight level IDs without a matching Dept row keeps a null name at that level.
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj1), DQCondition
                 .EQ(deptObj, "TreeDeep1ID", deptObj1, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj2), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj2), DQCondition
                 .EQ(deptObj, "TreeDeep2ID", deptObj2, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj3), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj3), DQCondition
                 .EQ(deptObj, "TreeDeep3ID", deptObj3, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj4), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj4), DQCondition
                 .EQ(deptObj, "TreeDeep4ID", deptObj4, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj5), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj5), DQCondition
                 .EQ(deptObj, "TreeDeep5ID", deptObj5, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj6), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj6), DQCondition
                 .EQ(deptObj, "TreeDeep6ID", deptObj6, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj7), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj7), DQCondition
                 .EQ(deptObj, "TreeDeep7ID", deptObj7, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj8), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj8), DQCondition
                 .EQ(deptObj, "TreeDeep8ID", deptObj8, "ID"));
             // The DQuery is turned into a raw SelectDom for SQL Server here so that columns can be
             // added as plain SQL text. From this point on, column expressions refer to the join
