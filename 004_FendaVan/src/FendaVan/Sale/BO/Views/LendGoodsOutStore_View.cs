@@ -41,10 +41,10 @@ namespace FendaVan.Sale.BO.Views
             JoinAlias Dept7 = new JoinAlias("Dept7", typeof(Dept));
             JoinAlias Dept8 = new JoinAlias("Dept8", typeof(Dept));
 
-            // Every join is an inner join. A bill appears only if its detail, buyer, department,
-            // all eight TreeDeepNID ancestors, accounting unit, staff, creator and checker all
-            // resolve. A department whose TreeDeepNID is null at any level drops its bills from
-            // the view.
+            // Every join but the TreeDeepNID level joins is an inner join. A bill appears only if
+            // its detail, buyer, department, accounting unit, staff, creator and checker all
+            // resolve. The level joins are left joins, so a department whose TreeDeepNID is null
+            // at some level keeps its bills, with a null name at that level.
             DQueryDom query = new DQueryDom(LendGoodsOutStore);
             // There is one row per detail line, not per bill, so BillID repeats when a bill has
             // several details. The buyer is taken from each detail rather than from the bill
@@ -56,21 +56,21 @@ namespace FendaVan.Sale.BO.Views
                   new DQDmoSource(Buyer), DQCondition.EQ(LendGoodsOutStore_Detail, "Buyer_ID", Buyer, "ID"));
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
               new DQDmoSource(Dept), DQCondition.EQ(LendGoodsOutStore, "Dept_ID",  Dept, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept1), DQCondition.EQ(Dept, "TreeDeep1ID" , Dept1, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept2), DQCondition.EQ(Dept, "TreeDeep2ID", Dept2, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept3), DQCondition.EQ(Dept, "TreeDeep3ID" , Dept3, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept4), DQCondition.EQ(Dept, "TreeDeep4ID" , Dept4, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept5), DQCondition.EQ(Dept, "TreeDeep5ID", Dept5, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept6), DQCondition.EQ(Dept, "TreeDeep6ID", Dept6, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept7), DQCondition.EQ(Dept, "TreeDeep7ID", Dept7, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept8), DQCondition.EQ(Dept, "TreeDeep8ID", Dept8, "ID"));
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
              new DQDmoSource(AccountingUnit), DQCondition.EQ(LendGoodsOutStore, "AccountingUnit_ID", AccountingUnit, "ID"));
@@ -193,9 +193,10 @@ namespace FendaVan.Sale.BO.Views
             JoinAlias Dept7 = new JoinAlias("Dept7", typeof(Dept));
             JoinAlias Dept8 = new JoinAlias("Dept8", typeof(Dept));
 
-            // The inner joins have the same effect as in the lend-out view. Any unresolved
-            // department level, user, staff, accounting unit or buyer excludes the row, and there
-            // is one row per detail line, with the buyer taken from the detail.
+            // The joins have the same effect as in the lend-out view. Any unresolved user, staff,
+            // accounting unit or buyer excludes the row, an unresolved department level leaves a
+            // null name, and there is one row per detail line, with the buyer taken from the
+            // detail.
             DQueryDom query = new DQueryDom(ReturnGoodsInStore);
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
                 new DQDmoSource(ReturnGoodsInStore_Detail)
@@ -204,21 +205,21 @@ namespace FendaVan.Sale.BO.Views
                   new DQDmoSource(Buyer), DQCondition.EQ(ReturnGoodsInStore_Detail, "Buyer_ID", Buyer, "ID"));
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
          new DQDmoSource(Dept), DQCondition.EQ(ReturnGoodsInStore, "Dept_ID",  Dept, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept1), DQCondition.EQ(Dept, "TreeDeep1ID", Dept1, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept2), DQCondition.EQ(Dept, "TreeDeep2ID" , Dept2, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept3), DQCondition.EQ(Dept, "TreeDeep3ID" , Dept3, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept4), DQCondition.EQ(Dept, "TreeDeep4ID", Dept4, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept5), DQCondition.EQ(Dept, "TreeDeep5ID", Dept5, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept6), DQCondition.EQ(Dept, "TreeDeep6ID", Dept6, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept7), DQCondition.EQ(Dept, "TreeDeep7ID", Dept7, "ID"));
-            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
+            query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left,
              new DQDmoSource(Dept8), DQCondition.EQ(Dept, "TreeDeep8ID", Dept8, "ID"));
             query.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin,
              new DQDmoSource(AccountingUnit), DQCondition.EQ(ReturnGoodsInStore, "AccountingUnit_ID", AccountingUnit, "ID"));
