@@ -114,9 +114,9 @@ namespace QUASALIA.Report.BO.Views
             // more than one row shares that pair, the line appears once per row.
             JoinAlias basePriceAlias = new JoinAlias("basePrice", typeof(BasePrice_Detail));
             // The bill detail line is the root, so the view has one row per detail line,
-            // multiplied only by the base price join. Every join added below is inner, so a line
-            // appears only when every referenced row exists. The where clause also keeps only
-            // lines whose InnerTransferIn_ID is null.
+            // multiplied only by the base price join. Every join added below but the TreeDeepNID
+            // level joins is inner, so a line appears only when every other referenced row exists.
+            // The where clause also keeps only lines whose InnerTransferIn_ID is null.
             DQueryDom dquery = new DQueryDom(AccountBill_DetailAlias);
             //------------------连接存货
             dquery.From.AddJoin(JoinType.Inner,
@@ -131,45 +131,45 @@ namespace QUASALIA.Report.BO.Views
                  GoodsClassAlias, "ID")
                  );
             // Each TreeDeepNID join reads the ancestor at that depth of the goods class path.
-            // Since these are inner joins, a class with a null TreeDeepNID for any of the eight
-            // depths removes its lines from the view. The same rule holds for the catalog, zone,
-            // buyer class and department trees below.
-            dquery.From.AddJoin(JoinType.Inner,
+            // Since these are left joins, a class with a null TreeDeepNID for any of the eight
+            // depths keeps its lines, with a null name at that depth. The same rule holds for the
+            // catalog, zone, buyer class and department trees below.
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(GoodsClass1Alias),
                  DQCondition.EQ(GoodsClassAlias, "TreeDeep1ID",
                  GoodsClass1Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(GoodsClass2Alias),
                  DQCondition.EQ(GoodsClassAlias, "TreeDeep2ID",
                  GoodsClass2Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(GoodsClass3Alias),
                  DQCondition.EQ(GoodsClassAlias, "TreeDeep3ID",
                  GoodsClass3Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(GoodsClass4Alias),
                  DQCondition.EQ(GoodsClassAlias, "TreeDeep4ID",
                  GoodsClass4Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(GoodsClass5Alias),
                  DQCondition.EQ(GoodsClassAlias, "TreeDeep5ID",
                  GoodsClass5Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(GoodsClass6Alias),
                  DQCondition.EQ(GoodsClassAlias, "TreeDeep6ID",
                  GoodsClass6Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(GoodsClass7Alias),
                  DQCondition.EQ(GoodsClassAlias, "TreeDeep7ID",
                  GoodsClass7Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(GoodsClass8Alias),
                  DQCondition.EQ(GoodsClassAlias, "TreeDeep8ID",
                  GoodsClass8Alias, "ID")
@@ -180,42 +180,42 @@ namespace QUASALIA.Report.BO.Views
                  DQCondition.EQ(GoodsAlias, "Catalog33_ID",
                  Catalog33Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog331Alias),
                  DQCondition.EQ(Catalog33Alias, "TreeDeep1ID",
                  Catalog331Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog332Alias),
                  DQCondition.EQ(Catalog33Alias, "TreeDeep2ID",
                  Catalog332Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog333Alias),
                  DQCondition.EQ(Catalog33Alias, "TreeDeep3ID",
                  Catalog333Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog334Alias),
                  DQCondition.EQ(Catalog33Alias, "TreeDeep4ID",
                  Catalog334Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog335Alias),
                  DQCondition.EQ(Catalog33Alias, "TreeDeep5ID",
                  Catalog335Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog336Alias),
                  DQCondition.EQ(Catalog33Alias, "TreeDeep6ID",
                  Catalog336Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog337Alias),
                  DQCondition.EQ(Catalog33Alias, "TreeDeep7ID",
                  Catalog337Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog338Alias),
                  DQCondition.EQ(Catalog33Alias, "TreeDeep8ID",
                  Catalog338Alias, "ID")
@@ -225,42 +225,42 @@ namespace QUASALIA.Report.BO.Views
                  DQCondition.EQ(GoodsAlias, "Catalog34_ID",
                  Catalog34Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog341Alias),
                  DQCondition.EQ(Catalog34Alias, "TreeDeep1ID",
                  Catalog341Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog342Alias),
                  DQCondition.EQ(Catalog34Alias, "TreeDeep2ID",
                  Catalog342Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog343Alias),
                  DQCondition.EQ(Catalog34Alias, "TreeDeep3ID",
                  Catalog343Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog344Alias),
                  DQCondition.EQ(Catalog34Alias, "TreeDeep4ID",
                  Catalog344Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog345Alias),
                  DQCondition.EQ(Catalog34Alias, "TreeDeep5ID",
                  Catalog345Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog346Alias),
                  DQCondition.EQ(Catalog34Alias, "TreeDeep6ID",
                  Catalog346Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog347Alias),
                  DQCondition.EQ(Catalog34Alias, "TreeDeep7ID",
                  Catalog347Alias, "ID")
                  );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                  new DQDmoSource(Catalog348Alias),
                  DQCondition.EQ(Catalog34Alias, "TreeDeep8ID",
                  Catalog348Alias, "ID")
@@ -290,42 +290,42 @@ namespace QUASALIA.Report.BO.Views
                 DQCondition.EQ(BuyerAlias, "Zone_ID",
                 ZoneAlias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Zone1Alias),
                 DQCondition.EQ(ZoneAlias, "TreeDeep1ID",
                 Zone1Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Zone2Alias),
                 DQCondition.EQ(ZoneAlias, "TreeDeep2ID",
                 Zone2Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Zone3Alias),
                 DQCondition.EQ(ZoneAlias, "TreeDeep3ID",
                 Zone3Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Zone4Alias),
                 DQCondition.EQ(ZoneAlias, "TreeDeep4ID",
                 Zone4Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Zone5Alias),
                 DQCondition.EQ(ZoneAlias, "TreeDeep5ID",
                 Zone5Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Zone6Alias),
                 DQCondition.EQ(ZoneAlias, "TreeDeep6ID",
                 Zone6Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Zone7Alias),
                 DQCondition.EQ(ZoneAlias, "TreeDeep7ID",
                 Zone7Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Zone8Alias),
                 DQCondition.EQ(ZoneAlias, "TreeDeep8ID",
                 Zone8Alias, "ID")
@@ -335,42 +335,42 @@ namespace QUASALIA.Report.BO.Views
                 DQCondition.EQ(BuyerAlias, "BuyerClass_ID",
                 BuyerClassAlias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(BuyerClass1Alias),
                 DQCondition.EQ(BuyerClassAlias, "TreeDeep1ID",
                 BuyerClass1Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(BuyerClass2Alias),
                 DQCondition.EQ(BuyerClassAlias, "TreeDeep2ID",
                 BuyerClass2Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(BuyerClass3Alias),
                 DQCondition.EQ(BuyerClassAlias, "TreeDeep3ID",
                 BuyerClass3Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(BuyerClass4Alias),
                 DQCondition.EQ(BuyerClassAlias, "TreeDeep4ID",
                 BuyerClass4Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(BuyerClass5Alias),
                 DQCondition.EQ(BuyerClassAlias, "TreeDeep5ID",
                 BuyerClass5Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(BuyerClass6Alias),
                 DQCondition.EQ(BuyerClassAlias, "TreeDeep6ID",
                 BuyerClass6Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(BuyerClass7Alias),
                 DQCondition.EQ(BuyerClassAlias, "TreeDeep7ID",
                 BuyerClass7Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(BuyerClass8Alias),
                 DQCondition.EQ(BuyerClassAlias, "TreeDeep8ID",
                 BuyerClass8Alias, "ID")
@@ -380,42 +380,42 @@ namespace QUASALIA.Report.BO.Views
                 DQCondition.EQ(AccountBillAlias, "Dept_ID",
                 DeptAlias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Dept1Alias),
                 DQCondition.EQ(DeptAlias, "TreeDeep1ID",
                 Dept1Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Dept2Alias),
                 DQCondition.EQ(DeptAlias, "TreeDeep2ID",
                 Dept2Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Dept3Alias),
                 DQCondition.EQ(DeptAlias, "TreeDeep3ID",
                 Dept3Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Dept4Alias),
                 DQCondition.EQ(DeptAlias, "TreeDeep4ID",
                 Dept4Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Dept5Alias),
                 DQCondition.EQ(DeptAlias, "TreeDeep5ID",
                 Dept5Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Dept6Alias),
                 DQCondition.EQ(DeptAlias, "TreeDeep6ID",
                 Dept6Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Dept7Alias),
                 DQCondition.EQ(DeptAlias, "TreeDeep7ID",
                 Dept7Alias, "ID")
                 );
-            dquery.From.AddJoin(JoinType.Inner,
+            dquery.From.AddJoin(JoinType.Left,
                 new DQDmoSource(Dept8Alias),
                 DQCondition.EQ(DeptAlias, "TreeDeep8ID",
                 Dept8Alias, "ID")
