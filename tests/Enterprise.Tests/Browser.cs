@@ -160,7 +160,7 @@ namespace Enterprise.Tests
             return d;
         }
 
-        /// <summary>A tree node (class, brand or product line) that is its own ancestor at every depth, as the views' inner joins need.</summary>
+        /// <summary>A tree node (class, brand or product line) that is its own ancestor at every depth, so the views' left-joined levels all show its name.</summary>
         public static T Node<T>(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, T node) where T : FendaVan.WPFFrameworks.TreeBaseInfo
         {
             s.Insert(node);
