@@ -354,12 +354,12 @@ namespace FendaVan.Sale.BO.Views
             // StoreDetail is the root table, so each output row is one stock row that survives
             // every join and the quantity filter.
             DQueryDom queryDom = new DQueryDom(alias);
-            // Every join but the tree-level joins is an inner join. A stock row only appears if all
-            // of these resolve: its goods item, batch, class, both catalogs and the store. A row
-            // whose goods item has no batch drops out of the view. The TreeDeep level joins are
-            // left joins, so a null tree level leaves a null name.
+            // Every join but the batch and tree-level joins is an inner join. A stock row only
+            // appears if all of these resolve: its goods item, class, both catalogs and the store.
+            // The batch and TreeDeep level joins are left joins, so a row without a batch or a
+            // null tree level leaves a null name.
             queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias2), DQCondition.EQ(alias, "Goods_ID", alias2, "ID"));
-            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias3), DQCondition.EQ(alias, "BatchNo_ID", alias3, "ID"));
+            queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.Left, new DQDmoSource(alias3), DQCondition.EQ(alias, "BatchNo_ID", alias3, "ID"));
             // The class joins from Goods, not from StoreDetail. The category therefore always
             // follows the goods item's current class.
             queryDom.From.AddJoin(Forks.EnterpriseServices.SqlDoms.JoinType.InnerJoin, new DQDmoSource(alias4), DQCondition.EQ(alias2, "GoodsClass_ID", alias4, "ID"));
@@ -452,8 +452,7 @@ namespace FendaVan.Sale.BO.Views
             dom.Columns.AddExpression("StoreDetail.MainUnitNum", "MainUnitNum");
             dom.Columns.AddExpression("StoreDetail.SecondaryUnit1Num", "SecondaryUnit1Num");
             // BatchNo_ID comes from the stock row. BatchNo_Name comes from the joined BatchNo row.
-            // Because the batch join is an inner join, BatchNo_Name is filled in every row that
-            // appears.
+            // The batch join is a left join, so BatchNo_Name is null for a row without a batch.
             dom.Columns.AddExpression("StoreDetail.BatchNo_ID", "BatchNo_ID");
             dom.Columns.AddExpression("StoreDetail.CargoSpace", "CargoSpace");
             dom.Columns.AddExpression("StoreDetail.ProductionDate", "ProductionDate");

@@ -49,9 +49,9 @@ namespace FendaVan.Sale.BO.Views {
             JoinAlias catalog34Obj = new JoinAlias("Catalog34", typeof(Catalog));
 
             // The query is rooted at the request-detail view and every join below except the
-            // transfer-out join and the department level joins is an inner join. A row survives
-            // only if every other referenced record exists: warehouses, goods, batch, category,
-            // both catalogs and the department.
+            // transfer-out, batch and department level joins is an inner join. A row survives
+            // only if every other referenced record exists: warehouses, goods, category, both
+            // catalogs and the department.
             DQueryDom dQueryDom = new DQueryDom(transferApplyDetailObj);
             // This joins the header to the detail view by ID. BillID and the header fields below
             // are read from this alias.
@@ -73,9 +73,9 @@ namespace FendaVan.Sale.BO.Views {
                 .EQ(transferApplyObj, "OutStore_ID", outStoreObj, "ID"));
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(goodsObj), DQCondition
                 .EQ(transferApplyDetailObj, "Goods_ID", goodsObj, "ID"));
-            // This is an inner join on the batch, so detail lines without a batch are left out of
-            // the view.
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(batchNoObj), DQCondition
+            // This is a left join on the batch, so detail lines without a batch stay, with a null
+            // batch name.
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(batchNoObj), DQCondition
                 .EQ(transferApplyDetailObj, "BatchNo_ID", batchNoObj, "ID"));
             // The category join is needed for the GoodsClass columns selected below.
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(goodsClassObj), DQCondition
