@@ -94,7 +94,7 @@ namespace Enterprise.Tests
         [Fact]
         public void AccountBillDetailAnalyseGivesDateKeysAndStatisticPrices()
         {
-            long billId = 0;
+            long billId = 0, sundayId = 0;
             Database.Write(s =>
             {
                 var goods = new Goods
@@ -113,19 +113,25 @@ namespace Enterprise.Tests
                 var store = new Store { Name = "仓库A" }; s.Insert(store);
                 var car = new Car { Name = "车A" }; s.Insert(car);
                 var price = new BasePrice(); price.Details.Add(new BasePrice_Detail { Goods_ID = goods.ID, Price = 5m }); s.Insert(price);
-                var bill = new AccountBill
+                var dept = Node<Dept>(s, "部门A");
+                Func<DateTime, AccountBill> bill = entry =>
                 {
-                    BillState = 单据状态.已审核, Buyer_ID = buyer.ID, Dept_ID = Node<Dept>(s, "部门A").ID, Staff_ID = staff.ID, Staff_ID2 = staff.ID,
-                    SaleKind_ID = kind.ID, AccountingUnit_ID = unit.ID, HeadOffice_ID = ho.ID, SaleCreditPolicy_ID = policy.ID,
-                    EntryTime = new DateTime(2026, 3, 4, 9, 15, 0), OrderTime = new DateTime(2026, 2, 28, 23, 59, 0),
+                    var b = new AccountBill
+                    {
+                        BillState = 单据状态.已审核, Buyer_ID = buyer.ID, Dept_ID = dept.ID, Staff_ID = staff.ID, Staff_ID2 = staff.ID,
+                        SaleKind_ID = kind.ID, AccountingUnit_ID = unit.ID, HeadOffice_ID = ho.ID, SaleCreditPolicy_ID = policy.ID,
+                        EntryTime = entry, OrderTime = new DateTime(2026, 2, 28, 23, 59, 0),
+                    };
+                    b.Details.Add(new AccountBill_Detail
+                    {
+                        Goods_ID = goods.ID, Store_ID = store.ID, Car_ID = car.ID, Staff_ID3 = staff.ID, BasePrice_ID = price.ID,
+                        MainUnitNum = 40m, UnitNum = 40m, Money = 260m, RebatedMoney = 240m,
+                    });
+                    s.Insert(b);
+                    return b;
                 };
-                bill.Details.Add(new AccountBill_Detail
-                {
-                    Goods_ID = goods.ID, Store_ID = store.ID, Car_ID = car.ID, Staff_ID3 = staff.ID, BasePrice_ID = price.ID,
-                    MainUnitNum = 40m, UnitNum = 40m, Money = 260m, RebatedMoney = 240m,
-                });
-                s.Insert(bill);
-                billId = bill.ID;
+                billId = bill(new DateTime(2026, 3, 4, 9, 15, 0)).ID;
+                sundayId = bill(new DateTime(2026, 3, 8, 18, 30, 0)).ID;
             });
 
             var rows = Read(typeof(AccountBill_Detail_Analyse_View), "AccountBill_ID", billId, "AccountBill_ID",
@@ -137,6 +143,10 @@ namespace Enterprise.Tests
             Assert.Single(rows);
             Assert.Equal(new object[] { "2026-03-04", "2026-03", "2026", "2026-03-02～2026-03-08", "2026年3月上旬", "2026-02-28", "2026-02" }, rows[0].Take(7));
             Assert.Equal(new decimal?[] { 12m, 212.39m, 60m }, rows[0].Skip(7).Select(M));
+
+            // 2026-03-08 is a Sunday, the last day of that same week (not the first of the week after, 03-09～03-15).
+            var sunday = Read(typeof(AccountBill_Detail_Analyse_View), "AccountBill_ID", sundayId, "AccountBill_ID", "DayOfEntryTime", "WeekOfEntryTime");
+            Assert.Equal(new object[] { "2026-03-08", "2026-03-02～2026-03-08" }, sunday.Single());
         }
 
         [Fact]
