@@ -113,12 +113,13 @@ namespace Enterprise.Tests
         /// B2a-24 销售分析, June 2072, buyer B: 甲 10 at 10 (net price 9.333, rebated 90) and 10 at 12 (net 11.5, rebated
         /// 110); 乙 4 at 20 (net 18, rebated 72). Another buyer and July are left out. With 平均单价: 甲 20, price 220 / 20 = 11,
         /// net ROUND(93.33) + 115 = 208.33, rebated price 200 / 20 = 10. Without it the price is a grouping column.
+        /// August: 丙 5 at 8, a goods with no row in the line's base price list, is shown all the same (money 40).
         /// </summary>
         [Fact]
         public void SaleAnalyseComputesNetMoneyAndAveragePrices()
         {
             var mark = Mark("SA");
-            Buyer buyer = null; Goods g1 = null, g2 = null;
+            Buyer buyer = null; Goods g1 = null, g2 = null, g3 = null;
             Database.Write(s =>
             {
                 var w = AnalyseWorld.Create(s, mark);
@@ -128,11 +129,13 @@ namespace Enterprise.Tests
                 var dept = Node(s, new Dept { Name = mark + "部" });
                 g1 = w.Goods(s, mark + "1", mark + "甲", cls);
                 g2 = w.Goods(s, mark + "2", mark + "乙", cls);
+                g3 = new Goods { Code = mark + "3", Name = mark + "丙", GoodsClass_ID = cls.ID, Catalog33_ID = w.Brand.ID, Catalog34_ID = w.ProductLine.ID }; s.Insert(g3);
                 Func<Goods, decimal, decimal, decimal, decimal, AccountBill_Detail> line = (g, num, price, net, rebated) =>
                     new AccountBill_Detail { Goods_ID = g.ID, UnitNum = num, Price = price, Money = num * price, SaleOfferPrice = net, RebatedMoney = rebated };
                 w.Bill(s, dept, new DateTime(2072, 6, 3), line(g1, 10m, 10m, 9.333m, 90m), line(g2, 4m, 20m, 18m, 72m));
                 w.Bill(s, dept, new DateTime(2072, 6, 15), line(g1, 10m, 12m, 11.5m, 110m));
                 w.Bill(s, dept, new DateTime(2072, 7, 1), line(g1, 1m, 1m, 1m, 1m));
+                w.Bill(s, dept, new DateTime(2072, 8, 3), line(g3, 5m, 8m, 7m, 35m));
                 other.Bill(s, dept, new DateTime(2072, 6, 5), line(g1, 5m, 5m, 5m, 5m));
             });
             Func<PageForm> form = () => Range(new PageForm("/Reports/SaleAnalyse.aspx"), 3, "2072-06-01", "2072-06-30").Choose(buyer.Name);
@@ -144,6 +147,10 @@ namespace Enterprise.Tests
             grid = Run(form().Tick("平均单价", false).Tick("Goods_Name").Tick("Price").Tick("UnitNum"));
             Assert.Equal("存货名称|报价数量|价格", grid[0]);
             Assert.Equal(new[] { g2.Name + "|4.00|20.00", g1.Name + "|10.00|10.00", g1.Name + "|10.00|12.00" }, Body(grid));
+
+            // 丙 without a base price: 5 × 8 = 40, still in the analysis.
+            grid = Run(Range(new PageForm("/Reports/SaleAnalyse.aspx"), 3, "2072-08-01", "2072-08-31").Choose(buyer.Name).Tick("Goods_Name").Tick("UnitNum").Tick("Money"));
+            Assert.Equal(new[] { g3.Name + "|5.00|40.00" }, Body(grid));
         }
 
         // ---------------------------------------------------------------- price difference (B2a-26)
@@ -187,7 +194,8 @@ namespace Enterprise.Tests
         /// <summary>
         /// B2a-27 销售核销分析, head office H, entered 2020–2099, credit 30 days: bill A (2020-03-05, long overdue) 甲 10 /
         /// 100 with 4 / 40 written off and 乙 2 / 30 written off in full; bill B (2099-01-10, not due) 甲 5 / 50. 甲: 11 and
-        /// 110 open, of it 60 overdue and 50 not due; 乙 nothing open. Head office O is left out.
+        /// 110 open, of it 60 overdue and 50 not due; 乙 nothing open. Head office O is left out. Net prices: 甲 9 on A and 12 on
+        /// B, weighed by quantity (9 × 10 + 12 × 5) / 15 = 10; 乙 14 on 2 gives 14.
         /// </summary>
         [Fact]
         public void WriteOffAnalyseSplitsOpenMoneyByDueDate()
@@ -206,15 +214,15 @@ namespace Enterprise.Tests
                 {
                     var b = new AccountBill { BillState = 单据状态.已审核, HeadOffice_ID = h.ID, SaleCreditPolicy_ID = policy.ID, EntryTime = day }; s.Insert(b); return b;
                 };
-                Func<AccountBill, Goods, decimal, decimal, AccountBill_Detail> line = (b, g, num, money) =>
+                Func<AccountBill, Goods, decimal, decimal, decimal, AccountBill_Detail> line = (b, g, num, money, net) =>
                 {
-                    var d = new AccountBill_Detail { AccountBill_ID = b.ID, Goods_ID = g.ID, UnitNum = num, Money = money, RebatedMoney = money }; s.Insert(d); return d;
+                    var d = new AccountBill_Detail { AccountBill_ID = b.ID, Goods_ID = g.ID, UnitNum = num, Money = money, RebatedMoney = money, SaleOfferPrice = net }; s.Insert(d); return d;
                 };
                 var a = bill(ho, new DateTime(2020, 3, 5));
-                var a1 = line(a, g1, 10m, 100m);
-                var a2 = line(a, g2, 2m, 30m);
-                line(bill(ho, new DateTime(2099, 1, 10)), g1, 5m, 50m);
-                line(bill(other, new DateTime(2020, 3, 5)), g1, 9m, 90m);
+                var a1 = line(a, g1, 10m, 100m, 9m);
+                var a2 = line(a, g2, 2m, 30m, 14m);
+                line(bill(ho, new DateTime(2099, 1, 10)), g1, 5m, 50m, 12m);
+                line(bill(other, new DateTime(2020, 3, 5)), g1, 9m, 90m, 1m);
                 s.Insert(new CancelAccount_AccountBillGoodsDetail { CancelAccount_ID = cancel.ID, AccountBill_ID = a.ID, AccountBill_Detail_ID = a1.ID, ThisTimeCanceledMoney = 40m, ThisTimeCanceledUnitNum = 4m });
                 s.Insert(new CancelAccount_AccountBillGoodsDetail { CancelAccount_ID = cancel.ID, AccountBill_ID = a.ID, AccountBill_Detail_ID = a2.ID, ThisTimeCanceledMoney = 30m, ThisTimeCanceledUnitNum = 2m });
             });
@@ -224,6 +232,11 @@ namespace Enterprise.Tests
             Assert.Equal("存货名称|报价数量|折扣后金额|已核销金额|未核销报价数量|未核销金额|未到期金额|超期金额", grid[0]);
             Assert.Equal(new[] { g2.Name + "|2.00|30.00|30.00|0.00|0.00|0.00|0.00", g1.Name + "|15.00|150.00|40.00|11.00|110.00|50.00|60.00" }, Body(grid));
             Assert.Equal("合计|17.00|180.00|70.00|11.00|110.00|50.00|60.00", grid.Last());
+
+            // 销售净价 weighs each line's net price by its quantity (not 9 + 12 over 15 = 1.4, nor 14 / 2 = 7).
+            grid = Run(Range(new PageForm("/Reports/SaleWriteOffReport/SaleWriteOffAnalyse.aspx"), 3, "2020-01-01", "2099-12-31").Choose(ho.Name)
+                .Tick("Goods_Name").Tick("UnitNum").Tick("SaleOfferPrice"));
+            Assert.Equal(new[] { g2.Name + "|2.00|14.00", g1.Name + "|15.00|10.00" }, Body(grid));
         }
     }
 
