@@ -215,7 +215,8 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// B2a-09 应收明细帐汇总, February 2046, customers 甲 and 乙: opening 1000 / –, debit 400 / 50, credit 300 / –,
-        /// balance 1100 / 50.
+        /// balance 1100 / 50. Ending the period at 2046-02-10 00:00:00, the very time of 甲's receipt, gives the same
+        /// figures: the receipt counts in credit (300) and so in the balance 1000 + 400 − 300 = 1100, not 1400.
         /// </summary>
         [Fact]
         public void CurrentAccountReportGivesOpeningMovementsAndBalance()
@@ -224,6 +225,11 @@ namespace Enterprise.Tests
             var ho = SeedCurrentAccount(mark);
             var q = new PageForm("/Reports/CurrentAccountReport.aspx").Range("日期", "2046-02-01", "2046-02-28").Fill("往来客户", ho[0].ToString(), ho[1].ToString());
             q.Show("HeadOffice_Name");
+            Rows(q.Query(), new[] { "往来客户名称", "期初余额", "借方", "贷方", "余额" },
+                new[] { mark + "甲", "1000.00", "400.00", "300.00", "1100.00" }, new[] { mark + "乙", "", "50.00", "", "50.00" }, new[] { "合计", "1000.00", "450.00", "300.00", "1150.00" });
+
+            // The period ends at the receipt's own time: it counts in credit and in the balance alike.
+            q.Range("日期", "2046-02-01", "2046-02-10 00:00:00");
             Rows(q.Query(), new[] { "往来客户名称", "期初余额", "借方", "贷方", "余额" },
                 new[] { mark + "甲", "1000.00", "400.00", "300.00", "1100.00" }, new[] { mark + "乙", "", "50.00", "", "50.00" }, new[] { "合计", "1000.00", "450.00", "300.00", "1150.00" });
         }
@@ -440,13 +446,14 @@ namespace Enterprise.Tests
         /// B2a-10 送货差异查询 for the buyer in July 2015: out-store lines of 10 and 4 (system sign 销售) against bill
         /// lines of 9 and 4, shipped and arrived on the same days; another buyer's lines stay out. By day: 07-03
         /// 10 − 9 = 1, 07-04 4 − 4 = 0; total 1. The bill side joins every level of its zone and department trees
-        /// (inner joins), so both are one-level trees whose deeper levels name the node itself.
+        /// (inner joins), so both are one-level trees whose deeper levels name the node itself. Choosing price bill P, which
+        /// has no line for 甲 (only price bill Q has, at 7), keeps both days with an empty price and amount.
         /// </summary>
         [Fact]
         public void DeliverGoodsDiffSubtractsBilledFromShipped()
         {
             var mark = Mark("DG");
-            long buyer = 0;
+            long buyer = 0, price = 0;
             Database.Write(s =>
             {
                 var sign = new SystemSign { Code = mark, Name = "销售" }; s.Insert(sign);
@@ -466,6 +473,9 @@ namespace Enterprise.Tests
                     s.Insert(new AccountBill_Detail { AccountBill_ID = a.ID, Goods_ID = g.ID, MainUnitNum = billed });
                 };
                 both(b.ID, 3, 10m, 9m); both(b.ID, 4, 4m, 4m); both(o.ID, 3, 7m, 1m);
+                var p = new ClassPriceBill { Code = mark + "P", Name = mark + "价P" }; s.Insert(p); price = p.ID;
+                var q2 = new ClassPriceBill { Code = mark + "Q", Name = mark + "价Q" }; s.Insert(q2);
+                s.Insert(new ClassPriceBill_Goods { ClassPriceBill_ID = q2.ID, Goods_ID = g.ID, ClassPrice = 7m });
             });
             var q = new PageForm("/Reports/DeliverGoodsDiff/DeliverGoodsDiffReport.aspx").Range("发货日期", "2015-07-01", "2015-07-31").Fill("购货客户", buyer.ToString());
             q.Show("DayOfBillDate");
@@ -473,6 +483,12 @@ namespace Enterprise.Tests
             Assert.Equal("每天", grid[0][0]);
             var diff = Column(grid, "差异数量");
             Assert.Equal(Sorted(new[] { new[] { "2015-07-03", "1.00" }, new[] { "2015-07-04", "0.00" }, new[] { "合计", "1.00" } }), Sorted(grid.Skip(1).Select((r, i) => new[] { r[0], diff[i] })));
+
+            // Price bill P: 甲 stays on both days (differences 1 and 0) with no price, so no amount either.
+            grid = Table(q.Fill("分类价格单", price.ToString()).Query());
+            Assert.Equal(new[] { "ClassPrice", "差异数量", "差异金额" }, grid[0].Skip(grid[0].Length - 3));
+            Assert.Equal(Sorted(new[] { new[] { "2015-07-03", "", "1.00", "" }, new[] { "2015-07-04", "", "0.00", "" }, new[] { "合计", "", "1.00", "" } }),
+                Sorted(grid.Skip(1).Select(r => new[] { r[0] }.Concat(r.Skip(r.Length - 3)).ToArray())));
         }
     }
 }
