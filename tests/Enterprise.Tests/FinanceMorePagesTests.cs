@@ -281,33 +281,45 @@ namespace Enterprise.Tests
         /// <summary>
         /// B2a-20 应收款分析, head office H and unit U (policy P: 30 days, credit 1000): bill A 1000 of 2020-01-10 (overdue), written off 200, invoiced
         /// 500; bill C 600 of today, written off 100, invoiced 300. 未开票应收款 300 + 200, 已开票 500 + 300, 应收款合计 800 + 500 = 1300, overdue
-        /// only A: 未开票 300, 已开票 500; 超信用额 1300 − 1000 = 300. H's bill D of unit V is left out.
+        /// only A: 未开票 300, 已开票 500; 超信用额 1300 − 1000 = 300. H's bill D of unit V is left out. Unit V also holds bill E (2020-01-10, 300,
+        /// invoiced 100, never written off) and F (today, 200, written off 50, never invoiced); both count in V's receivables.
         /// </summary>
         [Fact]
         public void OverDateDueSplitsInvoicedAndOverdueReceivables()
         {
             var x = SeedBooks("OD", (s, k) =>
             {
-                Action<AccountingUnit, DateTime, decimal, decimal, decimal> bill = (u, day, money, off, invoiced) =>
+                Action<AccountingUnit, DateTime, decimal, decimal?, decimal?> bill = (u, day, money, off, invoiced) =>
                 {
                     var b = k.Bill(s, k.B, u, day, k.G1, 1, money);
-                    k.WriteOff(s, day, new object[] { b, off });
+                    if (off != null) k.WriteOff(s, day, new object[] { b, off });
+                    if (invoiced == null) return;
                     var i = new Invoice { BillState = 单据状态.已审核, HeadOffice_ID = k.H.ID, AccountingUnit_ID = u.ID, Invoice_Date = day, InvoiceSumMoney = invoiced }; s.Insert(i);
                     s.Insert(new Invoice_AccountBill_Detail { Invoice_ID = i.ID, AccountBill_ID = b.ID, InvoicedMoney = invoiced });
                 };
                 bill(k.U, new DateTime(2020, 1, 10), 1000m, 200m, 500m);
                 bill(k.U, DateTime.Today, 600m, 100m, 300m);
                 bill(k.V, new DateTime(2020, 1, 10), 999m, 1m, 1m);
+                bill(k.V, new DateTime(2020, 1, 10), 300m, null, 100m);
+                bill(k.V, DateTime.Today, 200m, 50m, null);
             });
             var html = new CheckedForm("/Reports/OverDateDueAnalyse.aspx").Choose(x.H.Name).Choose(x.U.Name).Tick("AccountingUnit_Name").Query();
             Assert.Equal(new[] { "会计单位|往来客户编号|往来客户名称|信用金额|未开票应收款|已开票应收款|应收款合计|未开票超帐期金额|已开票超帐期金额|超信用额",
                 x.U.Name + "|" + x.H.Code + "|" + x.H.Name + "|1000.00|500.00|800.00|1300.00|300.00|500.00|300.00", "合计||||500.00|800.00|1300.00|300.00|500.00|" },
+                Table(html).Select(r => string.Join("|", r)));
+
+            // Unit V: D 998 open (1 invoiced), E 300 open with no write-off (100 invoiced), F 150 open with no invoice. 未开票 997 + 200 + 150,
+            // 已开票 1 + 100, 合计 1448, overdue D and E: 997 + 200 and 101; 超信用额 1448 − 1000 = 448.
+            html = new CheckedForm("/Reports/OverDateDueAnalyse.aspx").Choose(x.H.Name).Choose(x.V.Name).Tick("AccountingUnit_Name").Query();
+            Assert.Equal(new[] { "会计单位|往来客户编号|往来客户名称|信用金额|未开票应收款|已开票应收款|应收款合计|未开票超帐期金额|已开票超帐期金额|超信用额",
+                x.V.Name + "|" + x.H.Code + "|" + x.H.Name + "|1000.00|1347.00|101.00|1448.00|1197.00|101.00|448.00", "合计||||1347.00|101.00|1448.00|1197.00|101.00|" },
                 Table(html).Select(r => string.Join("|", r)));
         }
 
         /// <summary>
         /// B2a-23 利润分析, May 2072, unit U and buyer B, cost sheet K (甲: 制造 8, 销售 9, 考核 10; 乙: 30, 35, 40), no average price: 甲 10 × 12
         /// and 5 × 12 = 180, profit 180 − 15 × 8 = 60, − 15 × 9 = 45, − 15 × 10 = 30; 乙 2 × 50 = 100, profit 40, 30, 20. Bill of unit V is left out.
+        /// With average price on, the unit costs are quantity-weighted and come to the same rows.
         /// </summary>
         [Fact]
         public void ProfitAnalyseGivesGrossProfitOnTheChosenCostSheet()
@@ -324,6 +336,13 @@ namespace Enterprise.Tests
             });
             var html = new CheckedForm("/Reports/ProfitAnalyse.aspx").Period("2072-05-01", "2072-05-31").Choose(x.U.Name).Choose(x.B.Name).Choose(k.ID.ToString())
                 .Tick("平均单价", false).Tick("Goods_Name").Tick("MainUnitNum").Tick("Money").Tick("成本单价").Query();
+            Assert.Equal(new[] { "存货名称|数量|金额|基于制造成本\u00a0单价|基于制造成本\u00a0毛利|基于销售成本\u00a0单价|基于销售成本\u00a0毛利|基于考核成本\u00a0单价|基于考核成本\u00a0毛利",
+                x.Mark + "乙|2.00|100.00|30.00|40.00|35.00|30.00|40.00|20.00", x.Mark + "甲|15.00|180.00|8.00|60.00|9.00|45.00|10.00|30.00",
+                "合计|17.00|280.00||100.00||75.00||50.00" }, Table(html).Select(r => string.Join("|", r)));
+
+            // 平均单价 on: quantity-weighted unit costs, 甲 (10 × 8 + 5 × 8) / 15 = 8 (not (8 + 8) / 15), 乙 2 × 30 / 2 = 30 — the same rows.
+            html = new CheckedForm("/Reports/ProfitAnalyse.aspx").Period("2072-05-01", "2072-05-31").Choose(x.U.Name).Choose(x.B.Name).Choose(k.ID.ToString())
+                .Tick("Goods_Name").Tick("MainUnitNum").Tick("Money").Tick("成本单价").Query();
             Assert.Equal(new[] { "存货名称|数量|金额|基于制造成本\u00a0单价|基于制造成本\u00a0毛利|基于销售成本\u00a0单价|基于销售成本\u00a0毛利|基于考核成本\u00a0单价|基于考核成本\u00a0毛利",
                 x.Mark + "乙|2.00|100.00|30.00|40.00|35.00|30.00|40.00|20.00", x.Mark + "甲|15.00|180.00|8.00|60.00|9.00|45.00|10.00|30.00",
                 "合计|17.00|280.00||100.00||75.00||50.00" }, Table(html).Select(r => string.Join("|", r)));
