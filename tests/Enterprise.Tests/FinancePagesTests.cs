@@ -445,8 +445,8 @@ namespace Enterprise.Tests
         /// <summary>
         /// B2a-10 送货差异查询 for the buyer in July 2015: out-store lines of 10 and 4 (system sign 销售) against bill
         /// lines of 9 and 4, shipped and arrived on the same days; another buyer's lines stay out. By day: 07-03
-        /// 10 − 9 = 1, 07-04 4 − 4 = 0; total 1. The bill side joins every level of its zone and department trees
-        /// (inner joins), so both are one-level trees whose deeper levels name the node itself. Choosing price bill P, which
+        /// 10 − 9 = 1, 07-04 4 − 4 = 0; total 1. The zone and department are one-level trees (deeper levels null), which the
+        /// bill side's left joins on every tree level keep. Choosing price bill P, which
         /// has no line for 甲 (only price bill Q has, at 7), keeps both days with an empty price and amount.
         /// </summary>
         [Fact]
@@ -459,8 +459,8 @@ namespace Enterprise.Tests
                 var sign = new SystemSign { Code = mark, Name = "销售" }; s.Insert(sign);
                 var z = new Zone { Code = mark, Name = mark + "区" }; s.Insert(z);
                 var d = new Dept { Code = mark, Name = mark + "部" }; s.Insert(d);
-                z.TreeDeep1ID = z.TreeDeep2ID = z.TreeDeep3ID = z.TreeDeep4ID = z.TreeDeep5ID = z.TreeDeep6ID = z.TreeDeep7ID = z.TreeDeep8ID = z.ID; s.Update(z);
-                d.TreeDeep1ID = d.TreeDeep2ID = d.TreeDeep3ID = d.TreeDeep4ID = d.TreeDeep5ID = d.TreeDeep6ID = d.TreeDeep7ID = d.TreeDeep8ID = d.ID; s.Update(d);
+                z.TreeDeep1ID = z.ID; s.Update(z);
+                d.TreeDeep1ID = d.ID; s.Update(d);
                 var g = new Goods { Code = mark, Name = mark + "甲", DisplayName = mark + " 甲" }; s.Insert(g);
                 var b = new Buyer { Code = mark, Name = mark + "店", Zone_ID = z.ID }; s.Insert(b); buyer = b.ID;
                 var o = new Buyer { Code = mark + "X", Name = mark + "他店", Zone_ID = z.ID }; s.Insert(o);
