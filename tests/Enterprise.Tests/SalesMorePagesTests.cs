@@ -255,12 +255,14 @@ namespace Enterprise.Tests
         /// B2c-04 销售订单分析: the buyer's orders of 2052-04-06: O1 甲 20 units / 300 (rebated 300), O2 甲 5 / 100 (rebated
         /// 100) and 乙 4 / 40 (rebated 36), O3 甲 8 / 160 (rebated 160) not shipped yet; another buyer's order stays out.
         /// By goods: 甲 33 / 560 at 560 / 33 = 16.97, 乙 4 / 40 at 36 / 4 = 9, total 37 / 600. By order: O1 300, O2 140, O3 160.
+        /// The buyer is on two routes; choosing both as 送货路线 counts each order line once, so by goods stays 37 / 600.
         /// </summary>
         [Fact]
         public void OrderAnalyseSumsOrderLinesPerChosenFields()
         {
             var mark = Mark("OR");
             long buyer = 0, o1 = 0, o2 = 0, o3 = 0;
+            var lines = new List<string>();
             Database.Write(s =>
             {
                 var a = NewGoods(s, mark, "甲");
@@ -294,25 +296,35 @@ namespace Enterprise.Tests
                     new Order_Detail { Goods_ID = b.ID, UnitNum = 4m, MainUnitNum = 4m, Money = 40m, RebatedMoney = 36m } });
                 o3 = order(by.ID, false, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 8m, MainUnitNum = 8m, Money = 160m, RebatedMoney = 160m } });
                 order(x.ID, true, new[] { new Order_Detail { Goods_ID = a.ID, UnitNum = 7m, MainUnitNum = 7m, Money = 70m, RebatedMoney = 70m } });
+                foreach (var n in new[] { "一线", "二线" })
+                {
+                    var line = new QUASALIA.UseCar.BO.SendLine { Name = mark + n };
+                    line.Details.Add(new QUASALIA.UseCar.BO.SendLine_Detail { Buyer_ID = by.ID, SendQueue = 1 });
+                    s.Insert(line); lines.Add(line.ID.ToString());
+                }
             });
             var q = new Query("/Reports/OrderAnalyse.aspx").Range("订货时间", "2052-04-01", "2052-04-30").Label("购货客户", buyer.ToString());
             var grid = q.Show("Goods_Name", "Order_Detail_UnitNum", "Order_Detail_Money", "折扣后单价").Run();
             Rows(grid, "存货名称|订单报价数量|订单金额|折扣后单价", mark + "甲|33.00|560.00|16.97", mark + "乙|4.00|40.00|9.00", "合计|37.00|600.00|");
             grid = q.Show("BillID", "Order_Detail_Money").Run();
             Rows(grid, "订单号|订单金额", o1 + "|300.00", o2 + "|140.00", o3 + "|160.00", "合计|600.00");
+            grid = q.Label("送货路线", lines.ToArray()).Show("Goods_Name", "Order_Detail_UnitNum", "Order_Detail_Money", "折扣后单价").Run();
+            Rows(grid, "存货名称|订单报价数量|订单金额|折扣后单价", mark + "甲|33.00|560.00|16.97", mark + "乙|4.00|40.00|9.00", "合计|37.00|600.00|");
         }
 
         /// <summary>
         /// B2c-09 未入帐明细查询 for the head office and buyer order number: an unchecked order (销售订单) 甲 10 / 100, a checked order
         /// nothing shipped of 甲 4 / 40, an unchecked account bill 甲 2 / 30 count; a checked order with 3 shipped, a
         /// checked account bill and another head office's order do not. By bill type: 销售订单 14 / 140, 帐单 2 / 30, total
-        /// 16 / 170; by goods: 甲 170.
+        /// 16 / 170; by goods: 甲 170. Sale out-stores of a third head office: a checked one linked to no bill 5 / 50, an
+        /// unchecked one 3 / 30 and an unchecked one linked to a bill 1 / 9 count; a checked one linked to a bill 7 / 70 does
+        /// not. By bill state: 已审核 5 / 50, 未审核 4 / 39, total 9 / 89.
         /// </summary>
         [Fact]
         public void UnEnterAccountSumsOrdersAndBillsNotBooked()
         {
             var mark = Mark("UE");
-            long office = 0;
+            long office = 0, shipOffice = 0;
             Database.Write(s =>
             {
                 var g = new Goods { Code = mark, Name = mark + "甲" }; s.Insert(g);
@@ -337,12 +349,28 @@ namespace Enterprise.Tests
                     s.Insert(new AccountBill_Detail { AccountBill_ID = a.ID, Goods_ID = g.ID, UnitNum = 2m, MainUnitNum = 2m, Money = 30m });
                 };
                 bill(单据状态.未审核); bill(单据状态.已审核);
+                var h3 = new HeadOffice { Code = mark + "S", Name = mark + "出总" }; s.Insert(h3); shipOffice = h3.ID;
+                var b3 = new Buyer { Code = mark + "S", Name = mark + "出店", HeadOffice_ID = h3.ID }; s.Insert(b3);
+                var store = new Store { Name = mark + "仓", AccountingUnit_ID = au.ID }; s.Insert(store);
+                Action<Forks.Utils.NamedValue<单据状态>, bool, decimal, decimal> ship = (state, linked, num, money) =>
+                {
+                    var so = new SaleOutStore { Buyer_ID = b3.ID, HeadOffice_ID = h3.ID, Store_ID = store.ID, BuyerOrder_ID = mark, BillState = state, OrderTime = time };
+                    so.Details.Add(new SaleOutStore_Detail { Goods_ID = g.ID, UnitNum = num, MainUnitNum = num, Money = money });
+                    s.Insert(so);
+                    if (!linked) return;
+                    var a = new AccountBill { Buyer_ID = b3.ID, HeadOffice_ID = h3.ID, BillState = 单据状态.已审核, OrderTime = time, EntryTime = time, AccountingUnit_ID = au.ID }; s.Insert(a);
+                    s.Insert(new AccountBillSaleOutStoreLinker { ID = a.ID, UniqueID = so.ID });
+                };
+                ship(单据状态.已审核, false, 5m, 50m); ship(单据状态.未审核, false, 3m, 30m);
+                ship(单据状态.未审核, true, 1m, 9m); ship(单据状态.已审核, true, 7m, 70m);
             });
             var q = new Query("/Reports/UnEnterAccount.aspx").Label("往来客户", office.ToString()).Label("客户订单号", mark);
             var grid = q.Show("BillType", "UnitNum", "Money").Run();
             Rows(grid, "单据类型|报价数量|金额", "销售订单|14.00|140.00", "帐单|2.00|30.00", "合计|16.00|170.00");
             grid = q.Show("Goods_Name", "Money").Run();
             Rows(grid, "存货名称|金额", mark + "甲|170.00", "合计|170.00");
+            grid = q.Label("往来客户", shipOffice.ToString()).Show("BillType", "BillState", "UnitNum", "Money").Run();
+            Rows(grid, "单据类型|单据状态|报价数量|金额", "销售出库单|已审核|5.00|50.00", "销售出库单|未审核|4.00|39.00", "合计||9.00|89.00");
         }
 
         /// <summary>
