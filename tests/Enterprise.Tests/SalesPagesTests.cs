@@ -84,7 +84,8 @@ namespace Enterprise.Tests
         /// <summary>
         /// 销售预报分析 (the page failed on view fields no column makes): one checked forecast of buyer mark starting
         /// 2042-02-01, lines 甲 120 × 10 = 1200 and 乙 80 × 5 = 400. By buyer: 200 / 1600; by goods: 甲 120 / 1200,
-        /// 乙 80 / 400, total 200 / 1600.
+        /// 乙 80 / 400, total 200 / 1600. A second forecast starting 2042-03-01: 甲 50 with 30 ordered, 丙 0 with 5 ordered.
+        /// 预报转订单(%) by goods: 甲 30 / 50 * 100 = 60, 丙 over a forecast sum of 0 is empty; total 50 / 35.
         /// </summary>
         [Fact]
         public void BigBuyerPreOrderSumsForecastLines()
@@ -100,11 +101,23 @@ namespace Enterprise.Tests
                 bill.Details.Add(new BigBuyerPreOrder_Detail { Goods_ID = a.ID, UnitNum = 120m, MainUnitNum = 120m, Price = 10m, Money = 1200m });
                 bill.Details.Add(new BigBuyerPreOrder_Detail { Goods_ID = b.ID, UnitNum = 80m, MainUnitNum = 80m, Price = 5m, Money = 400m });
                 s.Insert(bill);
+                var c = new Goods { Code = mark + "-C", Name = mark + "丙" }; s.Insert(c);
+                var next = new BigBuyerPreOrder { BillState = 单据状态.已审核, Buyer_ID = buyer.ID, BeginDate = new DateTime(2042, 3, 1), EndDate = new DateTime(2042, 3, 31) };
+                next.Details.Add(new BigBuyerPreOrder_Detail { Goods_ID = a.ID, UnitNum = 50m, MainUnitNum = 50m, Price = 10m, Money = 500m });
+                next.Details.Add(new BigBuyerPreOrder_Detail { Goods_ID = c.ID, UnitNum = 0m, MainUnitNum = 0m, Price = 4m, Money = 0m });
+                s.Insert(next);
+                var o = new Order { BillState = 单据状态.已审核, Buyer_ID = buyer.ID, BigBuyerPreOrder_ID = next.ID, OrderTime = new DateTime(2042, 3, 2) };
+                o.Details.Add(new Order_Detail { Goods_ID = a.ID, BigBuyerPreOrder_Detail_ID = next.Details[0].ID, UnitNum = 30m, MainUnitNum = 30m });
+                o.Details.Add(new Order_Detail { Goods_ID = c.ID, BigBuyerPreOrder_Detail_ID = next.Details[1].ID, UnitNum = 5m, MainUnitNum = 5m });
+                s.Insert(o);
             });
             var result = new PageForm(page).Range("开始日期", "2042-02-01", "2042-02-01").Fill("购货客户名称", mark).Show("Buyer_Name", "Money", "UnitNum").Query();
             Rows(result, new[] { "购货客户名称", "金额", "预报报价数量" }, new[] { mark, "1600.00", "200.00" }, new[] { "合计", "1600.00", "200.00" });
 
             Rows(new PageForm(page, result).Show("Goods_Name", "Money", "UnitNum").Query(), new[] { "存货名称", "金额", "预报报价数量" }, new[] { mark + "甲", "1200.00", "120.00" }, new[] { mark + "乙", "400.00", "80.00" }, new[] { "合计", "1600.00", "200.00" });
+
+            result = new PageForm(page).Range("开始日期", "2042-03-01", "2042-03-01").Fill("购货客户名称", mark).Show("Goods_Name", "UnitNum", "Order_Detail_UnitNum", "预报转订单(%)").Query();
+            Rows(result, new[] { "存货名称", "预报报价数量", "订单报价数量", "预报转订单(%)" }, new[] { mark + "甲", "50.00", "30.00", "60.00" }, new[] { mark + "丙", "0.00", "5.00", "" }, new[] { "合计", "50.00", "35.00", "" });
         }
 
         /// <summary>
