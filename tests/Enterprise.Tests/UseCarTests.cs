@@ -618,6 +618,15 @@ namespace Enterprise.Tests
             var copy = new SaleOutStore { TransferBillType = 单据类型.装车单, TransferBillID = slip.ID };
             using (var tc = new TransactionContext()) dip.UpdateCarInfo(copy, tc);
             Assert.Equal(new object[] { car.ID, "138", staff.ID, car.Name }, new object[] { copy.Car_ID, copy.DriverTel, copy.Staff_ID2, copy.Car_Number });
+
+            // Saving an out-store whose 装车单 no. -1 names no slip keeps its own car, tel 137 and staff.
+            var obl = BIFactory.Create<ISaleOutStoreBL>();
+            var own = Add(new SaleOutStore { Buyer_ID = so.Buyer_ID, Store_ID = store.ID, BillState = 单据状态.未审核, Car_ID = car.ID, Car_Number = car.Name, DriverTel = "137", Staff_ID2 = staff.ID });
+            var edit = obl.Load(own.ID);
+            edit.TransferBillType = 单据类型.装车单; edit.TransferBillID = -1;
+            obl.Update(edit);
+            var kept = Get<SaleOutStore>(own.ID);
+            Assert.Equal(new object[] { car.ID, "137", staff.ID, car.Name, -1L }, new object[] { kept.Car_ID, kept.DriverTel, kept.Staff_ID2, kept.Car_Number, kept.TransferBillID });
         }
 
         [Fact]
