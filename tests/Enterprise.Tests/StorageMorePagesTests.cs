@@ -160,12 +160,14 @@ namespace Enterprise.Tests
         }
         /// <summary>
         /// 销售出库单分析: checked out-store bills of 甲 from one warehouse to one buyer in June 2045 (5 for 50, 3 for 36); the
-        /// same buyer from another warehouse (9) and a July bill (11) stay out: 8 (4 boxes) for 86.
+        /// same buyer from another warehouse (9) and a July bill (11) stay out: 8 (4 boxes) for 86. Another buyer's bill has
+        /// two lines of 甲 at policy price 8, 60 units rebated 700 and 40 rebated 300: 价格差率 (without 政策单价 ticked) is
+        /// (1000 / 100 − 8) / 10 = 0.2.
         /// </summary>
         [Fact]
         public void SaleOutStoreSumsBuyerAndWarehouse()
         {
-            Goods a = null; Store st = null; Buyer b = null;
+            Goods a = null; Store st = null; Buyer b = null, b2 = null;
             Database.Write(s =>
             {
                 a = NewGoods(s, Mark, "销");
@@ -178,9 +180,16 @@ namespace Enterprise.Tests
                     s.Insert(o);
                     s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = o.ID, Goods_ID = a.ID, MainUnitNum = x.Item2, SecondaryUnit1Num = x.Item2 / 2, Money = x.Item3 });
                 }
+                b2 = new Buyer { Name = Mark + "销客2", Code = Mark + "XK2" }; s.Insert(b2);
+                var r = new SaleOutStore { BillState = 单据状态.已审核, Store_ID = st.ID, Buyer_ID = b2.ID, LoadTime = new DateTime(2045, 6, 10) };
+                s.Insert(r);
+                foreach (var x in new[] { Tuple.Create(60m, 700m), Tuple.Create(40m, 300m) })
+                    s.Insert(new SaleOutStore_Detail { SaleOutStore_ID = r.ID, Goods_ID = a.ID, UnitNum = x.Item1, RebatedMoney = x.Item2, PolicyPrice = 8m });
             });
             var html = Query("/Reports/SaleOutStoreAnalyse.aspx", In("发货时间#0", "2045-06-01", "发货时间#1", "2045-06-30", "仓库", st.ID.ToString(), "购货客户", b.ID.ToString()), "Buyer_Name", "Goods_Name", "MainUnitNum", "SecondaryUnit1Num", "Money");
             Assert.Equal("购货客户名称|存货名称|主数量|辅单位数量|金额\n" + Mark + "销客|" + Mark + "销|8.00|4.00|86.00\n合计||8.00|4.00|86.00", Grid(html));
+            var rate = Query("/Reports/SaleOutStoreAnalyse.aspx", In("发货时间#0", "2045-06-01", "发货时间#1", "2045-06-30", "仓库", st.ID.ToString(), "购货客户", b2.ID.ToString()), "Goods_Name", "UnitNum", "RebatedMoney", "价格差率");
+            Assert.Equal("存货名称|报价数量|折扣后金额|价格差率\n" + Mark + "销|100.00|1000.00|0.20\n合计|100.00|1000.00|", Grid(rate));
         }
         /// <summary>
         /// 调出分析 (内部调拨): two checked transfers of 甲 from one warehouse to another in August 2046: 10 out / 9 in and
@@ -214,7 +223,9 @@ namespace Enterprise.Tests
         /// <summary>
         /// 调拨申请单分析: a checked application of 甲 (batch B) from one warehouse to another on 2047-03-05 asks 10 for 100,
         /// is approved 8 for 80 and shipped 6 for 60 on one transfer-out: approved − shipped = 2. An application to another
-        /// warehouse stays out.
+        /// warehouse stays out. An April application: 甲 approved 3, shipped 3 for 36 (调出单价 36 / 3 = 12), difference 0;
+        /// 乙 approved 4, not shipped, still listed with difference 4: totals 7, 3, 4. Its second transfer-out has a line of
+        /// 丙 at 0 for 0, whose price (units summing to 0) is 0 and must not fail the page.
         /// </summary>
         [Fact]
         public void TransferApplyComparesApprovedWithShipped()
@@ -223,6 +234,7 @@ namespace Enterprise.Tests
             Database.Write(s =>
             {
                 a = NewGoods(s, Mark, "申调");
+                var b = NewGoods(s, Mark, "申调乙"); var c = NewGoods(s, Mark, "申调丙");
                 from = new Store { Name = Mark + "申出", Code = Mark + "AO" }; s.Insert(from);
                 to = new Store { Name = Mark + "申入", Code = Mark + "AI" }; s.Insert(to);
                 var third = new Store { Name = Mark + "申入3", Code = Mark + "AI3" }; s.Insert(third);
@@ -237,9 +249,21 @@ namespace Enterprise.Tests
                     s.Insert(o);
                     s.Insert(new TransferOut_Detail { TransferOut_ID = o.ID, Goods_ID = a.ID, BatchNo_ID = bn.ID, MainUnitNum = 6m, Money = 60m });
                 }
+                var ap2 = new TransferApply { BillState = 单据状态.已审核, Dept_ID = dp.ID, OutStore_ID = from.ID, InStore_ID = to.ID, ApplyDate = new DateTime(2047, 4, 5), TransferDate = new DateTime(2047, 4, 6) };
+                s.Insert(ap2);
+                s.Insert(new TransferApply_Detail { TransferApply_ID = ap2.ID, Goods_ID = a.ID, BatchNo_ID = bn.ID, MainUnitNum = 3m, Money = 36m, ApproveMainUnitNum = 3m, ApproveMoney = 36m });
+                s.Insert(new TransferApply_Detail { TransferApply_ID = ap2.ID, Goods_ID = b.ID, BatchNo_ID = bn.ID, MainUnitNum = 5m, Money = 50m, ApproveMainUnitNum = 4m, ApproveMoney = 40m });
+                foreach (var x in new[] { Tuple.Create(a, 3m, 36m), Tuple.Create(c, 0m, 0m) })
+                {
+                    var o = new TransferOut { BillState = 单据状态.已审核, OutStore_ID = from.ID, InStore_ID = to.ID, TransferApply_ID = ap2.ID, TransferDate = new DateTime(2047, 4, 6) };
+                    s.Insert(o);
+                    s.Insert(new TransferOut_Detail { TransferOut_ID = o.ID, Goods_ID = x.Item1.ID, BatchNo_ID = bn.ID, MainUnitNum = x.Item2, Money = x.Item3 });
+                }
             });
             var html = Query("/Reports/TransferApplyReport/TransferApplyAnalyse.aspx", In("申请时间#0", "2047-03-01", "申请时间#1", "2047-03-31", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "Goods_Name", "MainUnitNum", "ApproveMainUnitNum", "OutMainUnitNum", "MainDiffer");
             Assert.Equal("存货名称|数量|审批数量|调出数量|差异数量\n" + Mark + "申调|10.00|8.00|6.00|2.00\n合计|10.00|8.00|6.00|2.00", Grid(html));
+            var april = Query("/Reports/TransferApplyReport/TransferApplyAnalyse.aspx", In("申请时间#0", "2047-04-01", "申请时间#1", "2047-04-30", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "Goods_Name", "ApproveMainUnitNum", "OutMainUnitNum", "OutPrice", "MainDiffer");
+            Rows(april, new[] { "存货名称", "审批数量", "调出数量", "调出单价", "差异数量" }, new[] { Mark + "申调", "3.00", "3.00", "12.00", "0.00" }, new[] { Mark + "申调乙", "4.00", "", "", "4.00" }, new[] { "合计", "7.00", "3.00", "", "4.00" });
         }
 
         /// <summary>
