@@ -116,20 +116,31 @@ namespace Enterprise.Tests
             Assert.Contains("没有选择一个有效的显示字段！", html);
         }
 
-        /// <summary>库存申报时点库存查询: a checked declaration of 甲 (8 in stock + 2 finished) on 2041-06-01.</summary>
+        /// <summary>
+        /// 库存申报时点库存查询: a checked declaration of 甲 (8 in stock + 2 finished) on 2041-06-01. Another one of the same
+        /// day, of an accounting unit, has 乙 6 + 1 and 4 with no finished count: 时点库存 10, the unit's 总数量 7 + 4 = 11.
+        /// </summary>
         [Fact]
         public void StorageDeclare2DShowsDeclaredStock()
         {
-            Goods a = null;
+            Goods a = null, b = null; FendaVan.WPFFrameworks.AccountingUnit u = null;
             Database.Write(s =>
             {
                 a = NewGoods(s, Mark, "甲");
                 var d = new StorageDeclare { BillState = 单据状态.已审核, Declare_Time = new DateTime(2041, 6, 1) };
                 s.Insert(d);
                 s.Insert(new StorageDeclare_Detail { StorageDeclare_ID = d.ID, Goods_ID = a.ID, StoreMainUnitNum = 8m, ProduceFinishNum = 2m });
+                b = NewGoods(s, Mark, "乙");
+                u = new FendaVan.WPFFrameworks.AccountingUnit { Name = Mark + "申报单位" }; s.Insert(u);
+                var d2 = new StorageDeclare { BillState = 单据状态.已审核, AccountingUnit_ID = u.ID, Declare_Time = new DateTime(2041, 6, 1) };
+                s.Insert(d2);
+                s.Insert(new StorageDeclare_Detail { StorageDeclare_ID = d2.ID, Goods_ID = b.ID, StoreMainUnitNum = 6m, ProduceFinishNum = 1m });
+                s.Insert(new StorageDeclare_Detail { StorageDeclare_ID = d2.ID, Goods_ID = b.ID, StoreMainUnitNum = 4m });
             });
             var html = Query("/Reports/StorageDeclare2DReport_/StorageDeclare2DReport.aspx", In("库存申报日期#0", "2041-06-01", "库存申报日期#1", "2041-06-01", "存货", a.ID.ToString()), "Goods_Name", "StoreMainUnitNum");
             Assert.Equal("存货名称|时点库存\n" + Mark + "甲|8.00\n合计|8.00", Grid(html));
+            var units = Query("/Reports/StorageDeclare2DReport_/StorageDeclare2DReport.aspx", In("库存申报日期#0", "2041-06-01", "库存申报日期#1", "2041-06-01", "会计单位", u.ID.ToString(), "存货", b.ID.ToString()), "Goods_Name", "StoreMainUnitNum", "总数量");
+            Assert.Equal("存货名称|时点库存|" + Mark + "申报单位\n" + Mark + "乙|10.00|11.00\n合计|10.00|", Grid(units));
         }
 
         /// <summary>
@@ -168,12 +179,28 @@ namespace Enterprise.Tests
             return a;
         }
 
-        /// <summary>库存明细帐: the two movements in July (单据类型 named by the bill class) with the running balance from the opening 10.</summary>
+        /// <summary>
+        /// 库存明细帐: the two movements in July (单据类型 named by the bill class) with the running balance from the opening 10.
+        /// A movement of −2 on 2041-08-05 has no batch; August with the warehouse's 会计单位 chosen opens with 10 + 5 − 3 = 12
+        /// and lists it: balance 10.
+        /// </summary>
         [Fact]
         public void StoreFlowShowsRunningBalance()
         {
             Store st;
             var a = StoreFlowRows(out st);
+            Database.Write(s =>
+            {
+                var bill = new GoodsInStore { BillState = 单据状态.已审核 };
+                s.Insert(bill);
+                var type = Forks.EnterpriseServices.DomainObjects2.DmoTypeIDAttribute.GetID(typeof(GoodsInStore));
+                s.Insert(new CatalogTreeAppCache { DmoTypeID = type, EntityID = bill.ID });
+                s.Insert(new OutInStoreDetail
+                {
+                    DmoTypeID = type, BillID = bill.ID, Store_ID = st.ID, Goods_ID = a.ID, Sort = 9, BillTime = new DateTime(2041, 8, 5), CreateDate = new DateTime(2041, 8, 5),
+                    MainUnitNum = -2m, MainUnitIncrease = 0m, MainUnitReduce = 2m, SecondaryUnit1Num = 0m, SecondaryUnit1Increase = 0m, SecondaryUnit1Reduce = 0m,
+                });
+            });
             var html = Query("/Reports/StoreFlowReport.aspx", In("日期#0", "2041-07-05", "日期#1", "2041-07-31", "仓库", st.ID.ToString(), "存货", a.ID.ToString()));
             var grid = Table(html);
             Assert.Equal("余额期初:10", Regex.Replace(grid[0].Last(), "\\.0+$", ""));
@@ -181,6 +208,10 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "2041-07-10", "5.00", "0.00", "15" }, new[] { grid[1][0], grid[1][11], grid[1][12], Num(grid[1][13]) });
             Assert.Equal(new[] { "2041-07-20", "0.00", "3.00", "12" }, new[] { grid[2][0], grid[2][11], grid[2][12], Num(grid[2][13]) });
             Assert.Equal(new[] { "合计", "5.00", "3.00", "12" }, new[] { grid[3][0], grid[3][11], grid[3][12], Num(grid[3][13]) });
+            var august = Table(Query("/Reports/StoreFlowReport.aspx", In("会计单位", st.AccountingUnit_ID.ToString(), "日期#0", "2041-08-01", "日期#1", "2041-08-31", "仓库", st.ID.ToString(), "存货", a.ID.ToString())));
+            Assert.Equal("余额期初:12", Regex.Replace(august[0].Last(), "\\.0+$", ""));
+            Assert.Equal(new[] { "2041-08-05", "", "0.00", "2.00", "10" }, new[] { august[1][0], august[1][7], august[1][11], august[1][12], Num(august[1][13]) });
+            Assert.Equal(new[] { "合计", "0.00", "2.00", "10" }, new[] { august[2][0], august[2][11], august[2][12], Num(august[2][13]) });
         }
 
         /// <summary>进销存汇总 from 5 July 2041: 甲 opens with 10 (1 July), gains 5 and loses 3 (both booked as 成品入库单), closes with 12.</summary>
