@@ -131,7 +131,7 @@ namespace Enterprise.Tests
 
         private static KeyValuePair<int, decimal> At(int x, decimal v) { return new KeyValuePair<int, decimal>(x, v); }
 
-        /// <summary>C1: tonnes per month and per day of March, one line per product line (unchecked bill left out).</summary>
+        /// <summary>Tonnes per month and per day of March, one line per product line (unchecked bill left out).</summary>
         [Fact]
         public void SaleChartPlotsTonnesPerProductLine()
         {
@@ -153,7 +153,7 @@ namespace Enterprise.Tests
             Assert.Equal(Series(31, At(5, 0.8m)), days[mark + "B"]);
         }
 
-        /// <summary>C2: Σ money × 1000 ÷ Σ tonnes-in-kg = 元 per tonne; A March (15000 + 6000) × 1000 ÷ 2000 = 10500.</summary>
+        /// <summary>Σ money × 1000 ÷ Σ tonnes-in-kg = 元 per tonne; A March (15000 + 6000) × 1000 ÷ 2000 = 10500.</summary>
         [Fact]
         public void AvgPriceChartPlotsYuanPerTonne()
         {
@@ -173,7 +173,7 @@ namespace Enterprise.Tests
             Assert.Equal(Series(31, At(5, 15000m)), days[mark + "B"]);
         }
 
-        /// <summary>D1: the list offers 鸡线, 鸭线, 熟食; each link opens the editor of that kind.</summary>
+        /// <summary>The list offers 鸡线, 鸭线, 熟食; each link opens the editor of that kind.</summary>
         [Fact]
         public void PresetListLinksOpenTheEditor()
         {
@@ -191,7 +191,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// D2: two product lines picked, one of them deleted from the grid, saved (保存成功); the saved preset is what the
+        /// Two product lines picked, one of them deleted from the grid, saved (保存成功); the saved preset is what the
         /// editor shows when opened again. Without a name the editor refuses (链接错误).
         /// </summary>
         [Fact]
@@ -243,7 +243,7 @@ namespace Enterprise.Tests
             });
         }
 
-        /// <summary>F19: a preset row inserted through the BL loads back with its product line's name looked up.</summary>
+        /// <summary>A preset row inserted through the BL loads back with its product line's name looked up.</summary>
         [Fact]
         public void PresetBLInsertsAndLoadsRow()
         {

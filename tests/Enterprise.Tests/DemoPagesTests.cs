@@ -10,8 +10,8 @@ using static Enterprise.Tests.Browser;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The demo multi-level reports of part 005 (jobs B3-01, B3-02) over rows put in by hand: bills created in the
-    /// current year (the pages' fixed condition) with goods under a class tree of their own, found by drilling down.
+    /// The demo multi-level reports of part 005 over rows put in by hand: bills created in the current year (the pages'
+    /// fixed condition) with goods under a class tree of their own, found by drilling down.
     /// </summary>
     [Collection("db")]
     public class DemoPagesTests : IDisposable
@@ -65,7 +65,7 @@ namespace Enterprise.Tests
         private static string Month(int m) { return DateTime.Now.Year + "年" + m.ToString("00") + "月"; }
 
         /// <summary>
-        /// B3-01 报表一: months of this year only (last December's row is left out); February → class P (3 + 4 + 2 = 9,
+        /// 报表一: months of this year only (last December's row is left out); February → class P (3 + 4 + 2 = 9,
         /// 30 + 8 + 50 = 88) → C1 7 / 38, C2 2 / 50 → goods of C1 with their codes.
         /// </summary>
         [Fact]
@@ -91,7 +91,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B3-02 报表二: the same rows with departments as column groups: February → P → C1 all in D1 (7 / 38), C2 in D2
+        /// 报表二: the same rows with departments as column groups: February → P → C1 all in D1 (7 / 38), C2 in D2
         /// (2 / 50); the goods of C1 under D1 only.
         /// </summary>
         [Fact]

@@ -12,8 +12,8 @@ using static Enterprise.Tests.Browser;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// Part 005's finance and invoice report pages (jobs B2a-17 … B2a-29, B2b-01 … B2b-05) queried through the host over
-    /// rows put in by hand: each test filters on rows of its own (a mark in the names, dates in 2041–2049).
+    /// Part 005's finance and invoice report pages queried through the host over rows put in by hand: each test filters
+    /// on rows of its own (a mark in the names, dates in 2041–2049).
     /// </summary>
     [Collection("db")]
     public class FinanceInvoicePagesTests : IDisposable
@@ -32,7 +32,7 @@ namespace Enterprise.Tests
 
         private static void NoError(string html) { Assert.DoesNotContain("Exception", html); }
 
-        // ---------------------------------------------------------------- invoices (B2b)
+        // ---------------------------------------------------------------- invoices
 
         private class InvoiceSeed { public string Mark; public HeadOffice Head, Other; public Tax Tax; public AccountingUnit Unit; public Invoice Early, A, B; public Gathering Pay; }
 
@@ -68,7 +68,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2b-04 发票往来明细帐: H over May 2041 by bill gives A 1000, B 500, receipt −300 with the running balance
+        /// 发票往来明细帐: H over May 2041 by bill gives A 1000, B 500, receipt −300 with the running balance
         /// from the opening 200 (1200, 1700, 1400); the invoice no. shows on invoice rows only. An empty period shows the
         /// opening balance alone (it used to fail on the NULL running balance).
         /// </summary>
@@ -92,7 +92,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2b-03 发票往来明细帐汇总: H in unit U over May 2041: 期初 200, 借方 1500, 贷方 300, 余额 1400 (O is not chosen).
+        /// 发票往来明细帐汇总: H in unit U over May 2041: 期初 200, 借方 1500, 贷方 300, 余额 1400 (O is not chosen).
         /// </summary>
         [Fact]
         public void InvoiceSummaryGivesOpeningMovementsAndBalance()
@@ -106,7 +106,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2b-02 发票台帐: account date in May 2041 for H: invoice A 1000, 300 written off, 700 open; invoice B 500, no
+        /// 发票台帐: account date in May 2041 for H: invoice A 1000, 300 written off, 700 open; invoice B 500, no
         /// write-off, 500 open; total 1500 / 300 / 1200. 核销状态 "未核销" gives B alone. Excel gives the same rows.
         /// </summary>
         [Fact]
@@ -131,7 +131,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2b-01 发票帐龄分析 at 2043-06-30 for head office H and accounting unit U: A 1000 of 2043-06-20 (10 days, 300
+        /// 发票帐龄分析 at 2043-06-30 for head office H and accounting unit U: A 1000 of 2043-06-20 (10 days, 300
         /// written off on 06-25), B 500 of 05-01 (60 days, 30 credit days; its write-off of 07-05 is after the cut-off),
         /// C 400 of 01-01 (180 days), D 50 of 06-30 (0 days: in no band, only in 合计). Left out: an invoice after the
         /// cut-off, one of another head office, one of another unit, an unchecked one. Counting credit days moves B from
@@ -228,9 +228,9 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "往来客户编号", "1~30天", "31~60天", "61~90天", "91~120天", "121~180天", "181~360天", "361天以上(含)", "合计" }, Table(whole)[0]);
         }
 
-        // ---------------------------------------------------------------- business summaries (B2a-28, B2a-29)
+        // ---------------------------------------------------------------- business summaries
 
-        /// <summary>B2a-28 经营汇总表 / B2a-29 示例客户回款计划表: a date that is no date gives the page's "请输入正确日期！".</summary>
+        /// <summary>经营汇总表 / 示例客户回款计划表: a date that is no date gives the page's "请输入正确日期！".</summary>
         [Theory]
         [InlineData("/Reports/WorkAnalyse.aspx")]
         [InlineData("/Reports/Galbetor_InvoicePredict_Report.aspx")]
@@ -265,7 +265,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-28 经营汇总表 for W in March 2042: the view spreads the bill's 1000 evenly over its two lines (500 each), so
+        /// 经营汇总表 for W in March 2042: the view spreads the bill's 1000 evenly over its two lines (500 each), so
         /// 不含税额 = 500 + 500 / 1.25 = 900 and 税额 100. The receipt, which carries no buyer, gives 本期收款 400 and
         /// 期末往来余额 600. Unticking "往来客户名称" drops the column.
         /// </summary>
@@ -284,7 +284,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-29 示例客户回款计划表 (a copy of 经营汇总表, now over WorkAnalyse_View), with also an expense of 20 (subject
+        /// 示例客户回款计划表 (a copy of 经营汇总表, now over WorkAnalyse_View), with also an expense of 20 (subject
         /// 广告) for W's buyer on 2042-03-12 and cost sheet K (甲: 销售成本 5 a unit), 销售成本 and 含税 chosen, 费用明细 ticked:
         /// 销售成本 6 × 5 = 30 (乙 has no cost), 费用|广告 20, 成本及费用合计 50, 毛利润 1000 − 30 = 970, 销售费用率
         /// 20 / 1000, 回款费用率 20 / 400, 净利润 970 − 20 = 950.

@@ -12,8 +12,8 @@ using static Enterprise.Tests.Browser;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// More finance/invoice report pages of part 005 (jobs B2a-17 … B2a-27, B2b-01, B2b-05) queried through the host
-    /// over rows put in by hand (a mark in the names, dates in 2061–2069), two or more filters each.
+    /// More finance/invoice report pages of part 005 queried through the host over rows put in by hand (a mark in the
+    /// names, dates in 2061–2069), two or more filters each.
     /// </summary>
     [Collection("db")]
     public class FinanceMorePagesTests : IDisposable
@@ -35,7 +35,7 @@ namespace Enterprise.Tests
             }
         }
 
-        // ---------------------------------------------------------------- guarantee money (B2a-17, B2a-18)
+        // ---------------------------------------------------------------- guarantee money
 
         private class GuaranteeSeed { public string Mark; public Buyer Buyer; public AccountingUnit Unit; public GetGuaranteeMoney G1, G2; public ReturnGuaranteeMoney R; }
 
@@ -72,7 +72,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-18 保证金明细帐, March 2061, unit U and buyer B, by bill: deposits are credits (balance −1000, −1500), the
+        /// 保证金明细帐, March 2061, unit U and buyer B, by bill: deposits are credits (balance −1000, −1500), the
         /// refund a debit (+300 → −1200).
         /// </summary>
         [Fact]
@@ -86,7 +86,7 @@ namespace Enterprise.Tests
                 x.R.ID + "|2061-03-25|300.00||-1200.00", "合计||300.00|1500.00|-1200.00" }, grid.Select(r => string.Join("|", r)));
         }
 
-        /// <summary>B2a-17 保证金明细帐汇总: 10–31 March 2061 for buyer B gives one row: 期初 −1000, 借方 300, 贷方 500, 余额 −1200.</summary>
+        /// <summary>保证金明细帐汇总: 10–31 March 2061 for buyer B gives one row: 期初 −1000, 借方 300, 贷方 500, 余额 −1200.</summary>
         [Fact]
         public void GuaranteeSummaryGivesDebitCreditBalance()
         {
@@ -96,10 +96,10 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "购货客户|期初余额|借方|贷方|余额", x.Buyer.Name + "|-1000.00|300.00|500.00|-1200.00", "合计|-1000.00|300.00|500.00|-1200.00" }, Table(html).Select(r => string.Join("|", r)));
         }
 
-        // ---------------------------------------------------------------- invoices (B2b-05)
+        // ---------------------------------------------------------------- invoices
 
         /// <summary>
-        /// B2b-05 销售发票分析, April 2062, unit U and head office H: invoice I of bill A (甲 6 × 10 = 60, 乙 4 × 25 = 100);
+        /// 销售发票分析, April 2062, unit U and head office H: invoice I of bill A (甲 6 × 10 = 60, 乙 4 × 25 = 100);
         /// invoice J of the same head office under unit V is left out by the unit filter.
         /// </summary>
         [Fact]
@@ -131,10 +131,10 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "存货名称|报价数量|金额", mark + "乙|4.00|100.00", mark + "甲|6.00|60.00", "合计|10.00|160.00" }, Table(html).Select(r => string.Join("|", r)));
         }
 
-        // ---------------------------------------------------------------- sales summary (B2a-25)
+        // ---------------------------------------------------------------- sales summary
 
         /// <summary>
-        /// B2a-25 销售综合业务汇总表, May–June 2063, zone Z and head office H, by month: May sale 1000 and return −200
+        /// 销售综合业务汇总表, May–June 2063, zone Z and head office H, by month: May sale 1000 and return −200
         /// (净销售 800), June retail 300; head office O of the same zone (sale 999) is left out.
         /// </summary>
         [Fact]
@@ -163,7 +163,7 @@ namespace Enterprise.Tests
                 "合计|300.00|1000.00|-200.00||1100.00||" }, Table(html).Select(r => string.Join("|", r)));
         }
 
-        // ---------------------------------------------------------------- write-offs, collection, receivables, profit (B2a-05, B2a-19, B2a-20, B2a-23)
+        // ---------------------------------------------------------------- write-offs, collection, receivables, profit
 
         /// <summary>One customer's set-up: unit U (and V), dept, staff, zone, class, head office H with buyers B and O, credit policy P, goods 甲/乙.</summary>
         private class Books
@@ -230,7 +230,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-05 已核销完成存货分析, March 2071, buyer B and unit U: bill A (甲 10 × 10, 乙 5 × 20) and bill C (甲 4 × 10) written off by W on
+        /// 已核销完成存货分析, March 2071, buyer B and unit U: bill A (甲 10 × 10, 乙 5 × 20) and bill C (甲 4 × 10) written off by W on
         /// 2071-04-05 — 甲 of A and of C in full, 乙 of A only 60 of 100 (left out: not fully written off); buyer O's fully written-off bill
         /// and bill D of unit V are left out by the filters.
         /// </summary>
@@ -253,7 +253,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-19 回款分析, Jan–Apr 2064, unit U and buyer B: bill A 1000 (2064-01-10) written off 600 on 01-20 (10 days: band &lt;30) and 300 on
+        /// 回款分析, Jan–Apr 2064, unit U and buyer B: bill A 1000 (2064-01-10) written off 600 on 01-20 (10 days: band &lt;30) and 300 on
         /// 03-01 (51 days: 31~60); bill C 500 (02-01) written off on 2064-06-01, after the period. 本期应收 1500, 本期核销 900, 期末未核销 600;
         /// bill E 1000 (2063-12-10) written off 400 on 2063-12-20, before the period: 期初 600, 期末 2500 − 1300 = 1200.
         /// Buyer O's bill and bill D of unit V are left out.
@@ -279,7 +279,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-20 应收款分析, head office H and unit U (policy P: 30 days, credit 1000): bill A 1000 of 2020-01-10 (overdue), written off 200, invoiced
+        /// 应收款分析, head office H and unit U (policy P: 30 days, credit 1000): bill A 1000 of 2020-01-10 (overdue), written off 200, invoiced
         /// 500; bill C 600 of today, written off 100, invoiced 300. 未开票应收款 300 + 200, 已开票 500 + 300, 应收款合计 800 + 500 = 1300, overdue
         /// only A: 未开票 300, 已开票 500; 超信用额 1300 − 1000 = 300. H's bill D of unit V is left out. Unit V also holds bill E (2020-01-10, 300,
         /// invoiced 100, never written off) and F (today, 200, written off 50, never invoiced); both count in V's receivables.
@@ -317,7 +317,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-23 利润分析, May 2072, unit U and buyer B, cost sheet K (甲: 制造 8, 销售 9, 考核 10; 乙: 30, 35, 40), no average price: 甲 10 × 12
+        /// 利润分析, May 2072, unit U and buyer B, cost sheet K (甲: 制造 8, 销售 9, 考核 10; 乙: 30, 35, 40), no average price: 甲 10 × 12
         /// and 5 × 12 = 180, profit 180 − 15 × 8 = 60, − 15 × 9 = 45, − 15 × 10 = 30; 乙 2 × 50 = 100, profit 40, 30, 20. Bill of unit V is left out.
         /// With average price on, the unit costs are quantity-weighted and come to the same rows.
         /// </summary>

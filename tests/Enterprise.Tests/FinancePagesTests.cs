@@ -12,8 +12,8 @@ using static Enterprise.Tests.Browser;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The finance report pages of part 005 (jobs B2a-01 … B2a-15) queried through the browser over rows put in by hand:
-    /// two or more filters, the "显示字段" choice, the by-hand rows and totals, the page's own messages.
+    /// The finance report pages of part 005 queried through the browser over rows put in by hand: two or more filters,
+    /// the "显示字段" choice, the by-hand rows and totals, the page's own messages.
     /// </summary>
     [Collection("db")]
     public class FinancePagesTests : IDisposable
@@ -39,7 +39,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-06 帐单附加项目分析: two fee items on two bills of one buyer, one bill of another buyer outside the filter.
+        /// 帐单附加项目分析: two fee items on two bills of one buyer, one bill of another buyer outside the filter.
         /// By fee: 运费 30 + 20 = 50, 装卸费 15; total 65. Ticking the bill number too splits 运费 per bill.
         /// </summary>
         [Fact]
@@ -83,7 +83,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-14 收款统计: two receipts (500, 300) and a refund (100, shown negative) of one account customer in the
+        /// 收款统计: two receipts (500, 300) and a refund (100, shown negative) of one account customer in the
         /// period; a receipt of another customer and one of a later month stay out. By manner: 现金 500 − 100 = 400,
         /// 转帐 300; total 700.
         /// </summary>
@@ -111,7 +111,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-15 礼券单分析: a gift-certificate bill of the buyer with three certificates (100, 100, 50); a bill of
+        /// 礼券单分析: a gift-certificate bill of the buyer with three certificates (100, 100, 50); a bill of
         /// another buyer stays out. By kind: A 2 张 200, B 1 张 50 (the page totals no column).
         /// </summary>
         [Fact]
@@ -137,7 +137,7 @@ namespace Enterprise.Tests
         }
     
         /// <summary>
-        /// B2a-02 销售台帐: two bills of one account customer in the period (1000 with 400 invoiced under invoice
+        /// 销售台帐: two bills of one account customer in the period (1000 with 400 invoiced under invoice
         /// number mark-1, and 500 已完毕), one of another customer; an unchecked bill of 999 stays out. Money 1000 / 500, left 1000 / 500, invoiced 400 / –,
         /// uninvoiced 600 / 500; totals 1500, 1500, 400, 1100. Ticking 发票号 adds the invoice-number column.
         /// </summary>
@@ -171,7 +171,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-07 应收款往来余额表: customer 甲 has checked bills 1000 + 500 and a checked receipt 300, customer 乙 a bill
+        /// 应收款往来余额表: customer 甲 has checked bills 1000 + 500 and a checked receipt 300, customer 乙 a bill
         /// of 200 (an unchecked bill of 乙 stays out). Balance 甲 1200, 乙 200, total 1400; unwritten-off bill money
         /// 1500 / 200, receipt money 300 / 0.
         /// </summary>
@@ -214,7 +214,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-09 应收明细帐汇总, February 2046, customers 甲 and 乙: opening 1000 / –, debit 400 / 50, credit 300 / –,
+        /// 应收明细帐汇总, February 2046, customers 甲 and 乙: opening 1000 / –, debit 400 / 50, credit 300 / –,
         /// balance 1100 / 50. Ending the period at 2046-02-10 00:00:00, the very time of 甲's receipt, gives the same
         /// figures: the receipt counts in credit (300) and so in the balance 1000 + 400 − 300 = 1100, not 1400.
         /// </summary>
@@ -235,7 +235,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-08 应收明细帐, February 2046, customer 甲 by bill type and day: the header carries the opening balance
+        /// 应收明细帐, February 2046, customer 甲 by bill type and day: the header carries the opening balance
         /// 1000; the bill row 400 debit (running balance 1000 + 400), the receipt row 300 credit (1400 − 300); the total row
         /// 400 / 300 / 1100 (opening + debit − credit).
         /// </summary>
@@ -252,7 +252,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-13 预收帐龄分析, cut-off 2047-06-30: checked receipts of one customer of 100 (5 days old), 200 (20 days)
+        /// 预收帐龄分析, cut-off 2047-06-30: checked receipts of one customer of 100 (5 days old), 200 (20 days)
         /// and 300 (90 days) fall in the bands 1-10, 11-30 and 61-90; total 600; an unchecked receipt stays out.
         /// Without a cut-off date the page says "帐龄截止日期不能为空".
         /// </summary>
@@ -281,7 +281,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-01 帐龄分析, cut-off 2013-06-30: checked bills of one customer of 100 (10 days old, 40 written off by the
+        /// 帐龄分析, cut-off 2013-06-30: checked bills of one customer of 100 (10 days old, 40 written off by the
         /// cut-off) and 200 (60 days, 50 written off by the cut-off, 30 more after it), and 50 (5 days, nothing written
         /// off): open 60 + 50 in band 1-30 and 150 in band 31-60. Without a cut-off date the page says "帐龄截止日期不能为空".
         /// </summary>
@@ -314,7 +314,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-03 退货率分析: for goods 甲 of one buyer, sale bills (system sign 1) of 6 + 4 units / 600 + 400 and a return
+        /// 退货率分析: for goods 甲 of one buyer, sale bills (system sign 1) of 6 + 4 units / 600 + 400 and a return
         /// bill (sign 2) of 2 units / 200; another buyer's return stays out. Returns 2 / 200, sales 10 / 1000, quantity rate 2 / 10 and money rate 200 / 1000 both 20.00% (Money&lt;百分数&gt; ratios, shown as percentages).
         /// </summary>
         [Fact]
@@ -342,7 +342,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-04 未核销完成存货分析: two checked bills of one buyer in May 2012 (no credit days, so long overdue) with
+        /// 未核销完成存货分析: two checked bills of one buyer in May 2012 (no credit days, so long overdue) with
         /// goods 甲 10 units / 1000 and 5 units / 500, nothing written off; another buyer's bill stays out. Goods 甲:
         /// quantity 15, unwritten-off 15 / 1500, overdue 1500.
         /// </summary>
@@ -400,7 +400,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-11 新销售与出库差异查询 for the buyer on 2014-04-02, with also S4 shipping 3 for 150, never booked: with
+        /// 新销售与出库差异查询 for the buyer on 2014-04-02, with also S4 shipping 3 for 150, never booked: with
         /// "显示有差异的" S1 — shipped 10 / 1000, booked 8 / 800, difference 2 / 200 — and S4, difference 3 / 150; with
         /// "显示所有" also S2 with difference 0.
         /// </summary>
@@ -429,7 +429,7 @@ namespace Enterprise.Tests
             Assert.Equal(Sorted(new[] { s1, unbooked, (ids[2] + "|5.00|5.00|0.00|500.00|500.00|0.00").Split('|'), "合计|18.00|13.00|5.00|1650.00|1300.00|350.00".Split('|') }), Sorted(grid.Skip(1)));
         }
 
-        /// <summary>B2a-12 销售与出库差异查询 (older version), same rows: S1 shipped 10 / 1000, booked 8 / 800, difference 2 / 200.</summary>
+        /// <summary>销售与出库差异查询 (older version), same rows: S1 shipped 10 / 1000, booked 8 / 800, difference 2 / 200.</summary>
         [Fact]
         public void SaleAndOutStoreDiffShowsShippedBookedAndDifference()
         {
@@ -443,7 +443,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-10 送货差异查询 for the buyer in July 2015: out-store lines of 10 and 4 (system sign 销售) against bill
+        /// 送货差异查询 for the buyer in July 2015: out-store lines of 10 and 4 (system sign 销售) against bill
         /// lines of 9 and 4, shipped and arrived on the same days; another buyer's lines stay out. By day: 07-03
         /// 10 − 9 = 1, 07-04 4 − 4 = 0; total 1. The zone and department are one-level trees (deeper levels null), which the
         /// bill side's left joins on every tree level keep. Choosing price bill P, which

@@ -14,8 +14,8 @@ using static Enterprise.Tests.Browser;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// Sales finance report pages of part 005 (jobs B2a-21, -22, -24, -26, -27) queried through the host over rows put
-    /// in by hand (a mark in the names, dates in 2071–2074), two or more filters each.
+    /// Sales finance report pages of part 005 queried through the host over rows put in by hand (a mark in the names,
+    /// dates in 2071–2074), two or more filters each.
     /// </summary>
     [Collection("db")]
     public class FinanceSalesPagesTests : IDisposable
@@ -38,7 +38,7 @@ namespace Enterprise.Tests
         /// <summary>Data rows in order of text (the pages leave the order to the server).</summary>
         private static List<string> Body(List<string> grid) { return grid.Skip(1).Take(grid.Count - 2).OrderBy(x => x, StringComparer.Ordinal).ToList(); }
 
-        // ---------------------------------------------------------------- promotions (B2a-21, B2a-22)
+        // ---------------------------------------------------------------- promotions
 
         private class PromoSeed { public string Mark; public PriceBill Bill; public HeadOffice Ho; public Goods G1, G2; }
 
@@ -77,7 +77,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-21 促销效果分析, April 2071, head office H, by goods: 甲 20 sold, original price (10 × 10 + 9 × 10) / 20 = 9.5,
+        /// 促销效果分析, April 2071, head office H, by goods: 甲 20 sold, original price (10 × 10 + 9 × 10) / 20 = 9.5,
         /// promotion price 8, difference 10 × 2 + 10 × 1 = 30; 乙 4 sold at 20 against 15, difference 20.
         /// </summary>
         [Fact]
@@ -93,7 +93,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2a-22 促销分析, April 2071, promotion P and head office H, by goods: 甲 限量 80, sold 20 → 25.00%; 乙 不限量 40,
+        /// 促销分析, April 2071, promotion P and head office H, by goods: 甲 限量 80, sold 20 → 25.00%; 乙 不限量 40,
         /// sold 4 → 10.00%.
         /// </summary>
         [Fact]
@@ -107,10 +107,10 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { x.G2.Name + "|不限量|40.00|4.00|10.00%", x.G1.Name + "|限量|80.00|20.00|25.00%" }, Body(grid));
         }
 
-        // ---------------------------------------------------------------- sales analysis (B2a-24)
+        // ---------------------------------------------------------------- sales analysis
 
         /// <summary>
-        /// B2a-24 销售分析, June 2072, buyer B: 甲 10 at 10 (net price 9.333, rebated 90) and 10 at 12 (net 11.5, rebated
+        /// 销售分析, June 2072, buyer B: 甲 10 at 10 (net price 9.333, rebated 90) and 10 at 12 (net 11.5, rebated
         /// 110); 乙 4 at 20 (net 18, rebated 72). Another buyer and July are left out. With 平均单价: 甲 20, price 220 / 20 = 11,
         /// net ROUND(93.33) + 115 = 208.33, rebated price 200 / 20 = 10. Without it the price is a grouping column.
         /// August: 丙 5 at 8, a goods with no row in the line's base price list, is shown all the same (money 40).
@@ -153,10 +153,10 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { g3.Name + "|5.00|40.00" }, Body(grid));
         }
 
-        // ---------------------------------------------------------------- price difference (B2a-26)
+        // ---------------------------------------------------------------- price difference
 
         /// <summary>
-        /// B2a-26 销售价格差异查询, July 2073, head office H: out-store S (loaded 07-02) 甲 at 12, 乙 at 20, 丙 at 7; bill A
+        /// 销售价格差异查询, July 2073, head office H: out-store S (loaded 07-02) 甲 at 12, 乙 at 20, 丙 at 7; bill A
         /// (07-05) 甲 10 at 10 (+2, +20), 乙 3 at 20 (no difference: left out), 丙 4 at 9 (−2, −8); head office O is left out.
         /// </summary>
         [Fact]
@@ -189,10 +189,10 @@ namespace Enterprise.Tests
             Assert.Equal("合计|14.00||||12.00", grid.Last());
         }
 
-        // ---------------------------------------------------------------- write-off (B2a-27)
+        // ---------------------------------------------------------------- write-off
 
         /// <summary>
-        /// B2a-27 销售核销分析, head office H, entered 2020–2099, credit 30 days: bill A (2020-03-05, long overdue) 甲 10 /
+        /// 销售核销分析, head office H, entered 2020–2099, credit 30 days: bill A (2020-03-05, long overdue) 甲 10 /
         /// 100 with 4 / 40 written off and 乙 2 / 30 written off in full; bill B (2099-01-10, not due) 甲 5 / 50. 甲: 11 and
         /// 110 open, of it 60 overdue and 50 not due; 乙 nothing open. Head office O is left out. Net prices: 甲 9 on A and 12 on
         /// B, weighed by quantity (9 × 10 + 12 × 5) / 15 = 10; 乙 14 on 2 gives 14.

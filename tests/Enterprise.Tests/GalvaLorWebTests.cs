@@ -66,7 +66,7 @@ namespace Enterprise.Tests
             return grid.Skip(1).Select(r => grid[0].Select((h, i) => new { h, v = i < r.Length ? r[i] : "" }).ToDictionary(x => x.h, x => x.v)).ToList();
         }
 
-        /// <summary>A2: the host loads part 003: its plug-in class is started and its pages are listed at "/".</summary>
+        /// <summary>The host loads part 003: its plug-in class is started and its pages are listed at "/".</summary>
         [Fact]
         public void HostLoadsGalvaLorWebAndListsItsPages()
         {
@@ -123,7 +123,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B1-01 订单汇总: two checked orders of one goods item on 2034-05-06 from two warehouses — 100 main / 10 pack for
+        /// 订单汇总: two checked orders of one goods item on 2034-05-06 from two warehouses — 100 main / 10 pack for
         /// 1200 from the first, 20 / 2 for 240 from the second. One row: 装箱数 10, 销价 1440 / 120 = 12, 辅助单位价格
         /// 1440 / 12 = 120, first warehouse 10, second 2, 合计 12, 总金额 1440; the total row sums the warehouse columns.
         /// </summary>
@@ -150,7 +150,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B1-02 调拨出库分析: from one warehouse on 2035-03-04, to A: goods 1 10 main / 1 pack, goods 2 4 / 2; to B: goods 1
+        /// 调拨出库分析: from one warehouse on 2035-03-04, to A: goods 1 10 main / 1 pack, goods 2 4 / 2; to B: goods 1
         /// 6 / 3. Goods 1: out 16 / 4, A 10 / 1, B 6 / 3; goods 2: out 4 / 2, A 4 / 2, B empty; totals out 20 / 6, A 14 / 3,
         /// B 6 / 3. Without a warehouse the page says "请选择仓库!".
         /// </summary>
@@ -207,7 +207,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// E1 (Report 个性设置) with F17: a user ticks 部门 第一级 and 末级 and saves; the page shows them ticked again, and
+        /// Report 个性设置: a user ticks 部门 第一级 and 末级 and saves; the page shows them ticked again, and
         /// the order report (a ReportPageAuthorized page) shows that user the department's level-1 name and its own name,
         /// while another user still sees only the department's own name.
         /// </summary>
@@ -248,7 +248,7 @@ namespace Enterprise.Tests
             return row.Where(c => c.StartsWith(mark)).OrderBy(c => c.Length).ThenBy(c => c, StringComparer.Ordinal).ToArray();
         }
 
-        /// <summary>E2 (GalvaLor 个性设置) with F18: the page shows no fields; saving stores the signed-in user's profile.</summary>
+        /// <summary>GalvaLor 个性设置: the page shows no fields; saving stores the signed-in user's profile.</summary>
         [Fact]
         public void GalvaLorProfilePageSavesTheUsersProfile()
         {

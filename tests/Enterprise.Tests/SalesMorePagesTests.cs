@@ -78,7 +78,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2c-07 备货二维表, not-checked sale-out bills loaded 2057-08-08 from warehouse S; buyers 甲 (send queue 2) and 乙
+        /// 备货二维表, not-checked sale-out bills loaded 2057-08-08 from warehouse S; buyers 甲 (send queue 2) and 乙
         /// (queue 1) on one route, 丙 on none; goods marked available (the view counts no others). 甲: goods A 5 + 2 (two bills) and B 3; 乙: B 4;
         /// 丙: A 2. Left out: a bill of warehouse X, one loaded the next day, a checked one. Rows follow the route and send
         /// queue: 乙, 甲, then 丙 (no route); one column per goods, 合计 per buyer and a total row. 按辅单位 sums the secondary units instead. 101 goods give the page's "查询的存货列大于100!".
@@ -213,7 +213,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2c-03 订单与出库差异查询: goods with statistic ratio 2; buyer's order O1 of 10 shipped 7, order O2 of 5 shipped
+        /// 订单与出库差异查询: goods with statistic ratio 2; buyer's order O1 of 10 shipped 7, order O2 of 5 shipped
         /// 5, both ordered 2051-03-05; another buyer's order stays out. Per order: O1 20 / 14 / 6, O2 10 / 10 / (none).
         /// Per buyer: 30 / 6. The difference columns get no total (the page sums only the two sides); the secondary and
         /// quoted columns are always appended.
@@ -252,7 +252,7 @@ namespace Enterprise.Tests
         }
     
         /// <summary>
-        /// B2c-04 销售订单分析: the buyer's orders of 2052-04-06: O1 甲 20 units / 300 (rebated 300), O2 甲 5 / 100 (rebated
+        /// 销售订单分析: the buyer's orders of 2052-04-06: O1 甲 20 units / 300 (rebated 300), O2 甲 5 / 100 (rebated
         /// 100) and 乙 4 / 40 (rebated 36), O3 甲 8 / 160 (rebated 160) not shipped yet; another buyer's order stays out.
         /// By goods: 甲 33 / 560 at 560 / 33 = 16.97, 乙 4 / 40 at 36 / 4 = 9, total 37 / 600. By order: O1 300, O2 140, O3 160.
         /// The buyer is on two routes; choosing both as 送货路线 counts each order line once, so by goods stays 37 / 600.
@@ -313,7 +313,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2c-09 未入帐明细查询 for the head office and buyer order number: an unchecked order (销售订单) 甲 10 / 100, a checked order
+        /// 未入帐明细查询 for the head office and buyer order number: an unchecked order (销售订单) 甲 10 / 100, a checked order
         /// nothing shipped of 甲 4 / 40, an unchecked account bill 甲 2 / 30 count; a checked order with 3 shipped, a
         /// checked account bill and another head office's order do not. By bill type: 销售订单 14 / 140, 帐单 2 / 30, total
         /// 16 / 170; by goods: 甲 170. Sale out-stores of a third head office: a checked one linked to no bill 5 / 50, an
@@ -374,7 +374,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2f-02 费用分析, expense bills described by the mark and made in June 2054: E1 gives buyer 甲 100 and 乙 50, E2
+        /// 费用分析, expense bills described by the mark and made in June 2054: E1 gives buyer 甲 100 and 乙 50, E2
         /// gives 甲 30; E3 made in July stays out. By buyer: 甲 130, 乙 50, total 180; by expense bill: E1 150, E2 30.
         /// </summary>
         [Fact]
@@ -405,7 +405,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// B2c-06 订货统计表 for warehouse S on 2055-07-07: checked order O to buyer 店 with two lines of 甲 (10 main / 1 pack
+        /// 订货统计表 for warehouse S on 2055-07-07: checked order O to buyer 店 with two lines of 甲 (10 main / 1 pack
         /// and 5 / 0.5) gives one row 15 / 1.5; checked transfer-out T to warehouse R of 20 / 2 gives a row whose 配货对象 is
         /// R; an order from another warehouse stays out. The page gives no total row.
         /// </summary>

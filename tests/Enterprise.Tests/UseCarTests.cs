@@ -23,7 +23,7 @@ using 单据操作 = FendaVan.Sale.NamedValueTemplate.单据操作;
 
 namespace Enterprise.Tests
 {
-    /// <summary>Part 001: loading slips (装车单), delivery routes (送货路线), their hooks and data patches (jobs F1–F16, G, I).</summary>
+    /// <summary>Part 001: loading slips (装车单), delivery routes (送货路线), their hooks and data patches.</summary>
     [Collection("db")]
     public class UseCarTests
     {
@@ -95,10 +95,10 @@ namespace Enterprise.Tests
 
         private static string Refusal(Action a) { return Assert.ThrowsAny<Exception>(a).Message; }
 
-        // F1 ---------------------------------------------------------------------------------
+        // Loading slips: save, approve, revoke, nullify, delete, sale flow -------------------
 
         [Fact]
-        public void F1_SaveRebuildsHeaderFromDetails()
+        public void SaveRebuildsHeaderFromDetails()
         {
             var a = NewBuyer("甲"); var b = NewBuyer("乙");
             var slip = Saved(NewOut(a, 100, 单据状态.未审核), NewOut(a, 50, 单据状态.未审核), NewOut(b, 20, 单据状态.已审核, store2));
@@ -116,7 +116,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F1_SaveRefusesAPlateThatIsNotTheCars()
+        public void SaveRefusesAPlateThatIsNotTheCars()
         {
             var slip = Slip(NewOut(NewBuyer("丙"), 1, 单据状态.未审核));
             slip.Car_Name = car.Name;
@@ -125,7 +125,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F1_ApproveCopiesCarDataOntoLinkedBills_RevokeClearsIt()
+        public void ApproveCopiesCarDataOntoLinkedBills_RevokeClearsIt()
         {
             var so = NewOut(NewBuyer("丁"), 10, 单据状态.未审核);
             var to = Add(new TransferOut { OutStore_ID = store.ID, InStore_ID = store2.ID });
@@ -155,7 +155,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F1_RevokeIsRefusedOnceAnOutStoreIsApproved()
+        public void RevokeIsRefusedOnceAnOutStoreIsApproved()
         {
             var so = NewOut(NewBuyer("戊"), 10, 单据状态.未审核);
             var slip = Saved(so);
@@ -168,7 +168,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F1_NullifyAndDelete()
+        public void NullifyAndDeleteASlip()
         {
             var slip = Saved(NewOut(NewBuyer("己"), 10, 单据状态.未审核));
             bl.Nullify(slip);
@@ -181,7 +181,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F1_SaleFlowFollowsTheOriginOfEachDetailsOutStore()
+        public void SaleFlowFollowsTheOriginOfEachDetailsOutStore()
         {
             // The out-store comes from an order whose sale flow is known; the slip has no origin of its own.
             short outType = DmoTypeIDAttribute.GetID(typeof(SaleOutStore)), orderType = DmoTypeIDAttribute.GetID(typeof(Order));
@@ -199,7 +199,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F1_EveryActionWritesASaleFlowRecordForTheOriginBill()
+        public void EveryActionWritesASaleFlowRecordForTheOriginBill()
         {
             var so = NewOut(NewBuyer("辛"), 10, 单据状态.未审核);
             short outType = DmoTypeIDAttribute.GetID(typeof(SaleOutStore));
@@ -234,10 +234,10 @@ namespace Enterprise.Tests
             Assert.DoesNotContain(All<SaleFlow>("BillID", plain.ID), f => f.BillType == 1049);
         }
 
-        // F2–F6 ------------------------------------------------------------------------------
+        // Loading slips and their out-stores -------------------------------------------------
 
         [Fact]
-        public void F2_SetDeliveredStateMarksEverySlipHoldingTheOutStore()
+        public void SetDeliveredStateMarksEverySlipHoldingTheOutStore()
         {
             var b = NewBuyer("癸");
             var so = NewOut(b, 1, 单据状态.未审核);
@@ -253,7 +253,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F3_LoadTodayNoCheckedFindsTodaysOpenSlipOfTheCar()
+        public void LoadTodayNoCheckedFindsTodaysOpenSlipOfTheCar()
         {
             Assert.Null(bl.LoadTodayNoChecked(car.ID));
             var b = NewBuyer("子");
@@ -265,7 +265,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F4_DetailsAreFilledFromTheLinkedBills()
+        public void DetailsAreFilledFromTheLinkedBills()
         {
             var b = NewBuyer("丑");
             var so = NewOut(b, 10, 单据状态.已审核);
@@ -298,7 +298,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F5_InsertFromSaleOutStoreMakesTodaysSlipForTheCar()
+        public void InsertFromSaleOutStoreMakesTodaysSlipForTheCar()
         {
             var unit = Add(new AccountingUnit { Name = "会计" + tag, Organization_ID = org });
             Add(new OrganizationAuthorized { User_ID = BLContext.User.ID, Organization_ID = org });
@@ -328,7 +328,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F6_UpdateFromSaleOutStoreAddsOnlyMissingOutStores()
+        public void UpdateFromSaleOutStoreAddsOnlyMissingOutStores()
         {
             var b = NewBuyer("辰");
             var first = NewOut(b, 1, 单据状态.未审核);
@@ -342,10 +342,10 @@ namespace Enterprise.Tests
             Assert.Equal(8m, again.TransitBase.Value.Value);
         }
 
-        // F7–F9 ------------------------------------------------------------------------------
+        // Printing: balance checks and print queries -----------------------------------------
 
         [Fact]
-        public void F7_BalanceCheckRefusesBuyersWhoseLoadWouldExceedTheirBalance()
+        public void BalanceCheckRefusesBuyersWhoseLoadWouldExceedTheirBalance()
         {
             var poor = NewBuyer("穷", -300); var rich = NewBuyer("富", -600);
             var slip = Saved(NewOut(poor, 500, 单据状态.未审核), NewOut(rich, 500, 单据状态.未审核));
@@ -355,7 +355,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F8_CashBeforeDeliveryBuyersMustHaveTheMoney()
+        public void CashBeforeDeliveryBuyersMustHaveTheMoney()
         {
             var policy = Add(new CreditPolicy { Name = "款到发货" });
             Buyer Cash(string name, decimal balance)
@@ -383,7 +383,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F9_PrintQueriesListTheSlipsGoods()
+        public void PrintQueriesListTheSlipsGoods()
         {
             var goods = Add(new Goods { Name = "钢板" + tag, Code = "G" + tag, MainUnit = "吨", SecondaryUnit1 = "件" });
             var a = NewBuyer("巳"); var b = NewBuyer("午");
@@ -416,7 +416,7 @@ namespace Enterprise.Tests
             Assert.Single(run(CarLoadingBL.GetGoodsDetailQueryGroupByStore(slip, store.ID)).Rows);
         }
 
-        // F10–F16 -----------------------------------------------------------------------------
+        // Delivery routes and the user profile ------------------------------------------------
 
         private SendLine Route(string name, params Buyer[] buyers)
         {
@@ -428,7 +428,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F10_ARouteRefusesBuyersAlreadyOnAnotherRoute()
+        public void ARouteRefusesBuyersAlreadyOnAnotherRoute()
         {
             var a = NewBuyer("未"); var b = NewBuyer("申"); var c = NewBuyer("酉");
             var first = Route("一线", a, b);
@@ -445,7 +445,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F11_PrintingARouteCountsPrints()
+        public void PrintingARouteCountsPrints()
         {
             var sbl = BIFactory.Create<ISendLineBL>();
             var line = Route("印");
@@ -456,7 +456,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F12_F13_CarAndSendQueueOfABuyer()
+        public void CarAndSendQueueOfABuyer()
         {
             var sbl = BIFactory.Create<ISendLineBL>();
             var a = NewBuyer("戌"); var b = NewBuyer("亥"); var loner = NewBuyer("独");
@@ -468,7 +468,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F14_GetSendLinesListsAvailableRoutes()
+        public void GetSendLinesListsAvailableRoutes()
         {
             var on = Route("开"); var off = Route("关");
             off.Available = false;
@@ -479,7 +479,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F15_OutStoresOfBuyersOnRoutesInALoadTimeRange()
+        public void OutStoresOfBuyersOnRoutesInALoadTimeRange()
         {
             Add(new OrganizationAuthorized { User_ID = BLContext.User.ID, Organization_ID = org });
             var a = NewBuyer("路甲"); var b = NewBuyer("路乙"); var off = NewBuyer("路外");
@@ -505,7 +505,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void F16_SafeLoadDropsAnUnauthorisedAccountingUnit()
+        public void SafeLoadDropsAnUnauthorisedAccountingUnit()
         {
             var mine = Add(new AccountingUnit { Name = "本" + tag, Organization_ID = org });
             var foreign = Add(new AccountingUnit { Name = "外" + tag, Organization_ID = org + 1 });
@@ -524,10 +524,10 @@ namespace Enterprise.Tests
             finally { UseProfileUnit(null); }
         }
 
-        // G ----------------------------------------------------------------------------------
+        // Data patches -----------------------------------------------------------------------
 
         [Fact]
-        public void G1_OldSaleCarLoadingTablesAreMovedWithTheirIDs()
+        public void OldSaleCarLoadingTablesAreMovedWithTheirIDs()
         {
             long id;
             using (var tc = new TransactionContext())
@@ -562,12 +562,13 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void G2_G3_PatchesRecountBuyersAndBackFillDelivered()
+        public void PatchesRecountBuyersAndBackFillDelivered()
         {
             var a = NewBuyer("数甲"); var b = NewBuyer("数乙");
             var slip = Saved(NewOut(a, 1, 单据状态.未审核), NewOut(b, 1, 单据状态.未审核), NewOut(b, 1, 单据状态.未审核));
-            // G3 looks at a detail's own sales out-store: shipped's is approved later and carries another slip's ID; waiting's
-            // detail is a transfer-out whose ID an approved sales out-store also has and another one carries as its slip ID.
+            // The Delivered back-fill patch looks at a detail's own sales out-store: shipped's is approved later and carries
+            // another slip's ID; waiting's detail is a transfer-out whose ID an approved sales out-store also has and another
+            // one carries as its slip ID.
             var key = slip.ID * 7 + 3;
             var o1 = NewOut(a, 1, 单据状态.未审核); var o2 = NewOut(a, 1, 单据状态.未审核);
             var shipped = Saved(o1);
@@ -588,7 +589,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void G_PatchesAndUnitInitRanOnceAtSetUp()
+        public void PatchesAndUnitInitRanOnceAtSetUp()
         {
             foreach (var name in new[] { "DataPatch:QUASALIA.UseCar.DataPatch.Update_CarLoading", "DataPatch:QUASALIA.UseCar.DataPatch.Update_CarLoading_BuyerCount",
                 "DataPatch:QUASALIA.UseCar.DataPatch.Update_CarLoading_Delivered", "UnitDbInit:QUASALIA.UseCar.UnitDbInitAttribute" })
@@ -596,10 +597,10 @@ namespace Enterprise.Tests
                     Assert.NotNull(tc.Session.ExecuteSqlScalar("SELECT 1 FROM WebPluginFramework_InstallLog WHERE Name = @p0", name));
         }
 
-        // I ----------------------------------------------------------------------------------
+        // Out-store hooks and settings -------------------------------------------------------
 
         [Fact]
-        public void I1_I2_TransferDipShowsTheSlipsCarOnTheOutStore()
+        public void TransferDipShowsTheSlipsCarOnTheOutStore()
         {
             var so = NewOut(NewBuyer("运"), 1, 单据状态.未审核);
             var slip = Saved(so);
@@ -630,7 +631,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void I3_ApprovingAnOutStoreMarksItsSlipsDelivered()
+        public void ApprovingAnOutStoreMarksItsSlipsDelivered()
         {
             var so = NewOut(NewBuyer("发"), 1, 单据状态.未审核);
             var slip = Saved(so);
@@ -646,7 +647,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void I4_I5_OutStoresOnSlipsCannotBeNullifiedOrDeleted()
+        public void OutStoresOnSlipsCannotBeNullifiedOrDeleted()
         {
             var obl = BIFactory.Create<ISaleOutStoreBL>();
             var so = NewOut(NewBuyer("删"), 1, 单据状态.未审核);
@@ -674,7 +675,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void I14_UseCarSettingsDefaultAndAreReadFromTheStore()
+        public void UseCarSettingsDefaultAndAreReadFromTheStore()
         {
             var c = new UseCarOLConfiguration();
             Assert.Equal(new object[] { 3, 0, true }, new object[] { c.CarLoadingReportStyleColumnCount.Value, c.UcCarApplyDefaultTab.Value, c.HiddenLoadedCar.Value });
