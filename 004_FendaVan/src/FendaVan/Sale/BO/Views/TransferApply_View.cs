@@ -48,19 +48,20 @@ namespace FendaVan.Sale.BO.Views {
             JoinAlias catalog33Obj = new JoinAlias("Catalog33", typeof(Catalog));
             JoinAlias catalog34Obj = new JoinAlias("Catalog34", typeof(Catalog));
 
-            // The query is rooted at the request-detail view and every join below is an inner
-            // join. A row survives only if every referenced record exists: warehouses, goods,
-            // batch, category, both catalogs, the department and all eight department tree levels.
+            // The query is rooted at the request-detail view and every join below except the
+            // transfer-out, batch and department level joins is an inner join. A row survives
+            // only if every other referenced record exists: warehouses, goods, category, both
+            // catalogs and the department.
             DQueryDom dQueryDom = new DQueryDom(transferApplyDetailObj);
             // This joins the header to the detail view by ID. BillID and the header fields below
             // are read from this alias.
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(transferApplyObj), DQCondition
                 .EQ(transferApplyDetailObj, "ID", transferApplyObj, "ID"));
-            // This is an inner join that matches on both the request line and the product. A
-            // request line only appears in the view once a transfer-out line exists for it with
-            // the same goods. A line matched by several transfer-out lines appears once per match,
-            // which repeats its approved quantities in each row.
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(transferOutDetailObj), DQCondition
+            // This is a left outer join that matches on both the request line and the product. A
+            // request line with no transfer-out line for the same goods still appears, with empty
+            // shipped columns. The transfer-out view has one row per request and goods, so two request
+            // lines of the same goods (another batch or remark) each show the whole shipped total.
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(transferOutDetailObj), DQCondition
                 .And(
                     DQCondition.EQ(transferApplyDetailObj, "ID", transferOutDetailObj, "TransferApply_ID"), 
                     DQCondition.EQ(transferApplyDetailObj, "Goods_ID", transferOutDetailObj, "Goods_ID")));
@@ -72,9 +73,9 @@ namespace FendaVan.Sale.BO.Views {
                 .EQ(transferApplyObj, "OutStore_ID", outStoreObj, "ID"));
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(goodsObj), DQCondition
                 .EQ(transferApplyDetailObj, "Goods_ID", goodsObj, "ID"));
-            // This is an inner join on the batch, so detail lines without a batch are left out of
-            // the view.
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(batchNoObj), DQCondition
+            // This is a left join on the batch, so detail lines without a batch stay, with a null
+            // batch name.
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(batchNoObj), DQCondition
                 .EQ(transferApplyDetailObj, "BatchNo_ID", batchNoObj, "ID"));
             // The category join is needed for the GoodsClass columns selected below.
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(goodsClassObj), DQCondition
@@ -90,23 +91,23 @@ namespace FendaVan.Sale.BO.Views {
             dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj), DQCondition
                 .EQ(transferApplyObj, "Dept_ID", deptObj, "ID"));
             // Each of the eight Dept aliases resolves one TreeDeepNID of the request's department
-            // to a name. These are inner joins, so a department whose tree path leaves any of the
-            // eight level IDs without a matching Dept row drops out of the view entirely.
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj1), DQCondition
+            // to a name. These are left joins, so a department whose tree path leaves any of the
+            // eight level IDs without a matching Dept row keeps a null name at that level.
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj1), DQCondition
                 .EQ(deptObj, "TreeDeep1ID", deptObj1, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj2), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj2), DQCondition
                 .EQ(deptObj, "TreeDeep2ID", deptObj2, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj3), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj3), DQCondition
                 .EQ(deptObj, "TreeDeep3ID", deptObj3, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj4), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj4), DQCondition
                 .EQ(deptObj, "TreeDeep4ID", deptObj4, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj5), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj5), DQCondition
                 .EQ(deptObj, "TreeDeep5ID", deptObj5, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj6), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj6), DQCondition
                 .EQ(deptObj, "TreeDeep6ID", deptObj6, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj7), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj7), DQCondition
                 .EQ(deptObj, "TreeDeep7ID", deptObj7, "ID"));
-            dQueryDom.From.AddJoin(JoinType.InnerJoin, new DQDmoSource(deptObj8), DQCondition
+            dQueryDom.From.AddJoin(JoinType.LeftOuterJoin, new DQDmoSource(deptObj8), DQCondition
                 .EQ(deptObj, "TreeDeep8ID", deptObj8, "ID"));
             // The DQuery is turned into a raw SelectDom for SQL Server here so that columns can be
             // added as plain SQL text. From this point on, column expressions refer to the join
