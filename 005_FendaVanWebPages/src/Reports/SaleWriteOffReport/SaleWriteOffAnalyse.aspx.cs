@@ -312,10 +312,10 @@ namespace FendaVan.Web.Pages.Reports.SaleWriteOffReport
                             AddAvgPriceColumn(dom, "NotInclude_TaxMoney", "UnitNum", "不含税单价");
                             break;
                         case "SaleOfferPrice":
-                            dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Sum(DQExpression.Multiply(DQExpression.IfNull(DQExpression.Field("SaleOfferPrice"), DQExpression.Value(0)), DQExpression.IfNull(DQExpression.Field("UnitNum"), DQExpression.Value(0)))), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("UnitNum")))), "销售净价"));
+                            AddAvgPriceColumn(dom, DQExpression.Multiply(DQExpression.IfNull(DQExpression.Field("SaleOfferPrice"), DQExpression.Value(0)), DQExpression.IfNull(DQExpression.Field("UnitNum"), DQExpression.Value(0))), "UnitNum", "销售净价");
                             break;
                         case "ShareExpense":
-                            dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Sum(DQExpression.Multiply(DQExpression.IfNull(DQExpression.Field("ShareExpense"), DQExpression.Value(0)), DQExpression.IfNull(DQExpression.Field("UnitNum"), DQExpression.Value(0)))), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field("UnitNum")))), "价内费用"));
+                            AddAvgPriceColumn(dom, DQExpression.Multiply(DQExpression.IfNull(DQExpression.Field("ShareExpense"), DQExpression.Value(0)), DQExpression.IfNull(DQExpression.Field("UnitNum"), DQExpression.Value(0))), "UnitNum", "价内费用");
                             break;
                         case "净销售金额":
                             // Net sales amount is the sum of SaleOfferPrice times UnitNum per row,
@@ -470,7 +470,16 @@ namespace FendaVan.Web.Pages.Reports.SaleWriteOffReport
         /// </summary>
         void AddAvgPriceColumn(DQueryDom dom, string dividend, string divisor, string colTitle)
         {
-            dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Sum(DQExpression.Field(dividend)), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field(divisor)))), colTitle));
+            AddAvgPriceColumn(dom, DQExpression.Field(dividend), divisor, colTitle);
+        }
+
+        /// <summary>
+        /// The same with a per-row dividend, such as a unit price times UnitNum for a
+        /// quantity-weighted price.
+        /// </summary>
+        void AddAvgPriceColumn(DQueryDom dom, IDQExpression dividend, string divisor, string colTitle)
+        {
+            dom.Columns.Add(DQSelectColumn.Create(DQExpression.Divide(DQExpression.Sum(dividend), DQExpression.NullIfZero(DQExpression.Sum(DQExpression.Field(divisor)))), colTitle));
         }
 
         protected override void AddQueryDateRange(VLayoutPanel vbox)
