@@ -159,24 +159,28 @@ namespace Enterprise.Tests
                 s.Insert(st);
                 var batch = new BatchNo { Name = Mark + "批" };
                 s.Insert(batch);
-                var type = Forks.EnterpriseServices.DomainObjects2.DmoTypeIDAttribute.GetID(typeof(GoodsInStore));
                 var sort = 0;
                 foreach (var x in new[] { Tuple.Create(1, 10m, a), Tuple.Create(10, 5m, a), Tuple.Create(20, -3m, a), Tuple.Create(1, 4m, other) }.Where(x => x.Item3 != null))
-                {
-                    var bill = new GoodsInStore { BillState = 单据状态.已审核 };
-                    s.Insert(bill);
-                    s.Insert(new CatalogTreeAppCache { DmoTypeID = type, EntityID = bill.ID });
-                    s.Insert(new OutInStoreDetail
-                    {
-                        DmoTypeID = type, BillID = bill.ID, Store_ID = st.ID, Goods_ID = x.Item3.ID, BatchNo_ID = batch.ID, Sort = sort++,
-                        BillTime = new DateTime(2041, 7, x.Item1), CreateDate = new DateTime(2041, 7, x.Item1), MainUnitNum = x.Item2,
-                        MainUnitIncrease = x.Item2 > 0 ? x.Item2 : 0m, MainUnitReduce = x.Item2 < 0 ? -x.Item2 : 0m,
-                        SecondaryUnit1Num = 0m, SecondaryUnit1Increase = 0m, SecondaryUnit1Reduce = 0m,
-                    });
-                }
+                    Movement(s, st, x.Item3, batch.ID, sort++, new DateTime(2041, 7, x.Item1), x.Item2);
             });
             store = st;
             return a;
+        }
+
+        /// <summary>A checked goods-in bill of one stock movement (positive in, negative out).</summary>
+        private static void Movement(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, Store st, Goods g, long? batch, int sort, DateTime day, decimal num)
+        {
+            var type = Forks.EnterpriseServices.DomainObjects2.DmoTypeIDAttribute.GetID(typeof(GoodsInStore));
+            var bill = new GoodsInStore { BillState = 单据状态.已审核 };
+            s.Insert(bill);
+            s.Insert(new CatalogTreeAppCache { DmoTypeID = type, EntityID = bill.ID });
+            s.Insert(new OutInStoreDetail
+            {
+                DmoTypeID = type, BillID = bill.ID, Store_ID = st.ID, Goods_ID = g.ID, BatchNo_ID = batch, Sort = sort,
+                BillTime = day, CreateDate = day, MainUnitNum = num,
+                MainUnitIncrease = num > 0 ? num : 0m, MainUnitReduce = num < 0 ? -num : 0m,
+                SecondaryUnit1Num = 0m, SecondaryUnit1Increase = 0m, SecondaryUnit1Reduce = 0m,
+            });
         }
 
         /// <summary>
@@ -189,18 +193,7 @@ namespace Enterprise.Tests
         {
             Store st;
             var a = StoreFlowRows(out st);
-            Database.Write(s =>
-            {
-                var bill = new GoodsInStore { BillState = 单据状态.已审核 };
-                s.Insert(bill);
-                var type = Forks.EnterpriseServices.DomainObjects2.DmoTypeIDAttribute.GetID(typeof(GoodsInStore));
-                s.Insert(new CatalogTreeAppCache { DmoTypeID = type, EntityID = bill.ID });
-                s.Insert(new OutInStoreDetail
-                {
-                    DmoTypeID = type, BillID = bill.ID, Store_ID = st.ID, Goods_ID = a.ID, Sort = 9, BillTime = new DateTime(2041, 8, 5), CreateDate = new DateTime(2041, 8, 5),
-                    MainUnitNum = -2m, MainUnitIncrease = 0m, MainUnitReduce = 2m, SecondaryUnit1Num = 0m, SecondaryUnit1Increase = 0m, SecondaryUnit1Reduce = 0m,
-                });
-            });
+            Database.Write(s => Movement(s, st, a, null, 9, new DateTime(2041, 8, 5), -2m));
             var html = Query("/Reports/StoreFlowReport.aspx", In("日期#0", "2041-07-05", "日期#1", "2041-07-31", "仓库", st.ID.ToString(), "存货", a.ID.ToString()));
             var grid = Table(html);
             Assert.Equal("余额期初:10", Regex.Replace(grid[0].Last(), "\\.0+$", ""));
