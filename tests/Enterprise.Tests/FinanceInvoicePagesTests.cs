@@ -287,13 +287,13 @@ namespace Enterprise.Tests
         /// 示例客户回款计划表 (a copy of 经营汇总表, now over WorkAnalyse_View), with also an expense of 20 (subject
         /// 广告) for W's buyer on 2042-03-12 and cost sheet K (甲: 销售成本 5 a unit), 销售成本 and 含税 chosen, 费用明细 ticked:
         /// 销售成本 6 × 5 = 30 (乙 has no cost), 费用|广告 20, 成本及费用合计 50, 毛利润 1000 − 30 = 970, 销售费用率
-        /// 20 / 1000, 回款费用率 20 / 400, 净利润 970 − 20 = 950.
+        /// 20 / 1000, 回款费用率 20 / 400, 净利润 970 − 20 = 950. Sheet K2 lists 甲 twice at 5 a unit: still 5 a unit, the same rows.
         /// </summary>
         [Fact]
         public void SampleCollectionPlanRunsLikeBusinessSummary()
         {
             var mark = Mark("CP");
-            CostBill k = null;
+            CostBill k = null, k2 = null;
             var h = SeedBusiness(mark, (s, bill, g1) =>
             {
                 var subject = new Subject { Code = mark, Name = mark + "广告" }; s.Insert(subject);
@@ -301,6 +301,9 @@ namespace Enterprise.Tests
                 s.Insert(new ExpenseAccount_Detail { ExpenseAccount_ID = e.ID, Subject_ID = subject.ID, Buyer_ID = bill.Buyer_ID, EntryDate = new DateTime(2042, 3, 12), AllocateMoney = 20m });
                 k = new CostBill { BillState = 单据状态.已审核 }; s.Insert(k);
                 s.Insert(new CostBill_Detail { CostBill_ID = k.ID, Goods_ID = g1.ID, CostOfSales = 5m });
+                k2 = new CostBill { BillState = 单据状态.已审核 }; s.Insert(k2);
+                s.Insert(new CostBill_Detail { CostBill_ID = k2.ID, Goods_ID = g1.ID, CostOfSales = 5m });
+                s.Insert(new CostBill_Detail { CostBill_ID = k2.ID, Goods_ID = g1.ID, CostOfSales = 5m });
             });
             var html = new PageForm("/Reports/Galbetor_InvoicePredict_Report.aspx").Period("2042-03-01", "2042-03-31").Choose(h.Name).Choose(k.ID.ToString())
                 .Choose("销售成本").Choose("含税").Tick("HeadOffice_Name").Tick("CostDetail").Query();
@@ -308,6 +311,9 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "往来客户名称|销售销售发货|销售销售退货|销售冲帐|销售净销售额|销售不含税额|销售税额|本期收款|期末往来余额|销售成本|费用" + mark + "广告|费用合计|成本及费用合计|经营指标毛利率|经营指标毛利润|经营指标销售费用率|经营指标回款费用率|经营指标净利润率|经营指标净利润",
                 h.Name + "|1000.00|||1000.00|900.00|100.00|400.00|600.00|30.00|20.00|20.00|50.00|97.00%|970.00|2.00%|5.00%|95.00%|950.00",
                 "合计|1000.00|||1000.00|900.00|100.00|400.00|600.00|30.00|20.00|20.00|50.00||970.00||||950.00" }, Table(html).Select(r => string.Join("|", r)));
+            var twice = new PageForm("/Reports/Galbetor_InvoicePredict_Report.aspx").Period("2042-03-01", "2042-03-31").Choose(h.Name).Choose(k2.ID.ToString())
+                .Choose("销售成本").Choose("含税").Tick("HeadOffice_Name").Tick("CostDetail").Query();
+            Assert.Equal(Table(html).Select(r => string.Join("|", r)), Table(twice).Select(r => string.Join("|", r)));
         }
     }
 }

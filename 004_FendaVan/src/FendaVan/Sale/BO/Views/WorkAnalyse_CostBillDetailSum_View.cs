@@ -27,18 +27,19 @@ namespace FendaVan.Sale.BO.Views
 
         /// <summary>
         /// One row per goods and cost bill pair; several detail lines for the same goods on one
-        /// cost bill are summed into one row.
+        /// cost bill are averaged into one row.
         /// </summary>
         public ISqlDom CreateView()
         {
             var query = new DQueryDom(new JoinAlias(typeof(CostBill_Detail)));
             query.Columns.Add(DQSelectColumn.Field("Goods_ID"));
             query.Columns.Add(DQSelectColumn.Field("CostBill_ID"));
-            // The three price columns are summed, not averaged, so a per-unit price appears
-            // multiplied when the same goods occur on more than one detail line of one cost bill.
-            query.Columns.Add(DQSelectColumn.Sum("Factoryprice", "Factoryprice"));
-            query.Columns.Add(DQSelectColumn.Sum("CostOfSales", "CostOfSales"));
-            query.Columns.Add(DQSelectColumn.Sum("CostOfExamine", "CostOfExamine"));
+            // The three price columns are unit prices (the pages multiply them by the quantity
+            // sold), so they are averaged, not summed, when the same goods occur on more than one
+            // detail line of one cost bill.
+            query.Columns.Add(DQSelectColumn.Avg("Factoryprice", "Factoryprice"));
+            query.Columns.Add(DQSelectColumn.Avg("CostOfSales", "CostOfSales"));
+            query.Columns.Add(DQSelectColumn.Avg("CostOfExamine", "CostOfExamine"));
 
             query.GroupBy.Expressions.Add(DQExpression.Field("Goods_ID"));
             query.GroupBy.Expressions.Add(DQExpression.Field("CostBill_ID"));
