@@ -33,7 +33,7 @@ namespace FendaVan.Sale.BO.Views
         private System.Nullable<System.DateTime> mLoadTime;
         private string mDayOfLoadTime;
         private string mMonthOfLoadTime;
-        private System.DateTime mReckonAccounts_Time;
+        private System.Nullable<System.DateTime> mReckonAccounts_Time;
         private System.Nullable<long> mAccountBill_ID;
         private System.Nullable<long> mContract_ID;
         private System.Nullable<long> mOrder_ID;
@@ -1009,7 +1009,7 @@ namespace FendaVan.Sale.BO.Views
         /// view.
         /// </summary>
         [LogicName("末次核销时间")]
-        public System.DateTime ReckonAccounts_Time
+        public System.Nullable<System.DateTime> ReckonAccounts_Time
         {
             get { return mReckonAccounts_Time; }
             set { mReckonAccounts_Time = value; }
