@@ -152,7 +152,8 @@ namespace Enterprise.Tests
         /// <summary>
         /// 客户存货价格表: without a time point the page's own message; with buyer mark and goods 甲, 乙 at 2043-01-10:
         /// 甲 has only a benchmark price 12 (执行价 12, 基准); 乙 has benchmark 20 and an available class-price bill at 18
-        /// (执行价 18, 分类). Report_BuyerGoodsPrice is truncated and refilled: it holds exactly the two pairs.
+        /// (执行价 18, 分类). The signed-in user's rows of Report_BuyerGoodsPrice are emptied and refilled: they are exactly the
+        /// two pairs. Another user's query of 甲 alone lists its own one row and leaves those two in place.
         /// </summary>
         [Fact]
         public void BuyerPriceAllInOneRefillsPriceTable()
@@ -180,6 +181,15 @@ namespace Enterprise.Tests
                 Sorted(grid.Skip(1).Select(r => r.Take(4).ToArray())));
             Database.Write(s => Assert.Equal("2", s.ExecuteSqlScalar("SELECT count(*) FROM Report_BuyerGoodsPrice WHERE Buyer_ID = @p0", buyer.ID).ToString()));
             Database.Write(s => Assert.Equal("2", s.ExecuteSqlScalar("SELECT count(*) FROM Report_BuyerGoodsPrice").ToString()));
+
+            try
+            {
+                worker.SignInAs("other-" + mark, "*");
+                var other = Table(new PageForm(page).Fill("购货客户", buyer.ID.ToString()).Fill("存货", a.ID.ToString()).Fill("查询时间点", "2043-01-10 00:00").Query());
+                Assert.Equal(new[] { mark + "甲|" + mark + "|12.00|基准" }, other.Skip(1).Select(r => string.Join("|", r.Take(4))));
+            }
+            finally { worker.SignInAs("webtester", "*"); }
+            Database.Write(s => Assert.Equal("3", s.ExecuteSqlScalar("SELECT count(*) FROM Report_BuyerGoodsPrice").ToString()));
         }
 
         /// <summary>

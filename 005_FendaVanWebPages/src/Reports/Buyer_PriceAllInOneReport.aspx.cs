@@ -205,9 +205,9 @@ namespace FendaVan.Web.Pages.Reports
                view.Where.Conditions.Add(iexpr);
             }
 
-           // The whole rebuild (truncate, one insert per buyer/goods pair, commit) runs in one
-           // transaction, so the report table is replaced in full on every query; the grid query
-           // built afterwards reads whatever was committed here.
+           // The whole rebuild (emptying this user's rows, one insert per buyer/goods pair, commit)
+           // runs in one transaction, so the user's rows of the report table are replaced in full on
+           // every query; the grid query built afterwards reads what was committed here.
            using (TransactionContext context = new TransactionContext())
             {
                 //根据界面的查询条件从客户存货档案里查出客户与存货对应关系集
@@ -223,10 +223,11 @@ namespace FendaVan.Web.Pages.Reports
                     }
                 }
 
-                // The report table is emptied before inserting, so it only ever holds the pairs of
-                // the current query; running this page twice at once would let one run's rows
-                // replace the other's.
-                context.Session.ExecuteSqlNonQuery("Truncate Table Report_BuyerGoodsPrice");
+                // The signed-in user's rows are emptied before inserting, so they only ever hold the
+                // pairs of the user's current query; other users' rows are left to their own runs.
+                DQDeleteDom delete = new DQDeleteDom(typeof(QUASALIA.Report.BO.BuyerGoodsPrice));
+                delete.Where.Conditions.Add(DQCondition.EQ("User_ID", BLContext.User.ID));
+                context.Session.ExecuteNonQuery(delete);
                 //根据查出来的对应关系计算出客户存货的最终执行价格
                 foreach (QUASALIA.Report.BO.Views.BuyerGoods_View entity in iEntities)
                 {
@@ -244,6 +245,7 @@ namespace FendaVan.Web.Pages.Reports
                     QUASALIA.Report.BO.BuyerGoodsPrice BGPentity = new QUASALIA.Report.BO.BuyerGoodsPrice();                                
                     BGPentity.Goods_ID = entity.Goods_ID;
                     BGPentity.Buyer_ID = entity.Buyer_ID;
+                    BGPentity.User_ID = BLContext.User.ID;
                      //数据的组织
                     BGPentity.BenchMark_Price = historyprice.Bench_Price;
                     BGPentity.ClassPriceBill_ID = historyprice.Class_ID;
@@ -263,7 +265,9 @@ namespace FendaVan.Web.Pages.Reports
                 
                 // Organization filtering is added only to the query that lists the report table,
                 // after the table is filled; the pricing loop above runs on the unfiltered pairs.
+                // The list keeps to the signed-in user's rows, the ones filled above.
                 dom = AuthorizeUtil.AddOrganizationAuthorising(dom, "Buyer_Organization_ID");
+                dom.Where.Conditions.Add(DQCondition.EQ("User_ID", BLContext.User.ID));
 
                 // The base select list is dropped so the column order below decides which name
                 // comes first, which matters when rows are grouped into merged cells.

@@ -214,6 +214,14 @@ namespace  QUASALIA.Report.BO
         [Forks.EnterpriseServices.DomainObjects2.Join("Buyer_ID", "ID")]
         public Int64? Buyer_Organization_ID { get; set; }
         #endregion 
+
+        #region 查询用户
+        /// <summary>
+        /// The user whose query filled the row. A query empties and refills only its own user's
+        /// rows and lists only those, so users querying at the same time keep their own rows.
+        /// </summary>
+        public Int64? User_ID { get; set; }
+        #endregion 
     }
     #endregion 
 }
