@@ -202,5 +202,23 @@ namespace Enterprise.Tests
             Assert.Equal(new decimal?[] { 200m, 200m, null, null, null, null }, rows[1].Take(6).Select(M));
             Assert.Equal(new object[] { false, true }, new[] { rows[0][6], rows[1][6] });
         }
+
+        [Fact]
+        public void CarLoadingAnalyseLeavesTheOutStoreColumnsEmptyForASlipWithoutOne()
+        {
+            long slipId = 0;
+            Database.Write(s => { var slip = new QUASALIA.UseCar.BO.CarLoading(); s.Insert(slip); slipId = slip.ID; });
+
+            // Read as objects, a slip with no linked sales out-store has no load time and no out-store state
+            // (not 0001-01-01 and 未审核).
+            var q = new DmoQuery(typeof(QUASALIA.UseCar.BO.Views.CarLoadingAnalyse_View));
+            q.Where.Conditions.Add(DQCondition.EQ("CarLoading_ID", slipId));
+            using (var s = Dmo.NewSession())
+            {
+                var row = s.ExecuteList(q).Cast<QUASALIA.UseCar.BO.Views.CarLoadingAnalyse_View>().Single();
+                Assert.Null(row.LoadTime);
+                Assert.Null(row.SaleOutStore_State);
+            }
+        }
     }
 }

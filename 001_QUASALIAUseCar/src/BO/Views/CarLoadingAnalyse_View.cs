@@ -218,7 +218,7 @@ namespace QUASALIA.UseCar.BO.Views
         /// 状态
         /// </summary>
         [LogicName("销售出库单状态")]
-        public NamedValue<NameValueTemplate.单据状态> SaleOutStore_State { get; set; }
+        public NamedValue<NameValueTemplate.单据状态>? SaleOutStore_State { get; set; }
 
         /// <summary>
         /// Taken from the sales outbound header, so it is null when the slip has no linked outbound
@@ -231,7 +231,7 @@ namespace QUASALIA.UseCar.BO.Views
         /// 发货日期
         /// </summary>
         [LogicName("发货日期")]
-        public DateTime LoadTime { get; set; }
+        public DateTime? LoadTime { get; set; }
         #endregion
 
         #region 单身 相关
