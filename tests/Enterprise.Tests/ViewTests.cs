@@ -220,5 +220,25 @@ namespace Enterprise.Tests
                 Assert.Null(row.SaleOutStore_State);
             }
         }
+
+        /// <summary>
+        /// Order detail totals: two lines of one goods at one price make one row, whose money fields, read by the
+        /// view's own property names, are the sums 30 + 50 and 27 + 45 (折后金额).
+        /// </summary>
+        [Fact]
+        public void OrderDetailSumTotalsItsMoneyFields()
+        {
+            long orderId = 0;
+            Database.Write(s =>
+            {
+                var order = new Order(); s.Insert(order); orderId = order.ID;
+                var goods = new Goods { Name = "汇总存货" }; s.Insert(goods);
+                s.Insert(new Order_Detail { Order_ID = order.ID, Goods_ID = goods.ID, Price = 10m, MainUnitNum = 3m, Money = 30m, RebatedMoney = 27m });
+                s.Insert(new Order_Detail { Order_ID = order.ID, Goods_ID = goods.ID, Price = 10m, MainUnitNum = 5m, Money = 50m, RebatedMoney = 45m });
+            });
+            var fields = typeof(Order_Detail_Sum_View).GetProperties().Where(p => p.PropertyType == typeof(Money<金额>?)).Select(p => p.Name).ToArray();
+            var row = Read(typeof(Order_Detail_Sum_View), "Order_ID", orderId, "Order_ID", fields).Single();
+            Assert.Equal(new decimal?[] { 80m, 72m }, row.Select(M));
+        }
     }
 }

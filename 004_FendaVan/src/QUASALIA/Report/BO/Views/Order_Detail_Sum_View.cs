@@ -179,10 +179,8 @@ namespace QUASALIA.Report.BO.Views
         /// <summary>
         /// 折后金额
         /// </summary>
-        public Money<金额>? RebateMoney
+        public Money<金额>? RebatedMoney
         {
-            // The summed column is named RebatedMoney in CreateView, which does not match this
-            // property's name.
             get;
             set;
         }
