@@ -194,7 +194,7 @@ namespace Enterprise.Tests
         /// <summary>
         /// 调出分析 (内部调拨): two checked transfers of 甲 from one warehouse to another in August 2046: 10 out / 9 in and
         /// 6 out / 6 in, all sent on the 3rd and received on the 4th; a transfer to a third warehouse (4) stays out: on the 3rd
-        /// out 16, in 15, difference 1.
+        /// out 16, in 15, difference 1. A September transfer of 7 of batch B, not yet received, still shows its batch.
         /// </summary>
         [Fact]
         public void TransferOutComparesWithTransferIn()
@@ -216,9 +216,15 @@ namespace Enterprise.Tests
                     s.Insert(i);
                     s.Insert(new TransferIn_Detail { TransferIn_ID = i.ID, TransferOut_Detail_ID = od.ID, Goods_ID = a.ID, MainUnitNum = x.Item3 });
                 }
+                var bn = new BatchNo { Name = Mark + "B" }; s.Insert(bn);
+                var sep = new TransferOut { BillState = 单据状态.已审核, OutStore_ID = from.ID, InStore_ID = to.ID, TransferDate = new DateTime(2046, 9, 3) };
+                s.Insert(sep);
+                s.Insert(new TransferOut_Detail { TransferOut_ID = sep.ID, Goods_ID = a.ID, BatchNo_ID = bn.ID, MainUnitNum = 7m });
             });
             var html = Query("/Reports/SaleTransferOutAnalyse.aspx", In("调出时间#0", "2046-08-01", "调出时间#1", "2046-08-31", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "DayOfTransferDate", "Goods_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
             Assert.Equal("每日|存货名称|调出数量|调入数量|差异数量\n2046-08-03|" + Mark + "调|16.00|15.00|1.00\n合计||16.00|15.00|1.00", Grid(html));
+            html = Query("/Reports/SaleTransferOutAnalyse.aspx", In("调出时间#0", "2046-09-01", "调出时间#1", "2046-09-30", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "BatchNo_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
+            Assert.Equal("批号|调出数量|调入数量|差异数量\n" + Mark + "B|7.00||7.00\n合计|7.00||7.00", Grid(html));
         }
         /// <summary>
         /// 调拨申请单分析: a checked application of 甲 (batch B) from one warehouse to another on 2047-03-05 asks 10 for 100,

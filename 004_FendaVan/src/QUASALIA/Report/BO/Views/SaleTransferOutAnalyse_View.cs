@@ -118,11 +118,10 @@ namespace QUASALIA.Report.BO.Views
             dqDom.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(alias19), DQCondition.EQ(alias, "Car_ID", alias19, "ID"));
             dqDom.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(alias20), DQCondition.EQ(alias, "OutStore_ID", alias20, "ID"));
             dqDom.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(alias21), DQCondition.EQ(alias, "InStore_ID", alias21, "ID"));
-            // Goods is taken from the outbound detail, but the batch row comes from the inbound
-            // detail's BatchNo_ID. BatchNo_Name is therefore NULL when no receipt exists, while
-            // the BatchNo_ID column is read from the outbound detail.
+            // Goods and the batch row are both taken from the outbound detail, so BatchNo_Name
+            // names the BatchNo_ID read from it, with or without a receipt.
             dqDom.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(alias14), DQCondition.EQ(alias3, "Goods_ID", alias14, "ID"));
-            dqDom.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(alias15), DQCondition.EQ(alias4, "BatchNo_ID", alias15, "ID"));
+            dqDom.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(alias15), DQCondition.EQ(alias3, "BatchNo_ID", alias15, "ID"));
             // Catalog34_ID feeds the alias named Catalog. Its columns are exposed as Catalog_ID,
             // Catalog_Name and Catalog_TreeDeepN, not with a 34 suffix.
             dqDom.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(alias22), DQCondition.EQ(alias14, "Catalog34_ID", alias22, "ID"));
@@ -224,9 +223,7 @@ namespace QUASALIA.Report.BO.Views
             selectDom.Columns.AddExpression("Goods.Catalog33_ID", "Catalog33_ID");
             selectDom.Columns.AddExpression("Catalog.Name", "Catalog_Name");
             selectDom.Columns.AddExpression("Catalog33.Name", "Catalog33_Name");
-            // The batch ID is the one on the outbound detail, while BatchNo_Name comes from the
-            // batch joined through the inbound detail. When the two details carry different
-            // batches, the ID and name in a row may not belong together.
+            // The batch ID is the one on the outbound detail, and BatchNo_Name is that batch's name.
             selectDom.Columns.AddExpression("TransferOut_Detail.BatchNo_ID", "BatchNo_ID");
             selectDom.Columns.AddExpression("BatchNo.Name", "BatchNo_Name");
             selectDom.Columns.AddExpression("TransferOut_Detail.BeginProduceTime", "BeginProduceTime");
