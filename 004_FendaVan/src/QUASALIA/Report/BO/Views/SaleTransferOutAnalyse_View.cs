@@ -327,11 +327,10 @@ namespace QUASALIA.Report.BO.Views
             set;
         }
         /// <summary>
-        /// This is read from the inbound header. With no receipt the database value is NULL, while
-        /// the property type is non-nullable.
+        /// This is read from the inbound header. With no receipt it is null.
         /// </summary>
         [LogicName("调入时间")]
-        public DateTime TransferInDate
+        public DateTime? TransferInDate
         {
             get;
             set;
