@@ -199,7 +199,7 @@ namespace Enterprise.Tests
         [Fact]
         public void TransferOutComparesWithTransferIn()
         {
-            Goods a = null; Store from = null, to = null;
+            Goods a = null; Store from = null, to = null; long sepId = 0;
             Database.Write(s =>
             {
                 a = NewGoods(s, Mark, "调");
@@ -218,13 +218,20 @@ namespace Enterprise.Tests
                 }
                 var bn = new BatchNo { Name = Mark + "B" }; s.Insert(bn);
                 var sep = new TransferOut { BillState = 单据状态.已审核, OutStore_ID = from.ID, InStore_ID = to.ID, TransferDate = new DateTime(2046, 9, 3) };
-                s.Insert(sep);
+                s.Insert(sep); sepId = sep.ID;
                 s.Insert(new TransferOut_Detail { TransferOut_ID = sep.ID, Goods_ID = a.ID, BatchNo_ID = bn.ID, MainUnitNum = 7m });
             });
             var html = Query("/Reports/SaleTransferOutAnalyse.aspx", In("调出时间#0", "2046-08-01", "调出时间#1", "2046-08-31", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "DayOfTransferDate", "Goods_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
             Assert.Equal("每日|存货名称|调出数量|调入数量|差异数量\n2046-08-03|" + Mark + "调|16.00|15.00|1.00\n合计||16.00|15.00|1.00", Grid(html));
             html = Query("/Reports/SaleTransferOutAnalyse.aspx", In("调出时间#0", "2046-09-01", "调出时间#1", "2046-09-30", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "BatchNo_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
             Assert.Equal("批号|调出数量|调入数量|差异数量\n" + Mark + "B|7.00||7.00\n合计|7.00||7.00", Grid(html));
+            // Loaded as an object, that line has no receipt date (not 0001-01-01).
+            using (var s = Forks.EnterpriseServices.DomainObjects2.Dmo.NewSession())
+            {
+                var q = new Forks.EnterpriseServices.DomainObjects2.DQuery.DmoQuery(typeof(QUASALIA.Report.BO.Views.SaleTransferOutAnalyse_View));
+                q.Where.Conditions.Add(Forks.EnterpriseServices.DomainObjects2.DQuery.DQCondition.EQ("BillID", sepId));
+                Assert.Null(s.ExecuteList(q).Cast<QUASALIA.Report.BO.Views.SaleTransferOutAnalyse_View>().Single().TransferInDate);
+            }
         }
         /// <summary>
         /// 调拨申请单分析: a checked application of 甲 (batch B) from one warehouse to another on 2047-03-05 asks 10 for 100,
