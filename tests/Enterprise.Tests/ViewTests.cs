@@ -172,6 +172,14 @@ namespace Enterprise.Tests
 
             var idleRow = Read(typeof(UnLoadGoodsStatistic_View), "Buyer_ID", idleBuyerId, "Buyer_ID", "LoadTime", "Money", "LoadSpace").Single();
             Assert.Equal(new object[] { null, null, null }, idleRow);
+            // Loaded as an object, the idle buyer has no last shipment date and no interval either (not 0001-01-01 and 0).
+            using (var s = Dmo.NewSession())
+            {
+                var q = new DmoQuery(typeof(UnLoadGoodsStatistic_View));
+                q.Where.Conditions.Add(DQCondition.EQ("Buyer_ID", idleBuyerId));
+                var idle = s.ExecuteList(q).Cast<UnLoadGoodsStatistic_View>().Single();
+                Assert.Equal(new object[] { null, null }, new object[] { idle.LoadTime, idle.LoadSpace });
+            }
         }
 
         [Fact]

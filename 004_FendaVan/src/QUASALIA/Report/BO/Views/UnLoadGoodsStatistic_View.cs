@@ -67,8 +67,7 @@ namespace QUASALIA.Report.BO.Views
             selectBuyerDom.Columns.Add(DQSelectColumn.Field("Dept_ID",buyerAlias));
             selectBuyerDom.Columns.Add(DQSelectColumn.Field("BuyerClass_ID",buyerAlias));
             selectBuyerDom.Columns.Add(DQSelectColumn.Field("Zone_ID",buyerAlias));
-            // Outer column named LoadTime. A customer with no qualifying shipment gets a null
-            // here, even though the property is a non-nullable DateTime.
+            // Outer column named LoadTime. A customer with no qualifying shipment gets a null here.
             selectBuyerDom.Columns.Add(DQSelectColumn.SubQuery(subSelectDom,"LoadTime"));
             selectBuyerDom.Columns.Add(DQSelectColumn.SubQuery(moneyDom,"Money"));
             // Only customers flagged Available appear. Customers with no shipments at all are
@@ -94,7 +93,7 @@ namespace QUASALIA.Report.BO.Views
         /// none.
         /// </summary>
         [LogicName("日期")]
-        public System.DateTime LoadTime
+        public System.Nullable<System.DateTime> LoadTime
         {
             get;
             set;
@@ -105,7 +104,7 @@ namespace QUASALIA.Report.BO.Views
         /// column.
         /// </summary>
         [LogicName("发货间隔时间")]
-        public System.Int32 LoadSpace
+        public System.Nullable<System.Int32> LoadSpace
         {
             get;
             set;
