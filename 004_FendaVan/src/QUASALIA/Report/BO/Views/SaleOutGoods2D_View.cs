@@ -83,8 +83,7 @@ namespace QUASALIA.Report.BO.Views
                 JoinAlias buyerSend_LineAlias = new JoinAlias("buyerSendLine", Type.GetType("QUASALIA.UseCar.BO.Views.Buyer_SendLine_View, QUASALIA.UseCar"));
                 JoinAlias send_LineAlias = new JoinAlias("sendLine", Type.GetType("QUASALIA.UseCar.BO.SendLine, QUASALIA.UseCar"));
                 // Left joins keep a bill whose buyer has no route entry, with empty route columns.
-                // A buyer on several routes produces one row per route, and each route's row
-                // repeats that buyer's full quantities.
+                // Buyer_SendLine_View holds one row (one route) per buyer, so no quantity repeats.
                 query.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(buyerSend_LineAlias),
                     DQCondition.EQ(buyerAlias, "ID", buyerSend_LineAlias, "Buyer_ID"));
                 query.From.AddJoin(JoinType.LeftJoin, new DQDmoSource(send_LineAlias),
