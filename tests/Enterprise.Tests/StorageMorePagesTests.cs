@@ -225,12 +225,13 @@ namespace Enterprise.Tests
             Assert.Equal("每日|存货名称|调出数量|调入数量|差异数量\n2046-08-03|" + Mark + "调|16.00|15.00|1.00\n合计||16.00|15.00|1.00", Grid(html));
             html = Query("/Reports/SaleTransferOutAnalyse.aspx", In("调出时间#0", "2046-09-01", "调出时间#1", "2046-09-30", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "BatchNo_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
             Assert.Equal("批号|调出数量|调入数量|差异数量\n" + Mark + "B|7.00||7.00\n合计|7.00||7.00", Grid(html));
-            // Loaded as an object, that line has no receipt date (not 0001-01-01).
+            // Loaded as an object, that line has no receipt date and no receipt state (not 0001-01-01 and 未审核).
             using (var s = Forks.EnterpriseServices.DomainObjects2.Dmo.NewSession())
             {
                 var q = new Forks.EnterpriseServices.DomainObjects2.DQuery.DmoQuery(typeof(QUASALIA.Report.BO.Views.SaleTransferOutAnalyse_View));
                 q.Where.Conditions.Add(Forks.EnterpriseServices.DomainObjects2.DQuery.DQCondition.EQ("BillID", sepId));
-                Assert.Null(s.ExecuteList(q).Cast<QUASALIA.Report.BO.Views.SaleTransferOutAnalyse_View>().Single().TransferInDate);
+                var line = s.ExecuteList(q).Cast<QUASALIA.Report.BO.Views.SaleTransferOutAnalyse_View>().Single();
+                Assert.Equal(new object[] { null, null }, new object[] { line.TransferInDate, line.TransferInBillState });
             }
         }
         /// <summary>

@@ -321,7 +321,7 @@ namespace QUASALIA.Report.BO.Views
             set;
         }
         [LogicName("调入单单据状态"), DFPrompt("单据状态")]
-        public NamedValue<NameValueTemplate.单据状态> TransferInBillState
+        public NamedValue<NameValueTemplate.单据状态>? TransferInBillState
         {
             get;
             set;
