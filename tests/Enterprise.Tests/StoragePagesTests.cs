@@ -168,7 +168,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>A checked goods-in bill of one stock movement (positive in, negative out).</summary>
-        private static void Movement(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, Store st, Goods g, long? batch, int sort, DateTime day, decimal num)
+        private static void Movement(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, Store st, Goods g, long? batch, int sort, DateTime day, decimal num, DateTime? produced = null)
         {
             var type = Forks.EnterpriseServices.DomainObjects2.DmoTypeIDAttribute.GetID(typeof(GoodsInStore));
             var bill = new GoodsInStore { BillState = 单据状态.已审核 };
@@ -177,7 +177,7 @@ namespace Enterprise.Tests
             s.Insert(new OutInStoreDetail
             {
                 DmoTypeID = type, BillID = bill.ID, Store_ID = st.ID, Goods_ID = g.ID, BatchNo_ID = batch, Sort = sort,
-                BillTime = day, CreateDate = day, MainUnitNum = num,
+                BillTime = day, CreateDate = day, MainUnitNum = num, ProductionDate = produced,
                 MainUnitIncrease = num > 0 ? num : 0m, MainUnitReduce = num < 0 ? -num : 0m,
                 SecondaryUnit1Num = 0m, SecondaryUnit1Increase = 0m, SecondaryUnit1Reduce = 0m,
             });
@@ -244,7 +244,10 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "合计", "5.00", "3.00", "12.00" }, new[] { grid[3][0], grid[3][5], grid[3][7], grid[3][9] });
         }
 
-        /// <summary>动态货龄分析: the balance of 甲 up to the cut-off 2041-07-15 is 10 + 5 = 15 (the −3 of 07-20 comes after).</summary>
+        /// <summary>
+        /// 动态货龄分析: the balance of 甲 up to the cut-off 2041-07-15 is 10 + 5 = 15 (the −3 of 07-20 comes after); the age
+        /// bands count the days from the production date to the cut-off.
+        /// </summary>
         [Fact]
         public void DynamicStoreDaysSumsBalanceToCutOff()
         {
@@ -254,6 +257,12 @@ namespace Enterprise.Tests
             var grid = Table(html);
             Assert.Equal(new[] { "存货名称", "数量" }, grid[0]);
             Assert.Equal(new[] { Mark + "甲", "15" }, new[] { grid[1][0], Num(grid[1][1]) });
+            // 丙, made 2041-06-01, is 44 days old at the cut-off: its 6 fall in the bands 0 and over and 31 ~ 60.
+            Goods c = null;
+            Database.Write(s => { c = NewGoods(s, Mark, "丙"); Movement(s, st, c, null, 0, new DateTime(2041, 6, 1), 6m, new DateTime(2041, 6, 1)); });
+            var ages = Table(Query("/Reports/SaleDynamicStoreDaysAnalyse_/SaleDynamicStoreDaysAnalyse.aspx", In("截止日期", "2041-07-15", "仓库", st.ID.ToString(), "存货", c.ID.ToString()), "Goods_Name", "各货龄段数量"));
+            Assert.Equal(new[] { "存货名称", "0天以上(含)", "31天以下", "31~60天", "61~90天", "91~120天", "121~180天", "180天以上" }, ages[0]);
+            Assert.Equal(new[] { Mark + "丙", "6.00", "", "6.00", "", "", "", "" }, ages[1]);
         }
 
         /// <summary>

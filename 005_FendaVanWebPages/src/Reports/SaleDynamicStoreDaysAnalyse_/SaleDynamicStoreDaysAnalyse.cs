@@ -221,13 +221,12 @@ namespace FendaVan.Web.Pages.Reports.SaleDynamicStoreDaysAnalyse_
                             break;
                         case "各货龄段数量":
 
-                            // Ages are measured from today's business date, not from the cut-off
-                            // date. Moving the cut-off changes which bills count, not the band
-                            // boundaries.
+                            // Ages are measured at the cut-off date, or at today's business date
+                            // when none is given.
                             foreach (DayRangeSelect select in mDayRangeSelectList)
                             {
                                 /*展示各货龄段数量*/
-                                select.CreateCaseSumByDayRangeSelect(dom, "BeginProduceTime", "MainUnitBalance", FendaVan.WebPluginFramework.BLContext.Today);   
+                                select.CreateCaseSumByDayRangeSelect(dom, "BeginProduceTime", "MainUnitBalance", endDateInput.IsEmpty ? FendaVan.WebPluginFramework.BLContext.Today : endDateInput.Date);   
                             }
                             break;
                         default:
