@@ -506,7 +506,7 @@ namespace FendaVan.Web.Pages.Reports
 			    {
                     count = list.Count;                                  
                     goods_ID+=1;
-                    if (goods_ID<=count)
+                    if (goods_ID<count)
                     {
                         mResultGridDatabing(list[goods_ID-1]);
                     }
@@ -610,7 +610,7 @@ namespace FendaVan.Web.Pages.Reports
 			DQueryDom dom = new DQueryDom(new JoinAlias(typeof(Goods)));
 			dom.Columns.Add(DQSelectColumn.Count(null));
 			using (TransactionContext ct = new TransactionContext()) {
-				tb1 = (long)ct.Session.ExecuteScalar(dom);
+				tb1 = Convert.ToInt64(ct.Session.ExecuteScalar(dom));
 			}
 			return tb1;
 		}
