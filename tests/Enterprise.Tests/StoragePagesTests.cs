@@ -221,7 +221,10 @@ namespace Enterprise.Tests
             Assert.Equal(3, grid.Count);
         }
 
-        /// <summary>库存台帐: the book of 甲 for July, chosen with 乙 (opening 4) of the same warehouse, opens with 甲's own 10.</summary>
+        /// <summary>
+        /// 库存台帐: the book of 甲 for July, chosen with 乙 (opening 4) of the same warehouse, opens with 甲's own 10; with no
+        /// goods chosen, 下一帐本 reaches the last goods.
+        /// </summary>
         [Fact]
         public void StoreAccountShowsBookOfGoods()
         {
@@ -242,6 +245,14 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "2041-07-10", "5.00", "0.00", "15.00" }, new[] { grid[1][0], grid[1][5], grid[1][7], grid[1][9] });
             Assert.Equal(new[] { "2041-07-20", "0.00", "3.00", "12.00" }, new[] { grid[2][0], grid[2][5], grid[2][7], grid[2][9] });
             Assert.Equal(new[] { "合计", "5.00", "3.00", "12.00" }, new[] { grid[3][0], grid[3][5], grid[3][7], grid[3][9] });
+            // With no goods chosen, 下一帐本 steps through the goods by ID up to the last one, made here.
+            Goods last = null;
+            Database.Write(s => last = NewGoods(s, Mark, "末"));
+            var page = Text(Post("/Reports/StoreAccountReport.aspx", Form(html0).Concat(new[] { Pair("btnQuery", "查询") })));
+            string next;
+            while ((next = Regex.Match(page, "<input[^>]*value=\"下一帐本\"[^>]*>").Value) != "" && !next.Contains("disabled"))
+                page = Text(Post("/Reports/StoreAccountReport.aspx", Form(page).Concat(new[] { Pair(Attr(next, "name"), "下一帐本") })));
+            Assert.Equal(Mark + "末", Regex.Match(page, "存货:</td><td><span>([^<]*)<").Groups[1].Value);
         }
 
         /// <summary>

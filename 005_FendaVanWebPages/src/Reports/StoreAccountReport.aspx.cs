@@ -506,7 +506,7 @@ namespace FendaVan.Web.Pages.Reports
 			    {
                     count = list.Count;                                  
                     goods_ID+=1;
-                    if (goods_ID<count)
+                    if (goods_ID<=count)
                     {
                         mResultGridDatabing(list[goods_ID-1]);
                     }
@@ -516,7 +516,7 @@ namespace FendaVan.Web.Pages.Reports
 			    else
 			    {count = GetGoodsCount();                 
                     goods_ID+=1;
-                    if (goods_ID<count)
+                    if (goods_ID<=count)
                     {
                         mResultGridDatabing(goods_ID);
                     }
