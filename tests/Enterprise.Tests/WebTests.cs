@@ -105,6 +105,21 @@ namespace Enterprise.Tests
             finally { worker.SignInAs("webtester", "*"); }
         }
 
+        /// <summary>The plug-in's pick lists Report_存货品牌 and Report_产品线: a brand and a product line of one name stem, each in its own list only.</summary>
+        [Fact]
+        public void BrandAndProductLineListsKeepToTheirKind()
+        {
+            var mark = Mark("BL");
+            Database.Write(s =>
+            {
+                Node(s, new FendaVan.WPFFrameworks.Catalog { Code = mark + "B", Name = mark + "牌", Kind = 33 });
+                Node(s, new FendaVan.WPFFrameworks.Catalog { Code = mark + "L", Name = mark + "线", Kind = 34 });
+            });
+            Func<string, string> list = kind => string.Join(",", FendaVan.WebControls2.ChoiceBoxSettings.GetWordPairs(kind, new FendaVan.WebControls2.ChoiceBoxArgument { InputArgument = mark }).Select(p => p.DisplayName.Trim()));
+            Assert.Equal(mark + "牌", list(FendaVan.Web.Pages.Utils.Report_ChoiceBoxDataProvider.GOODBRAND));
+            Assert.Equal(mark + "线", list(FendaVan.Web.Pages.Utils.Report_ChoiceBoxDataProvider.GOODLINE));
+        }
+
         public void Dispose() { worker.ReleaseConnections(); }
 
     }

@@ -82,7 +82,7 @@ namespace FendaVan.Web.Pages.Utils
         }
 
         /// <summary>
-        /// Same query as GetGoodBrand; both list the whole Catalog tree, indented by depth.
+        /// Same query as GetGoodBrand, but over the product-line Catalog nodes; both list their tree indented by depth.
         /// </summary>
         private static IEnumerable<WordPair> GetGoodLine(ChoiceBoxArgument arg)
         {
@@ -93,6 +93,7 @@ namespace FendaVan.Web.Pages.Utils
             // Tree order keeps each child directly under its parent, which the depth prefix relies
             // on to read as an outline.
             TreeUtil.AddTreeOrderBy(dom.OrderBy);
+            dom.Where.Conditions.Add(DQCondition.EQ("Kind", FendaVan.Sale.NamedValueTemplate.树形分类类型_Sale.产品线.Value));
 
             if (arg.InputArgument.Length > 0)
             {
@@ -125,6 +126,7 @@ namespace FendaVan.Web.Pages.Utils
             dom.Columns.Add(DQSelectColumn.Field("ID"));
             dom.Columns.Add(DQSelectColumn.Field("Depth"));
             TreeUtil.AddTreeOrderBy(dom.OrderBy);
+            dom.Where.Conditions.Add(DQCondition.EQ("Kind", FendaVan.Sale.NamedValueTemplate.树形分类类型_Sale.存货品牌.Value));
 
             if (arg.InputArgument.Length > 0)
             {
