@@ -240,7 +240,7 @@ namespace Enterprise.Tests
             Database.Write(s =>
             {
                 var order = new Order(); s.Insert(order); orderId = order.ID;
-                var goods = new Goods { Name = "汇总存货" }; s.Insert(goods);
+                var goods = new Goods { Code = "汇总", Name = "汇总存货" }; s.Insert(goods);
                 s.Insert(new Order_Detail { Order_ID = order.ID, Goods_ID = goods.ID, Price = 10m, MainUnitNum = 3m, Money = 30m, RebatedMoney = 27m });
                 s.Insert(new Order_Detail { Order_ID = order.ID, Goods_ID = goods.ID, Price = 10m, MainUnitNum = 5m, Money = 50m, RebatedMoney = 45m });
             });
