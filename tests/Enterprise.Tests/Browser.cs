@@ -170,6 +170,17 @@ namespace Enterprise.Tests
             return node;
         }
 
+        /// <summary>The objects of an entity or view whose field equals the value, loaded as the ORM loads them.</summary>
+        public static List<T> All<T>(string field, object value)
+        {
+            using (var tc = new Forks.EnterpriseServices.BusinessInterfaces.TransactionContext())
+            {
+                var q = new Forks.EnterpriseServices.DomainObjects2.DQuery.DmoQuery(typeof(T));
+                q.Where.Conditions.Add(Forks.EnterpriseServices.DomainObjects2.DQuery.DQCondition.EQ(field, value));
+                return tc.Session.ExecuteList(q).Cast<T>().ToList();
+            }
+        }
+
         /// <summary>A goods with its class, brand and product line, named mark + name.</summary>
         public static FendaVan.Sale.BO.Goods NewGoods(Forks.EnterpriseServices.DomainObjects2.IDmoSession s, string mark, string name)
         {

@@ -6,7 +6,6 @@ using FendaVan.Sale.NamedValueTemplate;
 using FendaVan.WPFFrameworks;
 using FendaVan.WPFFrameworks.NameValueTemplate;
 using Forks.EnterpriseServices.DomainObjects2;
-using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils;
 using Host;
 using Xunit;
@@ -240,11 +239,7 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { g2.Name + "|2.00|14.00", g1.Name + "|15.00|10.00" }, Body(grid));
 
             // Read as objects, bill B's line, not written off yet, has no last write-off time (not 0001-01-01).
-            var q = new DmoQuery(typeof(FendaVan.Sale.BO.Views.SaleWriteOffAnalyse_View));
-            q.Where.Conditions.Add(DQCondition.EQ("EntryTime", new DateTime(2099, 1, 10)));
-            q.Where.Conditions.Add(DQCondition.EQ("HeadOffice_ID", ho.ID));
-            using (var s = Dmo.NewSession())
-                Assert.Null(s.ExecuteList(q).Cast<FendaVan.Sale.BO.Views.SaleWriteOffAnalyse_View>().Single().ReckonAccounts_Time);
+            Assert.Null(All<FendaVan.Sale.BO.Views.SaleWriteOffAnalyse_View>("HeadOffice_ID", ho.ID).Single(r => r.EntryTime == new DateTime(2099, 1, 10)).ReckonAccounts_Time);
         }
     }
 

@@ -226,13 +226,8 @@ namespace Enterprise.Tests
             html = Query("/Reports/SaleTransferOutAnalyse.aspx", In("调出时间#0", "2046-09-01", "调出时间#1", "2046-09-30", "调出仓库", from.ID.ToString(), "调入仓库", to.ID.ToString()), "BatchNo_Name", "MainUnitNum", "TransferInMainUnitNum", "Differ");
             Assert.Equal("批号|调出数量|调入数量|差异数量\n" + Mark + "B|7.00||7.00\n合计|7.00||7.00", Grid(html));
             // Loaded as an object, that line has no receipt date and no receipt state (not 0001-01-01 and 未审核).
-            using (var s = Forks.EnterpriseServices.DomainObjects2.Dmo.NewSession())
-            {
-                var q = new Forks.EnterpriseServices.DomainObjects2.DQuery.DmoQuery(typeof(QUASALIA.Report.BO.Views.SaleTransferOutAnalyse_View));
-                q.Where.Conditions.Add(Forks.EnterpriseServices.DomainObjects2.DQuery.DQCondition.EQ("BillID", sepId));
-                var line = s.ExecuteList(q).Cast<QUASALIA.Report.BO.Views.SaleTransferOutAnalyse_View>().Single();
-                Assert.Equal(new object[] { null, null }, new object[] { line.TransferInDate, line.TransferInBillState });
-            }
+            var line = All<QUASALIA.Report.BO.Views.SaleTransferOutAnalyse_View>("BillID", sepId).Single();
+            Assert.Equal(new object[] { null, null }, new object[] { line.TransferInDate, line.TransferInBillState });
         }
         /// <summary>
         /// 调拨申请单分析: a checked application of 甲 (batch B) from one warehouse to another on 2047-03-05 asks 10 for 100,

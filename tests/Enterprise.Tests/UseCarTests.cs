@@ -17,6 +17,7 @@ using QUASALIA.UseCar.Configuration;
 using QUASALIA.UseCar.DataPatch;
 using QUASALIA.UseCar.DipImpls;
 using Xunit;
+using static Enterprise.Tests.Browser;
 using 单据状态 = FendaVan.WPFFrameworks.NameValueTemplate.单据状态;
 using 单据类型 = FendaVan.Sale.NamedValueTemplate.单据类型_Sale;
 using 单据操作 = FendaVan.Sale.NamedValueTemplate.单据操作;
@@ -53,16 +54,6 @@ namespace Enterprise.Tests
                 var q = new DmoQuery(typeof(T));
                 q.Where.Conditions.Add(DQCondition.EQ("ID", id));
                 return (T)tc.Session.ExecuteScalar(q);
-            }
-        }
-
-        private static List<T> All<T>(string field, object value)
-        {
-            using (var tc = new TransactionContext())
-            {
-                var q = new DmoQuery(typeof(T));
-                q.Where.Conditions.Add(DQCondition.EQ(field, value));
-                return tc.Session.ExecuteList(q).Cast<T>().ToList();
             }
         }
 

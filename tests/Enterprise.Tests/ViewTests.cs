@@ -10,6 +10,7 @@ using Forks.EnterpriseServices.DomainObjects2.DQuery;
 using Forks.Utils;
 using QUASALIA.Report.BO.Views;
 using Xunit;
+using static Enterprise.Tests.Browser;
 
 namespace Enterprise.Tests
 {
@@ -173,13 +174,8 @@ namespace Enterprise.Tests
             var idleRow = Read(typeof(UnLoadGoodsStatistic_View), "Buyer_ID", idleBuyerId, "Buyer_ID", "LoadTime", "Money", "LoadSpace").Single();
             Assert.Equal(new object[] { null, null, null }, idleRow);
             // Loaded as an object, the idle buyer has no last shipment date and no interval either (not 0001-01-01 and 0).
-            using (var s = Dmo.NewSession())
-            {
-                var q = new DmoQuery(typeof(UnLoadGoodsStatistic_View));
-                q.Where.Conditions.Add(DQCondition.EQ("Buyer_ID", idleBuyerId));
-                var idle = s.ExecuteList(q).Cast<UnLoadGoodsStatistic_View>().Single();
-                Assert.Equal(new object[] { null, null }, new object[] { idle.LoadTime, idle.LoadSpace });
-            }
+            var idle = All<UnLoadGoodsStatistic_View>("Buyer_ID", idleBuyerId).Single();
+            Assert.Equal(new object[] { null, null }, new object[] { idle.LoadTime, idle.LoadSpace });
         }
 
         [Fact]
@@ -219,14 +215,9 @@ namespace Enterprise.Tests
 
             // Read as objects, a slip with no linked sales out-store has no load time and no out-store state
             // (not 0001-01-01 and 未审核).
-            var q = new DmoQuery(typeof(QUASALIA.UseCar.BO.Views.CarLoadingAnalyse_View));
-            q.Where.Conditions.Add(DQCondition.EQ("CarLoading_ID", slipId));
-            using (var s = Dmo.NewSession())
-            {
-                var row = s.ExecuteList(q).Cast<QUASALIA.UseCar.BO.Views.CarLoadingAnalyse_View>().Single();
-                Assert.Null(row.LoadTime);
-                Assert.Null(row.SaleOutStore_State);
-            }
+            var row = All<QUASALIA.UseCar.BO.Views.CarLoadingAnalyse_View>("CarLoading_ID", slipId).Single();
+            Assert.Null(row.LoadTime);
+            Assert.Null(row.SaleOutStore_State);
         }
 
         /// <summary>
