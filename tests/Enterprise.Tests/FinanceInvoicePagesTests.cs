@@ -305,15 +305,14 @@ namespace Enterprise.Tests
                 s.Insert(new CostBill_Detail { CostBill_ID = k2.ID, Goods_ID = g1.ID, CostOfSales = 5m });
                 s.Insert(new CostBill_Detail { CostBill_ID = k2.ID, Goods_ID = g1.ID, CostOfSales = 5m });
             });
-            var html = new PageForm("/Reports/Galbetor_InvoicePredict_Report.aspx").Period("2042-03-01", "2042-03-31").Choose(h.Name).Choose(k.ID.ToString())
-                .Choose("销售成本").Choose("含税").Tick("HeadOffice_Name").Tick("CostDetail").Query();
+            Func<CostBill, string> run = sheet => new PageForm("/Reports/Galbetor_InvoicePredict_Report.aspx").Period("2042-03-01", "2042-03-31").Choose(h.Name)
+                .Choose(sheet.ID.ToString()).Choose("销售成本").Choose("含税").Tick("HeadOffice_Name").Tick("CostDetail").Query();
+            var html = run(k);
             NoError(html);
             Assert.Equal(new[] { "往来客户名称|销售销售发货|销售销售退货|销售冲帐|销售净销售额|销售不含税额|销售税额|本期收款|期末往来余额|销售成本|费用" + mark + "广告|费用合计|成本及费用合计|经营指标毛利率|经营指标毛利润|经营指标销售费用率|经营指标回款费用率|经营指标净利润率|经营指标净利润",
                 h.Name + "|1000.00|||1000.00|900.00|100.00|400.00|600.00|30.00|20.00|20.00|50.00|97.00%|970.00|2.00%|5.00%|95.00%|950.00",
                 "合计|1000.00|||1000.00|900.00|100.00|400.00|600.00|30.00|20.00|20.00|50.00||970.00||||950.00" }, Table(html).Select(r => string.Join("|", r)));
-            var twice = new PageForm("/Reports/Galbetor_InvoicePredict_Report.aspx").Period("2042-03-01", "2042-03-31").Choose(h.Name).Choose(k2.ID.ToString())
-                .Choose("销售成本").Choose("含税").Tick("HeadOffice_Name").Tick("CostDetail").Query();
-            Assert.Equal(Table(html).Select(r => string.Join("|", r)), Table(twice).Select(r => string.Join("|", r)));
+            Assert.Equal(Table(html).Select(r => string.Join("|", r)), Table(run(k2)).Select(r => string.Join("|", r)));
         }
     }
 }
